@@ -1,0 +1,12 @@
+// PLACEHOLDER (temporary, from the inventory signatures): to be replaced by the real class.
+#pragma warning disable CS0649, CS0169, CS0414
+using System.IO;
+using UnityEngine;
+
+public class Sky : MonoBehaviour
+{
+    public int timeHour;                  // [guess] int or float
+    public float timeMinutes;             // [guess] int or float
+    public float timeSpeed;
+    public void OnUpdate() { }
+}

@@ -1,0 +1,10 @@
+// PLACEHOLDER (temporary, from the inventory signatures): to be replaced by the real class.
+#pragma warning disable CS0649, CS0169, CS0414
+using System.IO;
+using UnityEngine;
+
+public class ZeltStellplatzProperties : MonoBehaviour
+{
+    public int preis;
+    public int attraktivitaet;
+}
