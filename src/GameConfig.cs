@@ -1,106 +1,220 @@
-// PLACEHOLDER (temporary, from the inventory signatures): to be replaced by the real class.
-#pragma warning disable CS0649, CS0169, CS0414
-using System.IO;
 using UnityEngine;
 
+/// <summary>
+/// Fixed game data (game.config). A plain class, not a component: the rectangular and static arrays
+/// below cannot be held by the editor, so Game creates it with new GameConfig().
+/// All money is in cents, as StringUtil.FormatCurrency shows it: 150000 is 1.500,00 Euro.
+/// Arrays are indexed by the Game enums: ZeltTyp (5), ZeltDesign (3), ToiletteTyp (3),
+/// PersonalTyp and DirndlTyp (3), BierSorte and HendlSorte (4).
+/// </summary>
 public class GameConfig
 {
-    public static int[] figurBand;        // static: src reads GameConfig.figurBand[...]
-    public static int[] figurPromi;
+	// Performer per band and per event: 0 female, 1 male, anything else a coin flip.
+	// Lengths are Game.ANZAHL_EVENTS_BAND (8) and Game.ANZAHL_EVENTS_GESAMT (10); event 0 is the
+	// Fassanstich, which is never a show.
+	public static int[] figurBand = new int[] { 1, 0, 1, 1, 0, 1, 0, 1 };
+	public static int[] figurPromi = new int[] { 2, 1, 0, 1, 0, 1, 1, 0, 2, 1 };
 
-    public int startkapital;
-    public int aufbauphaseTage;
-    public int aufbauphaseStundeMin;
-    public int aufbauphaseStundeMax;
-    public float aufbauphaseZeitFaktor;
-    public int wiesenphaseTage;
-    public int wiesenphaseStundeMin;
-    public int wiesenphaseStundeMax;
-    public float wiesenphaseZeitFaktor;
+	//----- Zeit -----
 
-    public int[] zeltPreise;              // indexed by (int) ZeltTyp
-    public int[,] zeltDesignAufpreise;    // [(int) ZeltTyp, (int) ZeltDesign]
-    public int[] besucherMultiplikator;   // indexed by (int) ZeltTyp
-    public int[] mieteToiletten;          // indexed by (int) ToiletteTyp
-    public int maxToiletten;
-    public int[] dirndlAufpreise;         // indexed by (int) DirndlTyp
+	// Rides and rivals appear on days 0 to aufbauphaseTage-2, so there must be at least 2 days.
+	public int aufbauphaseTage = 5;
+	public int aufbauphaseStundeMin = 8;
+	public int aufbauphaseStundeMax = 20;
+	// Game seconds per real second: 12 hours take 108 real seconds.
+	public float aufbauphaseZeitFaktor = 400f;
 
-    public int[] aufbauphaseEinkaufspreisBier;   // indexed by (int) BierSorte
-    public int[] aufbauphaseEinkaufspreisHendl;  // indexed by (int) HendlSorte
-    public int[] wiesenphaseEinkaufspreisBier;
-    public int[] wiesenphaseEinkaufspreisHendl;
-    public int[] aufbauphaseGehaltBedienung;     // indexed by (int) PersonalTyp
-    public int[] aufbauphaseGehaltKueche;
-    public int[] aufbauphaseGehaltReinigung;
-    public int[] aufbauphaseGehaltSecurity;
-    public int[] aufbauphaseGehaltTechniker;
-    public int[] wiesenphaseGehaltBedienung;     // an array, while the four below are scalars
-    public int wiesenphaseGehaltKueche;
-    public int wiesenphaseGehaltReinigung;
-    public int wiesenphaseGehaltSecurity;
-    public int wiesenphaseGehaltTechniker;
-    public int maxMitarbeiterBedienung;
-    public int maxMitarbeiterKueche;
-    public int maxMitarbeiterReinigung;
-    public int maxMitarbeiterSecurity;
-    public int maxMitarbeiterTechniker;
-    public int rabattBier;                // percent
-    public int rabattHendl;
-    public int rabattBedienungen;
+	// One day here is shown as two festival days, so 8 gives a festival of 16 days. Savegames
+	// depend on this value (the calendar length is not stored).
+	public int wiesenphaseTage = 8;
+	// Hours 10 to 22 give 720 minutes a day (Wiesenphase.cs); the shows end at 15 and 22.
+	public int wiesenphaseStundeMin = 10;
+	public int wiesenphaseStundeMax = 22;
+	// 720 game minutes take 360 real seconds.
+	public float wiesenphaseZeitFaktor = 120f;
 
-    public int bierStepSize;
-    public int maxBierProTag;
-    public int maxBierZukauf;
-    public int hendlStepSize;
-    public int maxHendlProTag;
-    public int maxHendlZukauf;
-    public int bierFuellstandMin;
-    public int bierFuellstandMax;
-    public int bierVerkaufspreisMin;
-    public int bierVerkaufspreisMax;
-    public int hendlVerkaufspreisMin;
-    public int hendlVerkaufspreisMax;
-    public int zeltTemperaturMin;
-    public int zeltTemperaturMax;
-    public int zeltLautstaerkeMin;
-    public int zeltLautstaerkeMax;
-    public int DefaultVerkaufspreisBier() => default;
-    public int DefaultVerkaufspreisHendl() => default;
-    public int DefaultZeltTemperatur() => default;
-    public int DefaultZeltLautstaerke() => default;
+	//----- Geld -----
 
-    public int[] minAnzahlWCBesucheBisKaputt;        // indexed by (int) ToiletteTyp
-    public int[] maxAnzahlWCBesucheBisKaputt;
-    public int[] minAnzahlBierlBisZapfanlageKaputt;  // indexed by (int) ZeltDesign
-    public int[] maxAnzahlBierlBisZapfanlageKaputt;
-    public int[] minAnzahlHendlBisGrillKaputt;       // indexed by (int) ZeltDesign
-    public int[] maxAnzahlHendlBisGrillKaputt;
-    public int eventsSoundsystem;
-    public int eventsStromausfall;
+	// Enough for the snack stand on any snack pitch with the least running costs and the 200000
+	// reserve of the pitch choice; a small tent is out of reach in the first season.
+	public int startkapital = 1500000;
 
-    public int eventboerseNumEvents;
-    public int eventboerseSimulationSteps;
-    public int eventboerseErhoehungMin;
-    public int eventboerseGebotZeitMin;
-    public int eventboerseGebotZeitMax;
-    public int[] eventboerseMindestgebote;
-    public int[] eventAttraktivitaet;
-    public int musikboerseNumBands;
-    public int[] musikboerseBandPreise;
-    public int[] musikboerseBandQualitaet;
+	//----- Zelt -----
 
-    public int konkurrenzUmsatzImbissMin;
-    public int konkurrenzUmsatzImbissMax;
-    public int konkurrenzUmsatzKleinMin;
-    public int konkurrenzUmsatzKleinMax;
-    public int konkurrenzUmsatzMittelMin;
-    public int konkurrenzUmsatzMittelMax;
-    public int konkurrenzUmsatzGrossMin;
-    public int konkurrenzUmsatzGrossMax;
-    public int konkurrenzUmsatzRiesigMin;
-    public int konkurrenzUmsatzRieisgMax;  // sic: src spells the Max one "Rieisg"
+	public int[] zeltPreise = new int[] { 150000, 500000, 1200000, 2500000, 5000000 };
+	public int[,] zeltDesignAufpreise = new int[,] {
+		{ 0, 30000, 75000 },
+		{ 0, 100000, 250000 },
+		{ 0, 240000, 600000 },
+		{ 0, 500000, 1250000 },
+		{ 0, 1000000, 2500000 }
+	};
+	// Real guests per simulated guest: seats 16, 32, 48, 64, 64 give 48, 160, 384, 768 and 1280.
+	public int[] besucherMultiplikator = new int[] { 3, 5, 8, 12, 20 };
 
-    public string[] namenKonkurrenten;
-    public string[] namenRidesBig;
-    public string[] namenRidesMedium;
+	public int zeltTemperaturMin = 10;
+	public int zeltTemperaturMax = 30;
+	public int zeltLautstaerkeMin = 60;
+	public int zeltLautstaerkeMax = 110;
+
+	//----- Toiletten -----
+
+	public int maxToiletten = 10;
+	// Rent per toilet and day.
+	public int[] mieteToiletten = new int[] { 2000, 4000, 7500 };
+	// Visits per toilet until one breaks.
+	public int[] minAnzahlWCBesucheBisKaputt = new int[] { 10, 20, 35 };
+	public int[] maxAnzahlWCBesucheBisKaputt = new int[] { 20, 35, 50 };
+
+	//----- Personal -----
+
+	// The staff tables in CharacterSystem are sized by these maxima (4 + 3 + 2 + 2 + 3 + 1 = 15).
+	public int maxMitarbeiterBedienung = 4;
+	public int maxMitarbeiterKueche = 3;
+	public int maxMitarbeiterTechniker = 2;
+	public int maxMitarbeiterSecurity = 2;
+	public int maxMitarbeiterReinigung = 3;
+
+	// Wage per person and day, booked in the setup phase.
+	public int[] aufbauphaseGehaltBedienung = new int[] { 6000, 9000, 13000 };
+	public int[] aufbauphaseGehaltKueche = new int[] { 7000, 10500, 15000 };
+	public int[] aufbauphaseGehaltSecurity = new int[] { 12000, 18000, 26000 };
+	public int[] aufbauphaseGehaltTechniker = new int[] { 15000, 22000, 32000 };
+	public int[] aufbauphaseGehaltReinigung = new int[] { 5000, 7500, 11000 };
+	// Hired during the festival: a quarter more, and only the waiters by grade.
+	public int[] wiesenphaseGehaltBedienung = new int[] { 7500, 11250, 16250 };
+	public int wiesenphaseGehaltKueche = 8750;
+	public int wiesenphaseGehaltSecurity = 15000;
+	public int wiesenphaseGehaltTechniker = 18750;
+	public int wiesenphaseGehaltReinigung = 6250;
+	// Once per waitress, not per day.
+	public int[] dirndlAufpreise = new int[] { 0, 5000, 15000 };
+
+	// Landlord discounts in percent: beer for landlord 1, chicken for 0, waiters' wages for 2.
+	public int rabattBier = 15;
+	public int rabattHendl = 15;
+	public int rabattBedienungen = 10;
+
+	//----- Bier -----
+
+	// Purchase price per litre.
+	public int[] aufbauphaseEinkaufspreisBier = new int[] { 150, 200, 260, 340 };
+	public int[] wiesenphaseEinkaufspreisBier = new int[] { 190, 250, 330, 430 };
+	public int bierStepSize = 250;
+	public int maxBierProTag = 10000;
+	public int maxBierZukauf = 5000;
+	public int bierFuellstandMin = 70;
+	public int bierFuellstandMax = 100;
+	// Price of one litre.
+	public int bierVerkaufspreisMin = 500;
+	public int bierVerkaufspreisMax = 1500;
+	// Taps break after this many beers, by tent design.
+	public int[] minAnzahlBierlBisZapfanlageKaputt = new int[] { 80, 120, 160 };
+	public int[] maxAnzahlBierlBisZapfanlageKaputt = new int[] { 150, 200, 260 };
+
+	public int DefaultVerkaufspreisBier()
+	{
+		return 850;
+	}
+
+	//----- Hendl -----
+
+	// Purchase price per chicken.
+	public int[] aufbauphaseEinkaufspreisHendl = new int[] { 300, 400, 520, 650 };
+	public int[] wiesenphaseEinkaufspreisHendl = new int[] { 380, 500, 650, 820 };
+	public int hendlStepSize = 100;
+	public int maxHendlProTag = 5000;
+	public int maxHendlZukauf = 2500;
+	public int hendlVerkaufspreisMin = 500;
+	public int hendlVerkaufspreisMax = 2000;
+	// Grills break after this many chickens, by tent design.
+	public int[] minAnzahlHendlBisGrillKaputt = new int[] { 60, 90, 120 };
+	public int[] maxAnzahlHendlBisGrillKaputt = new int[] { 120, 160, 200 };
+
+	public int DefaultVerkaufspreisHendl()
+	{
+		return 1000;
+	}
+
+	public int DefaultZeltTemperatur()
+	{
+		return 20;
+	}
+
+	public int DefaultZeltLautstaerke()
+	{
+		return 85;
+	}
+
+	//----- Pannen -----
+
+	// About this many tries a day; see Wiesenphase.TriggerEvents.
+	public int eventsSoundsystem = 2;
+	public int eventsStromausfall = 1;
+
+	//----- Eventboerse (Game.ANZAHL_EVENTS_GESAMT = 10 events, event 0 the Fassanstich) -----
+
+	// Rows offered each season: the Fassanstich and five of the nine shows.
+	public int eventboerseNumEvents = 6;
+	// Rival rounds played out when the festival starts early.
+	public int eventboerseSimulationSteps = 20;
+	public int eventboerseErhoehungMin = 10000;
+	// Seconds until a rival looks at a bid again, times 1 plus the event's attraction.
+	public float eventboerseGebotZeitMin = 4f;
+	public float eventboerseGebotZeitMax = 12f;
+	// Bids are capped at 1000000 for the Fassanstich and 500000 for the others (Aufbauphase.cs).
+	public int[] eventboerseMindestgebote = new int[] { 300000, 60000, 80000, 100000, 120000, 150000, 180000, 200000, 250000, 300000 };
+	// 0 to 9; a show of quality q lasts Min(1+q/3, 3) hours.
+	public int[] eventAttraktivitaet = new int[] { 5, 1, 2, 3, 3, 4, 5, 6, 7, 9 };
+
+	//----- Musikboerse (Game.ANZAHL_EVENTS_BAND = 8 bands) -----
+
+	public int musikboerseNumBands = 5;
+	public int[] musikboerseBandPreise = new int[] { 20000, 30000, 45000, 60000, 80000, 100000, 130000, 160000 };
+	// 0 to 9; a band of quality q plays Max(1+q/3, 2) hours.
+	public int[] musikboerseBandQualitaet = new int[] { 1, 2, 3, 4, 5, 6, 8, 9 };
+
+	//----- Werbung (per day; posters for the season) -----
+
+	public int werbungPreisFlyer = 20000;
+	public int werbungPreisRadio = 60000;
+	public int werbungPreisTV = 150000;
+	public int werbungPreisPlakat = 250000;
+
+	//----- Konkurrenz: revenue per day by tent type -----
+
+	public int konkurrenzUmsatzImbissMin = 150000;
+	public int konkurrenzUmsatzImbissMax = 400000;
+	public int konkurrenzUmsatzKleinMin = 400000;
+	public int konkurrenzUmsatzKleinMax = 900000;
+	public int konkurrenzUmsatzMittelMin = 900000;
+	public int konkurrenzUmsatzMittelMax = 1800000;
+	public int konkurrenzUmsatzGrossMin = 1800000;
+	public int konkurrenzUmsatzGrossMax = 3500000;
+	public int konkurrenzUmsatzRiesigMin = 3500000;
+	public int konkurrenzUmsatzRieisgMax = 6000000;
+
+	//----- Namen -----
+
+	// One per rival (Game.ANZAHL_KONKURRENTEN = 32).
+	public string[] namenKonkurrenten = new string[] {
+		"Zum Goldenen Krug", "Alpenstadl", "Hopfengarten", "Zur Linde",
+		"Bergwirt", "Seehaus-Zelt", "Gamsbart", "Zum Roten Ochsen",
+		"Brotzeitstube", "Wiesenhof", "Edelweiss", "Zum Schwarzen Adler",
+		"Kastanienhof", "Almhuette", "Fischerstube", "Zum Weissen Ross",
+		"Dorfkrug", "Sonnenzelt", "Enzianhuette", "Zum Hirschen",
+		"Maibaum", "Bauerngarten", "Zur Post", "Bachstuebl",
+		"Kronenzelt", "Tannenhof", "Zum Loewen", "Schuetzenzelt",
+		"Muehlenstube", "Kirchweih-Zelt", "Zum Stern", "Heuboden"
+	};
+	// Index by ride prefab: at least the 4 big and 16 medium ride prefabs of the scene.
+	public string[] namenRidesBig = new string[] {
+		"Riesenrad", "Achterbahn", "Freifallturm", "Wildwasserbahn"
+	};
+	public string[] namenRidesMedium = new string[] {
+		"Kettenkarussell", "Autoscooter", "Geisterbahn", "Schiffschaukel",
+		"Krake", "Wellenflug", "Spiegelkabinett", "Toboggan",
+		"Teufelsrad", "Flohzirkus", "Hexenschaukel", "Breakdance",
+		"Kinderkarussell", "Schießbude", "Losbude", "Pferdekarussell"
+	};
 }

@@ -1,10 +1,11 @@
-// PLACEHOLDER (temporary, from the inventory signatures): to be replaced by the real class.
-#pragma warning disable CS0649, CS0169, CS0414
-using System.IO;
 using UnityEngine;
 
+/// <summary>
+/// Set in the scene on each pitch placeholder (placeholders_zelte/TYP/NN); GameVars.InitZelte copies
+/// both values into the pitch. preis is in cents, like all money.
+/// </summary>
 public class ZeltStellplatzProperties : MonoBehaviour
 {
-    public int preis;
-    public int attraktivitaet;
+	public int preis;
+	public int attraktivitaet;
 }
