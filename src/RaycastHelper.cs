@@ -1,9 +1,19 @@
-// PLACEHOLDER (temporary, from the inventory signatures): to be replaced by the real class.
-#pragma warning disable CS0649, CS0169, CS0414
-using System.IO;
 using UnityEngine;
 
-public static class RaycastHelper
+/// <summary>
+/// Picking for the tent view: the collider that the ray hits first within distance on the layers of
+/// layerMask, or null. origin is the object that asks (WiesenphaseZeltAnsicht); it takes no part in
+/// the test.
+/// </summary>
+public class RaycastHelper
 {
-    public static Collider Raycast(GameObject origin, Ray ray, float distance, int layerMask) => default;
+	public static Collider Raycast(GameObject origin, Ray ray, float distance, int layerMask)
+	{
+		RaycastHit hit;
+		if (Physics.Raycast(ray, out hit, distance, layerMask))
+		{
+			return hit.transform.GetComponent<Collider>();
+		}
+		return null;
+	}
 }
