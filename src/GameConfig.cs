@@ -9,11 +9,14 @@ using UnityEngine;
 /// </summary>
 public class GameConfig
 {
-	// Performer per band and per event: 0 female, 1 male, anything else a coin flip.
-	// Lengths are Game.ANZAHL_EVENTS_BAND (8) and Game.ANZAHL_EVENTS_GESAMT (10); event 0 is the
-	// Fassanstich, which is never a show.
-	public static int[] figurBand = new int[] { 1, 0, 1, 1, 0, 1, 0, 1 };
-	public static int[] figurPromi = new int[] { 2, 1, 0, 1, 0, 1, 1, 0, 2, 1 };
+	// The per-event tables hold the 20 events of the text table (ID_EVENT_01..20) and the per-band
+	// tables its 10 bands (ID_BAND_00..09); the game uses the first Game.ANZAHL_EVENTS_GESAMT and
+	// Game.ANZAHL_EVENTS_BAND of them. Event 0 is the Fassanstich, which is never a show.
+
+	// Performer on stage, as the texts describe them: 0 female, 1 male; for a celebrity anything
+	// else is a coin flip (a band needs 0 or 1, or it shows nobody).
+	public static int[] figurBand = new int[] { 1, 1, 0, 1, 0, 0, 1, 1, 0, 0 };
+	public static int[] figurPromi = new int[] { 2, 0, 1, 1, 0, 1, 0, 1, 0, 1, 0, 1, 0, 1, 0, 1, 0, 1, 1, 2 };
 
 	//----- Zeit -----
 
@@ -152,9 +155,9 @@ public class GameConfig
 	public int eventsSoundsystem = 2;
 	public int eventsStromausfall = 1;
 
-	//----- Eventboerse (Game.ANZAHL_EVENTS_GESAMT = 10 events, event 0 the Fassanstich) -----
+	//----- Eventboerse -----
 
-	// Rows offered each season: the Fassanstich and five of the nine shows.
+	// Rows offered each season: the Fassanstich and five of the other events, drawn anew.
 	public int eventboerseNumEvents = 6;
 	// Rival rounds played out when the festival starts early.
 	public int eventboerseSimulationSteps = 20;
@@ -163,16 +166,26 @@ public class GameConfig
 	public float eventboerseGebotZeitMin = 4f;
 	public float eventboerseGebotZeitMax = 12f;
 	// Bids are capped at 1000000 for the Fassanstich and 500000 for the others (Aufbauphase.cs).
-	public int[] eventboerseMindestgebote = new int[] { 300000, 60000, 80000, 100000, 120000, 150000, 180000, 200000, 250000, 300000 };
-	// 0 to 9; a show of quality q lasts Min(1+q/3, 3) hours.
-	public int[] eventAttraktivitaet = new int[] { 5, 1, 2, 3, 3, 4, 5, 6, 7, 9 };
+	// 40000 plus 20000 for each point of attraction; the Fassanstich starts at 300000.
+	public int[] eventboerseMindestgebote = new int[] {
+		300000, 160000, 140000, 180000, 100000, 120000, 160000, 80000, 100000, 220000,
+		120000, 80000, 100000, 180000, 140000, 120000, 200000, 60000, 200000, 140000
+	};
+	// 0 to 9, by how famous the guest is. A rival raises an attractive event less often, and a
+	// show of attraction q lasts Min(1+q/3, 3) hours.
+	public int[] eventAttraktivitaet = new int[] {
+		5, 6, 5, 7, 3, 4, 6, 2, 3, 9,
+		4, 2, 3, 7, 5, 4, 8, 1, 8, 5
+	};
 
-	//----- Musikboerse (Game.ANZAHL_EVENTS_BAND = 8 bands) -----
+	//----- Musikboerse -----
 
+	// Bands offered each day ("five bands give a content height of 1100").
 	public int musikboerseNumBands = 5;
-	public int[] musikboerseBandPreise = new int[] { 20000, 30000, 45000, 60000, 80000, 100000, 130000, 160000 };
+	// The bands are written in rising quality.
+	public int[] musikboerseBandPreise = new int[] { 15000, 20000, 30000, 40000, 50000, 65000, 80000, 100000, 130000, 160000 };
 	// 0 to 9; a band of quality q plays Max(1+q/3, 2) hours.
-	public int[] musikboerseBandQualitaet = new int[] { 1, 2, 3, 4, 5, 6, 8, 9 };
+	public int[] musikboerseBandQualitaet = new int[] { 1, 2, 3, 3, 4, 5, 6, 7, 8, 9 };
 
 	//----- Werbung (per day; posters for the season) -----
 
