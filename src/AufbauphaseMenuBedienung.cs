@@ -503,6 +503,10 @@ public class AufbauphaseMenuBedienung : MonoBehaviour {
 		
 		// Gesamtkosten
 		int einzelgehalt = game.config.aufbauphaseGehaltBedienung[(int)typCurr];
+		if (game.vars.spielerWirt == 2) {
+			einzelgehalt -= Mathf.RoundToInt((einzelgehalt * game.config.rabattBedienungen) / 100.0f);
+			if (einzelgehalt < 0) einzelgehalt = 0;
+		}
 		int gesamtgehalt = einzelgehalt * anzahl * game.config.wiesenphaseTage;
 		
 		// Aufpreis für Dirndl

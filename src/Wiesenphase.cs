@@ -1482,7 +1482,7 @@ public class Wiesenphase : MonoBehaviour {
 			// Volume mapped to 0..1 between the configured minimum and maximum, then inverted:
 			// full volume gives 0, so the second roll below always passes and the sound system
 			// fails at the highest rate.
-			float dif = 1.0f - Mathf.Clamp01((float)((this.game.vars.zeltLautstaerke - this.game.config.zeltLautstaerkeMin) / (this.game.config.zeltLautstaerkeMax-this.game.config.zeltLautstaerkeMin)));
+			float dif = 1.0f - Mathf.Clamp01((float)(this.game.vars.zeltLautstaerke - this.game.config.zeltLautstaerkeMin) / (float)(this.game.config.zeltLautstaerkeMax-this.game.config.zeltLautstaerkeMin));
 
 			// At the minimum volume or below the sound system never fails; otherwise the chance
 			// per try runs from 1 in 1 at full volume up to 1 in 11 at minimum volume.
