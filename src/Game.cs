@@ -1,169 +1,859 @@
-// PLACEHOLDER (temporary, from the inventory signatures): to be replaced by the real class.
-#pragma warning disable CS0649, CS0169, CS0414
+using System;
+using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 
+/// <summary>
+/// The component on the GameObject named "game" that the engine drives. Its Update and OnGUI run
+/// the top-level state machine: language menu, main menu, the setup phase (Aufbauphase), the
+/// festival (Wiesenphase), the pause menu and game over. It also holds what every component shares:
+/// the references to the other components, the GUI assets, the sounds and music, the texts and the
+/// economy rules that the guests run through.
+/// </summary>
 public class Game : MonoBehaviour
 {
-    // ---- nested enums. Values are cast to int and used as indexes into GameConfig arrays.
+	public enum ZeltTyp
+	{
+		None = -1,
+		Imbiss,
+		Klein,
+		Mittel,
+		Gross,
+		Riesig
+	};
 
-    public enum ZeltTyp { None = -1, Imbiss, Klein, Mittel, Gross, Riesig }     // [order] Imbiss=0..Gross=3 pinned by CharacterSystem.2.cs:365-367; None value a guess
-    public enum ZeltDesign { None = -1, Standard, Buergerlich, Schickimicki } // [order] carousel order; Konkurrent.zeltDesign = Random.Range(0, 3)
-    public enum PersonalTyp { Schlecht, Mittel, Gut, Billig }                 // [order] carousel cycles Schlecht>Mittel>Gut; place of Billig unknown
-    public enum DirndlTyp { Schlecht, Mittel, Gut, Billig }                   // [order] as PersonalTyp
-    public enum ToiletteTyp { Primitiv, Standard, Komfort }                   // [order] carousel order
-    public enum BierSorte { Schlecht, Mittel, Gut, Premium, Count }           // [order] Count is used as the array length
-    public enum HendlSorte { Schlecht, Mittel, Gut, Premium }                 // [order] carousel order
-    public enum RideTyp { Medium, Big }
-    public enum ViewMode { Aufbauphase, Wiesenphase }
-    public enum State { Wiesenphase }                                          // only Wiesenphase is referenced
+	public enum ZeltDesign
+	{
+		None = -1,
+		Standard,
+		Buergerlich,
+		Schickimicki
+	};
 
-    // ---- nested records
+	public enum ToiletteTyp
+	{
+		Primitiv,
+		Standard,
+		Komfort
+	};
 
-    // Reference type: GameVars.cs copies an element to a local, mutates the local and expects
-    // the array element to change; elements are created with new Game.Konkurrent().
-    public class Konkurrent
-    {
-        public int name;                 // index into GameConfig.namenKonkurrenten
-        public ZeltTyp zeltTyp;
-        public int zeltDesign;           // int, not ZeltDesign: assigned br.ReadInt32() / Random.Range(0, 3)
-        public int stellplatz;
-        public int kaufTag;
-        public int kaufStunde;
-        public int kaufMinute;
-        public int gesamtUmsatz;
-        public int platzierung;
-    }
-    // Reference type: Festplatz.cs / Aufbauphase.cs mutate a local copy of an array element.
-    public class ZeltStellplatz
-    {
-        public int preis;
-        public int attraction;
-        public int besitzer;
-        public ZeltTyp zeltTyp;
-        public int zeltDesign;           // int, not ZeltDesign: assigned (int) game.vars.zeltDesign
-        public int zeltPrefabIndex;
-        public float zeltPopUpTime;
-        public Transform transform;
-    }
-    // Reference type: Festplatz.cs mutates a local copy of an array element.
-    public class RideStellplatz
-    {
-        public RideTyp rideTyp;
-        public bool rideSpawned;
-        public int rideSpawnTag;
-        public int rideSpawnStunde;
-        public int rideSpawnMinute;
-        public int ridePrefabIndex;
-        public int rideAttraction;
-        public float ridePopUpTime;
-        public Transform transform;
-    }
-    // Value type: GameVars.OnInit allocates the array and never news its elements, and src
-    // only ever writes through the array element (eventboerseGebote[i].x = ...).
-    public struct EventGebot
-    {
-        public int state;
-        public int gebot;
-        public float time;
-    }
+	/// <summary>
+	/// Billig is the cheapest grade under the name the character system uses.
+	/// </summary>
+	public enum PersonalTyp
+	{
+		Schlecht,
+		Mittel,
+		Gut,
+		Billig = Schlecht
+	};
 
-    // ---- constants (values unknown; all used as array sizes or loop bounds)
-    public const int ANZAHL_KONKURRENTEN = 0;
-    public const int ANZAHL_EVENTS_BAND = 0;
-    public const int ANZAHL_EVENTS_GESAMT = 0;
-    public const int ANZAHL_RIDE_STELLPLAETZE = 0;
-    public const int ANZAHL_RIDE_STELLPLAETZE_BIG = 0;
-    public const int ANZAHL_RIDE_STELLPLAETZE_MEDIUM = 0;
-    public const int RIDES_COUNT = 0;
-    public const int ZELTE_PLUS_ZUSATZZELTE = 0;
+	public enum DirndlTyp
+	{
+		Schlecht,
+		Mittel,
+		Gut,
+		Billig = Schlecht
+	};
 
-    public static void SetGUIEnabled(bool enabled) { }
+	/// <summary>
+	/// Count is the number of shares in the beer mix (vars.bierMix), one more than the sorts on
+	/// sale.
+	/// </summary>
+	public enum BierSorte
+	{
+		Schlecht,
+		Mittel,
+		Gut,
+		Premium,
+		Count = 5
+	};
 
-    // ---- references to other scene objects
-    public GameVars vars;
-    public GameConfig config;
-    public Festplatz festplatz;
-    public Aufbauphase aufbauphase;
-    public Sky sky;
-    public GUISkin guiSkin;
-    public State state;
+	public enum HendlSorte
+	{
+		Schlecht,
+		Mittel,
+		Gut,
+		Premium
+	};
 
-    // ---- GUI assets
-    public Font fontSmallNormal;
-    public Font fontSmallBold;
-    public Font fontMediumNormal;
-    public Font fontMediumBold;
-    public Font fontLargeNormal;
-    public Font fontLargeBold;
-    public Color textColorDark;
-    public Color textColorGreen;
-    public Color textColorRed;
-    public Texture textureWirt01;
-    public Texture textureWirt02;
-    public Texture textureWirt03;
-    public Texture textureLustknabe;
+	public enum RideTyp
+	{
+		Big,
+		Medium
+	};
 
-    // ---- sound effects ([guess] AudioClip)
-    public AudioClip sfxButton;
-    public AudioClip sfxBuy;
-    public AudioClip sfxPlopp;
-    public AudioClip sfxPage;
-    public AudioClip sfxCharacterSelektiert;
-    public AudioClip sfxCharacterServieren;
-    public AudioClip sfxCharacterKassieren;
-    public AudioClip sfxCharacterSchlagen;
-    public AudioClip sfxCharacterKotzen;
-    public AudioClip sfxEventWC;
-    public AudioClip sfxEventZapfanlage;
-    public AudioClip sfxEventGrill;
-    public AudioClip sfxEventSoundanlage;
-    public AudioClip sfxEventStromausfall;
+	public enum ViewMode
+	{
+		Aufbauphase,
+		Wiesenphase
+	};
 
-    // ---- savegames / options
-    public FileInfo[] savegameFileList;   // src reads .Length, [i].Name, [i].FullName
-    public int savegameFileIndex;
-    public string savegameFilename;
-    public Vector2 savegameScrollPos;
-    public bool mustChangeResolution;
-    public void GetSavegameFileList() { }
-    public bool CheckIfFilenameExists(string path) => default;
+	public enum State
+	{
+		LanguageMenu,
+		MainMenu,
+		Aufbauphase,
+		Wiesenphase,
+		Pause,
+		GameOver
+	};
 
-    // ---- text and GUI helpers
-    public string GetText(string id) => default;
-    public void SetupGUIMatrix() { }
-    public void DrawAnzeigeGeld(int geld) { }
-    public bool DrawMessageBox(string textId) => default;
-    public bool DrawMessageBoxTutorial(string textId) => default;
-    public int DrawYesNoMessageBox(string textId) => default;
+	public class Konkurrent
+	{
+		public int name;
+		public ZeltTyp zeltTyp;
+		public int zeltDesign;
+		public int stellplatz;
+		public int kaufTag;
+		public int kaufStunde;
+		public int kaufMinute;
+		public int gesamtUmsatz;
+		public int platzierung;
+	}
 
-    // ---- audio
-    public void PlaySfx(AudioClip clip) { }
-    public void PlaySfxEvent(AudioClip clip) { }
-    public void PlayMusic() { }
-    public void PauseMusic() { }
-    public void StartMusicBand01() { }
-    public void StartMusicBand02() { }
-    public void StartMusicBand03() { }
-    public void PauseMusicBand01() { }
-    public void PauseMusicBand02() { }
-    public void PauseMusicBand03() { }
-    public void StopMusicBand01() { }
-    public void StopMusicBand02() { }
-    public void StopMusicBand03() { }
-    public void StopFestplatzAtmo() { }
-    public void SetMusicVolume(float volume) { }
-    public void SetAmbientVolume(float volume) { }
+	public class ZeltStellplatz
+	{
+		public Transform transform;
+		public int preis;
+		public int attraction;
+		public int besitzer;
+		public ZeltTyp zeltTyp;
+		public int zeltDesign;
+		public int zeltPrefabIndex;
+		public float zeltPopUpTime;
+	}
 
-    // ---- game rules
-    public int MinKostenOhneZeltMitStellplatz(ZeltTyp zeltTyp) => default;
-    public int MinKostenOhneZeltUndStellplatz() => default;
-    public float PrimaerzielSpielerzelt() => default;
-    public float BierMixQuality() => default;
-    public bool NochBierDa() => default;
-    public bool NochHendlDa() => default;
-    public void GibBierAnBesucher() { }
-    public void GibHendlAnBesucher() { }
-    public void VerringereBierVorrat() { }
-    public void VerringereHendlVorrat() { }
+	public class RideStellplatz
+	{
+		public Transform transform;
+		public RideTyp rideTyp;
+		public bool rideSpawned;
+		public int rideSpawnTag;
+		public int rideSpawnStunde;
+		public int rideSpawnMinute;
+		public int ridePrefabIndex;
+		public int rideAttraction;
+		public float ridePopUpTime;
+	}
+
+	/// <summary>
+	/// state: 0 no bid, 1 the player leads, 2 outbid by a rival.
+	/// </summary>
+	public struct EventGebot
+	{
+		public int state;
+		public int gebot;
+		public float time;
+	}
+
+	public const int ANZAHL_KONKURRENTEN = 32;
+	public const int ZELTE_PLUS_ZUSATZZELTE = 32;
+	public const int ANZAHL_RIDE_STELLPLAETZE = 16;
+	public const int ANZAHL_RIDE_STELLPLAETZE_BIG = 4;
+	public const int ANZAHL_RIDE_STELLPLAETZE_MEDIUM = 12;
+	public const int RIDES_COUNT = 16;
+	public const int ANZAHL_EVENTS_GESAMT = 16;
+	public const int ANZAHL_EVENTS_BAND = 8;
+
+	// the layouts are made for this virtual screen
+	public const float GUI_WIDTH = 1920;
+	public const float GUI_HEIGHT = 1200;
+
+	// components (set in the scene)
+
+	public GameVars vars;
+	public GameConfig config = new GameConfig ();
+	public MainMenu mainMenu;
+	public Festplatz festplatz;
+	public Aufbauphase aufbauphase;
+	public Wiesenphase wiesenphase;
+	public CharacterSystem characterSystem;
+	public Sky sky;
+
+	public State state;
+
+	// gui
+
+	public GUISkin guiSkin;
+	public Font fontSmallNormal;
+	public Font fontSmallBold;
+	public Font fontMediumNormal;
+	public Font fontMediumBold;
+	public Font fontLargeNormal;
+	public Font fontLargeBold;
+	public Color textColorDark;
+	public Color textColorGreen;
+	public Color textColorRed;
+	public Texture textureWirt01;
+	public Texture textureWirt02;
+	public Texture textureWirt03;
+	public Texture textureLustknabe;
+
+	public Rect rectAnzeigeGeld = new Rect (1565, 5, 350, 80);
+	public Rect rectMessageBoxTutorial = new Rect (360, 250, 1200, 700);
+
+	public bool mustChangeResolution;
+
+	// audio
+
+	public AudioSource sfxSource;
+	public AudioSource sfxEventSource;
+	public AudioSource musicSource;
+	public AudioSource musicBand01;
+	public AudioSource musicBand02;
+	public AudioSource musicBand03;
+	public AudioSource atmoFestplatz;
+
+	public AudioClip sfxButton;
+	public AudioClip sfxBuy;
+	public AudioClip sfxPlopp;
+	public AudioClip sfxPage;
+	public AudioClip sfxCharacterSelektiert;
+	public AudioClip sfxCharacterServieren;
+	public AudioClip sfxCharacterKassieren;
+	public AudioClip sfxCharacterSchlagen;
+	public AudioClip sfxCharacterKotzen;
+	public AudioClip sfxEventWC;
+	public AudioClip sfxEventZapfanlage;
+	public AudioClip sfxEventGrill;
+	public AudioClip sfxEventSoundanlage;
+	public AudioClip sfxEventStromausfall;
+
+	// savegames
+
+	[HideInInspector] public FileInfo[] savegameFileList;
+	[HideInInspector] public int savegameFileIndex = -1;
+	[HideInInspector] public string savegameFilename = string.Empty;
+	[HideInInspector] public Vector2 savegameScrollPos;
+
+	// internal
+
+	private State pauseState;
+	private Dictionary<string, string>[] texts;
+
+	private GUIStyle styleAnzeigeGeld;
+	private GUIStyle styleMessageBoxLabel;
+	private GUIStyle styleTooltip;
+
+	public static void SetGUIEnabled (bool enabled)
+	{
+		GUI.enabled = enabled;
+	}
+
+	// events
+
+	void Start ()
+	{
+		// The arrays in vars are sized from config, so it comes first.
+		vars.OnInit (this);
+
+		styleAnzeigeGeld = new GUIStyle (guiSkin.FindStyle ("box_frame_orange"));
+		styleAnzeigeGeld.font = fontMediumBold;
+		styleAnzeigeGeld.alignment = TextAnchor.MiddleCenter;
+		styleAnzeigeGeld.padding = new RectOffset (0, 0, 0, 0);
+
+		styleMessageBoxLabel = new GUIStyle (guiSkin.FindStyle ("label"));
+		styleMessageBoxLabel.alignment = TextAnchor.MiddleCenter;
+		styleMessageBoxLabel.wordWrap = true;
+
+		styleTooltip = new GUIStyle (guiSkin.FindStyle ("box_frame_orange"));
+		styleTooltip.font = fontSmallBold;
+		styleTooltip.normal.textColor = textColorDark;
+		styleTooltip.alignment = TextAnchor.MiddleCenter;
+		styleTooltip.wordWrap = true;
+
+		mainMenu.OnInit ();
+		// Festplatz creates its labels once; Rebuild places the tents each season.
+		festplatz.OnInit ();
+
+		// The ground and the guests stay hidden in the menus.
+		festplatz.gameObject.SetActiveRecursively (false);
+		characterSystem.gameObject.SetActiveRecursively (false);
+
+		SetMusicVolume (Settings.Instance.MusicVolume);
+		SetAmbientVolume (Settings.Instance.AmbientVolume);
+		mustChangeResolution = true;
+
+		PlayMusic ();
+		mainMenu.StartLanguageMenu ();
+		state = State.LanguageMenu;
+	}
+
+	void Update ()
+	{
+		if (mustChangeResolution)
+		{
+			Resolution mode = Settings.Instance.VideoMode;
+			Screen.SetResolution (mode.width, mode.height, true);
+			QualitySettings.SetQualityLevel (Settings.Instance.Quality);
+			mustChangeResolution = false;
+		}
+
+		// The phases map the mouse into GUI space in their OnUpdate, so the matrix is set here too.
+		SetupGUIMatrix ();
+
+		switch (state)
+		{
+		case State.LanguageMenu:
+			mainMenu.OnUpdate ();
+			if (mainMenu.SelectedLanguage () != -1)
+			{
+				// The phases keep some texts from OnInit, so they start once the language is known.
+				aufbauphase.OnInit ();
+				wiesenphase.OnInit ();
+				mainMenu.StartMainMenu ();
+				state = State.MainMenu;
+			}
+			break;
+
+		case State.MainMenu:
+			mainMenu.OnUpdate ();
+			if (mainMenu.NewGameStarted ())
+			{
+				StartNewGame ();
+			}
+			else if (mainMenu.GameLoaded ())
+			{
+				ContinueLoadedGame ();
+			}
+			else if (mainMenu.GameQuit ())
+			{
+				Application.Quit ();
+			}
+			break;
+
+		case State.Aufbauphase:
+			aufbauphase.OnUpdate ();
+			if (aufbauphase.IsPaused ())
+			{
+				StartPause ();
+			}
+			else if (aufbauphase.IsFinished ())
+			{
+				StartWiesenphase ();
+			}
+			break;
+
+		case State.Wiesenphase:
+			wiesenphase.OnUpdate ();
+			if (wiesenphase.IsPaused ())
+			{
+				StartPause ();
+			}
+			else if (wiesenphase.IsFinished ())
+			{
+				vars.ResetNewSeason (this);
+				StartAufbauphase ();
+			}
+			else if (wiesenphase.IsGameOver ())
+			{
+				state = State.GameOver;
+			}
+			break;
+
+		case State.Pause:
+			mainMenu.OnUpdate ();
+			if (mainMenu.GameResumed ())
+			{
+				state = pauseState;
+				if (state == State.Aufbauphase)
+				{
+					Aufbauphase.activatedFromPause = true;
+					aufbauphase.OnActivate ();
+				}
+				else
+				{
+					wiesenphase.OnActivate ();
+				}
+			}
+			else if (mainMenu.GameCanceled ())
+			{
+				EndGame ();
+			}
+			break;
+
+		case State.GameOver:
+			if (Input.GetKeyDown (KeyCode.Escape))
+			{
+				EndGame ();
+			}
+			break;
+		}
+	}
+
+	void OnGUI ()
+	{
+		SetupGUIMatrix ();
+		GUI.skin = guiSkin;
+
+		switch (state)
+		{
+		case State.LanguageMenu:
+		case State.MainMenu:
+		case State.Pause:
+			mainMenu.OnDrawGUI ();
+			break;
+
+		case State.Aufbauphase:
+			aufbauphase.OnDrawGUI ();
+			break;
+
+		case State.Wiesenphase:
+			wiesenphase.OnDrawGUI ();
+			break;
+
+		case State.GameOver:
+			SetGUIEnabled (true);
+			DrawAnzeigeGeld (vars.vermoegen);
+			if (DrawMessageBox ("ID_MSG_GAME_OVER"))
+			{
+				EndGame ();
+			}
+			break;
+		}
+
+		// The tooltip of the control under the mouse is drawn on top of the screen, beside the
+		// mouse.
+		if (!string.IsNullOrEmpty (GUI.tooltip))
+		{
+			Vector3 posMouse = GUI.matrix.inverse.MultiplyPoint3x4 (Input.mousePosition);
+			posMouse.y = GUI_HEIGHT - posMouse.y;
+			float x = Mathf.Min (posMouse.x + 20, GUI_WIDTH - 420);
+			float y = Mathf.Min (posMouse.y + 20, GUI_HEIGHT - 80);
+			bool oldGUIState = GUI.enabled;
+			SetGUIEnabled (true);
+			GUI.Box (new Rect (x, y, 400, 60), GUI.tooltip, styleTooltip);
+			SetGUIEnabled (oldGUIState);
+		}
+	}
+
+	// game flow
+
+	private void StartPause ()
+	{
+		pauseState = state;
+		mainMenu.StartPauseMenu ();
+		state = State.Pause;
+	}
+
+	/// <summary>
+	/// Back to the main menu from a running game: the ground and the guests are hidden, the
+	/// festival sounds stop and the menu music plays (StartMainMenu).
+	/// </summary>
+	private void EndGame ()
+	{
+		festplatz.gameObject.SetActiveRecursively (false);
+		characterSystem.gameObject.SetActiveRecursively (false);
+		wiesenphase.zeltAnsicht.gameObject.SetActiveRecursively (false);
+		mainMenu.StartMainMenu ();
+		state = State.MainMenu;
+	}
+
+	/// <summary>
+	/// Name and landlord are already in vars. The season is reset before the game, so that a new
+	/// game starts without a last tent (zeltTypLast None).
+	/// </summary>
+	private void StartNewGame ()
+	{
+		vars.ResetNewSeason (this);
+		vars.ResetNewGame (this);
+		StartAufbauphase ();
+	}
+
+	/// <summary>
+	/// Starts the setup phase of a season whose vars are already reset.
+	/// </summary>
+	private void StartAufbauphase ()
+	{
+		characterSystem.gameObject.SetActiveRecursively (false);
+		festplatz.gameObject.SetActiveRecursively (true);
+		festplatz.Rebuild ();
+
+		state = State.Aufbauphase;
+		festplatz.SetViewMode (ViewMode.Aufbauphase);
+		festplatz.SetStellplaetzeVisible (true);
+		festplatz.OnActivate ();
+		festplatz.ResetCamera ();
+
+		sky.timeHour = vars.zeitStunde;
+		sky.timeMinutes = vars.zeitMinute;
+		sky.timeSpeed = 0f;
+
+		StartFestplatzAtmo ();
+		PlayMusic ();
+
+		Aufbauphase.activatedFromPause = false;
+		aufbauphase.OnActivate ();
+	}
+
+	/// <summary>
+	/// The setup phase has charged the costs; day one of the festival starts.
+	/// </summary>
+	private void StartWiesenphase ()
+	{
+		vars.zeitTag = 0;
+		vars.ResetNewDayWiesenphase (this);
+		wiesenphase.StartNewDay ();
+		EnterWiesenphase ();
+	}
+
+	/// <summary>
+	/// Enters the festival at the day in vars (already reset for that day). The state is set
+	/// before the camera reset, which picks the festival's camera angle from it.
+	/// </summary>
+	private void EnterWiesenphase ()
+	{
+		state = State.Wiesenphase;
+		festplatz.gameObject.SetActiveRecursively (true);
+		festplatz.SetViewMode (ViewMode.Wiesenphase);
+		festplatz.SetStellplaetzeVisible (false);
+		festplatz.OnActivate ();
+		festplatz.ResetCamera ();
+
+		characterSystem.OnInit ();
+
+		StartFestplatzAtmo ();
+		PlayMusic ();
+
+		// Opens the band choice first, which hides the ground until it closes.
+		wiesenphase.OnActivate ();
+	}
+
+	/// <summary>
+	/// A save made during the festival goes on with the next day (already reset before the save);
+	/// a save made after the last day goes on with the next season.
+	/// </summary>
+	private void ContinueLoadedGame ()
+	{
+		if (vars.continueWiesenphase)
+		{
+			festplatz.gameObject.SetActiveRecursively (true);
+			festplatz.Rebuild ();
+			wiesenphase.StartNewDay ();
+			EnterWiesenphase ();
+		}
+		else
+		{
+			vars.ResetNewSeason (this);
+			StartAufbauphase ();
+		}
+	}
+
+	// texts
+
+	/// <summary>
+	/// The text for the ID in the chosen language. An unknown ID answers the ID itself.
+	/// </summary>
+	public string GetText (string textId)
+	{
+		if (texts == null)
+		{
+			LoadTexts ();
+		}
+		int language = (Settings.Instance.Language == Settings.LanguageID.EN) ? 1 : 0;
+		string text;
+		if (texts[language].TryGetValue (textId, out text))
+		{
+			return text;
+		}
+		return textId;
+	}
+
+	/// <summary>
+	/// Reads Resources/Texts.txt: one entry a line, ID, German and English separated by tabs;
+	/// lines starting with # are comments; the two characters \n stand for a line break.
+	/// </summary>
+	private void LoadTexts ()
+	{
+		texts = new Dictionary<string, string>[] { new Dictionary<string, string> (), new Dictionary<string, string> () };
+		string path = Path.Combine (AppContext.BaseDirectory, "Resources", "Texts.txt");
+		foreach (string line in File.ReadAllLines (path))
+		{
+			if (line.StartsWith ("#"))
+			{
+				continue;
+			}
+			string[] parts = line.Split ('\t');
+			if (parts.Length < 3)
+			{
+				continue;
+			}
+			texts[0][parts[0]] = parts[1].Replace ("\\n", "\n");
+			texts[1][parts[0]] = parts[2].Replace ("\\n", "\n");
+		}
+	}
+
+	// gui
+
+	/// <summary>
+	/// A pure scale from the 1920x1200 layout to the screen, without offset, so that the phases
+	/// can map the mouse back with the inverse matrix.
+	/// </summary>
+	public void SetupGUIMatrix ()
+	{
+		GUI.matrix = Matrix4x4.TRS (Vector3.zero, Quaternion.identity, new Vector3 (Screen.width / GUI_WIDTH, Screen.height / GUI_HEIGHT, 1f));
+	}
+
+	public void DrawAnzeigeGeld (int geld)
+	{
+		styleAnzeigeGeld.normal.textColor = (geld < 0) ? textColorRed : textColorDark;
+		GUI.Box (rectAnzeigeGeld, StringUtil.FormatCurrency (geld) + " " + GetText ("ID_EURO"), styleAnzeigeGeld);
+	}
+
+	/// <summary>
+	/// A box with the text and an OK button, in the message box layout of the main menu. True in
+	/// the frame OK is clicked.
+	/// </summary>
+	public bool DrawMessageBox (string textId)
+	{
+		bool result = false;
+
+		GUI.Box (mainMenu.rectMessageBox, string.Empty, guiSkin.FindStyle ("box_window"));
+		GUI.BeginGroup (mainMenu.rectMessageBox);
+
+		GUI.Label (mainMenu.rectMessageBoxLabel, GetText (textId), styleMessageBoxLabel);
+		if (GUI.Button (mainMenu.rectMessageBoxButtonOk, GetText ("ID_OK")))
+		{
+			PlaySfx (sfxButton);
+			result = true;
+		}
+
+		GUI.EndGroup ();
+		return result;
+	}
+
+	/// <summary>
+	/// -1 while open, 0 for no and 1 for yes.
+	/// </summary>
+	public int DrawYesNoMessageBox (string textId)
+	{
+		int result = -1;
+
+		GUI.Box (mainMenu.rectMessageBox, string.Empty, guiSkin.FindStyle ("box_window"));
+		GUI.BeginGroup (mainMenu.rectMessageBox);
+
+		GUI.Label (mainMenu.rectMessageBoxLabel, GetText (textId), styleMessageBoxLabel);
+		if (GUI.Button (mainMenu.rectMessageBoxButtonNo, GetText ("ID_NO")))
+		{
+			PlaySfx (sfxButton);
+			result = 0;
+		}
+		if (GUI.Button (mainMenu.rectMessageBoxButtonYes, GetText ("ID_YES")))
+		{
+			PlaySfx (sfxButton);
+			result = 1;
+		}
+
+		GUI.EndGroup ();
+		return result;
+	}
+
+	/// <summary>
+	/// The larger box of the tutorials and notices: the player's landlord beside the text, and an
+	/// OK button. True in the frame OK is clicked.
+	/// </summary>
+	public bool DrawMessageBoxTutorial (string textId)
+	{
+		bool result = false;
+		Rect r = rectMessageBoxTutorial;
+
+		Texture textureWirt = textureWirt01;
+		if (vars.spielerWirt == 1)
+		{
+			textureWirt = textureWirt02;
+		}
+		else if (vars.spielerWirt == 2)
+		{
+			textureWirt = textureWirt03;
+		}
+
+		GUI.Box (r, string.Empty, guiSkin.FindStyle ("box_window"));
+		GUI.BeginGroup (r);
+
+		GUI.DrawTexture (new Rect (30, 30, 300, 400), textureWirt);
+		GUI.Label (new Rect (360, 30, r.width - 390, r.height - 160), GetText (textId), styleMessageBoxLabel);
+		if (GUI.Button (new Rect (r.width - 230, r.height - 110, 200, 80), GetText ("ID_OK")))
+		{
+			PlaySfx (sfxButton);
+			result = true;
+		}
+
+		GUI.EndGroup ();
+		return result;
+	}
+
+	// audio
+
+	public void PlaySfx (AudioClip clip)
+	{
+		sfxSource.clip = clip;
+		sfxSource.volume = Settings.Instance.SfxVolume;
+		sfxSource.Play ();
+	}
+
+	/// <summary>
+	/// Breakdowns sound on their own source, so a button click does not cut them off.
+	/// </summary>
+	public void PlaySfxEvent (AudioClip clip)
+	{
+		sfxEventSource.clip = clip;
+		sfxEventSource.volume = Settings.Instance.SfxVolume;
+		sfxEventSource.Play ();
+	}
+
+	/// <summary>
+	/// Plays the music, or carries it on where it was paused; harmless while it plays.
+	/// </summary>
+	public void PlayMusic ()
+	{
+		ResumeSource (musicSource);
+	}
+
+	public void PauseMusic ()
+	{
+		musicSource.Pause ();
+	}
+
+	// A band track that was paused (the player left the tent) is carried on, not started anew.
+	public void StartMusicBand01 ()
+	{
+		ResumeSource (musicBand01);
+	}
+
+	public void StartMusicBand02 ()
+	{
+		ResumeSource (musicBand02);
+	}
+
+	public void StartMusicBand03 ()
+	{
+		ResumeSource (musicBand03);
+	}
+
+	public void PauseMusicBand01 ()
+	{
+		musicBand01.Pause ();
+	}
+
+	public void PauseMusicBand02 ()
+	{
+		musicBand02.Pause ();
+	}
+
+	public void PauseMusicBand03 ()
+	{
+		musicBand03.Pause ();
+	}
+
+	public void StopMusicBand01 ()
+	{
+		musicBand01.Stop ();
+	}
+
+	public void StopMusicBand02 ()
+	{
+		musicBand02.Stop ();
+	}
+
+	public void StopMusicBand03 ()
+	{
+		musicBand03.Stop ();
+	}
+
+	public void StopFestplatzAtmo ()
+	{
+		atmoFestplatz.Stop ();
+	}
+
+	private void StartFestplatzAtmo ()
+	{
+		ResumeSource (atmoFestplatz);
+	}
+
+	/// <summary>
+	/// The music volume is that of the music and the band tracks.
+	/// </summary>
+	public void SetMusicVolume (float volume)
+	{
+		musicSource.volume = volume;
+		musicBand01.volume = volume;
+		musicBand02.volume = volume;
+		musicBand03.volume = volume;
+	}
+
+	public void SetAmbientVolume (float volume)
+	{
+		atmoFestplatz.volume = volume;
+	}
+
+	/// <summary>
+	/// Play on a paused source carries it on from where it stopped.
+	/// </summary>
+	private void ResumeSource (AudioSource source)
+	{
+		if (!source.isPlaying)
+		{
+			source.Play ();
+		}
+	}
+
+	// savegames
+
+	public void GetSavegameFileList ()
+	{
+	}
+
+	public bool CheckIfFilenameExists (string path)
+	{
+		return false;
+	}
+
+	// game rules
+
+	public int MinKostenOhneZeltMitStellplatz (ZeltTyp zeltTyp)
+	{
+		return 0;
+	}
+
+	public int MinKostenOhneZeltUndStellplatz ()
+	{
+		return 0;
+	}
+
+	public float PrimaerzielSpielerzelt ()
+	{
+		return 0.5f;
+	}
+
+	public float BierMixQuality ()
+	{
+		return 100f;
+	}
+
+	public bool NochBierDa ()
+	{
+		return false;
+	}
+
+	public bool NochHendlDa ()
+	{
+		return false;
+	}
+
+	public void GibBierAnBesucher ()
+	{
+	}
+
+	public void GibHendlAnBesucher ()
+	{
+	}
+
+	public void VerringereBierVorrat ()
+	{
+	}
+
+	public void VerringereHendlVorrat ()
+	{
+	}
 }
