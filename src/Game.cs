@@ -153,8 +153,10 @@ public class Game : MonoBehaviour
 	public const int ANZAHL_RIDE_STELLPLAETZE_BIG = 4;
 	public const int ANZAHL_RIDE_STELLPLAETZE_MEDIUM = 12;
 	public const int RIDES_COUNT = 16;
-	public const int ANZAHL_EVENTS_GESAMT = 16;
-	public const int ANZAHL_EVENTS_BAND = 8;
+	// events on offer in the event exchange (event 0 is the Fassanstich) and bands in the band
+	// exchange; config shows eventboerseNumEvents and musikboerseNumBands of them
+	public const int ANZAHL_EVENTS_GESAMT = 12;
+	public const int ANZAHL_EVENTS_BAND = 10;
 
 	// the layouts are made for this virtual screen
 	public const float GUI_WIDTH = 1920;
@@ -230,6 +232,7 @@ public class Game : MonoBehaviour
 	// internal
 
 	private State pauseState;
+	private bool characterSystemGestartet;
 	private Dictionary<string, string>[] texts;
 
 	private GUIStyle styleAnzeigeGeld;
@@ -511,7 +514,14 @@ public class Game : MonoBehaviour
 		festplatz.OnActivate ();
 		festplatz.ResetCamera ();
 
+		// The characters are built for the player's tent of this season. What an earlier festival
+		// left (its last day end builds them for a day that does not come) is cleared first.
+		if (characterSystemGestartet)
+		{
+			characterSystem.OnDayEnds ();
+		}
 		characterSystem.OnInit ();
+		characterSystemGestartet = true;
 
 		StartFestplatzAtmo ();
 		PlayMusic ();
@@ -800,60 +810,191 @@ public class Game : MonoBehaviour
 
 	// savegames
 
+	/// <summary>
+	/// The *.sav files in the data folder, by name. Nothing is selected afterwards, which both
+	/// lists expect after a reload.
+	/// </summary>
 	public void GetSavegameFileList ()
 	{
+		DirectoryInfo dir = new DirectoryInfo (Application.persistentDataPath);
+		if (dir.Exists)
+		{
+			savegameFileList = dir.GetFiles ("*.sav");
+			Array.Sort (savegameFileList, (a, b) => string.Compare (a.Name, b.Name, StringComparison.OrdinalIgnoreCase));
+		}
+		else
+		{
+			savegameFileList = new FileInfo[0];
+		}
+		savegameFileIndex = -1;
+		savegameFilename = string.Empty;
 	}
 
+	/// <summary>
+	/// True when a save with this full path exists. It is then selected in the list, because the
+	/// overwrite question saves to the selected file.
+	/// </summary>
 	public bool CheckIfFilenameExists (string path)
 	{
+		GetSavegameFileList ();
+		string fullPath = Path.GetFullPath (path);
+		for (int i = 0; i < savegameFileList.Length; i++)
+		{
+			if (Path.GetFullPath (savegameFileList[i].FullName) == fullPath)
+			{
+				savegameFileIndex = i;
+				savegameFilename = savegameFileList[i].FullName;
+				return true;
+			}
+		}
 		return false;
 	}
 
 	// game rules
 
-	public int MinKostenOhneZeltMitStellplatz (ZeltTyp zeltTyp)
-	{
-		return 0;
-	}
-
+	/// <summary>
+	/// The least a season costs without tent and pitch: the cheapest booking that lets the
+	/// festival start (one toilet, one step of beer and chicken a day, one of each staff at the
+	/// cheapest grade and dirndl), at the setup phase's prices, without landlord discounts.
+	/// </summary>
 	public int MinKostenOhneZeltUndStellplatz ()
 	{
-		return 0;
+		int tage = config.wiesenphaseTage;
+		int kosten = Min (config.mieteToiletten) * tage;
+		kosten += Min (config.aufbauphaseEinkaufspreisBier) * config.bierStepSize * tage;
+		kosten += Min (config.aufbauphaseEinkaufspreisHendl) * config.hendlStepSize * tage;
+		kosten += Min (config.aufbauphaseGehaltBedienung) * tage + Min (config.dirndlAufpreise);
+		kosten += Min (config.aufbauphaseGehaltKueche) * tage;
+		kosten += Min (config.aufbauphaseGehaltSecurity) * tage;
+		kosten += Min (config.aufbauphaseGehaltTechniker) * tage;
+		kosten += Min (config.aufbauphaseGehaltReinigung) * tage;
+		return kosten;
 	}
 
+	/// <summary>
+	/// The least a season costs without the tent but with the cheapest pitch for the tent type
+	/// (a Riesig tent stands on a Gross pitch; None, before the first tent, takes any pitch).
+	/// </summary>
+	public int MinKostenOhneZeltMitStellplatz (ZeltTyp zeltTyp)
+	{
+		if (zeltTyp == ZeltTyp.Riesig)
+		{
+			zeltTyp = ZeltTyp.Gross;
+		}
+		int preis = int.MaxValue;
+		for (int i = 0; i < ANZAHL_KONKURRENTEN; i++)
+		{
+			ZeltStellplatz stellplatz = vars.stellplaetzeZelte[i];
+			if (zeltTyp == ZeltTyp.None || stellplatz.zeltTyp == zeltTyp)
+			{
+				preis = Mathf.Min (preis, stellplatz.preis);
+			}
+		}
+		return MinKostenOhneZeltUndStellplatz () + preis;
+	}
+
+	private static int Min (int[] werte)
+	{
+		int min = werte[0];
+		for (int i = 1; i < werte.Length; i++)
+		{
+			min = Mathf.Min (min, werte[i]);
+		}
+		return min;
+	}
+
+	/// <summary>
+	/// The share of the guests on the ground that head for the player's tent (0..1): a base share,
+	/// the pitch's attraction, the advertising, a band or celebrity on stage and the back
+	/// entrance's sabotage of the rivals.
+	/// </summary>
 	public float PrimaerzielSpielerzelt ()
 	{
-		return 0.5f;
+		float anteil = 0.2f;
+		if (vars.stellplatzIndex != -1)
+		{
+			anteil += 0.03f * vars.stellplaetzeZelte[vars.stellplatzIndex].attraction;
+		}
+		if (vars.werbungFlyer) anteil += 0.05f;
+		if (vars.werbungPlakat) anteil += 0.1f;
+		if (vars.werbungRadio) anteil += 0.15f;
+		if (vars.werbungTV) anteil += 0.2f;
+		if (vars.bandAuftritt) anteil += 0.02f * vars.bandQualitaet;
+		if (vars.promiAuftritt) anteil += 0.02f * vars.promiQualitaet;
+		if (vars.schattenmannSabotage) anteil += 0.1f;
+		return Mathf.Clamp (anteil, 0.05f, 0.95f);
 	}
 
+	/// <summary>
+	/// Quality of the beer mix, 0..100: the mix shares (vars.bierMix) weighted from 100 for the
+	/// first share down to 0 for the last. The starting mix, all on the first share, gives 100.
+	/// </summary>
 	public float BierMixQuality ()
 	{
-		return 100f;
+		int anzahl = (int) BierSorte.Count;
+		int summe = 0;
+		float qualitaet = 0f;
+		for (int i = 0; i < anzahl; i++)
+		{
+			summe += vars.bierMix[i];
+			qualitaet += vars.bierMix[i] * 100f * (anzahl - 1 - i) / (anzahl - 1);
+		}
+		if (summe == 0)
+		{
+			return 100f;
+		}
+		return qualitaet / summe;
+	}
+
+	// Each simulated guest stands for besucherMultiplikator real guests of the tent type, so a
+	// serving moves that many litres or pieces.
+
+	private int Portion ()
+	{
+		return config.besucherMultiplikator[(int) vars.zeltTyp];
 	}
 
 	public bool NochBierDa ()
 	{
-		return false;
+		return vars.bierVorrat >= Portion ();
 	}
 
 	public bool NochHendlDa ()
 	{
-		return false;
-	}
-
-	public void GibBierAnBesucher ()
-	{
-	}
-
-	public void GibHendlAnBesucher ()
-	{
+		return vars.hendlVorrat >= Portion ();
 	}
 
 	public void VerringereBierVorrat ()
 	{
+		vars.bierVorrat = Mathf.Max (vars.bierVorrat - Portion (), 0);
 	}
 
 	public void VerringereHendlVorrat ()
 	{
+		vars.hendlVorrat = Mathf.Max (vars.hendlVorrat - Portion (), 0);
+	}
+
+	/// <summary>
+	/// A guest pays for the beer at the set price: into the money and the day's and season's
+	/// statistics.
+	/// </summary>
+	public void GibBierAnBesucher ()
+	{
+		int menge = Portion ();
+		int einnahmen = vars.bierVerkaufspreis * menge;
+		vars.vermoegen += einnahmen;
+		vars.statsBier += menge;
+		vars.statsUmsatzProTag += einnahmen;
+		vars.statsUmsatzGesamt += einnahmen;
+	}
+
+	public void GibHendlAnBesucher ()
+	{
+		int menge = Portion ();
+		int einnahmen = vars.hendlVerkaufspreis * menge;
+		vars.vermoegen += einnahmen;
+		vars.statsHendl += menge;
+		vars.statsUmsatzProTag += einnahmen;
+		vars.statsUmsatzGesamt += einnahmen;
 	}
 }
