@@ -155,7 +155,7 @@ public class Game : MonoBehaviour
 	public const int RIDES_COUNT = 16;
 	// events on offer in the event exchange (event 0 is the Fassanstich) and bands in the band
 	// exchange; config shows eventboerseNumEvents and musikboerseNumBands of them
-	public const int ANZAHL_EVENTS_GESAMT = 12;
+	public const int ANZAHL_EVENTS_GESAMT = 20;
 	public const int ANZAHL_EVENTS_BAND = 10;
 
 	// the layouts are made for this virtual screen
