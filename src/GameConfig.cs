@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// Fixed game data (game.config). A plain class, not a component: the rectangular and static arrays
 /// below cannot be held by the editor, so Game creates it with new GameConfig().
