@@ -1,0 +1,140 @@
+// Stand-in for the Unity player: builds the scene, runs the frame loop and reads the player's commands
+// from standard input, one a line; after each it prints the screen.
+//   dotnet run --project stubs/Player -- [--data DIR] [--seed N]
+using System;
+using System.Globalization;
+using System.IO;
+using System.Text;
+using UnityEngine;
+using UnityEngine.StandIn;
+
+public class Player
+{
+	// Frames run after each command: the input is delivered, then the screen is drawn anew.
+	public const int FramesPerCommand = 3;
+
+	// Set by the command quit or when the game called Application.Quit.
+	public bool Finished { get; private set; }
+
+	public Player(string dataPath, int seed)
+	{
+		Runtime.Reset(dataPath, seed);
+		Scene.Build();
+		Runtime.RunFrames(FramesPerCommand);
+	}
+
+	public static int Main(string[] args)
+	{
+		string data = "playerdata";
+		int seed = 1;
+		for (int i = 0; i + 1 < args.Length; i++)
+		{
+			if (args[i] == "--data") data = args[++i];
+			else if (args[i] == "--seed") seed = int.Parse(args[++i], CultureInfo.InvariantCulture);
+		}
+		Player player = new Player(Path.GetFullPath(data), seed);
+		Console.Write(player.Screen());
+		string line;
+		while (!player.Finished && (line = Console.ReadLine()) != null)
+		{
+			Console.Write(player.Execute(line));
+		}
+		return 0;
+	}
+
+	// Runs one command and answers what the console prints for it.
+	public string Execute(string command)
+	{
+		command = command.Trim();
+		if (command == "" || command.StartsWith("#")) return "";
+		int sp = command.IndexOf(' ');
+		string verb = sp < 0 ? command : command.Substring(0, sp);
+		string arg = sp < 0 ? "" : command.Substring(sp + 1).Trim();
+		try
+		{
+			switch (verb)
+			{
+				case "click":
+					int index;
+					if (!int.TryParse(arg, out index)) index = FindControl(arg);
+					if (index < 0) return "no enabled button or toggle: " + arg + "\n";
+					PlayerInput.Click(index);
+					break;
+				case "type":
+					PlayerInput.Type(arg);
+					break;
+				case "key":
+					KeyCode key;
+					if (!Enum.TryParse(arg, true, out key)) return "unknown key: " + arg + "\n";
+					PlayerInput.Key(key);
+					break;
+				case "slide":
+					string[] p = arg.Split(' ');
+					PlayerInput.Slide(int.Parse(p[0]), float.Parse(p[1], CultureInfo.InvariantCulture));
+					break;
+				case "pick":
+					GameObject go = GameObject.Find(arg);
+					if (go == null) return "no object: " + arg + "\n";
+					PlayerInput.Pick(go);
+					break;
+				case "wait":
+					Runtime.RunSeconds(float.Parse(arg, CultureInfo.InvariantCulture));
+					return Screen();
+				case "screen":
+					return Screen();
+				case "quit":
+					Finished = true;
+					return "";
+				default:
+					return "unknown command: " + command + "\n";
+			}
+			Runtime.RunFrames(FramesPerCommand);
+			return Screen();
+		}
+		catch (Exception e)
+		{
+			return "error: " + e + "\n";
+		}
+	}
+
+	// The first enabled button or toggle whose text or style name is text.
+	static int FindControl(string text)
+	{
+		foreach (GuiControl c in GuiLog.Controls)
+		{
+			if (c.Enabled && (c.Kind == "Button" || c.Kind == "Toggle") && (c.Text == text || c.Style == text)) return c.Index;
+		}
+		return -1;
+	}
+
+	// The controls of the last frame, the pickable objects and the playing audio.
+	public string Screen()
+	{
+		StringBuilder sb = new StringBuilder();
+		sb.Append("--- screen (frame ").Append(Time.frameCount).Append(")\n");
+		foreach (GuiControl c in GuiLog.Controls)
+		{
+			sb.Append(c.Index).Append(' ').Append(c.Kind).Append(' ');
+			if (c.Text != "") sb.Append('"').Append(Escape(c.Text)).Append('"');
+			else sb.Append('<').Append(c.Style).Append('>');
+			if (c.Kind.EndsWith("Slider") || c.Kind == "Toggle") sb.Append(" = ").Append(c.Value.ToString("0.##", CultureInfo.InvariantCulture));
+			if (c.Tooltip != "") sb.Append(" tooltip \"").Append(Escape(c.Tooltip)).Append('"');
+			if (!c.Enabled) sb.Append(" (disabled)");
+			sb.Append('\n');
+		}
+		sb.Append("pickable:");
+		foreach (GameObject go in Runtime.Pickable()) sb.Append(' ').Append(Runtime.PathOf(go)).Append(';');
+		sb.Append('\n');
+		sb.Append("audio:");
+		foreach (string a in Runtime.PlayingAudio()) sb.Append(' ').Append(a).Append(';');
+		sb.Append('\n');
+		if (Runtime.QuitRequested)
+		{
+			Finished = true;
+			sb.Append("quit\n");
+		}
+		return sb.ToString();
+	}
+
+	static string Escape(string s) { return s.Replace("\n", "\\n"); }
+}
