@@ -130,9 +130,20 @@ namespace UnityEngine
 			{
 				// inverse of Euler (y * x * z)
 				float sx = 2 * (w * x - y * z);
-				float ex = Mathf.Abs(sx) >= 1 ? 90f * Math.Sign(sx) : (float)Math.Asin(sx) * Mathf.Rad2Deg;
-				float ey = Mathf.Atan2(2 * (w * y + x * z), 1 - 2 * (x * x + y * y)) * Mathf.Rad2Deg;
-				float ez = Mathf.Atan2(2 * (w * z + x * y), 1 - 2 * (x * x + z * z)) * Mathf.Rad2Deg;
+				float ex, ey, ez;
+				if (Mathf.Abs(sx) > 0.99999f)
+				{
+					// gimbal lock: the rotation about z is folded into y
+					ex = 90f * Math.Sign(sx);
+					ey = Mathf.Atan2(2 * (w * y - x * z), 1 - 2 * (y * y + z * z)) * Mathf.Rad2Deg;
+					ez = 0;
+				}
+				else
+				{
+					ex = (float)Math.Asin(sx) * Mathf.Rad2Deg;
+					ey = Mathf.Atan2(2 * (w * y + x * z), 1 - 2 * (x * x + y * y)) * Mathf.Rad2Deg;
+					ez = Mathf.Atan2(2 * (w * z + x * y), 1 - 2 * (x * x + z * z)) * Mathf.Rad2Deg;
+				}
 				return new Vector3(Mathf.Repeat(ex, 360), Mathf.Repeat(ey, 360), Mathf.Repeat(ez, 360));
 			}
 		}

@@ -148,6 +148,9 @@ namespace UnityEngine.StandIn
 		internal static List<AudioSource> audio = new List<AudioSource>();
 		static List<Object> pendingDestroy = new List<Object>();
 		static bool inFrame;
+		// Until the first frame the scene is being loaded: Awake and OnEnable wait for it, as in Unity,
+		// where they run after every object of the scene is there with its fields set.
+		static bool loading = true;
 		static List<GuiControl> frameControls = new List<GuiControl>();
 
 		// input: queued, and what the current frame delivers
@@ -195,6 +198,7 @@ namespace UnityEngine.StandIn
 			audio.Clear();
 			pendingDestroy.Clear();
 			inFrame = false;
+			loading = true;
 			frameControls = new List<GuiControl>();
 			GuiLog.Controls = new List<GuiControl>();
 			pendingKeys.Clear();
@@ -238,6 +242,11 @@ namespace UnityEngine.StandIn
 
 		public static void Frame()
 		{
+			if (loading)
+			{
+				loading = false;
+				foreach (GameObject r in roots.ToArray()) Sync(r, true);
+			}
 			Deliver();
 			Time.frameCount++;
 			Time.time += Time.deltaTime;
@@ -357,6 +366,7 @@ namespace UnityEngine.StandIn
 		// object is active in the scene, OnEnable/OnDisable when they start or stop running.
 		internal static void Sync(GameObject go, bool recursive)
 		{
+			if (loading) return;
 			bool on = go.active && go.InScene;
 			foreach (Component c in go.components.ToArray())
 			{
