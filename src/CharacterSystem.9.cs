@@ -92,9 +92,6 @@ public partial class CharacterSystem : MonoBehaviour
 	/// </summary>
 	public void OnDayEnds()
 	{
-		// OnInit has not run yet, so the day made nothing.
-		if(besucher_status == null) return;
-		
 		for(int i = 0; i < number_besucher; i++)
 		{
 			if(besucher_object[i] != null) Destroy(besucher_object[i]);
