@@ -18,20 +18,7 @@ public partial class CharacterSystem : MonoBehaviour
 		-1,-10.2f,90,-1,-11.8f,90,1,-10.2f,270,1,-11.8f,270
 	};
 
-	private float[] sitzordnung_zelt_klein = {
-		-7,-17.2f,90,-7,-18.8f,90,-5,-17.2f,270,-5,-18.8f,270,-1,-17.2f,90,-1,-18.8f,90,1,-17.2f,270,1,-18.8f,270,5,-17.2f,90,5,-18.8f,90,7,-17.2f,270,7,-18.8f,270,
-		11,-17.2f,90,11,-18.8f,90,13,-17.2f,270,13,-18.8f,270,-7,-10.2f,90,-7,-11.8f,90,-5,-10.2f,270,-5,-11.8f,270,-1,-10.2f,90,-1,-11.8f,90,1,-10.2f,270,1,-11.8f,270,
-		5,-10.2f,90,5,-11.8f,90,7,-10.2f,270,7,-11.8f,270,11,-10.2f,90,11,-11.8f,90,13,-10.2f,270,13,-11.8f,270
-	};
-
-	private float[] sitzordnung_zelt_mittel = {
-		-7,-17.2f,90,-7,-18.8f,90,-5,-17.2f,270,-5,-18.8f,270,-1,-17.2f,90,-1,-18.8f,90,1,-17.2f,270,1,-18.8f,270,5,-17.2f,90,5,-18.8f,90,7,-17.2f,270,7,-18.8f,270,
-		11,-17.2f,90,11,-18.8f,90,13,-17.2f,270,13,-18.8f,270,-7,-10.2f,90,-7,-11.8f,90,-5,-10.2f,270,-5,-11.8f,270,-1,-10.2f,90,-1,-11.8f,90,1,-10.2f,270,1,-11.8f,270,
-		5,-10.2f,90,5,-11.8f,90,7,-10.2f,270,7,-11.8f,270,11,-10.2f,90,11,-11.8f,90,13,-10.2f,270,13,-11.8f,270,-7,-3.2f,90,-7,-4.8f,90,-5,-3.2f,270,-5,-4.8f,270,
-		-1,-3.2f,90,-1,-4.8f,90,1,-3.2f,270,1,-4.8f,270,5,-3.2f,90,5,-4.8f,90,7,-3.2f,270,7,-4.8f,270,11,-3.2f,90,11,-4.8f,90,13,-3.2f,270,13,-4.8f,270
-	};
-
-	private float[] sitzordnung_zelt_gross = {
+	private static float[] sitzordnung_zelt_gross = {
 		-7,-17.2f,90,-7,-18.8f,90,-5,-17.2f,270,-5,-18.8f,270,-1,-17.2f,90,-1,-18.8f,90,1,-17.2f,270,1,-18.8f,270,5,-17.2f,90,5,-18.8f,90,7,-17.2f,270,7,-18.8f,270,
 		11,-17.2f,90,11,-18.8f,90,13,-17.2f,270,13,-18.8f,270,-7,-10.2f,90,-7,-11.8f,90,-5,-10.2f,270,-5,-11.8f,270,-1,-10.2f,90,-1,-11.8f,90,1,-10.2f,270,1,-11.8f,270,
 		5,-10.2f,90,5,-11.8f,90,7,-10.2f,270,7,-11.8f,270,11,-10.2f,90,11,-11.8f,90,13,-10.2f,270,13,-11.8f,270,-7,-3.2f,90,-7,-4.8f,90,-5,-3.2f,270,-5,-4.8f,270,
@@ -43,11 +30,14 @@ public partial class CharacterSystem : MonoBehaviour
 	// x,z of the table centres (dirt spot; table t has seats 4t..4t+3)
 	private float[] dreckfleck_imbiss_pos = {-6,-18,0,-18,-6,-11,0,-11};
 
-	private float[] dreckfleck_zelt_klein_pos = {-6,-18,0,-18,6,-18,12,-18,-6,-11,0,-11,6,-11,12,-11};
+	private static float[] dreckfleck_zelt_gross_pos = {-6,-18,0,-18,6,-18,12,-18,-6,-11,0,-11,6,-11,12,-11,-6,-4,0,-4,6,-4,12,-4,-6,3,0,3,6,3,12,3};
 
-	private float[] dreckfleck_zelt_mittel_pos = {-6,-18,0,-18,6,-18,12,-18,-6,-11,0,-11,6,-11,12,-11,-6,-4,0,-4,6,-4,12,-4};
-
-	private float[] dreckfleck_zelt_gross_pos = {-6,-18,0,-18,6,-18,12,-18,-6,-11,0,-11,6,-11,12,-11,-6,-4,0,-4,6,-4,12,-4,-6,3,0,3,6,3,12,3};
+	// The Klein and Mittel tents hold the first two and three rows of the Gross tent's tables (the
+	// scripts read only their own seats and tables).
+	private static float[] sitzordnung_zelt_klein = sitzordnung_zelt_gross;
+	private static float[] sitzordnung_zelt_mittel = sitzordnung_zelt_gross;
+	private static float[] dreckfleck_zelt_klein_pos = dreckfleck_zelt_gross_pos;
+	private static float[] dreckfleck_zelt_mittel_pos = dreckfleck_zelt_gross_pos;
 
 	// seat -> table end, the waiter's waypoint is 8 + this
 	private int[] sitz_to_table_pos = {0,1,0,1,2,3,2,3,4,5,4,5,6,7,6,7,8,9,8,9,10,11,10,11,12,13,12,13,14,15,14,15,16,17,16,17,18,19,18,19,20,21,20,21,22,23,22,23,24,25,24,25,26,27,26,27,28,29,28,29,30,31,30,31};
