@@ -185,7 +185,7 @@ public static class CharacterCreatePathOutdoor
 			int weit = graph[ziel][0];
 			foreach(int v in graph[ziel])
 			{
-				if(Abstand(tabelle, v, ziel) > Abstand(tabelle, weit, ziel)) weit = v;
+				if(AbstandQuadrat(tabelle, v, ziel) > AbstandQuadrat(tabelle, weit, ziel)) weit = v;
 			}
 			pfade[basis + 1] = weit;
 			n = 2;
@@ -235,7 +235,7 @@ public static class CharacterCreatePathOutdoor
 		return ergebnis;
 	}
 
-	private static float Abstand(float[] tabelle, int a, int b)
+	private static float AbstandQuadrat(float[] tabelle, int a, int b)
 	{
 		float dx = tabelle[a*2] - tabelle[b*2];
 		float dz = tabelle[a*2+1] - tabelle[b*2+1];
