@@ -16,11 +16,14 @@ public class Player
 	// Set by the command quit or when the game called Application.Quit.
 	public bool Finished { get; private set; }
 
+	// What the console prints at the start: the first screen (after an error, if the first frames raised one).
+	public string StartOutput { get; private set; }
+
 	public Player(string dataPath, int seed)
 	{
 		Runtime.Reset(dataPath, seed);
 		Scene.Build();
-		Runtime.RunFrames(FramesPerCommand);
+		StartOutput = Run(FramesPerCommand);
 	}
 
 	public static int Main(string[] args)
@@ -33,7 +36,7 @@ public class Player
 			else if (args[i] == "--seed") seed = int.Parse(args[++i], CultureInfo.InvariantCulture);
 		}
 		Player player = new Player(Path.GetFullPath(data), seed);
-		Console.Write(player.Screen());
+		Console.Write(player.StartOutput);
 		string line;
 		while (!player.Finished && (line = Console.ReadLine()) != null)
 		{
@@ -50,50 +53,60 @@ public class Player
 		int sp = command.IndexOf(' ');
 		string verb = sp < 0 ? command : command.Substring(0, sp);
 		string arg = sp < 0 ? "" : command.Substring(sp + 1).Trim();
+		switch (verb)
+		{
+			case "click":
+				int index;
+				if (!int.TryParse(arg, out index)) index = FindControl(arg);
+				if (index < 0) return "no enabled button or toggle: " + arg + "\n";
+				PlayerInput.Click(index);
+				break;
+			case "type":
+				PlayerInput.Type(arg);
+				break;
+			case "key":
+				KeyCode key;
+				if (!Enum.TryParse(arg, true, out key)) return "unknown key: " + arg + "\n";
+				PlayerInput.Key(key);
+				break;
+			case "slide":
+				string[] p = arg.Split(' ');
+				int slider;
+				float value;
+				if (p.Length != 2 || !int.TryParse(p[0], out slider) || !float.TryParse(p[1], NumberStyles.Float, CultureInfo.InvariantCulture, out value)) return "slide N VALUE\n";
+				PlayerInput.Slide(slider, value);
+				break;
+			case "pick":
+				GameObject go = GameObject.Find(arg);
+				if (go == null) return "no object: " + arg + "\n";
+				PlayerInput.Pick(go);
+				break;
+			case "wait":
+				float seconds;
+				if (!float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out seconds)) return "wait SECONDS\n";
+				return Run(Mathf.Max(1, Mathf.RoundToInt(seconds / Time.deltaTime)));
+			case "screen":
+				return Screen();
+			case "quit":
+				Finished = true;
+				return "";
+			default:
+				return "unknown command: " + command + "\n";
+		}
+		return Run(FramesPerCommand);
+	}
+
+	// Runs frames and answers the screen; an exception from the game is printed before it.
+	string Run(int frames)
+	{
 		try
 		{
-			switch (verb)
-			{
-				case "click":
-					int index;
-					if (!int.TryParse(arg, out index)) index = FindControl(arg);
-					if (index < 0) return "no enabled button or toggle: " + arg + "\n";
-					PlayerInput.Click(index);
-					break;
-				case "type":
-					PlayerInput.Type(arg);
-					break;
-				case "key":
-					KeyCode key;
-					if (!Enum.TryParse(arg, true, out key)) return "unknown key: " + arg + "\n";
-					PlayerInput.Key(key);
-					break;
-				case "slide":
-					string[] p = arg.Split(' ');
-					PlayerInput.Slide(int.Parse(p[0]), float.Parse(p[1], CultureInfo.InvariantCulture));
-					break;
-				case "pick":
-					GameObject go = GameObject.Find(arg);
-					if (go == null) return "no object: " + arg + "\n";
-					PlayerInput.Pick(go);
-					break;
-				case "wait":
-					Runtime.RunSeconds(float.Parse(arg, CultureInfo.InvariantCulture));
-					return Screen();
-				case "screen":
-					return Screen();
-				case "quit":
-					Finished = true;
-					return "";
-				default:
-					return "unknown command: " + command + "\n";
-			}
-			Runtime.RunFrames(FramesPerCommand);
+			Runtime.RunFrames(frames);
 			return Screen();
 		}
 		catch (Exception e)
 		{
-			return "error: " + e + "\n";
+			return "error: " + e + "\n" + Screen();
 		}
 	}
 
