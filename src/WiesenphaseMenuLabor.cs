@@ -1,9 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// Laboratory: the player shares out the beer mix (game.vars.bierMix, one share count per beer
-/// sort) among the sorts. The edits stay local until OK; game.BierMixQuality() turns the stored
-/// mix into the quality the guests feel.
+/// Laboratory: the player shares out the beer mix (game.vars.bierMix: how many of the shares go to
+/// each part, from the best at index 0 to the worst at the end). The edits stay local until OK;
+/// game.BierMixQuality() turns the stored mix into the quality the guests feel.
 /// </summary>
 public class WiesenphaseMenuLabor : MonoBehaviour
 {
@@ -30,7 +30,7 @@ public class WiesenphaseMenuLabor : MonoBehaviour
 	public Rect rectButtonBack;
 	public Rect rectButtonOk;
 	
-	// Top-left corner of the first sort's row and the extra offset of each following row
+	// Top-left corner of the first part's row and the extra offset of each following row
 	// (rows are 40 high), inside rectBoxMain.
 	public Vector2 zeilePosition;
 	public Vector2 zeileMargin;
@@ -47,7 +47,7 @@ public class WiesenphaseMenuLabor : MonoBehaviour
 	
 	private GUIStyle styleBoxMain;
 	private GUIStyle styleLabelDesc;
-	private GUIStyle styleLabelSorte;
+	private GUIStyle styleLabelAnteil;
 	private GUIStyle styleLabelLeft;
 	private GUIStyle styleButtonPlus;
 	private GUIStyle styleButtonMinus;
@@ -68,9 +68,9 @@ public class WiesenphaseMenuLabor : MonoBehaviour
 		styleLabelDesc.alignment = TextAnchor.UpperLeft;
 		styleLabelDesc.font = game.fontMediumNormal;
 		
-		styleLabelSorte = new GUIStyle(game.guiSkin.FindStyle("label"));
-		styleLabelSorte.font = game.fontMediumBold;
-		styleLabelSorte.alignment = TextAnchor.MiddleLeft;
+		styleLabelAnteil = new GUIStyle(game.guiSkin.FindStyle("label"));
+		styleLabelAnteil.font = game.fontMediumBold;
+		styleLabelAnteil.alignment = TextAnchor.MiddleLeft;
 		
 		styleLabelLeft = new GUIStyle(game.guiSkin.FindStyle("label"));
 		styleLabelLeft.alignment = TextAnchor.MiddleLeft;
@@ -144,11 +144,11 @@ public class WiesenphaseMenuLabor : MonoBehaviour
 			float x = zeilePosition.x;
 			float y = zeilePosition.y;
 			
-			// One row per beer sort: name, minus, its share in percent, plus. Plus takes a free
-			// share, minus gives one back.
+			// One row per part of the mix: name, minus, its share in percent, plus. Plus takes a
+			// free share, minus gives one back.
 			for (int i = 0; i < bierMix.Length; i++)
 			{
-				GUI.Label(new Rect(x, y, 250.0f, 40.0f), game.GetText("ID_BIER_" + (i + 1).ToString("00")), styleLabelSorte);
+				GUI.Label(new Rect(x, y, 250.0f, 40.0f), game.GetText("ID_LABOR_ANTEIL_" + (i + 1).ToString("00")), styleLabelAnteil);
 				
 				Rect rectMinus = new Rect(x + 270.0f, y, 40.0f, 40.0f);
 				if (bierMix[i] == 0)
