@@ -77,8 +77,9 @@ public class WiesenphaseMenuHintereingang : MonoBehaviour
 		{
 			dialogSystem.OnUpdate();
 			
-			// -2 to -5 are the beer deals of the first arc, -6 is the sabotage of the second.
-			// -1 (no deal) and 0 (closed early) leave today's deal as it is.
+			// -2 to -4 are the small, larger and largest beer discount of the first arc, -5 its
+			// smallest (paid on delivery); -6 is the sabotage of the second. -1 (no deal) and 0
+			// (closed early) leave today's deal as it is.
 			if (dialogSystem.WindowClosed())
 			{
 				switch (dialogSystem.ReturnCode())
@@ -93,7 +94,7 @@ public class WiesenphaseMenuHintereingang : MonoBehaviour
 					game.vars.schattenmannBierRabatt = 30;
 					break;
 				case -5:
-					game.vars.schattenmannBierRabatt = 50;
+					game.vars.schattenmannBierRabatt = 5;
 					break;
 				case -6:
 					game.vars.schattenmannSabotage = true;
