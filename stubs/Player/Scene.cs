@@ -391,4 +391,767 @@ public static class Scene
 		}
 		return prefabs;
 	}
+
+	// ------------------------------------------------------------------ setup phase
+
+	static void BuildAufbauphase(Transform t)
+	{
+		GameObject go = Child(t, "aufbauphase");
+		Aufbauphase a = go.AddComponent<Aufbauphase>();
+		game.aufbauphase = a;
+		a.game = game;
+		a.festplatz = game.festplatz;
+		a.textureFadeIn = T("fade_in");
+		a.textureHaekchen = T("haekchen");
+		a.textureButtonZeltDisabled = T("button_aufbau_zelt_disabled");
+		a.textureButtonStellplatzDisabled = T("button_aufbau_stellplatz_disabled");
+		a.textureButtonEventboerseDisabled = T("button_aufbau_eventboerse_disabled");
+		a.textureButtonStartDisabled = T("button_start_disabled");
+
+		// The expenses box stands above the menu bar, the bar along the bottom of the screen.
+		a.rectBoxInfo = R(20, 580, 480, 450);
+		a.rectButtonInfoBoxUnfold = R(40, 1000, 60, 40);
+		a.rectButtonInfoBoxFold = R(440, 590, 50, 40);
+		a.rectBoxMenuleiste = R(0, 1040, 1920, 160);
+		a.rectButtonAusgaben = R(40, 1055, 100, 100);
+		a.rectButtonZelt = R(220, 1055, 100, 100);
+		a.rectButtonStellplatz = R(330, 1055, 100, 100);
+		a.rectButtonToiletten = R(440, 1055, 100, 100);
+		a.rectButtonBier = R(620, 1055, 100, 100);
+		a.rectButtonHendl = R(730, 1055, 100, 100);
+		a.rectButtonBedienung = R(910, 1055, 100, 100);
+		a.rectButtonSecurity = R(1020, 1055, 100, 100);
+		a.rectButtonKueche = R(1130, 1055, 100, 100);
+		a.rectButtonTechniker = R(1240, 1055, 100, 100);
+		a.rectButtonReinigung = R(1350, 1055, 100, 100);
+		a.rectButtonEventboerse = R(1530, 1055, 100, 100);
+		a.rectButtonStart = R(1760, 1045, 120, 120);
+		a.rectAnzeigeTage = R(5, 5, 350, 80);
+		a.rectAnzeigeUhrzeit = R(5, 90, 350, 80);
+
+		// the pitch talk (Aufbauphase.cs:460)
+		Dialog(go.AddComponent<DialogSystem>());
+
+		Transform m = go.transform;
+		AufbauphaseMenuZelt zelt = Child(m, "menu_zelt").AddComponent<AufbauphaseMenuZelt>();
+		zelt.game = game;
+		zelt.carrouselTypItems = Karussell(zelt.transform, "carrousel_typ", "zelt_imbiss", "zelt_klein", "zelt_mittel", "zelt_gross", "zelt_riesig");
+		zelt.carrouselTyp = zelt.carrouselTypItems[0].parent;
+		zelt.carrouselTypRadius = 6;
+		zelt.carrouselTypSpeed = 2;
+		zelt.carrouselTypItemSpeed = 20;
+		zelt.carrouselDesignItems = Karussell(zelt.transform, "carrousel_design", "zelt_standard", "zelt_buergerlich", "zelt_schickimicki");
+		zelt.carrouselDesign = zelt.carrouselDesignItems[0].parent;
+		zelt.carrouselDesignRadius = 6;
+		zelt.carrouselDesignSpeed = 2;
+		zelt.carrouselDesignItemSpeed = 20;
+		zelt.textureBuyDisabled = T("button_buy_disabled");
+		zelt.rectInfoBox = R(1240, 140, 640, 270);
+		zelt.rectButtonLeft = R(560, 540, 120, 120);
+		zelt.rectButtonRight = R(1240, 540, 120, 120);
+		zelt.rectButtonBack = R(40, 1060, 120, 120);
+		zelt.rectButtonBuy = R(1760, 1060, 120, 120);
+		zelt.rectButtonDesign = R(1760, 900, 120, 120);
+		zelt.rectButtonGroesse = R(1760, 900, 120, 120);
+
+		AufbauphaseMenuToilette toilette = Child(m, "menu_toilette").AddComponent<AufbauphaseMenuToilette>();
+		toilette.game = game;
+		toilette.carrouselItems = Karussell(toilette.transform, "carrousel", "toilette_primitiv", "toilette_standard", "toilette_komfort");
+		toilette.carrousel = toilette.carrouselItems[0].parent;
+		toilette.carrouselRadius = 4;
+		toilette.carrouselSpeed = 2;
+		toilette.carrouselItemSpeed = 20;
+		toilette.rectInfoBox = R(1240, 140, 640, 270);
+		toilette.rectButtonLeft = R(560, 540, 120, 120);
+		toilette.rectButtonRight = R(1240, 540, 120, 120);
+		toilette.rectButtonBack = R(40, 1060, 120, 120);
+		toilette.rectButtonBuy = R(1760, 1060, 120, 120);
+		toilette.rectBoxMenge = R(760, 900, 400, 90);
+		toilette.rectButtonMinus = R(650, 900, 90, 90);
+		toilette.rectButtonPlus = R(1180, 900, 90, 90);
+
+		AufbauphaseMenuBedienung bedienung = Child(m, "menu_bedienung").AddComponent<AufbauphaseMenuBedienung>();
+		bedienung.game = game;
+		bedienung.carrouselTypItems = Karussell(bedienung.transform, "carrousel_typ", "bedienung_billig", "bedienung_sexy", "bedienung_gestanden");
+		bedienung.carrouselTyp = bedienung.carrouselTypItems[0].parent;
+		bedienung.carrouselTypRadius = 4;
+		bedienung.carrouselTypSpeed = 2;
+		bedienung.carrouselTypItemSpeed = 20;
+		bedienung.carrouselDirndlItems = Karussell(bedienung.transform, "carrousel_dirndl", "dirndl_01", "dirndl_02", "dirndl_03");
+		bedienung.carrouselDirndl = bedienung.carrouselDirndlItems[0].parent;
+		bedienung.carrouselDirndlRadius = 4;
+		bedienung.carrouselDirndlSpeed = 2;
+		bedienung.carrouselDirndlItemSpeed = 20;
+		bedienung.rectInfoBox = R(1240, 140, 640, 270);
+		bedienung.rectButtonLeft = R(560, 540, 120, 120);
+		bedienung.rectButtonRight = R(1240, 540, 120, 120);
+		bedienung.rectButtonBack = R(40, 1060, 120, 120);
+		bedienung.rectButtonBuy = R(1760, 1060, 120, 120);
+		bedienung.rectButtonDirndl = R(1760, 900, 120, 120);
+		bedienung.rectButtonTyp = R(1760, 900, 120, 120);
+		bedienung.rectBoxAnzahl = R(760, 900, 400, 90);
+		bedienung.rectButtonMinus = R(650, 900, 90, 90);
+		bedienung.rectButtonPlus = R(1180, 900, 90, 90);
+
+		AufbauphaseMenuBier bier = Child(m, "menu_bier").AddComponent<AufbauphaseMenuBier>();
+		bier.game = game;
+		bier.carrouselItems = Karussell(bier.transform, "carrousel", "bier_schlecht", "bier_mittel", "bier_gut", "bier_premium");
+		bier.carrousel = bier.carrouselItems[0].parent;
+		bier.carrouselRadius = 4;
+		bier.carrouselSpeed = 2;
+		bier.carrouselItemSpeed = 20;
+		bier.rectInfoBox = R(1240, 140, 640, 270);
+		bier.rectButtonLeft = R(560, 540, 120, 120);
+		bier.rectButtonRight = R(1240, 540, 120, 120);
+		bier.rectButtonBack = R(40, 1060, 120, 120);
+		bier.rectButtonBuy = R(1760, 1060, 120, 120);
+		bier.rectBoxMenge = R(760, 900, 400, 90);
+		bier.rectButtonMinus = R(650, 900, 90, 90);
+		bier.rectButtonPlus = R(1180, 900, 90, 90);
+
+		AufbauphaseMenuHendl hendl = Child(m, "menu_hendl").AddComponent<AufbauphaseMenuHendl>();
+		hendl.game = game;
+		hendl.carrouselItems = Karussell(hendl.transform, "carrousel", "hendl_schlecht", "hendl_mittel", "hendl_gut", "hendl_premium");
+		hendl.carrousel = hendl.carrouselItems[0].parent;
+		hendl.carrouselRadius = 4;
+		hendl.carrouselSpeed = 2;
+		hendl.carrouselItemSpeed = 20;
+		hendl.rectInfoBox = R(1240, 140, 640, 270);
+		hendl.rectButtonLeft = R(560, 540, 120, 120);
+		hendl.rectButtonRight = R(1240, 540, 120, 120);
+		hendl.rectButtonBack = R(40, 1060, 120, 120);
+		hendl.rectButtonBuy = R(1760, 1060, 120, 120);
+		hendl.rectBoxMenge = R(760, 900, 400, 90);
+		hendl.rectButtonMinus = R(650, 900, 90, 90);
+		hendl.rectButtonPlus = R(1180, 900, 90, 90);
+
+		AufbauphaseMenuKueche kueche = Child(m, "menu_kueche").AddComponent<AufbauphaseMenuKueche>();
+		kueche.game = game;
+		kueche.carrouselTypItems = Karussell(kueche.transform, "carrousel_typ", "kueche_schlecht", "kueche_mittel", "kueche_gut");
+		kueche.carrouselTyp = kueche.carrouselTypItems[0].parent;
+		kueche.carrouselTypRadius = 4;
+		kueche.carrouselTypSpeed = 2;
+		kueche.carrouselTypItemSpeed = 20;
+		kueche.rectInfoBox = R(1240, 140, 640, 270);
+		kueche.rectButtonLeft = R(560, 540, 120, 120);
+		kueche.rectButtonRight = R(1240, 540, 120, 120);
+		kueche.rectButtonBack = R(40, 1060, 120, 120);
+		kueche.rectButtonBuy = R(1760, 1060, 120, 120);
+		kueche.rectBoxAnzahl = R(760, 900, 400, 90);
+		kueche.rectButtonMinus = R(650, 900, 90, 90);
+		kueche.rectButtonPlus = R(1180, 900, 90, 90);
+
+		AufbauphaseMenuReinigung reinigung = Child(m, "menu_reinigung").AddComponent<AufbauphaseMenuReinigung>();
+		reinigung.game = game;
+		reinigung.carrouselTypItems = Karussell(reinigung.transform, "carrousel_typ", "reinigung_schlecht", "reinigung_mittel", "reinigung_gut");
+		reinigung.carrouselTyp = reinigung.carrouselTypItems[0].parent;
+		reinigung.carrouselTypRadius = 4;
+		reinigung.carrouselTypSpeed = 2;
+		reinigung.carrouselTypItemSpeed = 20;
+		reinigung.rectInfoBox = R(1240, 140, 640, 270);
+		reinigung.rectButtonLeft = R(560, 540, 120, 120);
+		reinigung.rectButtonRight = R(1240, 540, 120, 120);
+		reinigung.rectButtonBack = R(40, 1060, 120, 120);
+		reinigung.rectButtonBuy = R(1760, 1060, 120, 120);
+		reinigung.rectBoxAnzahl = R(760, 900, 400, 90);
+		reinigung.rectButtonMinus = R(650, 900, 90, 90);
+		reinigung.rectButtonPlus = R(1180, 900, 90, 90);
+
+		AufbauphaseMenuSecurity security = Child(m, "menu_security").AddComponent<AufbauphaseMenuSecurity>();
+		security.game = game;
+		security.carrouselTypItems = Karussell(security.transform, "carrousel_typ", "security_schlecht", "security_mittel", "security_gut");
+		security.carrouselTyp = security.carrouselTypItems[0].parent;
+		security.carrouselTypRadius = 4;
+		security.carrouselTypSpeed = 2;
+		security.carrouselTypItemSpeed = 20;
+		security.rectInfoBox = R(1240, 140, 640, 270);
+		security.rectButtonLeft = R(560, 540, 120, 120);
+		security.rectButtonRight = R(1240, 540, 120, 120);
+		security.rectButtonBack = R(40, 1060, 120, 120);
+		security.rectButtonBuy = R(1760, 1060, 120, 120);
+		security.rectBoxAnzahl = R(760, 900, 400, 90);
+		security.rectButtonMinus = R(650, 900, 90, 90);
+		security.rectButtonPlus = R(1180, 900, 90, 90);
+
+		AufbauphaseMenuTechniker techniker = Child(m, "menu_techniker").AddComponent<AufbauphaseMenuTechniker>();
+		techniker.game = game;
+		techniker.carrouselTypItems = Karussell(techniker.transform, "carrousel_typ", "techniker_schlecht", "techniker_mittel", "techniker_gut");
+		techniker.carrouselTyp = techniker.carrouselTypItems[0].parent;
+		techniker.carrouselTypRadius = 4;
+		techniker.carrouselTypSpeed = 2;
+		techniker.carrouselTypItemSpeed = 20;
+		techniker.rectInfoBox = R(1240, 140, 640, 270);
+		techniker.rectButtonLeft = R(560, 540, 120, 120);
+		techniker.rectButtonRight = R(1240, 540, 120, 120);
+		techniker.rectButtonBack = R(40, 1060, 120, 120);
+		techniker.rectButtonBuy = R(1760, 1060, 120, 120);
+		techniker.rectBoxAnzahl = R(760, 900, 400, 90);
+		techniker.rectButtonMinus = R(650, 900, 90, 90);
+		techniker.rectButtonPlus = R(1180, 900, 90, 90);
+
+		// Rows of 1350 x 200 (AufbauphaseMenuEventboerse.cs:110).
+		AufbauphaseMenuEventboerse boerse = Child(m, "menu_eventboerse").AddComponent<AufbauphaseMenuEventboerse>();
+		boerse.game = game;
+		boerse.rectWindow = R(240, 100, 1440, 1000);
+		boerse.rectScrollView = R(265, 190, 1390, 780);
+		boerse.rectScrollViewContent = R(0, 0, 1350, 0);
+		boerse.rectButtonClose = R(810, 1000, 300, 80);
+
+		AufbauphaseMenuEventplaner planer = Child(m, "menu_eventplaner").AddComponent<AufbauphaseMenuEventplaner>();
+		planer.game = game;
+		planer.rectWindow = R(160, 100, 1600, 1000);
+		planer.rectScrollViewCalendar = R(200, 190, 740, 780);
+		planer.rectScrollViewCalendarContent = R(0, 0, 700, 0);
+		planer.rectScrollViewEvents = R(980, 190, 740, 780);
+		planer.rectScrollViewEventsContent = R(0, 0, 700, 0);
+		planer.rectButtonClose = R(810, 1000, 300, 80);
+		planer.calendarListSlotWidth = 700;
+		planer.calendarListSlotHeight = 90;
+		planer.calendarListItemHeight = 80;
+		planer.eventListSlotWidth = 700;
+		planer.eventListSlotHeight = 90;
+		planer.eventListItemHeight = 80;
+
+		a.menuZelt = zelt;
+		a.menuToilette = toilette;
+		a.menuBedienung = bedienung;
+		a.menuBier = bier;
+		a.menuHendl = hendl;
+		a.menuKueche = kueche;
+		a.menuReinigung = reinigung;
+		a.menuSecurity = security;
+		a.menuTechniker = techniker;
+		a.menuEventboerse = boerse;
+		a.menuEventplaner = planer;
+
+		// Starts inactive (Aufbauphase.cs:671-680); its CustomGUIItem children turn as decoration.
+		GameObject gewonnen = Child(m, "winning_screen");
+		a.winningScreen = gewonnen.AddComponent<WinningScreen>();
+		a.winningScreen.game = game;
+		a.winningScreen.textureBackground = T("winningscreen_background");
+		Deko(gewonnen.transform, "pokal", new Vector3(960, 200, 0), 256);
+		Deko(gewonnen.transform, "stern_links", new Vector3(300, 600, 0), 160);
+		Deko(gewonnen.transform, "stern_rechts", new Vector3(1620, 600, 0), 160);
+		gewonnen.SetActiveRecursively(false);
+	}
+
+	// The editor's layout of a talk window; the pitch talk and the back entrance share it.
+	static void Dialog(DialogSystem d)
+	{
+		d.game = game;
+		d.bulletTexture = T("dialog_bullet");
+		d.rectBoxWindow = R(360, 150, 1200, 900);
+		d.rectImageTop = R(40, 60, 200, 200);
+		d.rectTextTop = R(270, 60, 890, 200);
+		d.rectImageBottom = R(40, 300, 200, 200);
+		d.rectTextBottom = R(270, 300, 890, 460);
+		d.rectButtonClose = R(900, 800, 260, 70);
+		d.buttonHeight = 80;
+		d.buttonMargin = 10;
+	}
+
+	// A turntable of models, one for each choice in the order of its enum.
+	static Transform[] Karussell(Transform menu, string name, params string[] items)
+	{
+		Transform karussell = Child(menu, name, new Vector3(0, -500, 0)).transform;
+		Transform[] result = new Transform[items.Length];
+		for (int i = 0; i < items.Length; i++)
+		{
+			result[i] = Modell(karussell, items[i]).transform;
+		}
+		return result;
+	}
+
+	// localPosition in 1920x1200 screen units (CustomGUIItem.Draw).
+	static void Deko(Transform parent, string name, Vector3 position, float size)
+	{
+		CustomGUIItem item = Child(parent, name, position).AddComponent<CustomGUIItem>();
+		item.texture = T("winningscreen_" + name);
+		item.size = new Vector2(size, size);
+	}
+
+	// ------------------------------------------------------------------ what CharacterSystem copies
+
+	static void BuildCharacterVorlagen(Transform t)
+	{
+		Child(t, "markierung_rot", UNTEN);
+		Modell(t.Find("markierung_rot"), "ring");
+		Child(t, "markierung_gruen", UNTEN);
+		Modell(t.Find("markierung_gruen"), "ring");
+
+		Transform icons = Child(t, "icons", UNTEN).transform;
+		foreach (string icon in new string[] { "bier", "huhn", "sonne", "wolke", "gewitter", "schlecht", "wc", "defekt", "dreckig" })
+		{
+			Modell(icons, "icon_" + icon);
+		}
+
+		Transform vorlagen = Child(t, "character_presets", UNTEN).transform;
+		foreach (string typ in new string[] { "billig", "gestanden", "sexy" })
+		{
+			Figur(vorlagen, "bedienung_" + typ, CharacterScript.CharacterType.BEDIENUNG, LAYER_PERSONAL);
+		}
+		Figur(vorlagen, "putzfrau", CharacterScript.CharacterType.PUTZFRAU, LAYER_PERSONAL);
+		Figur(vorlagen, "techniker", CharacterScript.CharacterType.TECHNIKER, LAYER_PERSONAL);
+		Figur(vorlagen, "security", CharacterScript.CharacterType.SECURITY, LAYER_PERSONAL);
+		// Artists are on stage, not at the player's command: their collider is in no mask.
+		Figur(vorlagen, "kuenstler_female", CharacterScript.CharacterType.KUENSTLER, 0);
+		Figur(vorlagen, "kuenstler_male", CharacterScript.CharacterType.KUENSTLER, 0);
+
+		Gaeste(vorlagen, "gast_female_kraeftig", 5);
+		Gaeste(vorlagen, "gast_female_normal", 5);
+		Gaeste(vorlagen, "gast_female_schlank", 8);
+		Gaeste(vorlagen, "gast_male_kraeftig", 8);
+		Gaeste(vorlagen, "gast_male_normal", 16);
+	}
+
+	static void Gaeste(Transform vorlagen, string name, int anzahl)
+	{
+		for (int i = 1; i <= anzahl; i++)
+		{
+			foreach (string ort in new string[] { "_indoor", "_outdoor" })
+			{
+				CharacterScript s = Figur(vorlagen, name + "_" + i.ToString("00") + ort, CharacterScript.CharacterType.BESUCHER, LAYER_BESUCHER);
+				string kleidung = name + "_" + i.ToString("00");
+				s.texture_body = T(kleidung + "_body");
+				s.texture_head = T(kleidung + "_head");
+				if (name.StartsWith("gast_female"))
+				{
+					s.object_zopf = Modell(s.transform, "zopf");
+					s.texture_zopf = T(kleidung + "_zopf");
+				}
+				else if (name == "gast_male_kraeftig")
+				{
+					s.object_bart = Modell(s.transform, "bart");
+					s.texture_bart = T(kleidung + "_bart");
+				}
+				if (i % 3 == 0)
+				{
+					s.object_hut = Modell(s.transform, "hut");
+				}
+			}
+		}
+	}
+
+	// A character model: Animation and CharacterScript on the root, body and head with renderers
+	// (the waiters' body named as CharacterSystem.3.cs:452-457 finds it), the collider on a child.
+	static CharacterScript Figur(Transform vorlagen, string name, CharacterScript.CharacterType typ, int layer)
+	{
+		GameObject go = Child(vorlagen, name);
+		go.AddComponent<Animation>();
+		CharacterScript s = go.AddComponent<CharacterScript>();
+		s.character_type = typ;
+		s.object_body = Modell(go.transform, name + " [body]");
+		s.object_head = Modell(go.transform, name + " [head]");
+		GameObject collider = Child(go.transform, "collider", new Vector3(0, 0.9f, 0));
+		collider.AddComponent<BoxCollider>();
+		collider.layer = layer;
+		return s;
+	}
+
+	// ------------------------------------------------------------------ festival
+
+	static void BuildWiesenphase(Transform t)
+	{
+		GameObject go = Child(t, "wiesenphase");
+		Wiesenphase w = go.AddComponent<Wiesenphase>();
+		game.wiesenphase = w;
+		w.game = game;
+		w.festplatz = game.festplatz;
+		w.textureBarometerBier = T("barometer_bier");
+		w.textureBarometerHendl = T("barometer_hendl");
+		w.textureBarometerStimmung = T("barometer_stimmung");
+		w.textureBarometerRed = T("barometer_red");
+		w.textureBarometerWhite = T("barometer_white");
+		w.textureFadeIn = T("fade_in");
+		w.textureAnsichtPlatzDisabled = T("button_ansicht_platz_disabled");
+		w.textureAnsichtZeltDisabled = T("button_ansicht_zelt_disabled");
+		w.textureAnsichtBueroDisabled = T("button_ansicht_buero_disabled");
+		w.rectAnzeigeTage = R(5, 5, 350, 80);
+		w.rectAnzeigeUhrzeit = R(5, 90, 350, 80);
+		w.rectAnzeigeBier = R(365, 5, 400, 80);
+		w.rectAnzeigeHendl = R(365, 90, 400, 80);
+		w.rectBarometerBier = R(1700, 200, 60, 300);
+		w.rectBarometerHendl = R(1770, 200, 60, 300);
+		w.rectBarometerStimmung = R(1840, 200, 60, 300);
+		w.rectBoxEventMessages = R(560, 1070, 800, 120);
+		w.rectLabelEventMessage = R(20, 10, 760, 50);
+		w.rectLabelPersonalMessage = R(20, 60, 760, 50);
+		w.rectButtonAnsichtPlatz = R(20, 1080, 100, 100);
+		w.rectButtonAnsichtZelt = R(130, 1080, 100, 100);
+		w.rectButtonAnsichtBuero = R(240, 1080, 100, 100);
+
+		BuildZeltAnsicht(t, w);
+		BuildCharacterSystem(t, w);
+
+		Transform m = go.transform;
+		WiesenphaseMenuBuero buero = Child(m, "menu_buero").AddComponent<WiesenphaseMenuBuero>();
+		buero.game = game;
+		buero.wiesenphase = w;
+		buero.textureBackground = T("buero_background");
+		buero.rectButtonEinstellungen = R(360, 300, 360, 240);
+		buero.rectButtonLabor = R(780, 300, 360, 240);
+		buero.rectButtonPersonal = R(1200, 300, 360, 240);
+		buero.rectButtonMarketing = R(360, 620, 360, 240);
+		buero.rectButtonEinkauf = R(780, 620, 360, 240);
+		buero.rectButtonHintereingang = R(1200, 620, 360, 240);
+		w.menuBuero = buero;
+
+		WiesenphaseMenuEinstellungen einstellungen = Child(m, "menu_einstellungen").AddComponent<WiesenphaseMenuEinstellungen>();
+		einstellungen.game = game;
+		einstellungen.wiesenphase = w;
+		einstellungen.textureBackground = T("buero_background");
+		einstellungen.rectBoxMain = R(260, 120, 1400, 900);
+		einstellungen.rectDescription = R(40, 70, 1320, 100);
+		einstellungen.rectSliderBox = R(40, 190, 1320, 480);
+		einstellungen.sliderPosition = new Vector2(80, 230);
+		einstellungen.sliderMargin = new Vector2(0, 40);
+		einstellungen.rectButtonBack = R(40, 780, 250, 80);
+		einstellungen.rectButtonReset = R(575, 780, 250, 80);
+		einstellungen.rectButtonOk = R(1110, 780, 250, 80);
+		w.menuEinstellungen = einstellungen;
+
+		WiesenphaseMenuLabor labor = Child(m, "menu_labor").AddComponent<WiesenphaseMenuLabor>();
+		labor.game = game;
+		labor.wiesenphase = w;
+		labor.textureBackground = T("buero_background");
+		labor.textureOkDisabled = T("button_ok_disabled");
+		labor.texturePlusDisabled = T("button_plus_disabled");
+		labor.textureMinusDisabled = T("button_minus_disabled");
+		labor.rectBoxMain = R(260, 120, 1400, 900);
+		labor.rectDescription = R(40, 70, 1320, 100);
+		labor.zeilePosition = new Vector2(80, 200);
+		labor.zeileMargin = new Vector2(0, 30);
+		labor.rectLabelFrei = R(80, 560, 600, 50);
+		labor.rectLabelQualitaet = R(720, 560, 400, 50);
+		labor.rectButtonBack = R(40, 780, 250, 80);
+		labor.rectButtonOk = R(1110, 780, 250, 80);
+		w.menuLabor = labor;
+
+		WiesenphaseMenuPersonal personal = Child(m, "menu_personal").AddComponent<WiesenphaseMenuPersonal>();
+		personal.game = game;
+		personal.wiesenphase = w;
+		personal.characterSystem = w.characterSystem;
+		personal.textureBackground = T("buero_background");
+		personal.textureBuyDisabled = T("button_buy_disabled");
+		personal.texturePlusDisabled = T("button_plus_disabled");
+		personal.textureMinusDisabled = T("button_minus_disabled");
+		personal.textureBedienung01 = T("personal_bedienung_01");
+		personal.textureBedienung02 = T("personal_bedienung_02");
+		personal.textureBedienung03 = T("personal_bedienung_03");
+		personal.textureSecurity = T("personal_security");
+		personal.textureKueche = T("personal_kueche");
+		personal.textureTechniker = T("personal_techniker");
+		personal.textureReinigung = T("personal_reinigung");
+		// one row of 140 per kind of staff: picture, name, hired, minus, to hire, plus, wages
+		personal.rectBoxMain = R(260, 60, 1400, 1080);
+		personal.rectDescription = R(40, 60, 1320, 70);
+		personal.rectImageBedienung = R(40, 140, 120, 120);
+		personal.rectLabelBedienung = R(180, 150, 320, 40);
+		personal.rectLabelBedienung2 = R(180, 200, 320, 40);
+		personal.rectButtonBedienungMinus = R(520, 170, 60, 60);
+		personal.rectLabelBedienungAnzahl = R(590, 170, 120, 60);
+		personal.rectButtonBedienungPlus = R(720, 170, 60, 60);
+		personal.rectLabelBedienungGehalt = R(820, 170, 340, 60);
+		personal.rectImageSecurity = R(40, 280, 120, 120);
+		personal.rectLabelSecurity = R(180, 290, 320, 40);
+		personal.rectLabelSecurity2 = R(180, 340, 320, 40);
+		personal.rectButtonSecurityMinus = R(520, 310, 60, 60);
+		personal.rectLabelSecurityAnzahl = R(590, 310, 120, 60);
+		personal.rectButtonSecurityPlus = R(720, 310, 60, 60);
+		personal.rectLabelSecurityGehalt = R(820, 310, 340, 60);
+		personal.rectImageKueche = R(40, 420, 120, 120);
+		personal.rectLabelKueche = R(180, 430, 320, 40);
+		personal.rectLabelKueche2 = R(180, 480, 320, 40);
+		personal.rectButtonKuecheMinus = R(520, 450, 60, 60);
+		personal.rectLabelKuecheAnzahl = R(590, 450, 120, 60);
+		personal.rectButtonKuechePlus = R(720, 450, 60, 60);
+		personal.rectLabelKuecheGehalt = R(820, 450, 340, 60);
+		personal.rectImageTechniker = R(40, 560, 120, 120);
+		personal.rectLabelTechniker = R(180, 570, 320, 40);
+		personal.rectLabelTechniker2 = R(180, 620, 320, 40);
+		personal.rectButtonTechnikerMinus = R(520, 590, 60, 60);
+		personal.rectLabelTechnikerAnzahl = R(590, 590, 120, 60);
+		personal.rectButtonTechnikerPlus = R(720, 590, 60, 60);
+		personal.rectLabelTechnikerGehalt = R(820, 590, 340, 60);
+		personal.rectImageReinigung = R(40, 700, 120, 120);
+		personal.rectLabelReinigung = R(180, 710, 320, 40);
+		personal.rectLabelReinigung2 = R(180, 760, 320, 40);
+		personal.rectButtonReinigungMinus = R(520, 730, 60, 60);
+		personal.rectLabelReinigungAnzahl = R(590, 730, 120, 60);
+		personal.rectButtonReinigungPlus = R(720, 730, 60, 60);
+		personal.rectLabelReinigungGehalt = R(820, 730, 340, 60);
+		personal.rectLabelGehaltGesamt = R(820, 850, 340, 60);
+		personal.rectButtonBack = R(40, 960, 250, 80);
+		personal.rectButtonBuy = R(1110, 960, 250, 80);
+		w.menuPersonal = personal;
+
+		WiesenphaseMenuEinkauf einkauf = Child(m, "menu_einkauf").AddComponent<WiesenphaseMenuEinkauf>();
+		einkauf.game = game;
+		einkauf.wiesenphase = w;
+		einkauf.textureBackground = T("buero_background");
+		einkauf.textureBier01 = T("einkauf_bier_01");
+		einkauf.textureBier02 = T("einkauf_bier_02");
+		einkauf.textureBier03 = T("einkauf_bier_03");
+		einkauf.textureBier04 = T("einkauf_bier_04");
+		einkauf.textureHendl01 = T("einkauf_hendl_01");
+		einkauf.textureHendl02 = T("einkauf_hendl_02");
+		einkauf.textureHendl03 = T("einkauf_hendl_03");
+		einkauf.textureHendl04 = T("einkauf_hendl_04");
+		einkauf.textureBuyDisabled = T("button_buy_disabled");
+		einkauf.rectBoxMain = R(260, 120, 1400, 900);
+		einkauf.rectDescription = R(40, 70, 1320, 100);
+		einkauf.rectImageBier = R(40, 200, 200, 200);
+		einkauf.rectLabelBierSorte = R(270, 200, 500, 50);
+		einkauf.rectLabelBierVertrag = R(270, 260, 500, 50);
+		einkauf.rectButtonBierMinus = R(270, 330, 60, 60);
+		einkauf.rectLabelBierMenge = R(340, 330, 220, 60);
+		einkauf.rectButtonBierPlus = R(570, 330, 60, 60);
+		einkauf.rectLabelBierGesamtpreis = R(800, 330, 360, 60);
+		einkauf.rectImageHendl = R(40, 460, 200, 200);
+		einkauf.rectLabelHendlSorte = R(270, 460, 500, 50);
+		einkauf.rectLabelHendlVertrag = R(270, 520, 500, 50);
+		einkauf.rectButtonHendlMinus = R(270, 590, 60, 60);
+		einkauf.rectLabelHendlMenge = R(340, 590, 220, 60);
+		einkauf.rectButtonHendlPlus = R(570, 590, 60, 60);
+		einkauf.rectLabelHendlGesamtpreis = R(800, 590, 360, 60);
+		einkauf.rectButtonBack = R(40, 780, 250, 80);
+		einkauf.rectButtonBuy = R(1110, 780, 250, 80);
+		w.menuEinkauf = einkauf;
+
+		WiesenphaseMenuMarketing marketing = Child(m, "menu_marketing").AddComponent<WiesenphaseMenuMarketing>();
+		marketing.game = game;
+		marketing.wiesenphase = w;
+		marketing.textureBackground = T("buero_background");
+		marketing.textureBuyDisabled = T("button_buy_disabled");
+		marketing.texturePlusDisabled = T("button_plus_disabled");
+		marketing.textureMinusDisabled = T("button_minus_disabled");
+		marketing.rectBoxMain = R(260, 120, 1400, 900);
+		marketing.rectDescription = R(40, 70, 1320, 100);
+		marketing.zeilePosition = new Vector2(80, 200);
+		marketing.zeileMargin = new Vector2(0, 40);
+		marketing.rectLabelGesamtpreis = R(720, 560, 440, 60);
+		marketing.rectButtonBack = R(40, 780, 250, 80);
+		marketing.rectButtonBuy = R(1110, 780, 250, 80);
+		w.menuMarketing = marketing;
+
+		// The back entrance runs its own talk (WiesenphaseMenuHintereingang.cs:56).
+		GameObject hinten = Child(m, "menu_hintereingang");
+		WiesenphaseMenuHintereingang hintereingang = hinten.AddComponent<WiesenphaseMenuHintereingang>();
+		hintereingang.game = game;
+		hintereingang.wiesenphase = w;
+		hintereingang.textureBackground = T("hintereingang_background");
+		hintereingang.textureSchattenmann = T("schattenmann");
+		hintereingang.rectBoxMain = R(260, 120, 1400, 900);
+		hintereingang.rectDescription = R(40, 70, 1320, 200);
+		hintereingang.rectLabelDeal = R(40, 320, 1320, 80);
+		hintereingang.rectButtonBack = R(40, 780, 250, 80);
+		hintereingang.rectButtonOk = R(1110, 780, 250, 80);
+		Dialog(hinten.AddComponent<DialogSystem>());
+		w.menuHintereingang = hintereingang;
+
+		WiesenphaseMenuBandAuswahl band = Child(m, "menu_band_auswahl").AddComponent<WiesenphaseMenuBandAuswahl>();
+		band.game = game;
+		band.textureBackground = T("musikboerse_background");
+		band.rectWindow = R(240, 100, 1440, 1000);
+		band.rectScrollView = R(265, 190, 1390, 780);
+		band.rectScrollViewContent = R(0, 0, 1350, 0);
+		band.rectButtonClose = R(810, 1000, 300, 80);
+		w.menuBandAuswahl = band;
+
+		WiesenphaseMenuStatistiken statistiken = Child(m, "menu_statistiken").AddComponent<WiesenphaseMenuStatistiken>();
+		statistiken.game = game;
+		statistiken.wiesenphase = w;
+		statistiken.textureBackground = T("statistiken_background");
+		statistiken.rectBoxMain = R(460, 150, 1000, 900);
+		statistiken.tablePosition = new Vector2(60, 100);
+		statistiken.rowHeight = 50;
+		statistiken.columnWidthLeft = 520;
+		statistiken.columnWidthRight = 360;
+		statistiken.rectButtonClose = R(375, 790, 250, 80);
+		w.menuStatistiken = statistiken;
+
+		WiesenphaseMenuRanking ranking = Child(m, "menu_ranking").AddComponent<WiesenphaseMenuRanking>();
+		ranking.game = game;
+		ranking.wiesenphase = w;
+		ranking.textureBackground = T("ranking_background");
+		ranking.textureArrowUp = T("arrow_up");
+		ranking.textureArrowDown = T("arrow_down");
+		ranking.textureArrowNone = T("arrow_none");
+		ranking.rectBoxMain = R(410, 100, 1100, 1000);
+		ranking.rectScrollBox = R(40, 90, 1020, 780);
+		ranking.tablePosition = new Vector2(10, 0);
+		ranking.rowHeight = 50;
+		ranking.columnWidthRank = 80;
+		ranking.columnWidthArrow = 40;
+		ranking.columnWidthName = 520;
+		ranking.columnWidthScore = 320;
+		ranking.rectButtonClose = R(425, 900, 250, 80);
+		w.menuRanking = ranking;
+
+		WiesenphaseMenuSaveGame speichern = Child(m, "menu_save_game").AddComponent<WiesenphaseMenuSaveGame>();
+		speichern.game = game;
+		speichern.menu = game.mainMenu;
+		speichern.textureBackground = T("savegame_background");
+		speichern.rectBoxSaveGame = R(460, 150, 1000, 900);
+		speichern.rectScrollViewSaveGame = R(40, 100, 920, 640);
+		speichern.rectButtonSaveGameSave = R(40, 780, 280, 80);
+		speichern.rectButtonSaveGameDelete = R(360, 780, 280, 80);
+		speichern.rectButtonSaveGameCancel = R(680, 780, 280, 80);
+		w.menuSaveGame = speichern;
+	}
+
+	// Table k of a tent stands where its dirt spot goes (CharacterSystem.9.cs dreckfleck_*_pos):
+	// rows of four at z -18, -11, -4 and 3.
+	static Vector3 TischPosition(int k)
+	{
+		return new Vector3(-6 + 6 * (k % 4), 0, -18 + 7 * (k / 4));
+	}
+
+	// The tent view and the interior (CharacterSystem.obj_zelt_innenansichten) are one object; its
+	// coordinates are those of CharacterCreatePathIndoor: counter and kitchen at the -x side,
+	// WC at the back, entrances at +x, stage with power box and sound system at the front.
+	static void BuildZeltAnsicht(Transform t, Wiesenphase w)
+	{
+		GameObject go = Child(t, "zelt_innenansichten");
+		Transform i = go.transform;
+		WiesenphaseZeltAnsicht z = go.AddComponent<WiesenphaseZeltAnsicht>();
+		w.zeltAnsicht = z;
+		z.game = game;
+		z.wiesenphase = w;
+		z.mainCamera = mainCamera;
+		z.camPositionMinX = -12.9f;
+		z.camPositionMaxX = 17;
+		z.camPositionMinZ = -23;
+		z.camPositionMaxZ = 12.5f;
+		z.camRotationAngleX = 37.5f;
+		z.camRotationAngleY = 225;
+		z.textureNavigationNormal = T("navigation_normal");
+		z.textureNavigationPushed = T("navigation_pushed");
+		z.textureNavigationOverlayNormal = T("navigation_overlay_normal");
+		z.textureNavigationOverlayPushed = T("navigation_overlay_pushed");
+		z.rectNavigation = R(1624, 884, 256, 256);
+		z.rectSliderZoom = R(1570, 884, 40, 256);
+
+		GameObject[,] zelte = new GameObject[5, 3];
+		for (int typ = 0; typ < 5; typ++)
+		{
+			for (int design = 0; design < 3; design++)
+			{
+				zelte[typ, design] = Innenraum(i, typ, design);
+			}
+		}
+		z.zeltImbissStandard = zelte[0, 0];
+		z.zeltImbissBuergerlich = zelte[0, 1];
+		z.zeltImbissSchickimicki = zelte[0, 2];
+		z.zeltKleinStandard = zelte[1, 0];
+		z.zeltKleinBuergerlich = zelte[1, 1];
+		z.zeltKleinSchickimicki = zelte[1, 2];
+		z.zeltMittelStandard = zelte[2, 0];
+		z.zeltMittelBuergerlich = zelte[2, 1];
+		z.zeltMittelSchickimicki = zelte[2, 2];
+		z.zeltGrossStandard = zelte[3, 0];
+		z.zeltGrossBuergerlich = zelte[3, 1];
+		z.zeltGrossSchickimicki = zelte[3, 2];
+		z.zeltRiesigStandard = zelte[4, 0];
+		z.zeltRiesigBuergerlich = zelte[4, 1];
+		z.zeltRiesigSchickimicki = zelte[4, 2];
+
+		// the speakers beside the stage play their "main" clip during a show
+		Child(i, "lautsprecher_imbiss_01", new Vector3(-5, 3, -29)).AddComponent<Animation>();
+		Child(i, "lautsprecher_imbiss_02", new Vector3(2, 3, -29)).AddComponent<Animation>();
+		Child(i, "lautsprecher_zelte_01", new Vector3(2, 3, -26)).AddComponent<Animation>();
+		Child(i, "lautsprecher_zelte_02", new Vector3(9, 3, -26)).AddComponent<Animation>();
+
+		z.scheinwerferImbiss = Child(i, "scheinwerfer_imbiss", new Vector3(-1.5f, 8, -24)).AddComponent<Light>();
+		z.scheinwerferZelte = Child(i, "scheinwerfer_zelte", new Vector3(5.5f, 10, -21)).AddComponent<Light>();
+		z.scheinwerferImbiss.type = LightType.Spot;
+		z.scheinwerferZelte.type = LightType.Spot;
+		z.farblicht01 = Farbscheinwerfer(i, "farblicht_01", new Vector3(-1, 7, -25));
+		z.farblicht02 = Farbscheinwerfer(i, "farblicht_02", new Vector3(5.5f, 7, -25));
+		z.farblicht03 = Farbscheinwerfer(i, "farblicht_03", new Vector3(12, 7, -25));
+
+		// counter with its five beers and plates, tap, grill and WC: the same in every tent
+		GameObject theke = Child(i, "theke", new Vector3(-13.5f, 0, -10.6f));
+		Modell(theke.transform, "tresen");
+		for (int k = 0; k < 5; k++)
+		{
+			Objekt(theke.transform, "bier_" + (k + 1).ToString("00"), CharacterSystemObjectDefine.ObjectType.BIER_01 + k, LAYER_THEKE, new Vector3(0.6f, 1.1f, -2.6f + 0.4f * k));
+			Objekt(theke.transform, "teller_" + (k + 1).ToString("00"), CharacterSystemObjectDefine.ObjectType.TELLER_01 + k, LAYER_THEKE, new Vector3(0.6f, 1.1f, 0.6f + 0.4f * k));
+		}
+		Objekt(i, "zapfanlage", CharacterSystemObjectDefine.ObjectType.ZAPFANLAGE, LAYER_ZAPFANLAGE_GRILL, new Vector3(-19.5f, 1, -12));
+		GameObject grill = Objekt(i, "grill", CharacterSystemObjectDefine.ObjectType.HAEHNCHENGRILL, LAYER_ZAPFANLAGE_GRILL, new Vector3(-19.5f, 1, -7.6f));
+		Modell(grill.transform, "spiess_01").transform.localPosition = new Vector3(0, 0.5f, -0.4f);
+		Modell(grill.transform, "spiess_02").transform.localPosition = new Vector3(0, 0.5f, 0.4f);
+		Objekt(i, "wc_tuere", CharacterSystemObjectDefine.ObjectType.WC_TUERE, LAYER_TECHNIK, new Vector3(-19.5f, 1, -21.5f));
+		Modell(i, "pfeil_zapfanlage").transform.localPosition = new Vector3(-19.5f, 4, -12);
+		Modell(i, "pfeil_haehnchengrill").transform.localPosition = new Vector3(-19.5f, 4, -7.6f);
+		z.pfeilZapfanlage = i.Find("pfeil_zapfanlage").gameObject;
+		z.pfeilHaehnchengrill = i.Find("pfeil_haehnchengrill").gameObject;
+
+		// puddles are moved onto their waypoint when they appear (CharacterSystem.8.cs:173)
+		for (int k = 0; k < 8; k++)
+		{
+			Objekt(i, "kotzfuetze_" + (k + 1).ToString("00"), CharacterSystemObjectDefine.ObjectType.KOTZFUETZE_01 + k, LAYER_TISCHE_PFUETZEN, UNTEN);
+		}
+		Modell(i, "dreckfleck").transform.localPosition = UNTEN;
+
+		// saved hidden: the tent view shows it (Wiesenphase.cs:629)
+		go.SetActiveRecursively(false);
+	}
+
+	static readonly int[] TISCHE = { 4, 8, 12, 16, 16 };
+	// entrances (waypoints 3 and 4) and the stage front (waypoint 7) per tent type
+	static readonly float[] EINGANG_Z = { -18, -18, -14.5f, -11, -11 };
+	static readonly float[] EINGANG_X = { 6.5f, 18.5f, 18.5f, 18.5f, 18.5f };
+	static readonly Vector2[] BUEHNE = { new Vector2(-1.5f, -29), new Vector2(5.5f, -26), new Vector2(5.5f, -26), new Vector2(5.5f, -26), new Vector2(5.5f, -26) };
+
+	// One tent model: its tables, entrance doors, power box and sound system. A Riesig tent
+	// shows the Gross model (WiesenphaseZeltAnsicht.cs:309-323), so its own stays hidden.
+	static GameObject Innenraum(Transform i, int typ, int design)
+	{
+		GameObject zelt = Child(i, "zelt_" + ZELT_TYPEN[typ] + "_" + ZELT_DESIGNS[design]);
+		Transform z = zelt.transform;
+		Modell(z, "zeltwand");
+		for (int k = 0; k < TISCHE[typ]; k++)
+		{
+			Objekt(z, "tisch_" + (k + 1).ToString("00"), CharacterSystemObjectDefine.ObjectType.TISCH_00 + k, LAYER_TISCHE_PFUETZEN, TischPosition(k));
+		}
+		Vector2 b = BUEHNE[typ];
+		Objekt(z, "stromkasten", CharacterSystemObjectDefine.ObjectType.STROMKASTEN, LAYER_TECHNIK, new Vector3(b.x - 1.5f, 1, b.y - 0.5f));
+		Objekt(z, "musikanlage", CharacterSystemObjectDefine.ObjectType.MUSIKANLAGE, LAYER_TECHNIK, new Vector3(b.x + 1.5f, 1, b.y - 0.5f));
+		// the doors are no target of any staff (no collider)
+		Modell(z, "eingangstuere_links").transform.localPosition = new Vector3(EINGANG_X[typ] + 1, 1, EINGANG_Z[typ]);
+		z.Find("eingangstuere_links").gameObject.AddComponent<CharacterSystemObjectDefine>().objectType = CharacterSystemObjectDefine.ObjectType.EINGANGSTUERE_LINKS;
+		Modell(z, "eingangstuere_rechts").transform.localPosition = new Vector3(EINGANG_X[typ] + 1, 1, EINGANG_Z[typ] + 7);
+		z.Find("eingangstuere_rechts").gameObject.AddComponent<CharacterSystemObjectDefine>().objectType = CharacterSystemObjectDefine.ObjectType.EINGANGSTUERE_RECHTS;
+		return zelt;
+	}
+
+	// Off until a band plays (WiesenphaseZeltAnsicht.cs:1028-1084).
+	static Farblicht Farbscheinwerfer(Transform parent, string name, Vector3 position)
+	{
+		GameObject go = Child(parent, name, position);
+		Light licht = go.AddComponent<Light>();
+		licht.type = LightType.Spot;
+		licht.enabled = false;
+		Farblicht f = go.AddComponent<Farblicht>();
+		f.enabled = false;
+		return f;
+	}
+
+	// Outdoor guests become children of this object, indoor ones of the tent interior.
+	static void BuildCharacterSystem(Transform t, Wiesenphase w)
+	{
+		CharacterSystem c = Child(t, "character_system").AddComponent<CharacterSystem>();
+		game.characterSystem = c;
+		w.characterSystem = c;
+		w.zeltAnsicht.characterSystem = c;
+		c.game = game;
+		c.number_besucher = 100;
+		c.bedienungen_dirndl_01 = T("dirndl_01");
+		c.bedienungen_dirndl_02 = T("dirndl_02");
+		c.bedienungen_dirndl_03 = T("dirndl_03");
+		c.obj_zelt_innenansichten = w.zeltAnsicht.gameObject;
+		c.scene_camera = mainCamera.gameObject;
+	}
 }
