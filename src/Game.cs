@@ -921,7 +921,6 @@ public class Game : MonoBehaviour
 		if (vars.werbungTV) anteil += 0.2f;
 		if (vars.bandAuftritt) anteil += 0.02f * vars.bandQualitaet;
 		if (vars.promiAuftritt) anteil += 0.02f * vars.promiQualitaet;
-		if (vars.schattenmannSabotage) anteil += 0.1f;
 		return Mathf.Clamp (anteil, 0.05f, 0.95f);
 	}
 
