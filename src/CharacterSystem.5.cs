@@ -289,6 +289,7 @@ public partial class CharacterSystem : MonoBehaviour
               // more makes the visitor leave before ordering.
               if (dreckfleck_zustand_tisch[(besucher_zielort[a]-CharacterCreatePathIndoor.waypoint_first_seat)/4] >= 0.4f)
               {
+                indoor_sitzplatz_status[besucher_zielort[a]-CharacterCreatePathIndoor.waypoint_first_seat] = false;
                 besucher_mode[a] = 8; // table too dirty: leaves the tent
                 besucher_stimmung[a] -= STIMMUNG_SENKEN_ZELT_ZU_DRECKIG;
               } else {
