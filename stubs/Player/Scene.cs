@@ -446,13 +446,13 @@ public static class Scene
 		zelt.carrouselDesignSpeed = 2;
 		zelt.carrouselDesignItemSpeed = 20;
 		zelt.textureBuyDisabled = T("button_buy_disabled");
-		zelt.rectInfoBox = R(1240, 140, 640, 270);
-		zelt.rectButtonLeft = R(560, 540, 120, 120);
-		zelt.rectButtonRight = R(1240, 540, 120, 120);
-		zelt.rectButtonBack = R(40, 1060, 120, 120);
-		zelt.rectButtonBuy = R(1760, 1060, 120, 120);
-		zelt.rectButtonDesign = R(1760, 900, 120, 120);
-		zelt.rectButtonGroesse = R(1760, 900, 120, 120);
+		zelt.rectInfoBox = INFO_BOX;
+		zelt.rectButtonLeft = LINKS;
+		zelt.rectButtonRight = RECHTS;
+		zelt.rectButtonBack = ZURUECK;
+		zelt.rectButtonBuy = KAUFEN;
+		zelt.rectButtonDesign = SEITE;
+		zelt.rectButtonGroesse = SEITE;
 
 		AufbauphaseMenuToilette toilette = Child(m, "menu_toilette").AddComponent<AufbauphaseMenuToilette>();
 		toilette.game = game;
@@ -461,14 +461,14 @@ public static class Scene
 		toilette.carrouselRadius = 4;
 		toilette.carrouselSpeed = 2;
 		toilette.carrouselItemSpeed = 20;
-		toilette.rectInfoBox = R(1240, 140, 640, 270);
-		toilette.rectButtonLeft = R(560, 540, 120, 120);
-		toilette.rectButtonRight = R(1240, 540, 120, 120);
-		toilette.rectButtonBack = R(40, 1060, 120, 120);
-		toilette.rectButtonBuy = R(1760, 1060, 120, 120);
-		toilette.rectBoxMenge = R(760, 900, 400, 90);
-		toilette.rectButtonMinus = R(650, 900, 90, 90);
-		toilette.rectButtonPlus = R(1180, 900, 90, 90);
+		toilette.rectInfoBox = INFO_BOX;
+		toilette.rectButtonLeft = LINKS;
+		toilette.rectButtonRight = RECHTS;
+		toilette.rectButtonBack = ZURUECK;
+		toilette.rectButtonBuy = KAUFEN;
+		toilette.rectBoxMenge = MENGE;
+		toilette.rectButtonMinus = MINUS;
+		toilette.rectButtonPlus = PLUS;
 
 		AufbauphaseMenuBedienung bedienung = Child(m, "menu_bedienung").AddComponent<AufbauphaseMenuBedienung>();
 		bedienung.game = game;
@@ -482,16 +482,16 @@ public static class Scene
 		bedienung.carrouselDirndlRadius = 4;
 		bedienung.carrouselDirndlSpeed = 2;
 		bedienung.carrouselDirndlItemSpeed = 20;
-		bedienung.rectInfoBox = R(1240, 140, 640, 270);
-		bedienung.rectButtonLeft = R(560, 540, 120, 120);
-		bedienung.rectButtonRight = R(1240, 540, 120, 120);
-		bedienung.rectButtonBack = R(40, 1060, 120, 120);
-		bedienung.rectButtonBuy = R(1760, 1060, 120, 120);
-		bedienung.rectButtonDirndl = R(1760, 900, 120, 120);
-		bedienung.rectButtonTyp = R(1760, 900, 120, 120);
-		bedienung.rectBoxAnzahl = R(760, 900, 400, 90);
-		bedienung.rectButtonMinus = R(650, 900, 90, 90);
-		bedienung.rectButtonPlus = R(1180, 900, 90, 90);
+		bedienung.rectInfoBox = INFO_BOX;
+		bedienung.rectButtonLeft = LINKS;
+		bedienung.rectButtonRight = RECHTS;
+		bedienung.rectButtonBack = ZURUECK;
+		bedienung.rectButtonBuy = KAUFEN;
+		bedienung.rectButtonDirndl = SEITE;
+		bedienung.rectButtonTyp = SEITE;
+		bedienung.rectBoxAnzahl = MENGE;
+		bedienung.rectButtonMinus = MINUS;
+		bedienung.rectButtonPlus = PLUS;
 
 		AufbauphaseMenuBier bier = Child(m, "menu_bier").AddComponent<AufbauphaseMenuBier>();
 		bier.game = game;
@@ -500,14 +500,14 @@ public static class Scene
 		bier.carrouselRadius = 4;
 		bier.carrouselSpeed = 2;
 		bier.carrouselItemSpeed = 20;
-		bier.rectInfoBox = R(1240, 140, 640, 270);
-		bier.rectButtonLeft = R(560, 540, 120, 120);
-		bier.rectButtonRight = R(1240, 540, 120, 120);
-		bier.rectButtonBack = R(40, 1060, 120, 120);
-		bier.rectButtonBuy = R(1760, 1060, 120, 120);
-		bier.rectBoxMenge = R(760, 900, 400, 90);
-		bier.rectButtonMinus = R(650, 900, 90, 90);
-		bier.rectButtonPlus = R(1180, 900, 90, 90);
+		bier.rectInfoBox = INFO_BOX;
+		bier.rectButtonLeft = LINKS;
+		bier.rectButtonRight = RECHTS;
+		bier.rectButtonBack = ZURUECK;
+		bier.rectButtonBuy = KAUFEN;
+		bier.rectBoxMenge = MENGE;
+		bier.rectButtonMinus = MINUS;
+		bier.rectButtonPlus = PLUS;
 
 		AufbauphaseMenuHendl hendl = Child(m, "menu_hendl").AddComponent<AufbauphaseMenuHendl>();
 		hendl.game = game;
@@ -516,14 +516,14 @@ public static class Scene
 		hendl.carrouselRadius = 4;
 		hendl.carrouselSpeed = 2;
 		hendl.carrouselItemSpeed = 20;
-		hendl.rectInfoBox = R(1240, 140, 640, 270);
-		hendl.rectButtonLeft = R(560, 540, 120, 120);
-		hendl.rectButtonRight = R(1240, 540, 120, 120);
-		hendl.rectButtonBack = R(40, 1060, 120, 120);
-		hendl.rectButtonBuy = R(1760, 1060, 120, 120);
-		hendl.rectBoxMenge = R(760, 900, 400, 90);
-		hendl.rectButtonMinus = R(650, 900, 90, 90);
-		hendl.rectButtonPlus = R(1180, 900, 90, 90);
+		hendl.rectInfoBox = INFO_BOX;
+		hendl.rectButtonLeft = LINKS;
+		hendl.rectButtonRight = RECHTS;
+		hendl.rectButtonBack = ZURUECK;
+		hendl.rectButtonBuy = KAUFEN;
+		hendl.rectBoxMenge = MENGE;
+		hendl.rectButtonMinus = MINUS;
+		hendl.rectButtonPlus = PLUS;
 
 		AufbauphaseMenuKueche kueche = Child(m, "menu_kueche").AddComponent<AufbauphaseMenuKueche>();
 		kueche.game = game;
@@ -532,14 +532,14 @@ public static class Scene
 		kueche.carrouselTypRadius = 4;
 		kueche.carrouselTypSpeed = 2;
 		kueche.carrouselTypItemSpeed = 20;
-		kueche.rectInfoBox = R(1240, 140, 640, 270);
-		kueche.rectButtonLeft = R(560, 540, 120, 120);
-		kueche.rectButtonRight = R(1240, 540, 120, 120);
-		kueche.rectButtonBack = R(40, 1060, 120, 120);
-		kueche.rectButtonBuy = R(1760, 1060, 120, 120);
-		kueche.rectBoxAnzahl = R(760, 900, 400, 90);
-		kueche.rectButtonMinus = R(650, 900, 90, 90);
-		kueche.rectButtonPlus = R(1180, 900, 90, 90);
+		kueche.rectInfoBox = INFO_BOX;
+		kueche.rectButtonLeft = LINKS;
+		kueche.rectButtonRight = RECHTS;
+		kueche.rectButtonBack = ZURUECK;
+		kueche.rectButtonBuy = KAUFEN;
+		kueche.rectBoxAnzahl = MENGE;
+		kueche.rectButtonMinus = MINUS;
+		kueche.rectButtonPlus = PLUS;
 
 		AufbauphaseMenuReinigung reinigung = Child(m, "menu_reinigung").AddComponent<AufbauphaseMenuReinigung>();
 		reinigung.game = game;
@@ -548,14 +548,14 @@ public static class Scene
 		reinigung.carrouselTypRadius = 4;
 		reinigung.carrouselTypSpeed = 2;
 		reinigung.carrouselTypItemSpeed = 20;
-		reinigung.rectInfoBox = R(1240, 140, 640, 270);
-		reinigung.rectButtonLeft = R(560, 540, 120, 120);
-		reinigung.rectButtonRight = R(1240, 540, 120, 120);
-		reinigung.rectButtonBack = R(40, 1060, 120, 120);
-		reinigung.rectButtonBuy = R(1760, 1060, 120, 120);
-		reinigung.rectBoxAnzahl = R(760, 900, 400, 90);
-		reinigung.rectButtonMinus = R(650, 900, 90, 90);
-		reinigung.rectButtonPlus = R(1180, 900, 90, 90);
+		reinigung.rectInfoBox = INFO_BOX;
+		reinigung.rectButtonLeft = LINKS;
+		reinigung.rectButtonRight = RECHTS;
+		reinigung.rectButtonBack = ZURUECK;
+		reinigung.rectButtonBuy = KAUFEN;
+		reinigung.rectBoxAnzahl = MENGE;
+		reinigung.rectButtonMinus = MINUS;
+		reinigung.rectButtonPlus = PLUS;
 
 		AufbauphaseMenuSecurity security = Child(m, "menu_security").AddComponent<AufbauphaseMenuSecurity>();
 		security.game = game;
@@ -564,14 +564,14 @@ public static class Scene
 		security.carrouselTypRadius = 4;
 		security.carrouselTypSpeed = 2;
 		security.carrouselTypItemSpeed = 20;
-		security.rectInfoBox = R(1240, 140, 640, 270);
-		security.rectButtonLeft = R(560, 540, 120, 120);
-		security.rectButtonRight = R(1240, 540, 120, 120);
-		security.rectButtonBack = R(40, 1060, 120, 120);
-		security.rectButtonBuy = R(1760, 1060, 120, 120);
-		security.rectBoxAnzahl = R(760, 900, 400, 90);
-		security.rectButtonMinus = R(650, 900, 90, 90);
-		security.rectButtonPlus = R(1180, 900, 90, 90);
+		security.rectInfoBox = INFO_BOX;
+		security.rectButtonLeft = LINKS;
+		security.rectButtonRight = RECHTS;
+		security.rectButtonBack = ZURUECK;
+		security.rectButtonBuy = KAUFEN;
+		security.rectBoxAnzahl = MENGE;
+		security.rectButtonMinus = MINUS;
+		security.rectButtonPlus = PLUS;
 
 		AufbauphaseMenuTechniker techniker = Child(m, "menu_techniker").AddComponent<AufbauphaseMenuTechniker>();
 		techniker.game = game;
@@ -580,14 +580,14 @@ public static class Scene
 		techniker.carrouselTypRadius = 4;
 		techniker.carrouselTypSpeed = 2;
 		techniker.carrouselTypItemSpeed = 20;
-		techniker.rectInfoBox = R(1240, 140, 640, 270);
-		techniker.rectButtonLeft = R(560, 540, 120, 120);
-		techniker.rectButtonRight = R(1240, 540, 120, 120);
-		techniker.rectButtonBack = R(40, 1060, 120, 120);
-		techniker.rectButtonBuy = R(1760, 1060, 120, 120);
-		techniker.rectBoxAnzahl = R(760, 900, 400, 90);
-		techniker.rectButtonMinus = R(650, 900, 90, 90);
-		techniker.rectButtonPlus = R(1180, 900, 90, 90);
+		techniker.rectInfoBox = INFO_BOX;
+		techniker.rectButtonLeft = LINKS;
+		techniker.rectButtonRight = RECHTS;
+		techniker.rectButtonBack = ZURUECK;
+		techniker.rectButtonBuy = KAUFEN;
+		techniker.rectBoxAnzahl = MENGE;
+		techniker.rectButtonMinus = MINUS;
+		techniker.rectButtonPlus = PLUS;
 
 		// Rows of 1350 x 200 (AufbauphaseMenuEventboerse.cs:110).
 		AufbauphaseMenuEventboerse boerse = Child(m, "menu_eventboerse").AddComponent<AufbauphaseMenuEventboerse>();
@@ -635,6 +635,18 @@ public static class Scene
 		gewonnen.SetActiveRecursively(false);
 	}
 
+	// The setup phase's menus share one layout: the carousel in the middle between the arrows,
+	// the info box top right, the amount below, back and buy in the corners.
+	static readonly Rect INFO_BOX = new Rect(1240, 140, 640, 270);
+	static readonly Rect LINKS = new Rect(560, 540, 120, 120);
+	static readonly Rect RECHTS = new Rect(1240, 540, 120, 120);
+	static readonly Rect ZURUECK = new Rect(40, 1060, 120, 120);
+	static readonly Rect KAUFEN = new Rect(1760, 1060, 120, 120);
+	static readonly Rect SEITE = new Rect(1760, 900, 120, 120);
+	static readonly Rect MENGE = new Rect(760, 900, 400, 90);
+	static readonly Rect MINUS = new Rect(650, 900, 90, 90);
+	static readonly Rect PLUS = new Rect(1180, 900, 90, 90);
+
 	// The editor's layout of a talk window; the pitch talk and the back entrance share it.
 	static void Dialog(DialogSystem d)
 	{
@@ -674,10 +686,8 @@ public static class Scene
 
 	static void BuildCharacterVorlagen(Transform t)
 	{
-		Child(t, "markierung_rot", UNTEN);
-		Modell(t.Find("markierung_rot"), "ring");
-		Child(t, "markierung_gruen", UNTEN);
-		Modell(t.Find("markierung_gruen"), "ring");
+		Modell(Child(t, "markierung_rot", UNTEN).transform, "ring");
+		Modell(Child(t, "markierung_gruen", UNTEN).transform, "ring");
 
 		Transform icons = Child(t, "icons", UNTEN).transform;
 		foreach (string icon in new string[] { "bier", "huhn", "sonne", "wolke", "gewitter", "schlecht", "wc", "defekt", "dreckig" })
@@ -1120,10 +1130,12 @@ public static class Scene
 		Objekt(z, "stromkasten", CharacterSystemObjectDefine.ObjectType.STROMKASTEN, LAYER_TECHNIK, new Vector3(b.x - 1.5f, 1, b.y - 0.5f));
 		Objekt(z, "musikanlage", CharacterSystemObjectDefine.ObjectType.MUSIKANLAGE, LAYER_TECHNIK, new Vector3(b.x + 1.5f, 1, b.y - 0.5f));
 		// the doors are no target of any staff (no collider)
-		Modell(z, "eingangstuere_links").transform.localPosition = new Vector3(EINGANG_X[typ] + 1, 1, EINGANG_Z[typ]);
-		z.Find("eingangstuere_links").gameObject.AddComponent<CharacterSystemObjectDefine>().objectType = CharacterSystemObjectDefine.ObjectType.EINGANGSTUERE_LINKS;
-		Modell(z, "eingangstuere_rechts").transform.localPosition = new Vector3(EINGANG_X[typ] + 1, 1, EINGANG_Z[typ] + 7);
-		z.Find("eingangstuere_rechts").gameObject.AddComponent<CharacterSystemObjectDefine>().objectType = CharacterSystemObjectDefine.ObjectType.EINGANGSTUERE_RECHTS;
+		for (int k = 0; k < 2; k++)
+		{
+			GameObject tuer = Modell(z, (k == 0) ? "eingangstuere_links" : "eingangstuere_rechts");
+			tuer.transform.localPosition = new Vector3(EINGANG_X[typ] + 1, 1, EINGANG_Z[typ] + 7 * k);
+			tuer.AddComponent<CharacterSystemObjectDefine>().objectType = CharacterSystemObjectDefine.ObjectType.EINGANGSTUERE_LINKS + k;
+		}
 		return zelt;
 	}
 
