@@ -2,6 +2,7 @@
 // from standard input, one a line; after each it prints the screen.
 //   dotnet run --project stubs/Player -- [--data DIR] [--seed N]
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Text;
@@ -77,7 +78,7 @@ public class Player
 				PlayerInput.Slide(slider, value);
 				break;
 			case "pick":
-				GameObject go = GameObject.Find(arg);
+				GameObject go = PickableAt(arg) ?? GameObject.Find(arg);
 				if (go == null) return "no object: " + arg + "\n";
 				PlayerInput.Pick(go);
 				break;
@@ -120,6 +121,28 @@ public class Player
 		return -1;
 	}
 
+	// Clones share their name, so the pickable list numbers equal paths after the first: PATH#2, PATH#3, ...
+	static string[] PickablePaths(List<GameObject> pickable)
+	{
+		var seen = new Dictionary<string, int>();
+		string[] paths = new string[pickable.Count];
+		for (int i = 0; i < paths.Length; i++)
+		{
+			string path = Runtime.PathOf(pickable[i]);
+			int n;
+			seen[path] = n = seen.TryGetValue(path, out n) ? n + 1 : 1;
+			paths[i] = n == 1 ? path : path + "#" + n;
+		}
+		return paths;
+	}
+
+	static GameObject PickableAt(string path)
+	{
+		List<GameObject> pickable = Runtime.Pickable();
+		int i = Array.IndexOf(PickablePaths(pickable), path);
+		return i < 0 ? null : pickable[i];
+	}
+
 	// The controls of the last frame, the pickable objects and the playing audio.
 	public string Screen()
 	{
@@ -136,7 +159,7 @@ public class Player
 			sb.Append('\n');
 		}
 		sb.Append("pickable:");
-		foreach (GameObject go in Runtime.Pickable()) sb.Append(' ').Append(Runtime.PathOf(go)).Append(';');
+		foreach (string path in PickablePaths(Runtime.Pickable())) sb.Append(' ').Append(path).Append(';');
 		sb.Append('\n');
 		sb.Append("audio:");
 		foreach (string a in Runtime.PlayingAudio()) sb.Append(' ').Append(a).Append(';');

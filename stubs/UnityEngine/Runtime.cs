@@ -419,7 +419,8 @@ namespace UnityEngine.StandIn
 			return path;
 		}
 
-		// Active objects in the scene that carry a collider, in scene order.
+		// Active objects in the scene that carry a collider, in scene order; the templates the editor keeps
+		// far below the ground are out of every camera's view.
 		public static List<GameObject> Pickable()
 		{
 			var list = new List<GameObject>();
@@ -429,7 +430,7 @@ namespace UnityEngine.StandIn
 
 		static void CollectPickable(GameObject go, List<GameObject> list)
 		{
-			if (go.active && go.GetComponent<Collider>() != null) list.Add(go);
+			if (go.active && go.GetComponent<Collider>() != null && go.transform.position.y > -500f) list.Add(go);
 			foreach (Transform t in go.transform.children) CollectPickable(t.gameObject, list);
 		}
 
