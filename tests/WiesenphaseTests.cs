@@ -1,0 +1,368 @@
+using UnityEngine;
+using UnityEngine.StandIn;
+using Xunit;
+
+/// <summary>
+/// The festival (issue 4), played through the Player's commands from a setup phase booked by hand.
+/// </summary>
+public class WiesenphaseTests
+{
+	const string Zelt = "game/zelt_innenansichten/";
+	const int BEDIENUNG = 0, KUECHE = 1, TECHNIKER = 3, PUTZFRAU = 4;
+
+	// The cheapest season: a snack stand on the first pitch, one toilet, a step of beer and chicken,
+	// a waitress, two kitchen hands and one of each other staff; then the festival is opened.
+	static Session Festival(int seed = 1)
+	{
+		Session s = new Session(null, seed).English();
+		s.Do("click New Game",
+			"type Anna",
+			"click OK",
+			"click Start",
+			"click OK",
+			"click OK",
+			"click OK",
+			"click button_aufbau_zelt",
+			"click OK",
+			"click 2",
+			"click button_buy",
+			"click OK",
+			"pick game/festplatz/zelt_01/markierung",
+			"click 5",
+			"click button_aufbau_toiletten",
+			"click OK",
+			"click button_plus",
+			"click button_buy",
+			"screen",
+			"click button_aufbau_bier",
+			"click OK",
+			"click button_plus",
+			"click button_buy",
+			"click button_aufbau_essen",
+			"click OK",
+			"click button_plus",
+			"click button_buy",
+			"click button_aufbau_bedienung",
+			"click OK",
+			"click button_plus",
+			"click 5",
+			"click button_buy",
+			"click button_aufbau_security",
+			"click OK",
+			"click button_plus",
+			"click button_buy",
+			"click button_aufbau_kueche",
+			"click OK",
+			"click button_plus",
+			"click button_plus",
+			"click button_buy",
+			"click button_aufbau_techniker",
+			"click OK",
+			"click button_plus",
+			"click button_buy",
+			"click button_aufbau_reinigung",
+			"click OK",
+			"click button_plus",
+			"click button_buy",
+			"click button_start",
+			"click Yes");
+		return s;
+	}
+
+	// Day one's band choice closed without a band: the ground.
+	static Session Ground(int seed = 1)
+	{
+		Session s = Festival(seed);
+		s.Do("click OK", "click Close");
+		return s;
+	}
+
+	// Into the tent, past its first tutorial.
+	static void Tent(Session s)
+	{
+		s.Do("click button_ansicht_zelt", "click OK");
+	}
+
+	// The pick path of the nth staff member of that type in the tent (clones share one name).
+	static string Staff(Session s, int typ, int nth = 0)
+	{
+		var seen = new Dictionary<string, int>();
+		foreach (GameObject go in Runtime.Pickable())
+		{
+			string path = Runtime.PathOf(go);
+			int n = seen[path] = seen.GetValueOrDefault(path) + 1;
+			CharacterScript c = go.transform.parent != null ? go.transform.parent.GetComponent<CharacterScript>() : null;
+			if (c != null && c.character_id >= 2000 && s.Game.characterSystem.personal_type[c.character_id - 2000] == typ && nth-- == 0)
+			{
+				return n == 1 ? path : path + "#" + n;
+			}
+		}
+		return null;
+	}
+
+	// The bar staff only start once the player has sent one to the tap or the grill.
+	static void SendBarStaff(Session s)
+	{
+		s.Do("pick " + Staff(s, KUECHE, 0), "click OK", "pick " + Zelt + "zapfanlage");
+		s.Do("pick " + Staff(s, KUECHE, 1), "pick " + Zelt + "grill");
+	}
+
+	// Lets the game run until the condition holds; fails after the given game hours.
+	static void WaitUntil(Session s, Func<bool> condition, int stunden = 12, float schritt = 5)
+	{
+		for (int i = 0; i < stunden * 30 / schritt && !condition(); i++)
+		{
+			s.Do("wait " + schritt.ToString(System.Globalization.CultureInfo.InvariantCulture));
+		}
+		Assert.True(condition());
+	}
+
+	// The day-end cheat of the editor's festival object: stock sold, clock at closing hour.
+	static void EndDay(Session s)
+	{
+		s.Game.wiesenphase.cheatSkipDay = true;
+		s.Do("key PageUp");
+	}
+
+	static bool Playing(Session s, string clip)
+	{
+		return Runtime.PlayingAudio().Any(a => a.StartsWith(clip + " "));
+	}
+
+	[Fact]
+	public void DayOneOpensWithTheBandChoiceAndBookingABandOpensTheGround()
+	{
+		Session s = Festival();
+		Assert.Equal(Game.State.Wiesenphase, s.Game.state);
+		Assert.Equal(0, s.Game.vars.zeitTag);
+		Assert.Contains("\"Music Exchange\"", s.Last);
+		Assert.DoesNotContain("button_ansicht_zelt", s.Last);
+		int geld = s.Game.vars.vermoegen;
+		s.Do("click OK", "click Book");
+		Assert.NotEqual(-1, s.Game.vars.bandNum);
+		Assert.True(s.Game.vars.vermoegen < geld);
+		Assert.DoesNotContain("\"Music Exchange\"", s.Last);
+		Assert.Contains("<button_ansicht_zelt>", s.Last);
+		Assert.Contains("\"10 : 00 h\"", s.Last);
+	}
+
+	[Fact]
+	public void ClosingTheBandChoiceWithoutABandOpensTheGround()
+	{
+		Session s = Ground();
+		Assert.Equal(-1, s.Game.vars.bandNum);
+		Assert.Contains("<button_ansicht_zelt>", s.Last);
+		Assert.Contains("character_system/", s.Last);
+		s.Do("wait 2");
+		Assert.Contains("\"10 : 04 h\"", s.Last);
+	}
+
+	[Fact]
+	public void GuestsBuyBeerAndChickenOnceTheBarStaffAreSentAndAnEmptyStockStopsSales()
+	{
+		Session s = Ground();
+		Tent(s);
+		GameVars v = s.Game.vars;
+		int bier = v.bierVorrat, hendl = v.hendlVorrat, geld = v.vermoegen;
+		s.Do("wait 30");
+		// Nobody pours before the player sends a kitchen hand: guests come but buy nothing.
+		Assert.True(s.Game.characterSystem.besucher_am_tag > 0);
+		Assert.Equal(bier, v.bierVorrat);
+		Assert.Equal(0, v.statsBier);
+
+		SendBarStaff(s);
+		WaitUntil(s, () => v.statsBier > 0);
+		// Guests order chicken once beer has made them hungry; the grill is lit meanwhile.
+		Assert.True(v.bierVorrat < bier);
+		Assert.True(v.hendlVorrat < hendl);
+		Assert.True(v.vermoegen > geld);
+		Assert.Equal(v.statsUmsatzProTag, v.statsUmsatzGesamt);
+		Assert.Equal(v.bierVerkaufspreis * v.statsBier + v.hendlVerkaufspreis * v.statsHendl, v.statsUmsatzProTag);
+		Assert.True(v.bierNachfrage > 0 || v.hendlNachfrage > 0);
+		Assert.Contains("tooltip \"Demand for beer\"", s.Last);
+
+		// Precondition: the stock is used up.
+		v.bierVorrat = 0;
+		v.hendlVorrat = 0;
+		s.Do("wait 10");
+		CharacterSystem cs = s.Game.characterSystem;
+		int gezapft = cs.menge_bier_gezapft, gegrillt = cs.menge_huhn_gegrillt, verkauft = v.statsBier;
+		s.Do("wait 60");
+		// Nothing more is poured or grilled; at most the steins already on the counter are sold.
+		Assert.Equal(gezapft, cs.menge_bier_gezapft);
+		Assert.Equal(gegrillt, cs.menge_huhn_gegrillt);
+		Assert.True(v.statsBier <= verkauft + 5 * s.Game.config.besucherMultiplikator[0]);
+		Assert.Contains("\"0 l Beer\"", s.Last);
+	}
+
+	[Fact]
+	public void TheViewButtonsSwitchBetweenGroundTentAndOffice()
+	{
+		Session s = Ground();
+		Tent(s);
+		Assert.Equal(Wiesenphase.State.Zeltansicht, s.Game.wiesenphase.state);
+		Assert.Contains(Zelt + "zapfanlage", s.Last);
+		s.Do("click button_ansicht_buero");
+		Assert.Equal(Wiesenphase.State.Bueroansicht, s.Game.wiesenphase.state);
+		Assert.DoesNotContain(Zelt + "zapfanlage", s.Last);
+		s.Do("click OK", "click button_ansicht_platz", "wait 0.2");
+		Assert.Equal(Wiesenphase.State.Main, s.Game.wiesenphase.state);
+		Assert.Contains("character_system/", s.Last);
+	}
+
+	[Fact]
+	public void APickedStaffMemberGoesToAPickedTargetOfTheirTypeAndAWrongTargetIsRefused()
+	{
+		Session s = Ground();
+		Tent(s);
+		CharacterSystem cs = s.Game.characterSystem;
+		s.Do("pick " + Staff(s, KUECHE), "click OK");
+		int kueche = cs.character_selected_by_player;
+		Assert.NotEqual(-1, kueche);
+		// A table is no work for the kitchen: the pick misses and the kitchen hand stays selected.
+		s.Do("pick " + Zelt + "zelt_imbiss_standard/tisch_01");
+		Assert.Equal(kueche, cs.character_selected_by_player);
+		Assert.Contains("\"Kitchen: click the beer tap or the chicken grill.\"", s.Last);
+		s.Do("pick " + Zelt + "zapfanlage");
+		Assert.Equal(-1, cs.character_selected_by_player);
+		int bier = s.Game.vars.bierVorrat;
+		s.Do("wait 20");
+		Assert.True(s.Game.vars.bierVorrat < bier);
+
+		// A waitress cannot be sent to the grill.
+		s.Do("pick " + Staff(s, BEDIENUNG), "click OK");
+		int bedienung = cs.character_selected_by_player;
+		Assert.NotEqual(-1, bedienung);
+		s.Do("pick " + Zelt + "grill");
+		Assert.Equal(bedienung, cs.character_selected_by_player);
+	}
+
+	[Fact]
+	public void ABrokenTapShowsItsMessageAndATechnicianRepairsIt()
+	{
+		Session s = Ground();
+		Tent(s);
+		CharacterSystem cs = s.Game.characterSystem;
+		// Precondition: a tap that breaks after the first steins.
+		s.Game.config.minAnzahlBierlBisZapfanlageKaputt[0] = 1;
+		s.Game.config.maxAnzahlBierlBisZapfanlageKaputt[0] = 1;
+		SendBarStaff(s);
+		WaitUntil(s, () => cs.event_zapfanlage);
+		s.Do("wait 1");
+		Assert.Contains("tap", s.Last.Split('\n').First(l => l.Contains("Label") && l.Contains("tap") && !l.Contains("Kitchen")));
+		WaitUntil(s, () => !cs.event_zapfanlage, 4);
+	}
+
+	[Fact]
+	public void APowerCutStopsTheTapUntilATechnicianRepairsIt()
+	{
+		Session s = Ground();
+		Tent(s);
+		CharacterSystem cs = s.Game.characterSystem;
+		// Precondition: a power cut is rolled every minute.
+		s.Game.config.eventsStromausfall = 720;
+		WaitUntil(s, () => cs.event_stromausfall, 1, 0.2f);
+		Assert.True(Playing(s, "sfx_event_stromausfall"));
+		s.Game.config.eventsStromausfall = 0;
+		WaitUntil(s, () => !cs.event_stromausfall, 4);
+	}
+
+	[Fact]
+	public void ABookedBandPlaysFromItsStartToItsEndHourWithItsMusicInTheTent()
+	{
+		Session s = Festival();
+		s.Do("click OK", "click Book");
+		GameVars v = s.Game.vars;
+		int ende = v.bandStundeMax;
+		Assert.True(v.bandStundeMin >= 10 && ende > v.bandStundeMin);
+		Tent(s);
+		Assert.False(Playing(s, "musik_band_03"));
+		WaitUntil(s, () => v.bandAuftritt);
+		s.Do("wait 1");
+		Assert.True(Playing(s, "musik_band_03"));
+		Assert.Contains(Runtime.Pickable(), go => Runtime.PathOf(go).Contains("/kuenstler_"));
+		WaitUntil(s, () => v.bandAuftrittDone);
+		Assert.True(v.zeitStunde >= ende);
+		Assert.False(Playing(s, "musik_band_03"));
+	}
+
+	[Fact]
+	public void TheDayEndsWithStatisticsRankingAndSaveScreenThenTheNextDaysBandChoice()
+	{
+		Session s = Ground();
+		EndDay(s);
+		Assert.Contains("\"Daily Report\"", s.Last);
+		Assert.Contains("\"Takings today\"", s.Last);
+		s.Do("click Close");
+		Assert.Contains("\"Landlords' Ranking\"", s.Last);
+		Assert.Contains("\"Anna\"", s.Last);
+		Assert.DoesNotContain("arrow_", s.Last);
+		s.Do("click Close");
+		Assert.Contains("\"Save Game\"", s.Last);
+		s.Do("click Cancel");
+		Assert.Equal(1, s.Game.vars.zeitTag);
+		Assert.Contains("\"Music Exchange\"", s.Last);
+		Assert.Contains("\"14 Days\"", s.Last);
+
+		// The second day's ranking shows the moves against the first.
+		s.Do("click Close", "wait 5");
+		EndDay(s);
+		s.Do("click Close");
+		Assert.Contains("arrow_", s.Last);
+	}
+
+	[Fact]
+	public void AfterTheLastDayTheNextSeasonsSetupPhaseBegins()
+	{
+		Session s = Ground();
+		// Precondition: the last day, with money for another season.
+		s.Game.vars.zeitTag = s.Game.config.wiesenphaseTage - 1;
+		s.Game.vars.vermoegen = 10000000;
+		EndDay(s);
+		s.Do("click Close", "click Close");
+		Assert.Contains("\"Save Game\"", s.Last);
+		s.Do("click Cancel");
+		Assert.Equal(Game.State.Aufbauphase, s.Game.state);
+		Assert.Contains("A new season begins!", s.Last);
+		Assert.Equal(0, s.Game.vars.zeitTag);
+	}
+
+	[Fact]
+	public void AfterTheLastDayWithoutMoneyForAnotherSeasonTheGameIsOver()
+	{
+		Session s = Ground();
+		s.Game.vars.zeitTag = s.Game.config.wiesenphaseTage - 1;
+		EndDay(s);
+		s.Do("click Close");
+		// Precondition: the money is short.
+		s.Game.vars.vermoegen = 0;
+		s.Do("click Close");
+		Assert.Equal(Game.State.GameOver, s.Game.state);
+		Assert.Contains("There is not enough money left for another season.", s.Last);
+		s.Do("click OK");
+		Assert.Contains("\"New Game\"", s.Last);
+	}
+
+	[Fact]
+	public void ThePauseMenuContinuesOpensTheOptionsAndQuitsAfterConfirmation()
+	{
+		Session s = Ground();
+		s.Do("key Escape");
+		Assert.Equal(Game.State.Pause, s.Game.state);
+		s.Do("click Continue");
+		Assert.Equal(Game.State.Wiesenphase, s.Game.state);
+		Assert.Contains("<button_ansicht_zelt>", s.Last);
+		s.Do("wait 1");
+		Assert.DoesNotContain("\"10 : 00 h\"", s.Last);
+
+		s.Do("key Escape", "click Options");
+		Assert.Contains("\"Resolution\"", s.Last);
+		s.Do("click OK");
+		Assert.Equal(Game.State.Pause, s.Game.state);
+		s.Do("click Quit Game", "click No");
+		Assert.Equal(Game.State.Pause, s.Game.state);
+		s.Do("click Quit Game", "click Yes");
+		Assert.Equal(Game.State.MainMenu, s.Game.state);
+		Assert.Contains("\"New Game\"", s.Last);
+	}
+}
