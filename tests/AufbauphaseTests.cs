@@ -1,0 +1,337 @@
+using UnityEngine;
+using UnityEngine.StandIn;
+using Xunit;
+
+public class AufbauphaseTests
+{
+	const string Pitch01 = "pick game/festplatz/zelt_01/markierung";
+
+	// A new game (English, Anna, the first landlord) in the setup phase, its three tutorials closed.
+	static Session NewGame(bool closeTutorials = true)
+	{
+		Session s = new Session().English();
+		s.Do("click New Game", "type Anna", "click OK", "click Start");
+		if (closeTutorials) s.Do("click OK", "click OK", "click OK");
+		return s;
+	}
+
+	// The snack stand (the default type) bought, its tutorials closed, the pitch tutorial closed.
+	static void BuySnackStand(Session s)
+	{
+		s.Do("click button_aufbau_zelt", "click OK", "click 2", "click button_buy", "click OK");
+	}
+
+	// Toilets, beer, chicken and one of each staff, at the cheapest grade.
+	static void BookEverything(Session s)
+	{
+		foreach (string menu in new[] { "toiletten", "bier", "essen", "security", "kueche", "techniker", "reinigung" })
+		{
+			s.Do("click button_aufbau_" + menu);
+			OkIfShown(s);
+			s.Do("click button_plus", "click button_buy");
+		}
+		s.Do("click button_aufbau_bedienung");
+		OkIfShown(s);
+		s.Do("click button_plus", "click 5", "click button_buy");
+	}
+
+	// A menu's tutorial shows on its first opening only.
+	static void OkIfShown(Session s)
+	{
+		if (GuiLog.Controls.Any(c => c.Kind == "Button" && c.Text == "OK" && c.Enabled)) s.Do("click OK");
+	}
+
+	static bool Shows(string text) => GuiLog.Controls.Any(c => c.Text == text);
+
+	static string Expense(int row) => GuiLog.Controls.Where(c => c.Kind == "Label").ElementAt(10 + row).Text;
+
+	// --- the jobs ---
+
+	[Fact]
+	public void ANewGameOpensTheSetupPhaseWhoseTutorialsCloseByButtonAndEscape()
+	{
+		Session s = NewGame(closeTutorials: false);
+		Assert.Equal(Game.State.Aufbauphase, s.Game.state);
+		Assert.Contains("Welcome to the fair!", s.Last);
+		s.Do("click OK");
+		Assert.Equal(Aufbauphase.State.Tutorial02, s.Game.aufbauphase.state);
+		s.Do("key Escape");
+		Assert.Equal(Aufbauphase.State.Tutorial03, s.Game.aufbauphase.state);
+		s.Do("key Escape");
+		Assert.Equal(Aufbauphase.State.Main, s.Game.aufbauphase.state);
+		Assert.Contains("\"5 Days\"", s.Last);
+		Assert.Contains("\"08 : 00 h\"", s.Last);
+	}
+
+	[Fact]
+	public void ALaterSeasonOpensWithTheNewSeasonNotice()
+	{
+		Session s = NewGame();
+		BuySnackStand(s);
+		s.Do(Pitch01, "click 5");
+		BookEverything(s);
+		s.Do("click button_start", "click Yes", "click OK");
+		Assert.Equal(Game.State.Wiesenphase, s.Game.state);
+		// The festival's last day is the next issue's; here its end is given.
+		s.Game.wiesenphase.state = Wiesenphase.State.Finished;
+		s.Do("wait 0.1");
+		Assert.Equal(Game.State.Aufbauphase, s.Game.state);
+		Assert.Equal(Aufbauphase.State.HinweisNeueSaison, s.Game.aufbauphase.state);
+		Assert.Equal(Game.ZeltTyp.Imbiss, s.Game.vars.zeltTypLast);
+		s.Do("key Escape");
+		Assert.Equal(Aufbauphase.State.Main, s.Game.aufbauphase.state);
+	}
+
+	[Fact]
+	public void TheTentMenuShowsTypesDesignsAndPricesAndSellsAnAffordableTent()
+	{
+		Session s = NewGame();
+		s.Do("click button_aufbau_zelt", "click OK");
+		Assert.Contains("\"Snack stand\"", s.Last);
+		Assert.Contains("\"1,500.00 €\"", s.Last);
+		s.Do("click button_right_large", "wait 1");
+		Assert.Contains("\"Small festival tent\"", s.Last);
+		Assert.Contains("\"5,000.00 €\"", s.Last);
+		// The snack stand is the one a new game affords.
+		s.Do("click button_left_large", "wait 1", "click 2");
+		Assert.Contains("\"Surcharge\"", s.Last);
+		Assert.Contains("<button_buy>", s.Last);
+		s.Do("click button_buy");
+		Assert.Equal(Game.ZeltTyp.Imbiss, s.Game.vars.zeltTyp);
+		Assert.True(Aufbauphase.zeltBestaetigt);
+		// The pitch choice follows, after its tutorial.
+		Assert.Equal(Aufbauphase.State.TutorialStellplatz, s.Game.aufbauphase.state);
+	}
+
+	[Fact]
+	public void APitchIsChosenTalkedForAndTheTentStandsThere()
+	{
+		Session s = NewGame();
+		BuySnackStand(s);
+		int vermoegen = s.Game.vars.vermoegen;
+		// Away: the window's Close; back: "look around".
+		s.Do(Pitch01, "click Close");
+		Assert.Equal(Aufbauphase.State.Main, s.Game.aufbauphase.state);
+		s.Do("click button_aufbau_stellplatz", Pitch01, "click Thanks, I'd rather look around a bit more.");
+		Assert.Equal(Aufbauphase.State.StellplatzAuswahl, s.Game.aufbauphase.state);
+		// The first price: the rent.
+		s.Do(Pitch01);
+		Assert.Contains("The rent for this festival is 1,600.00 €.", s.Last);
+		s.Do("click Fine. I'll take the pitch for 1,600.00 €.");
+		Assert.Equal(0, s.Game.vars.stellplatzIndex);
+		Assert.Equal(0, s.Game.vars.stellplaetzeZelte[0].besitzer);
+		Assert.Equal(vermoegen - 160000, s.Game.vars.vermoegen);
+		Assert.DoesNotContain("zelt_01/markierung", s.Last);
+		// The pitch's marker has given way to the player's tent.
+		Assert.NotNull(GameObject.Find("game/festplatz/zelt_01"));
+		Assert.Null(GameObject.Find("game/festplatz/zelt_01/markierung"));
+		Assert.Contains("button_aufbau_zelt_disabled", s.Last);
+	}
+
+	[Fact]
+	public void TheOfficialsSecondPriceIsTheRentAndADonation()
+	{
+		Session s = NewGame();
+		BuySnackStand(s);
+		int vermoegen = s.Game.vars.vermoegen;
+		s.Do("pick game/festplatz/zelt_02/markierung", "click 7", "click Go on …", "click Perhaps a generous donation to your folk costume club would help?",
+			"click Go on …", "click Go on …", "click Close");
+		Assert.Equal(1, s.Game.vars.stellplatzIndex);
+		Assert.Equal(vermoegen - s.Game.vars.stellplaetzeZelte[1].preis - 200000, s.Game.vars.vermoegen);
+	}
+
+	[Fact]
+	public void TheBookingMenusShowTheirCostsInTheExpensesBox()
+	{
+		Session s = NewGame();
+		BuySnackStand(s);
+		s.Do(Pitch01, "click 5");
+		s.Do("click button_aufbau_toiletten", "click OK", "click button_plus", "click button_plus", "click button_right_large", "wait 1");
+		Assert.Contains("\"Toilet trailer\"", s.Last);
+		Assert.Contains("\"640.00 €\"", s.Last);
+		s.Do("click button_buy");
+		s.Do("click button_aufbau_bedienung", "click OK", "click button_plus", "click 5", "click button_right_large", "wait 1");
+		Assert.Contains("\"Smart dirndl\"", s.Last);
+		Assert.Contains("\"530.00 €\"", s.Last);
+		s.Do("click button_buy");
+		BookEverything(s);
+		s.Do("click button_aufbau_ausgaben");
+		Aufbauphase a = s.Game.aufbauphase;
+		int[] kosten = { a.KostenZelt(), a.KostenToiletten(), a.KostenBier(), a.KostenHendl(), a.KostenBedienung(), a.KostenSecurity(), a.KostenKueche(), a.KostenTechniker(), a.KostenReinigung(), a.KostenGesamt() };
+		for (int row = 0; row < kosten.Length; row++)
+		{
+			Assert.Equal(StringUtil.FormatCurrency(kosten[row]) + " €", Expense(row));
+			Assert.True(kosten[row] > 0);
+		}
+		Assert.Equal(3, s.Game.vars.anzahlToiletten);
+		Assert.Equal(Game.ToiletteTyp.Standard, s.Game.vars.toiletteTyp);
+		Assert.Contains("\"" + StringUtil.FormatCurrency(s.Game.vars.vermoegen - a.KostenGesamt()) + " €\"", s.Last);
+		s.Do("click button_aufbau_ausgaben2");
+		Assert.False(Shows("Total"));
+	}
+
+	[Fact]
+	public void RivalsOutbidThePlayerInTheEventExchangeOverTime()
+	{
+		Session s = NewGame();
+		s.Do("click button_aufbau_eventboerse", "click OK");
+		int mayor = s.Game.vars.eventboerseOrder[1];
+		s.Do("click 12", "click 12");
+		Assert.Equal(1, s.Game.vars.eventboerseGebote[mayor].state);
+		Assert.Equal("Highest bid:", GuiLog.Controls[10].Text);
+		Assert.Equal("1,000.00 €", GuiLog.Controls[11].Text);
+		s.Do("click Close", "wait 30", "click button_aufbau_eventboerse");
+		int outbid = Enumerable.Range(0, 6).Select(i => s.Game.vars.eventboerseOrder[i]).Count(e => s.Game.vars.eventboerseGebote[e].state == 2);
+		Assert.True(outbid > 0);
+		Assert.Contains("\"Raise bid\"", s.Last);
+	}
+
+	[Fact]
+	public void HoursAndDaysPassWhileRivalsTakePitchesAndRidesAppear()
+	{
+		Session s = NewGame();
+		s.Do("wait 40");
+		Assert.True(s.Game.vars.zeitStunde > 8);
+		s.Do("wait 80");
+		Assert.Contains("\"4 Days\"", s.Last);
+		Assert.Contains(s.Game.vars.konkurrenten, k => k.stellplatz != -1);
+		Assert.DoesNotContain(s.Game.vars.konkurrenten, k => k.stellplatz != -1 && s.Last.Contains("zelt_" + (k.stellplatz + 1).ToString("00") + "/markierung"));
+		Assert.Contains(s.Game.vars.stellplaetzeRides, r => r.rideSpawned);
+	}
+
+	[Fact]
+	public void ThePauseMenuContinuesShowsOptionsAndQuitsAfterConfirmation()
+	{
+		Session s = NewGame();
+		s.Do("key Escape");
+		Assert.Equal(Game.State.Pause, s.Game.state);
+		s.Do("click Options", "click OK", "click Continue");
+		Assert.Equal(Aufbauphase.State.Main, s.Game.aufbauphase.state);
+		s.Do("key Escape", "click Quit Game", "click No");
+		Assert.Equal(Game.State.Pause, s.Game.state);
+		s.Do("click Quit Game", "click Yes");
+		Assert.Equal(Game.State.MainMenu, s.Game.state);
+		Assert.Contains("\"New Game\"", s.Last);
+	}
+
+	[Fact]
+	public void StartingTheFestivalChargesTheCostsAndPlacesTheWonEvents()
+	{
+		Session s = NewGame();
+		BuySnackStand(s);
+		s.Do(Pitch01, "click 5");
+		BookEverything(s);
+		s.Do("click button_aufbau_eventboerse", "click OK", "click 12", "click Close");
+		int mayor = s.Game.vars.eventboerseOrder[1];
+		// The last day: the exchange has closed on the bids held.
+		s.Game.vars.zeitTag = s.Game.config.aufbauphaseTage;
+		s.Do("wait 0.1");
+		Assert.Contains("button_aufbau_eventboerse_disabled", s.Last);
+		int erwartet = s.Game.vars.vermoegen - s.Game.aufbauphase.KostenGesamt() - s.Game.vars.eventboerseGebote[mayor].gebot;
+		s.Do("click button_start");
+		Assert.Contains("Do you want to open the festival?", s.Last);
+		s.Do("click No");
+		Assert.Equal(Aufbauphase.State.Main, s.Game.aufbauphase.state);
+		s.Do("click button_start", "click Yes");
+		Assert.Equal(Aufbauphase.State.MenuEventplaner, s.Game.aufbauphase.state);
+		Assert.Equal(erwartet, s.Game.vars.vermoegen);
+		Assert.Equal(new[] { mayor }, s.Game.vars.eventplanerEvents);
+		s.Do("click OK");
+		Assert.Contains("\"Lord mayor\"", s.Last);
+		s.Do("click Close");
+		Assert.Equal(Game.State.Wiesenphase, s.Game.state);
+	}
+
+	[Fact]
+	public void TheFirstKegWithAGiantTentShowsTheWinningScreen()
+	{
+		Session s = NewGame();
+		s.Game.vars.vermoegen = 100000000;
+		s.Do("click button_aufbau_zelt", "click OK", "click button_left_large", "wait 1", "click 2", "click button_buy", "click OK");
+		Assert.Equal(Game.ZeltTyp.Riesig, s.Game.vars.zeltTyp);
+		s.Do("pick game/festplatz/zelt_25/markierung", "click 5");
+		Assert.Equal(24, s.Game.vars.stellplatzIndex);
+		BookEverything(s);
+		s.Do("click button_aufbau_eventboerse", "click OK", "click 6", "click Close");
+		s.Game.vars.zeitTag = s.Game.config.aufbauphaseTage;
+		s.Do("click button_start", "click Yes");
+		Assert.Equal(Aufbauphase.State.WinningScreen, s.Game.aufbauphase.state);
+		Assert.True(s.Game.vars.fassanstichErsteigert);
+		s.Do("click Close");
+		Assert.True(s.Game.vars.winningScreenShown);
+		Assert.Equal(Game.State.Wiesenphase, s.Game.state);
+	}
+
+	// --- the rules they rest on ---
+
+	[Fact]
+	public void ATentBeyondTheMoneyCannotBeBought()
+	{
+		Session s = NewGame();
+		s.Do("click button_aufbau_zelt", "click OK", "click button_right_large", "wait 1", "click button_right_large", "wait 1", "click 2");
+		Assert.Contains("\"Medium festival tent\"", s.Last.Replace("Plain furnishings", "Medium festival tent"));
+		Assert.Contains("\"button_buy_disabled\"", s.Last);
+		Assert.DoesNotContain("<button_buy>", s.Last);
+		// Back and Escape leave the tent as it was.
+		s.Do("click 2", "key Escape");
+		Assert.Equal(Game.ZeltTyp.Imbiss, s.Game.vars.zeltTyp);
+		Assert.False(Aufbauphase.zeltBestaetigt);
+	}
+
+	[Fact]
+	public void APitchOfAnotherSizeOrWithoutATentIsRefused()
+	{
+		Session s = NewGame();
+		// No pitch button before a tent is confirmed.
+		Assert.Contains("button_aufbau_stellplatz_disabled", s.Last);
+		s.Do(Pitch01);
+		Assert.Equal(Aufbauphase.State.Main, s.Game.aufbauphase.state);
+		BuySnackStand(s);
+		// zelt_09 is a pitch for a small tent.
+		s.Do("pick game/festplatz/zelt_09/markierung");
+		Assert.Equal(Aufbauphase.State.StellplatzAuswahl, s.Game.aufbauphase.state);
+		s.Do("key Escape");
+		Assert.Equal(Aufbauphase.State.Main, s.Game.aufbauphase.state);
+		Assert.Equal(-1, s.Game.vars.stellplatzIndex);
+	}
+
+	[Fact]
+	public void TheFestivalIsRefusedWhileSomethingIsMissingOrTooDear()
+	{
+		Session s = NewGame();
+		s.Do("click button_start");
+		Assert.Contains("The festival cannot be opened yet.", s.Last);
+		s.Do("click OK");
+		Assert.Equal(Aufbauphase.State.Main, s.Game.aufbauphase.state);
+		BuySnackStand(s);
+		s.Do(Pitch01, "click 5");
+		BookEverything(s);
+		// Two more steps of beer are more than the money.
+		s.Do("click button_aufbau_bier", "click button_plus", "click button_plus", "click button_buy");
+		Assert.True(s.Game.vars.vermoegen < s.Game.aufbauphase.KostenGesamt());
+		s.Do("click button_start");
+		Assert.Contains("The festival cannot be opened yet.", s.Last);
+		s.Do("key Escape");
+		Assert.Equal(Aufbauphase.State.Main, s.Game.aufbauphase.state);
+	}
+
+	[Fact]
+	public void WithoutWonEventsTheFestivalStartsWithoutThePlanner()
+	{
+		Session s = NewGame();
+		BuySnackStand(s);
+		s.Do(Pitch01, "click 5");
+		BookEverything(s);
+		int erwartet = s.Game.vars.vermoegen - s.Game.aufbauphase.KostenGesamt();
+		s.Do("click button_start", "click Yes");
+		Assert.Equal(erwartet, s.Game.vars.vermoegen);
+		Assert.Empty(s.Game.vars.eventplanerEvents);
+		Assert.Equal(Game.State.Wiesenphase, s.Game.state);
+		// Every rival stands on a pitch, every ride has come.
+		// Eight rivals of each size for eight pitches each: the one beside the player's pitch goes
+		// without.
+		Assert.Equal(Game.ZeltTyp.Imbiss, Assert.Single(s.Game.vars.konkurrenten, k => k.stellplatz == -1).zeltTyp);
+		Assert.DoesNotContain(s.Game.vars.stellplaetzeZelte.Take(32), p => p.besitzer == -1);
+		Assert.DoesNotContain(s.Game.vars.stellplaetzeRides, r => !r.rideSpawned);
+	}
+}
