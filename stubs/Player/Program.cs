@@ -131,10 +131,16 @@ public class Player
 			if (c.Text != "") sb.Append('"').Append(Escape(c.Text)).Append('"');
 			else sb.Append('<').Append(c.Style).Append('>');
 			if (c.Kind.EndsWith("Slider") || c.Kind == "Toggle") sb.Append(" = ").Append(c.Value.ToString("0.##", CultureInfo.InvariantCulture));
+			Color tc = c.TextColor;
+			if (tc.g > tc.r + 0.2f && tc.g > tc.b + 0.2f) sb.Append(" (green)");
+			else if (tc.r > tc.g + 0.2f && tc.r > tc.b + 0.2f) sb.Append(" (red)");
 			if (c.Tooltip != "") sb.Append(" tooltip \"").Append(Escape(c.Tooltip)).Append('"');
 			if (!c.Enabled) sb.Append(" (disabled)");
 			sb.Append('\n');
 		}
+		sb.Append("texts:");
+		foreach (GameObject r in Runtime.Roots) AppendTexts(r, sb);
+		sb.Append('\n');
 		sb.Append("pickable:");
 		foreach (GameObject go in Runtime.Pickable()) sb.Append(' ').Append(Runtime.PathOf(go)).Append(';');
 		sb.Append('\n');
@@ -150,4 +156,13 @@ public class Player
 	}
 
 	static string Escape(string s) { return s.Replace("\n", "\\n"); }
+
+	// The GUIText labels on the screen (active and enabled), by path.
+	static void AppendTexts(GameObject go, StringBuilder sb)
+	{
+		if (!go.active) return;
+		GUIText label = go.GetComponent<GUIText>();
+		if (label != null && label.enabled && label.text != "") sb.Append(' ').Append(Runtime.PathOf(go)).Append(" \"").Append(Escape(label.text)).Append("\";");
+		foreach (Transform t in go.transform) AppendTexts(t.gameObject, sb);
+	}
 }

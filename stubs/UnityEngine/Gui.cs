@@ -147,6 +147,7 @@ namespace UnityEngine
 			c.Text = text ?? "";
 			c.Tooltip = tip ?? "";
 			c.Style = style != null ? style.name : defaultStyle;
+			c.TextColor = style != null ? style.normal.textColor : Color.black;
 			c.Enabled = enabled;
 			c.Rect = new Rect(Mathf.Min(a.x, b.x), Mathf.Min(a.y, b.y), Mathf.Abs(b.x - a.x), Mathf.Abs(b.y - a.y));
 			Runtime.Record(c);

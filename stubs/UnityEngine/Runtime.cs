@@ -98,6 +98,7 @@ namespace UnityEngine.StandIn
 		public bool Enabled;
 		public Rect Rect;
 		public float Value;
+		public Color TextColor;
 	}
 
 	public static class GuiLog
