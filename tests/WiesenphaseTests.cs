@@ -365,4 +365,142 @@ public class WiesenphaseTests
 		Assert.Equal(Game.State.MainMenu, s.Game.state);
 		Assert.Contains("\"New Game\"", s.Last);
 	}
+
+	[Fact]
+	public void TheNoticeOfTheDaysLeftFollowsTheBandChoiceInTheLastDays()
+	{
+		Session s = Ground();
+		// Precondition: four days are left; the day ends.
+		s.Game.vars.zeitTag = s.Game.config.wiesenphaseTage - 4;
+		EndDay(s);
+		s.Do("click Close", "click Close", "click Cancel", "click Close");
+		Assert.Equal(Wiesenphase.State.HinweisTage, s.Game.wiesenphase.state);
+		Assert.Contains("only 6 days left!", s.Last);
+		s.Do("click OK");
+		Assert.Equal(Wiesenphase.State.Main, s.Game.wiesenphase.state);
+		Assert.Contains("<button_ansicht_zelt>", s.Last);
+	}
+
+	[Fact]
+	public void ACelebrityAppearsAtTheBookedDayWithMusicUntilTheEndHour()
+	{
+		Session s = Festival();
+		// Precondition: the event planner put a celebrity on day one.
+		s.Game.vars.eventplanerCalendar[0] = 1;
+		s.Do("click OK", "click Close");
+		GameVars v = s.Game.vars;
+		Assert.Equal(1, v.promiNum);
+		Assert.Equal(15, v.promiStundeMax);
+		Tent(s);
+		WaitUntil(s, () => v.promiAuftritt);
+		s.Do("wait 1");
+		Assert.True(Playing(s, "musik_band_01") || Playing(s, "musik_band_02"));
+		Assert.Contains(Runtime.Pickable(), go => Runtime.PathOf(go).Contains("/kuenstler_female"));
+		WaitUntil(s, () => v.promiAuftrittDone);
+		s.Do("wait 1");
+		Assert.False(Playing(s, "musik_band_01") || Playing(s, "musik_band_02"));
+	}
+
+	[Fact]
+	public void BlockedToiletsAndABrokenGrillAreReportedAndRepaired()
+	{
+		Session s = Ground();
+		Tent(s);
+		CharacterSystem cs = s.Game.characterSystem;
+		// Precondition: toilets that block at the first visit, a grill that breaks at the first chicken.
+		s.Game.config.minAnzahlWCBesucheBisKaputt[0] = 0;
+		s.Game.config.maxAnzahlWCBesucheBisKaputt[0] = 0;
+		s.Game.config.minAnzahlHendlBisGrillKaputt[0] = 0;
+		s.Game.config.maxAnzahlHendlBisGrillKaputt[0] = 0;
+		SendBarStaff(s);
+		WaitUntil(s, () => cs.event_grill, 2, 0.2f);
+		Assert.True(Playing(s, "sfx_event_grill"));
+		WaitUntil(s, () => cs.event_wc, 6, 0.2f);
+		Assert.True(Playing(s, "sfx_event_wc"));
+		WaitUntil(s, () => !cs.event_wc && !cs.event_grill, 6);
+	}
+
+	[Fact]
+	public void ATechnicianPickedInTheTentIsSentToTheBrokenTap()
+	{
+		Session s = Ground();
+		Tent(s);
+		CharacterSystem cs = s.Game.characterSystem;
+		s.Do("pick " + Staff(s, TECHNIKER), "click OK");
+		Assert.NotEqual(-1, cs.character_selected_by_player);
+		// Precondition: the tap has broken.
+		cs.event_zapfanlage = true;
+		s.Do("pick " + Zelt + "zapfanlage");
+		Assert.Equal(-1, cs.character_selected_by_player);
+		WaitUntil(s, () => !cs.event_zapfanlage, 2);
+	}
+
+	[Fact]
+	public void NothingTheDayCreatedIsLeftOverTheNextDay()
+	{
+		Session s = Ground();
+		Tent(s);
+		s.Do("click button_ansicht_platz", "wait 30");
+		int day1 = Count(Runtime.Roots);
+		EndDay(s);
+		s.Do("click Close", "click Close", "click Cancel", "click Close", "click button_ansicht_zelt", "click button_ansicht_platz", "wait 30");
+		Assert.Equal(1, s.Game.vars.zeitTag);
+		Assert.InRange(Count(Runtime.Roots), day1 - 50, day1 + 50);
+	}
+
+	static int Count(IEnumerable<GameObject> objects)
+	{
+		return objects.Sum(go => 1 + Count(go.transform.Cast<Transform>().Select(t => t.gameObject)));
+	}
+
+	// The economy the guests run through: stock and sales count in portions of the tent's guest
+	// multiplier, paid at the set prices into the money and the day's and season's takings.
+	[Fact]
+	public void SalesCountInPortionsOfTheTentsGuestMultiplierAtTheSetPrices()
+	{
+		Session s = Ground();
+		Game g = s.Game;
+		GameVars v = g.vars;
+		int portion = g.config.besucherMultiplikator[(int) v.zeltTyp];
+		v.bierVorrat = portion;
+		Assert.True(g.NochBierDa());
+		g.VerringereBierVorrat();
+		Assert.Equal(0, v.bierVorrat);
+		Assert.False(g.NochBierDa());
+		g.VerringereBierVorrat();
+		Assert.Equal(0, v.bierVorrat);
+		v.hendlVorrat = portion - 1;
+		Assert.False(g.NochHendlDa());
+
+		int geld = v.vermoegen, umsatz = v.statsUmsatzGesamt;
+		g.GibBierAnBesucher();
+		g.GibHendlAnBesucher();
+		int einnahmen = (v.bierVerkaufspreis + v.hendlVerkaufspreis) * portion;
+		Assert.Equal(geld + einnahmen, v.vermoegen);
+		Assert.Equal(umsatz + einnahmen, v.statsUmsatzGesamt);
+		Assert.Equal(portion, v.statsBier);
+		Assert.Equal(portion, v.statsHendl);
+	}
+
+	[Fact]
+	public void TheBeerMixQualityFallsFromTheFirstShareToTheLastAndAdvertisingDrawsGuests()
+	{
+		Session s = Ground();
+		Game g = s.Game;
+		GameVars v = g.vars;
+		System.Array.Clear(v.bierMix);
+		v.bierMix[0] = 1;
+		Assert.Equal(100f, g.BierMixQuality(), 3);
+		System.Array.Clear(v.bierMix);
+		v.bierMix[(int) Game.BierSorte.Count - 1] = 1;
+		Assert.Equal(0f, g.BierMixQuality(), 3);
+
+		float anteil = g.PrimaerzielSpielerzelt();
+		v.werbungTV = true;
+		Assert.True(g.PrimaerzielSpielerzelt() > anteil);
+		v.werbungFlyer = v.werbungPlakat = v.werbungRadio = true;
+		v.bandAuftritt = true;
+		v.bandQualitaet = 100;
+		Assert.Equal(0.95f, g.PrimaerzielSpielerzelt(), 3);
+	}
 }
