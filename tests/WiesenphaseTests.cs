@@ -325,6 +325,9 @@ public class WiesenphaseTests
 		Assert.Equal(Game.State.Aufbauphase, s.Game.state);
 		Assert.Contains("A new season begins!", s.Last);
 		Assert.Equal(0, s.Game.vars.zeitTag);
+		s.Do("click OK");
+		Assert.Contains("\"5 Days\"", s.Last);
+		Assert.DoesNotContain("character_system/", s.Last);
 	}
 
 	[Fact]
@@ -364,6 +367,7 @@ public class WiesenphaseTests
 		s.Do("click Quit Game", "click Yes");
 		Assert.Equal(Game.State.MainMenu, s.Game.state);
 		Assert.Contains("\"New Game\"", s.Last);
+		Assert.False(Playing(s, "atmo_festplatz"));
 	}
 
 	[Fact]
@@ -502,5 +506,26 @@ public class WiesenphaseTests
 		v.bandAuftritt = true;
 		v.bandQualitaet = 100;
 		Assert.Equal(0.95f, g.PrimaerzielSpielerzelt(), 3);
+	}
+
+	// The sound system's failure chance follows the volume (Wiesenphase.cs:1485): never at the
+	// minimum, about every other roll just below the maximum.
+	[Fact]
+	public void TheSoundSystemFailsByTheVolumeAndATechnicianRepairsIt()
+	{
+		Session s = Ground();
+		Tent(s);
+		CharacterSystem cs = s.Game.characterSystem;
+		GameConfig c = s.Game.config;
+		// Precondition: a failure roll every game minute.
+		c.eventsSoundsystem = 720;
+		s.Game.vars.zeltLautstaerke = c.zeltLautstaerkeMin;
+		s.Do("wait 15");
+		Assert.False(cs.event_soundsystem);
+		s.Game.vars.zeltLautstaerke = c.zeltLautstaerkeMax - 5;
+		WaitUntil(s, () => cs.event_soundsystem, 1, 0.2f);
+		Assert.True(Playing(s, "sfx_event_soundanlage"));
+		c.eventsSoundsystem = 0;
+		WaitUntil(s, () => !cs.event_soundsystem, 4);
 	}
 }
