@@ -175,13 +175,26 @@ public class SaveGameTests
 		byte[] kaputt = (byte[])gut.Clone();
 		kaputt[20] ^= 1;
 		File.WriteAllBytes(Path.Combine(s.DataPath, "Kaputt.sav"), kaputt);
+		// "V1.0f" becomes "V1.1f", under a correct checksum.
+		string fremd = Path.Combine(s.DataPath, "Fremd.sav");
+		byte[] version = gut.Take(gut.Length - 4).ToArray();
+		version[4] ^= 1;
+		File.WriteAllBytes(fremd, version);
+		Assert.True(Crc32.CalcAndAppendChecksum(fremd));
 
 		Session l = new Session(s.DataPath).English();
-		l.Do("click Load Game", "click Kaputt", "click Load");
-		Assert.Contains("\"The saved game could not be loaded.\\nThe file is damaged or belongs to a different version.\"", l.Last);
-		l.Do("click OK");
-		Assert.Contains("\"Load Game\"", l.Last);
-		Assert.Equal(0, l.Game.vars.vermoegen);
+		l.Do("click Load Game");
+		foreach (string name in new[] { "Kaputt", "Fremd" })
+		{
+			l.Do("click " + name, "click Load");
+			Assert.Contains("\"The saved game could not be loaded.\\nThe file is damaged or belongs to a different version.\"", l.Last);
+			l.Do("click OK");
+			Assert.Contains("\"Load Game\"", l.Last);
+			Assert.Null(l.Game.vars.spielerName);
+		}
+		// The good one still loads.
+		l.Do("click Gut", "click Load");
+		Assert.Equal("Anna", l.Game.vars.spielerName);
 	}
 
 	// The rules the jobs rest on.
