@@ -26,7 +26,16 @@ public class SaveGameTests
 		}
 		s.Do("click button_start", "click Yes", "click OK", "click Close");
 		Assert.Contains("\"10 : 00 h\"", s.Last);
+		boden = Boden(s);
 		return EndDay(s, letzterTag);
+	}
+
+	// The tent and ride names standing on the ground, as the day started in ToSaveScreen.
+	static string boden;
+
+	static string Boden(Session s)
+	{
+		return s.Last.Split('\n').First(x => x.StartsWith("texts:"));
 	}
 
 	static Session EndDay(Session s, bool letzterTag = false)
@@ -66,7 +75,7 @@ public class SaveGameTests
 		Assert.False(Shown("OK"));
 		s.Do("key Return");
 		Assert.Contains("\"Please enter a name for the saved game:\"", s.Last);
-		s.Do("type Tag1", "click OK");
+		s.Do("type Tag1", "key Return");
 		Assert.Contains("\"Music Exchange\"", s.Last);
 		Assert.True(File.Exists(Path.Combine(s.DataPath, "Tag1.sav")));
 
@@ -129,6 +138,7 @@ public class SaveGameTests
 	public void ALoadedFestivalDayGoesOnWithTheSavedStateAndPlaysOn()
 	{
 		Session s = ToSaveScreen();
+		string gespielt = boden;
 		GameVars v = s.Game.vars;
 		int tag = v.zeitTag, geld = v.vermoegen, bier = v.bierVorrat, hendl = v.hendlVorrat, bedienung = v.anzahlBedienung;
 		Game.ZeltTyp zelt = v.zeltTyp;
@@ -142,8 +152,11 @@ public class SaveGameTests
 		Assert.Equal(1, tag);
 		Assert.Contains("\"" + StringUtil.FormatCurrency(geld) + " €\"", l.Last);
 
-		// The ground stands again with the player's tent, the guests walk, the clock runs.
-		l.Do("click Close", "wait 20");
+		// The ground stands again with the saved tents, the guests walk, the clock runs.
+		l.Do("click Close");
+		Assert.Contains("game/festplatz/text_zelt_01 \"Anna\"", l.Last);
+		Assert.Equal(gespielt, Boden(l));
+		l.Do("wait 20");
 		Assert.Contains("\"10 : 40 h\"", l.Last);
 		Assert.Contains("game/character_system/", l.Last);
 		l.Do("click button_ansicht_zelt", "click OK");
