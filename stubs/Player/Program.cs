@@ -2,6 +2,7 @@
 // from standard input, one a line; after each it prints the screen.
 //   dotnet run --project stubs/Player -- [--data DIR] [--seed N]
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Text;
@@ -139,7 +140,8 @@ public class Player
 			sb.Append('\n');
 		}
 		sb.Append("texts:");
-		foreach (GameObject r in Runtime.Roots) AppendTexts(r, sb);
+		HashSet<string> texts = new HashSet<string>();
+		foreach (GameObject r in Runtime.Roots) AppendTexts(r, texts, sb);
 		sb.Append('\n');
 		sb.Append("pickable:");
 		foreach (GameObject go in Runtime.Pickable()) sb.Append(' ').Append(Runtime.PathOf(go)).Append(';');
@@ -157,12 +159,13 @@ public class Player
 
 	static string Escape(string s) { return s.Replace("\n", "\\n"); }
 
-	// The GUIText labels on the screen (active and enabled), by path.
-	static void AppendTexts(GameObject go, StringBuilder sb)
+	// The GUIText labels on the screen (active and enabled), by path; a shadow below its label is told once.
+	static void AppendTexts(GameObject go, HashSet<string> texts, StringBuilder sb)
 	{
 		if (!go.active) return;
 		GUIText label = go.GetComponent<GUIText>();
-		if (label != null && label.enabled && label.text != "") sb.Append(' ').Append(Runtime.PathOf(go)).Append(" \"").Append(Escape(label.text)).Append("\";");
-		foreach (Transform t in go.transform) AppendTexts(t.gameObject, sb);
+		string text = label != null && label.enabled && label.text != "" ? " " + Runtime.PathOf(go) + " \"" + Escape(label.text) + "\";" : null;
+		if (text != null && texts.Add(text)) sb.Append(text);
+		foreach (Transform t in go.transform) AppendTexts(t.gameObject, texts, sb);
 	}
 }
