@@ -235,6 +235,15 @@ public class WiesenphaseTests
 		Assert.NotEqual(-1, bedienung);
 		s.Do("pick " + Zelt + "grill");
 		Assert.Equal(bedienung, cs.character_selected_by_player);
+
+		// A cleaner is refused the tap but goes to a table.
+		s.Do("pick " + Staff(s, PUTZFRAU), "click OK");
+		int putzfrau = cs.character_selected_by_player;
+		Assert.NotEqual(-1, putzfrau);
+		s.Do("pick " + Zelt + "zapfanlage");
+		Assert.Equal(putzfrau, cs.character_selected_by_player);
+		s.Do("pick " + Zelt + "zelt_imbiss_standard/tisch_02");
+		Assert.Equal(-1, cs.character_selected_by_player);
 	}
 
 	[Fact]
