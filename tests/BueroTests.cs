@@ -26,7 +26,9 @@ public class BueroTests
 			s.Do("click button_buy", "wait 1");
 		}
 		s.Do("click button_start", "wait 1", "click Yes", "wait 1", "click OK", "click Close", "wait 1");
-		s.Do("click button_ansicht_zelt", "wait 1", "click OK", "click button_ansicht_buero", "wait 1", "click OK");
+		// In the tent, the kitchen worker (the first staff member) is sent to the tap once; from then on the bar works by itself.
+		s.Do("click button_ansicht_zelt", "wait 1", "click OK", "pick game/zelt_innenansichten/bedienung_billig(Clone)/collider", "wait 1", "click OK");
+		s.Do("pick game/zelt_innenansichten/zapfanlage", "click button_ansicht_buero", "wait 1", "click OK");
 		Assert.Contains(Buero, s.Last);
 		return s;
 	}
