@@ -54,6 +54,22 @@ public class BueroTests
 		s.Do("click button_ansicht_zelt", "wait " + seconds, "click button_ansicht_buero", "wait 1");
 	}
 
+	/// <summary>From the office through the rest of the day (report, ranking, saving skipped, no band) to the next day's office.</summary>
+	static void NextDay(Session s)
+	{
+		int tag = s.Game.vars.zeitTag;
+		s.Do("click button_ansicht_zelt", "wait 380", "click Close", "wait 1", "click Close", "wait 1", "click Cancel", "wait 1", "click Close", "wait 1");
+		s.Do("click button_ansicht_buero", "wait 1");
+		Assert.Equal(tag + 1, s.Game.vars.zeitTag);
+	}
+
+	/// <summary>The control that many places after the label with that text (a row's plus or minus).</summary>
+	static GuiControl After(string label, int offset)
+	{
+		int start = GuiLog.Controls.FindIndex(c => c.Kind == "Label" && c.Text == label);
+		return GuiLog.Controls[start + offset];
+	}
+
 	/// <summary>The back entrance's talk: OK opens the door, each answer is clicked when offered, "Go on" between, Close at the end.</summary>
 	static void Talk(Session s, params string[] answers)
 	{
@@ -71,7 +87,12 @@ public class BueroTests
 		{
 			s.Do("click Go on …");
 		}
-		s.Do("click Close", "wait 1");
+		// A talk that ends on the player's answer closes by itself, one that ends on his line waits for Close.
+		if (GuiLog.Controls.Any(c => c.Kind == "Button" && c.Text == "Close"))
+		{
+			s.Do("click Close");
+		}
+		s.Do("wait 1");
 	}
 
 	static int Nth(string kind, string text, int nth = 0)
@@ -157,5 +178,217 @@ public class BueroTests
 		int billig = Verkauft(500, 100);
 		int teuer = Verkauft(1500, 70);
 		Assert.True(teuer < billig, teuer + " sold dear, " + billig + " sold cheap");
+	}
+
+	// ------------------------------------------------------------------ staff
+
+	[Fact]
+	public void StaffAreChosenWithinTheMaximumBoughtWithTheirWagesAndAppearInTheTent()
+	{
+		Session s = Office();
+		GameVars v = s.Game.vars;
+		int vorher = Count(s.Do("click button_ansicht_zelt", "wait 1"), "bedienung_billig(Clone)");
+		s.Do("click button_ansicht_buero", "wait 1");
+		Open(s, "Staff");
+		// One waitress is hired; three more reach the maximum of four, then plus is gone.
+		for (int i = 0; i < 3; i++)
+		{
+			s.Do("click " + After("Waitresses", 4).Index);
+		}
+		Assert.Equal("+3 staff", After("Waitresses", 3).Text);
+		Assert.Equal("Texture", After("Waitresses", 4).Kind);
+		s.Do("click " + After("Waitresses", 2).Index, "click " + After("Waitresses", 2).Index);
+		Assert.Equal("+1 staff", After("Waitresses", 3).Text);
+		int geld = v.vermoegen;
+		s.Do("click button_buy", "wait 1");
+		Assert.Equal(2, v.anzahlBedienung);
+		Assert.Equal(geld - s.Game.config.wiesenphaseGehaltBedienung[0] * s.Game.config.wiesenphaseTage, v.vermoegen);
+		Assert.Equal(vorher + 1, Count(s.Do("click button_ansicht_zelt", "wait 1"), "bedienung_billig(Clone)"));
+	}
+
+	[Fact]
+	public void EachKindOfStaffStopsAtItsMaximumAndAHireBeyondTheMoneyIsRefused()
+	{
+		Session s = Office();
+		GameConfig c = s.Game.config;
+		Open(s, "Staff");
+		string[] rows = { "Waitresses", "Security", "Kitchen & Bar", "Technicians", "Cleaning" };
+		int[] max = { c.maxMitarbeiterBedienung, c.maxMitarbeiterSecurity, c.maxMitarbeiterKueche, c.maxMitarbeiterTechniker, c.maxMitarbeiterReinigung };
+		for (int r = 0; r < rows.Length; r++)
+		{
+			for (int i = 0; i < 10 && After(rows[r], 4).Kind == "Button"; i++)
+			{
+				s.Do("click " + After(rows[r], 4).Index);
+			}
+			Assert.Equal("+" + (max[r] - 1) + " staff", After(rows[r], 3).Text);
+		}
+		// All of them cost more than the money left: buy is refused and nothing changes.
+		Assert.False(Enabled("button_buy"));
+		Assert.Contains(GuiLog.Controls, x => x.Kind == "Texture" && x.Text == "button_buy_disabled");
+		s.Do("click button_back", "wait 1");
+		Assert.Equal(1, s.Game.vars.anzahlBedienung);
+		Assert.Equal(310000, s.Game.vars.vermoegen);
+	}
+
+	// ------------------------------------------------------------------ purchasing
+
+	[Fact]
+	public void BeerAndChickenAreBoughtInStepsAndPaid()
+	{
+		Session s = Office();
+		GameVars v = s.Game.vars;
+		Open(s, "Purchasing");
+		s.Do("click " + Nth("Button", "button_plus", 0), "click " + Nth("Button", "button_plus", 0), "click " + Nth("Button", "button_plus", 1));
+		Assert.Contains("\"+500 l\"", s.Last);
+		Assert.Contains("\"950.00 €\"", s.Last);
+		Assert.Contains("\"+100 pcs.\"", s.Last);
+		Assert.Contains("\"380.00 €\"", s.Last);
+		int bier = v.bierVorrat, hendl = v.hendlVorrat, geld = v.vermoegen;
+		s.Do("click button_buy", "wait 1");
+		Assert.Equal(bier + 500, v.bierVorrat);
+		Assert.Equal(hendl + 100, v.hendlVorrat);
+		Assert.Equal(geld - 95000 - 38000, v.vermoegen);
+	}
+
+	[Fact]
+	public void PurchasesStopAtTheCapsAndWhatCannotBePaidIsRefused()
+	{
+		Session s = Office();
+		GameConfig c = s.Game.config;
+		Open(s, "Purchasing");
+		for (int i = 0; i < 25; i++)
+		{
+			s.Do("click " + Nth("Button", "button_plus", 0), "click " + Nth("Button", "button_plus", 1));
+		}
+		Assert.Contains("\"+" + StringUtil.FormatAmount(c.maxBierZukauf) + " l\"", s.Last);
+		Assert.Contains("\"+" + StringUtil.FormatAmount(c.maxHendlZukauf) + " pcs.\"", s.Last);
+		Assert.False(Enabled("button_buy"));
+		// Back down to what the money covers, buy is offered again.
+		for (int i = 0; i < 24; i++)
+		{
+			s.Do("click " + Nth("Button", "button_minus", 0), "click " + Nth("Button", "button_minus", 1));
+		}
+		Assert.True(Enabled("button_buy"));
+		s.Do("click button_back", "wait 1");
+		Assert.Equal(310000, s.Game.vars.vermoegen);
+	}
+
+	// ------------------------------------------------------------------ laboratory
+
+	[Fact]
+	public void AChangedMixChangesTheBeerQualityTheGuestsGet()
+	{
+		Session s = Office();
+		Open(s, "Laboratory");
+		// One of the five shares moves from pure beer to water.
+		s.Do("click " + After("Pure beer", 1).Index, "click " + After("Water", 3).Index);
+		Assert.Contains("\"Beer quality: 80 %\"", s.Last);
+		s.Do("click button_ok", "wait 1");
+		Assert.Equal(new[] { 4, 0, 0, 0, 1 }, s.Game.vars.bierMix);
+		s.Do("click button_ansicht_zelt", "wait 1");
+		Assert.Equal(0.8f, s.Game.wiesenphase.characterSystem.bier_qualitaet, 3);
+	}
+
+	[Fact]
+	public void TheMixIsOnlyTakenWhenEveryShareIsGivenOutAndBackDropsIt()
+	{
+		Session s = Office();
+		Open(s, "Laboratory");
+		s.Do("click " + After("Pure beer", 1).Index);
+		Assert.Contains("\"Still to share out: 20 %\"", s.Last);
+		Assert.False(Enabled("button_ok"));
+		s.Do("click " + After("Stale beer", 3).Index);
+		Assert.True(Enabled("button_ok"));
+		s.Do("click button_back", "wait 1");
+		Assert.Equal(new[] { 5, 0, 0, 0, 0 }, s.Game.vars.bierMix);
+		Assert.Equal(100f, s.Game.BierMixQuality());
+	}
+
+	// ------------------------------------------------------------------ marketing
+
+	[Fact]
+	public void AdvertisingCostsMoneyAndSendsMoreGuestsToTheTentThatDay()
+	{
+		Session ohne = Office();
+		Run(ohne, 60);
+		int gaesteOhne = ohne.Game.wiesenphase.characterSystem.num_primaerziel_spielerzelt;
+
+		Session s = Office();
+		GameVars v = s.Game.vars;
+		float anteil = s.Game.PrimaerzielSpielerzelt();
+		Open(s, "Marketing");
+		s.Do("click " + After("Flyers", 4).Index, "click " + After("Radio ad", 4).Index, "click " + After("TV ad", 4).Index);
+		Assert.Contains("\"2,300.00 €\"", s.Last);
+		s.Do("click button_buy", "wait 1");
+		Assert.Equal(310000 - 230000, v.vermoegen);
+		Assert.True(v.werbungFlyer && v.werbungRadio && v.werbungTV && !v.werbungPlakat);
+		Assert.True(s.Game.PrimaerzielSpielerzelt() > anteil);
+		Run(s, 60);
+		Assert.True(s.Game.wiesenphase.characterSystem.num_primaerziel_spielerzelt > gaesteOhne);
+		// Booked advertising cannot be booked twice the same day.
+		Open(s, "Marketing");
+		Assert.Equal("Texture", After("TV ad", 4).Kind);
+	}
+
+	[Fact]
+	public void PostersStayForTheSeasonTheRestForTheDayAndABookingBeyondTheMoneyIsRefused()
+	{
+		Session s = Office();
+		GameVars v = s.Game.vars;
+		Open(s, "Marketing");
+		s.Do("click " + After("TV ad", 4).Index, "click " + After("Posters", 4).Index);
+		Assert.False(Enabled("button_buy"));
+		s.Do("click " + After("TV ad", 2).Index, "click " + After("Flyers", 4).Index);
+		s.Do("click button_buy", "wait 1");
+		Assert.Equal(310000 - 250000 - 20000, v.vermoegen);
+		NextDay(s);
+		Assert.True(v.werbungPlakat);
+		Assert.False(v.werbungFlyer);
+		Open(s, "Marketing");
+		Assert.Equal("Texture", After("Posters", 4).Kind);
+		Assert.Equal("Button", After("Flyers", 4).Kind);
+	}
+
+	// ------------------------------------------------------------------ back entrance
+
+	[Fact]
+	public void TheBeerDealsDiscountShowsInThePurchaseScreenThatDay()
+	{
+		Session s = Office();
+		Talk(s, "What is it?", "My beer is too expensive. Can you do anything about that?", "Tell me more.", "Just a few kegs for now.");
+		Assert.Equal(10, s.Game.vars.schattenmannBierRabatt);
+		Assert.Contains("Discount on your beer purchases today: 10 %", s.Last);
+		s.Do("click button_ansicht_buero", "wait 1");
+		Open(s, "Purchasing");
+		s.Do("click " + Nth("Button", "button_plus", 0));
+		// 250 l at 1.90 € are 475.00 €, less 10 %.
+		Assert.Contains("\"427.50 €\"", s.Last);
+		s.Do("click button_buy", "wait 1");
+		Assert.Equal(310000 - 42750, s.Game.vars.vermoegen);
+		NextDay(s);
+		Assert.Equal(0, s.Game.vars.schattenmannBierRabatt);
+		Open(s, "Purchasing");
+		s.Do("click " + Nth("Button", "button_plus", 0));
+		Assert.Contains("\"475.00 €\"", s.Last);
+	}
+
+	[Theory]
+	[InlineData(20, false, "What is it?", "My beer is too expensive. Can you do anything about that?", "Tell me more.", "A whole load.")]
+	[InlineData(30, false, "What is it?", "My beer is too expensive. Can you do anything about that?", "Tell me more.", "Everything that fits on the lorry!")]
+	[InlineData(5, false, "What is it?", "My beer is too expensive. Can you do anything about that?", "I only pay once the beer is in my cellar.", "In your line of business? Certainly not.")]
+	[InlineData(0, true, "What is it?", "My rivals are doing too well.", "Go on.", "And what's in it for me?", "And if it gets out?", "Deal. Get to work.")]
+	[InlineData(0, false, "What is it?", "My rivals are doing too well.", "Go on.", "And what's in it for me?", "And if it gets out?", "I need to sleep on it first.")]
+	[InlineData(0, false, "What is it?", "My beer is too expensive. Can you do anything about that?", "Stolen beer? Count me out!")]
+	[InlineData(0, false, "What is it?", "What else have you got on offer?", "Hand them over, I'll take the lot!")]
+	[InlineData(0, false, "Clear off, or I'll call security!")]
+	public void EachEndingOfTheTalkSetsItsDeal(int rabatt, bool sabotage, params string[] antworten)
+	{
+		Session s = Office();
+		int geld = s.Game.vars.vermoegen;
+		Talk(s, antworten);
+		Assert.Equal(rabatt, s.Game.vars.schattenmannBierRabatt);
+		Assert.Equal(sabotage, s.Game.vars.schattenmannSabotage);
+		Assert.Equal(geld, s.Game.vars.vermoegen);
+		Assert.Contains(rabatt > 0 ? "Discount on your beer purchases today: " : sabotage ? "sabot" : "No deal today.", s.Last);
 	}
 }
