@@ -905,8 +905,7 @@ public class Game : MonoBehaviour
 
 	/// <summary>
 	/// The share of the guests on the ground that head for the player's tent (0..1): a base share,
-	/// the pitch's attraction, the advertising, a band or celebrity on stage and the back
-	/// entrance's sabotage of the rivals.
+	/// the pitch's attraction, the advertising and a band or celebrity on stage.
 	/// </summary>
 	public float PrimaerzielSpielerzelt ()
 	{
