@@ -391,4 +391,17 @@ public class BueroTests
 		Assert.Equal(geld, s.Game.vars.vermoegen);
 		Assert.Contains(rabatt > 0 ? "Discount on your beer purchases today: " : sabotage ? "sabot" : "No deal today.", s.Last);
 	}
+
+	[Fact]
+	public void ATalkBrokenOffByEscapeOrCloseLeavesTheDayWithoutADeal()
+	{
+		Session s = Office();
+		Open(s, "Back Entrance");
+		s.Do("click button_ok", "click What is it?", "click Go on …", "click My beer is too expensive. Can you do anything about that?", "click Tell me more.", "key Escape", "wait 1");
+		Assert.Contains("No deal today.", s.Last);
+		s.Do("click button_ok", "click What is it?", "click Go on …", "click Close", "wait 1");
+		Assert.Contains("No deal today.", s.Last);
+		Assert.Equal(0, s.Game.vars.schattenmannBierRabatt);
+		Assert.False(s.Game.vars.schattenmannSabotage);
+	}
 }
