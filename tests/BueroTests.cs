@@ -100,8 +100,6 @@ public class BueroTests
 		return GuiLog.Controls.Where(c => c.Kind == kind && (c.Text == text || c.Style == text)).ElementAt(nth).Index;
 	}
 
-	static float Money(Session s) => s.Game.vars.vermoegen;
-
 	[Fact]
 	public void TheOfficeOpensEachScreenAndItsViewButtonsLeadToGroundTentAndOffice()
 	{
