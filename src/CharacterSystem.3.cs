@@ -17,20 +17,20 @@ public partial class CharacterSystem : MonoBehaviour {
 			    // ranges.
 			    if(game.vars.zeltTyp == Game.ZeltTyp.Gross | game.vars.zeltTyp == Game.ZeltTyp.Riesig)
 				{
-					if(game.vars.securityTyp == Game.PersonalTyp.Gut)
+					if(game.vars.kuecheTyp == Game.PersonalTyp.Gut)
 					{
 	                    personal_pausenzeit[chr] = UnityEngine.Random.Range(PAUSENZEIT_GROSS_MIN_THEKE_GUT,PAUSENZEIT_GROSS_MAX_THEKE_GUT);
-					}else if(game.vars.securityTyp == Game.PersonalTyp.Mittel)
+					}else if(game.vars.kuecheTyp == Game.PersonalTyp.Mittel)
 					{
 	                    personal_pausenzeit[chr] = UnityEngine.Random.Range(PAUSENZEIT_GROSS_MIN_THEKE_MITTEL,PAUSENZEIT_GROSS_MAX_THEKE_MITTEL);
 					}else{
 	                    personal_pausenzeit[chr] = UnityEngine.Random.Range(PAUSENZEIT_GROSS_MIN_THEKE_SCHLECHT,PAUSENZEIT_GROSS_MAX_THEKE_SCHLECHT);
 					}
 				}else{
-					if(game.vars.securityTyp == Game.PersonalTyp.Gut)
+					if(game.vars.kuecheTyp == Game.PersonalTyp.Gut)
 					{
 	                    personal_pausenzeit[chr] = UnityEngine.Random.Range(PAUSENZEIT_KLEIN_MIN_THEKE_GUT,PAUSENZEIT_KLEIN_MAX_THEKE_GUT);
-					}else if(game.vars.securityTyp == Game.PersonalTyp.Mittel)
+					}else if(game.vars.kuecheTyp == Game.PersonalTyp.Mittel)
 					{
 	                    personal_pausenzeit[chr] = UnityEngine.Random.Range(PAUSENZEIT_KLEIN_MIN_THEKE_MITTEL,PAUSENZEIT_KLEIN_MAX_THEKE_MITTEL);
 					}else{
@@ -41,20 +41,20 @@ public partial class CharacterSystem : MonoBehaviour {
 			case 0://BEDIENUNG
 			    if(game.vars.zeltTyp == Game.ZeltTyp.Gross | game.vars.zeltTyp == Game.ZeltTyp.Riesig)
 				{
-					if(game.vars.securityTyp == Game.PersonalTyp.Gut)
+					if(game.vars.bedienungTyp == Game.PersonalTyp.Gut)
 					{
 	                    personal_pausenzeit[chr] = UnityEngine.Random.Range(PAUSENZEIT_GROSS_MIN_BEDIENUNG_GUT,PAUSENZEIT_GROSS_MAX_BEDIENUNG_GUT);
-					}else if(game.vars.securityTyp == Game.PersonalTyp.Mittel)
+					}else if(game.vars.bedienungTyp == Game.PersonalTyp.Mittel)
 					{
 	                    personal_pausenzeit[chr] = UnityEngine.Random.Range(PAUSENZEIT_GROSS_MIN_BEDIENUNG_MITTEL,PAUSENZEIT_GROSS_MAX_BEDIENUNG_MITTEL);
 					}else{
 	                    personal_pausenzeit[chr] = UnityEngine.Random.Range(PAUSENZEIT_KLEIN_MIN_BEDIENUNG_SCHLECHT,PAUSENZEIT_GROSS_MAX_BEDIENUNG_SCHLECHT);
 					}
 				}else{
-					if(game.vars.securityTyp == Game.PersonalTyp.Gut)
+					if(game.vars.bedienungTyp == Game.PersonalTyp.Gut)
 					{
 	                    personal_pausenzeit[chr] = UnityEngine.Random.Range(PAUSENZEIT_KLEIN_MIN_BEDIENUNG_GUT,PAUSENZEIT_KLEIN_MAX_BEDIENUNG_GUT);
-					}else if(game.vars.securityTyp == Game.PersonalTyp.Mittel)
+					}else if(game.vars.bedienungTyp == Game.PersonalTyp.Mittel)
 					{
 	                    personal_pausenzeit[chr] = UnityEngine.Random.Range(PAUSENZEIT_KLEIN_MIN_BEDIENUNG_MITTEL,PAUSENZEIT_KLEIN_MAX_BEDIENUNG_MITTEL);
 					}else{
@@ -65,20 +65,20 @@ public partial class CharacterSystem : MonoBehaviour {
 			case 4://PUTZFRAU
 			    if(game.vars.zeltTyp == Game.ZeltTyp.Gross | game.vars.zeltTyp == Game.ZeltTyp.Riesig)
 				{
-					if(game.vars.securityTyp == Game.PersonalTyp.Gut)
+					if(game.vars.reinigungTyp == Game.PersonalTyp.Gut)
 					{
 	                    personal_pausenzeit[chr] = UnityEngine.Random.Range(PAUSENZEIT_GROSS_MIN_PUTZFRAU_GUT,PAUSENZEIT_GROSS_MAX_PUTZFRAU_GUT);
-					}else if(game.vars.securityTyp == Game.PersonalTyp.Mittel)
+					}else if(game.vars.reinigungTyp == Game.PersonalTyp.Mittel)
 					{
 	                    personal_pausenzeit[chr] = UnityEngine.Random.Range(PAUSENZEIT_GROSS_MIN_PUTZFRAU_MITTEL,PAUSENZEIT_GROSS_MAX_PUTZFRAU_MITTEL);
 					}else{
 	                    personal_pausenzeit[chr] = UnityEngine.Random.Range(PAUSENZEIT_KLEIN_MIN_PUTZFRAU_SCHLECHT,PAUSENZEIT_GROSS_MAX_PUTZFRAU_SCHLECHT);
 					}
 				}else{
-					if(game.vars.securityTyp == Game.PersonalTyp.Gut)
+					if(game.vars.reinigungTyp == Game.PersonalTyp.Gut)
 					{
 	                    personal_pausenzeit[chr] = UnityEngine.Random.Range(PAUSENZEIT_KLEIN_MIN_PUTZFRAU_GUT,PAUSENZEIT_KLEIN_MAX_PUTZFRAU_GUT);
-					}else if(game.vars.securityTyp == Game.PersonalTyp.Mittel)
+					}else if(game.vars.reinigungTyp == Game.PersonalTyp.Mittel)
 					{
 	                    personal_pausenzeit[chr] = UnityEngine.Random.Range(PAUSENZEIT_KLEIN_MIN_PUTZFRAU_MITTEL,PAUSENZEIT_KLEIN_MAX_PUTZFRAU_MITTEL);
 					}else{
@@ -113,20 +113,20 @@ public partial class CharacterSystem : MonoBehaviour {
 			case 3://TECHNIKER
 			    if(game.vars.zeltTyp == Game.ZeltTyp.Gross | game.vars.zeltTyp == Game.ZeltTyp.Riesig)
 				{
-					if(game.vars.securityTyp == Game.PersonalTyp.Gut)
+					if(game.vars.technikerTyp == Game.PersonalTyp.Gut)
 					{
 	                    personal_pausenzeit[chr] = UnityEngine.Random.Range(PAUSENZEIT_GROSS_MIN_TECHNIKER_GUT,PAUSENZEIT_GROSS_MAX_TECHNIKER_GUT);
-					}else if(game.vars.securityTyp == Game.PersonalTyp.Mittel)
+					}else if(game.vars.technikerTyp == Game.PersonalTyp.Mittel)
 					{
 	                    personal_pausenzeit[chr] = UnityEngine.Random.Range(PAUSENZEIT_GROSS_MIN_TECHNIKER_MITTEL,PAUSENZEIT_GROSS_MAX_TECHNIKER_MITTEL);
 					}else{
 	                    personal_pausenzeit[chr] = UnityEngine.Random.Range(PAUSENZEIT_KLEIN_MIN_TECHNIKER_SCHLECHT,PAUSENZEIT_GROSS_MAX_TECHNIKER_SCHLECHT);
 					}
 				}else{
-					if(game.vars.securityTyp == Game.PersonalTyp.Gut)
+					if(game.vars.technikerTyp == Game.PersonalTyp.Gut)
 					{
 	                    personal_pausenzeit[chr] = UnityEngine.Random.Range(PAUSENZEIT_KLEIN_MIN_TECHNIKER_GUT,PAUSENZEIT_KLEIN_MAX_TECHNIKER_GUT);
-					}else if(game.vars.securityTyp == Game.PersonalTyp.Mittel)
+					}else if(game.vars.technikerTyp == Game.PersonalTyp.Mittel)
 					{
 	                    personal_pausenzeit[chr] = UnityEngine.Random.Range(PAUSENZEIT_KLEIN_MIN_TECHNIKER_MITTEL,PAUSENZEIT_KLEIN_MAX_TECHNIKER_MITTEL);
 					}else{

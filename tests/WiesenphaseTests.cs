@@ -1,3 +1,4 @@
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
@@ -536,5 +537,23 @@ public class WiesenphaseTests
 		Assert.True(Playing(s, "sfx_event_soundanlage"));
 		c.eventsSoundsystem = 0;
 		WaitUntil(s, () => !cs.event_soundsystem, 4);
+	}
+
+	[Fact]
+	public void AStaffMembersBreakFollowsTheGradeOfTheirOwnKind()
+	{
+		Session s = Festival();
+		CharacterSystem cs = s.Game.characterSystem;
+		s.Game.vars.bedienungTyp = Game.PersonalTyp.Gut;
+		s.Game.vars.securityTyp = Game.PersonalTyp.Schlecht;
+		cs.WAHRSCHEINLICHKEIT_EWIGE_PAUSE = int.MaxValue;
+		int kellnerin = Array.IndexOf(cs.personal_type, BEDIENUNG);
+		var setPausenzeit = typeof(CharacterSystem).GetMethod("setPausenzeit", BindingFlags.NonPublic | BindingFlags.Instance);
+		var pausenzeit = (float[])typeof(CharacterSystem).GetField("personal_pausenzeit", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(cs);
+		for (int i = 0; i < 20; i++)
+		{
+			setPausenzeit.Invoke(cs, new object[] { kellnerin });
+			Assert.InRange(pausenzeit[kellnerin], cs.PAUSENZEIT_KLEIN_MIN_BEDIENUNG_GUT, cs.PAUSENZEIT_KLEIN_MAX_BEDIENUNG_GUT);
+		}
 	}
 }
