@@ -6,40 +6,7 @@ public class AufbauphaseTests
 {
 	const string Pitch01 = "pick game/festplatz/zelt_01/markierung";
 
-	// A new game (English, Anna, the first landlord) in the setup phase, its three tutorials closed.
-	static Session NewGame(bool closeTutorials = true)
-	{
-		Session s = new Session().English();
-		s.Do("click New Game", "type Anna", "click OK", "click Start");
-		if (closeTutorials) s.Do("click OK", "click OK", "click OK");
-		return s;
-	}
-
-	// The snack stand (the default type) bought, its tutorials closed, the pitch tutorial closed.
-	static void BuySnackStand(Session s)
-	{
-		s.Do("click button_aufbau_zelt", "click OK", "click 2", "click button_buy", "click OK");
-	}
-
-	// Toilets, beer, chicken and one of each staff, at the cheapest grade.
-	static void BookEverything(Session s)
-	{
-		foreach (string menu in new[] { "toiletten", "bier", "essen", "security", "kueche", "techniker", "reinigung" })
-		{
-			s.Do("click button_aufbau_" + menu);
-			OkIfShown(s);
-			s.Do("click button_plus", "click button_buy");
-		}
-		s.Do("click button_aufbau_bedienung");
-		OkIfShown(s);
-		s.Do("click button_plus", "click 5", "click button_buy");
-	}
-
-	// A menu's tutorial shows on its first opening only.
-	static void OkIfShown(Session s)
-	{
-		if (GuiLog.Controls.Any(c => c.Kind == "Button" && c.Text == "OK" && c.Enabled)) s.Do("click OK");
-	}
+	static Session NewGame(bool closeTutorials = true) => new Session().English().NewGame(closeTutorials);
 
 	static bool Shows(string text) => GuiLog.Controls.Any(c => c.Text == text);
 
@@ -67,9 +34,9 @@ public class AufbauphaseTests
 	public void ALaterSeasonOpensWithTheNewSeasonNotice()
 	{
 		Session s = NewGame();
-		BuySnackStand(s);
+		s.BuySnackStand();
 		s.Do(Pitch01, "click 5");
-		BookEverything(s);
+		s.BookEverything();
 		s.Do("click button_start", "click Yes", "click OK");
 		Assert.Equal(Game.State.Wiesenphase, s.Game.state);
 		// The festival's last day is the next issue's; here its end is given.
@@ -107,7 +74,7 @@ public class AufbauphaseTests
 	public void APitchIsChosenTalkedForAndTheTentStandsThere()
 	{
 		Session s = NewGame();
-		BuySnackStand(s);
+		s.BuySnackStand();
 		int vermoegen = s.Game.vars.vermoegen;
 		// Away: the window's Close; back: "look around".
 		s.Do(Pitch01, "click Close");
@@ -132,7 +99,7 @@ public class AufbauphaseTests
 	public void TheOfficialsSecondPriceIsTheRentAndADonation()
 	{
 		Session s = NewGame();
-		BuySnackStand(s);
+		s.BuySnackStand();
 		int vermoegen = s.Game.vars.vermoegen;
 		s.Do("pick game/festplatz/zelt_02/markierung", "click 7", "click Go on …", "click Perhaps a generous donation to your folk costume club would help?",
 			"click Go on …", "click Go on …", "click Close");
@@ -144,7 +111,7 @@ public class AufbauphaseTests
 	public void TheBookingMenusShowTheirCostsInTheExpensesBox()
 	{
 		Session s = NewGame();
-		BuySnackStand(s);
+		s.BuySnackStand();
 		s.Do(Pitch01, "click 5");
 		s.Do("click button_aufbau_toiletten", "click OK", "click button_plus", "click button_plus", "click button_right_large", "wait 1");
 		Assert.Contains("\"Toilet trailer\"", s.Last);
@@ -154,7 +121,7 @@ public class AufbauphaseTests
 		Assert.Contains("\"Smart dirndl\"", s.Last);
 		Assert.Contains("\"530.00 €\"", s.Last);
 		s.Do("click button_buy");
-		BookEverything(s);
+		s.BookEverything();
 		s.Do("click button_aufbau_ausgaben");
 		Aufbauphase a = s.Game.aufbauphase;
 		int[] kosten = { a.KostenZelt(), a.KostenToiletten(), a.KostenBier(), a.KostenHendl(), a.KostenBedienung(), a.KostenSecurity(), a.KostenKueche(), a.KostenTechniker(), a.KostenReinigung(), a.KostenGesamt() };
@@ -218,9 +185,9 @@ public class AufbauphaseTests
 	public void StartingTheFestivalChargesTheCostsAndPlacesTheWonEvents()
 	{
 		Session s = NewGame();
-		BuySnackStand(s);
+		s.BuySnackStand();
 		s.Do(Pitch01, "click 5");
-		BookEverything(s);
+		s.BookEverything();
 		s.Do("click button_aufbau_eventboerse", "click OK", "click 12", "click Close");
 		int mayor = s.Game.vars.eventboerseOrder[1];
 		// The last day: the exchange has closed on the bids held.
@@ -251,7 +218,7 @@ public class AufbauphaseTests
 		Assert.Equal(Game.ZeltTyp.Riesig, s.Game.vars.zeltTyp);
 		s.Do("pick game/festplatz/zelt_25/markierung", "click 5");
 		Assert.Equal(24, s.Game.vars.stellplatzIndex);
-		BookEverything(s);
+		s.BookEverything();
 		s.Do("click button_aufbau_eventboerse", "click OK", "click 6", "click Close");
 		s.Game.vars.zeitTag = s.Game.config.aufbauphaseTage;
 		s.Do("click button_start", "click Yes");
@@ -286,7 +253,7 @@ public class AufbauphaseTests
 		Assert.Contains("button_aufbau_stellplatz_disabled", s.Last);
 		s.Do(Pitch01);
 		Assert.Equal(Aufbauphase.State.Main, s.Game.aufbauphase.state);
-		BuySnackStand(s);
+		s.BuySnackStand();
 		// zelt_09 is a pitch for a small tent.
 		s.Do("pick game/festplatz/zelt_09/markierung");
 		Assert.Equal(Aufbauphase.State.StellplatzAuswahl, s.Game.aufbauphase.state);
@@ -303,9 +270,9 @@ public class AufbauphaseTests
 		Assert.Contains("The festival cannot be opened yet.", s.Last);
 		s.Do("click OK");
 		Assert.Equal(Aufbauphase.State.Main, s.Game.aufbauphase.state);
-		BuySnackStand(s);
+		s.BuySnackStand();
 		s.Do(Pitch01, "click 5");
-		BookEverything(s);
+		s.BookEverything();
 		// Two more steps of beer are more than the money.
 		s.Do("click button_aufbau_bier", "click button_plus", "click button_plus", "click button_buy");
 		Assert.True(s.Game.vars.vermoegen < s.Game.aufbauphase.KostenGesamt());
@@ -319,9 +286,9 @@ public class AufbauphaseTests
 	public void WithoutWonEventsTheFestivalStartsWithoutThePlanner()
 	{
 		Session s = NewGame();
-		BuySnackStand(s);
+		s.BuySnackStand();
 		s.Do(Pitch01, "click 5");
-		BookEverything(s);
+		s.BookEverything();
 		int erwartet = s.Game.vars.vermoegen - s.Game.aufbauphase.KostenGesamt();
 		s.Do("click button_start", "click Yes");
 		Assert.Equal(erwartet, s.Game.vars.vermoegen);

@@ -9,22 +9,8 @@ public class SaveGameTests
 	// set to the last minute: a precondition, not the job) and the day's reports: the save screen.
 	static Session ToSaveScreen(string dataPath = null, bool letzterTag = false)
 	{
-		Session s = new Session(dataPath).English();
-		s.Do("click New Game", "type Anna", "click OK", "click Start", "click OK", "click OK", "click OK");
-		// Tent: the second page, then buy; pitch 1 at the official's first price.
-		s.Do("click button_aufbau_zelt", "click OK", "click 2", "click button_buy", "click OK");
-		s.Do("pick game/festplatz/zelt_01/markierung", "click 5");
-		foreach (string menu in new[] { "toiletten", "bier", "essen", "bedienung", "security", "kueche", "techniker", "reinigung" })
-		{
-			s.Do("click button_aufbau_" + menu, "click OK", "click button_plus");
-			if (menu == "bedienung")
-			{
-				// The dirndl page.
-				s.Do("click 5");
-			}
-			s.Do("click button_buy");
-		}
-		s.Do("click button_start", "click Yes", "click OK", "click Close");
+		Session s = new Session(dataPath).English().Festival();
+		s.Do("click OK", "click Close");
 		Assert.Contains("\"10 : 00 h\"", s.Last);
 		boden = Boden(s);
 		return EndDay(s, letzterTag);

@@ -48,4 +48,50 @@ public sealed class Session
 		Do("click button_flag_en");
 		return this;
 	}
+
+	/// <summary>A new game (Anna, the first landlord) in the setup phase, its three tutorials closed.</summary>
+	public Session NewGame(bool closeTutorials = true)
+	{
+		Do("click New Game", "type Anna", "click OK", "click Start");
+		if (closeTutorials) Do("click OK", "click OK", "click OK");
+		return this;
+	}
+
+	/// <summary>The snack stand (the default type) bought, its tutorials closed, the pitch tutorial closed.</summary>
+	public void BuySnackStand()
+	{
+		Do("click button_aufbau_zelt", "click OK", "click 2", "click button_buy", "click OK");
+	}
+
+	/// <summary>Toilets, beer, chicken and one of each staff (or more in the kitchen), at the cheapest grade.</summary>
+	public void BookEverything(int kueche = 1)
+	{
+		foreach (string menu in new[] { "toiletten", "bier", "essen", "security", "kueche", "techniker", "reinigung", "bedienung" })
+		{
+			Do("click button_aufbau_" + menu);
+			OkIfShown();
+			Do("click button_plus");
+			for (int i = 1; menu == "kueche" && i < kueche; i++) Do("click button_plus");
+			// The waitresses' dirndl page.
+			if (menu == "bedienung") Do("click 5");
+			Do("click button_buy");
+		}
+	}
+
+	/// <summary>A menu's tutorial shows on its first opening only.</summary>
+	public void OkIfShown()
+	{
+		if (UnityEngine.StandIn.GuiLog.Controls.Any(c => c.Kind == "Button" && c.Text == "OK" && c.Enabled)) Do("click OK");
+	}
+
+	/// <summary>The cheapest setup (snack stand, pitch 1 at the official's first price, everything booked), the festival opened: day one's band choice.</summary>
+	public Session Festival(int kueche = 1)
+	{
+		NewGame();
+		BuySnackStand();
+		Do("pick game/festplatz/zelt_01/markierung", "click 5");
+		BookEverything(kueche);
+		Do("click button_start", "click Yes");
+		return this;
+	}
 }

@@ -13,62 +13,7 @@ public class WiesenphaseTests
 
 	// The cheapest season: a snack stand on the first pitch, one toilet, a step of beer and chicken,
 	// a waitress, two kitchen hands and one of each other staff; then the festival is opened.
-	static Session Festival(int seed = 1)
-	{
-		Session s = new Session(null, seed).English();
-		s.Do("click New Game",
-			"type Anna",
-			"click OK",
-			"click Start",
-			"click OK",
-			"click OK",
-			"click OK",
-			"click button_aufbau_zelt",
-			"click OK",
-			"click 2",
-			"click button_buy",
-			"click OK",
-			"pick game/festplatz/zelt_01/markierung",
-			"click 5",
-			"click button_aufbau_toiletten",
-			"click OK",
-			"click button_plus",
-			"click button_buy",
-			"screen",
-			"click button_aufbau_bier",
-			"click OK",
-			"click button_plus",
-			"click button_buy",
-			"click button_aufbau_essen",
-			"click OK",
-			"click button_plus",
-			"click button_buy",
-			"click button_aufbau_bedienung",
-			"click OK",
-			"click button_plus",
-			"click 5",
-			"click button_buy",
-			"click button_aufbau_security",
-			"click OK",
-			"click button_plus",
-			"click button_buy",
-			"click button_aufbau_kueche",
-			"click OK",
-			"click button_plus",
-			"click button_plus",
-			"click button_buy",
-			"click button_aufbau_techniker",
-			"click OK",
-			"click button_plus",
-			"click button_buy",
-			"click button_aufbau_reinigung",
-			"click OK",
-			"click button_plus",
-			"click button_buy",
-			"click button_start",
-			"click Yes");
-		return s;
-	}
+	static Session Festival(int seed = 1) => new Session(null, seed).English().Festival(2);
 
 	// Day one's band choice closed without a band: the ground.
 	static Session Ground(int seed = 1)
