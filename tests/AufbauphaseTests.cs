@@ -301,4 +301,16 @@ public class AufbauphaseTests
 		Assert.DoesNotContain(s.Game.vars.stellplaetzeZelte.Take(32), p => p.besitzer == -1);
 		Assert.DoesNotContain(s.Game.vars.stellplaetzeRides, r => !r.rideSpawned);
 	}
+
+	[Fact]
+	public void TheDirndlPagesTotalKeepsTheLandlordsWageDiscount()
+	{
+		Session s = new Session().English();
+		s.Do("click New Game", "type Anna", "click OK", "click wirt_03", "click Start", "click OK", "click OK", "click OK");
+		s.Do("click button_aufbau_bedienung", "click OK", "click button_plus");
+		string gradeTotal = GuiLog.Controls[GuiLog.Controls.FindIndex(c => c.Text == "Total") + 1].Text;
+		s.Do("click 5");
+		Assert.Contains("\"Simple dirndl\"", s.Last);
+		Assert.Equal(gradeTotal, GuiLog.Controls[GuiLog.Controls.FindIndex(c => c.Text == "Total") + 1].Text);
+	}
 }
