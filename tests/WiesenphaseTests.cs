@@ -501,4 +501,30 @@ public class WiesenphaseTests
 			Assert.InRange(pausenzeit[kellnerin], cs.PAUSENZEIT_KLEIN_MIN_BEDIENUNG_GUT, cs.PAUSENZEIT_KLEIN_MAX_BEDIENUNG_GUT);
 		}
 	}
+
+	[Fact]
+	public void TheLouderTheTentTheMoreOftenTheSoundSystemFails()
+	{
+		Session s = Ground();
+		CharacterSystem cs = s.Game.characterSystem;
+		GameConfig c = s.Game.config;
+		// Precondition: the first roll always passes.
+		c.eventsSoundsystem = 720;
+		var triggerEvents = typeof(Wiesenphase).GetMethod("TriggerEvents", BindingFlags.NonPublic | BindingFlags.Instance);
+		int Ausfaelle(int lautstaerke)
+		{
+			s.Game.vars.zeltLautstaerke = lautstaerke;
+			int n = 0;
+			for (int i = 0; i < 300; i++)
+			{
+				cs.event_soundsystem = cs.event_stromausfall = false;
+				triggerEvents.Invoke(s.Game.wiesenphase, null);
+				if (cs.event_soundsystem) n++;
+			}
+			return n;
+		}
+		int leise = Ausfaelle((c.zeltLautstaerkeMin + c.zeltLautstaerkeMax) / 2);
+		int laut = Ausfaelle(c.zeltLautstaerkeMax - 5);
+		Assert.True(laut > 2 * leise, laut + " failures loud, " + leise + " at half volume");
+	}
 }
