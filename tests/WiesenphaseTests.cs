@@ -527,4 +527,24 @@ public class WiesenphaseTests
 		int laut = Ausfaelle(c.zeltLautstaerkeMax - 5);
 		Assert.True(laut > 2 * leise, laut + " failures loud, " + leise + " at half volume");
 	}
+
+	[Fact]
+	public void AGuestWhoLeavesADirtyTableFreesTheSeat()
+	{
+		Session s = Ground();
+		Tent(s);
+		CharacterSystem cs = s.Game.characterSystem;
+		BindingFlags privat = BindingFlags.NonPublic | BindingFlags.Instance;
+		var dreck = (float[])typeof(CharacterSystem).GetField("dreckfleck_zustand_tisch", privat).GetValue(cs);
+		var besetzt = (bool[])typeof(CharacterSystem).GetField("indoor_sitzplatz_status", privat).GetValue(cs);
+		int gaeste = 0;
+		for (int i = 0; i < 30; i++)
+		{
+			Array.Fill(dreck, 1f);
+			s.Do("wait 3");
+			gaeste = Math.Max(gaeste, cs.besucher_im_zelt);
+		}
+		Assert.True(gaeste > 0);
+		Assert.DoesNotContain(true, besetzt);
+	}
 }
