@@ -18,8 +18,6 @@ namespace UnityEngine
 		public float time;
 		float vol = 1f;
 		bool playing, paused;
-		internal List<AudioClip> oneShots = new List<AudioClip>();
-		internal List<float> oneShotTimes = new List<float>();
 
 		public float volume { get { return vol; } set { vol = Mathf.Clamp01(value); } }
 		public bool isPlaying { get { return playing; } }
@@ -50,22 +48,8 @@ namespace UnityEngine
 			time = 0;
 		}
 
-		public void PlayOneShot(AudioClip clip) { PlayOneShot(clip, 1f); }
-
-		public void PlayOneShot(AudioClip clip, float volumeScale)
-		{
-			if (clip == null) return;
-			oneShots.Add(clip);
-			oneShotTimes.Add(0);
-		}
-
 		internal void Advance(float dt)
 		{
-			for (int i = oneShots.Count - 1; i >= 0; i--)
-			{
-				oneShotTimes[i] += dt;
-				if (oneShotTimes[i] >= oneShots[i].length) { oneShots.RemoveAt(i); oneShotTimes.RemoveAt(i); }
-			}
 			if (!playing) return;
 			time += dt;
 			if (clip != null && time >= clip.length)

@@ -33,7 +33,6 @@ namespace UnityEngine
 		public TextClipping clipping;
 		public RectOffset padding = new RectOffset();
 		public Font font;
-		public int fontSize;
 
 		public GUIStyle() { }
 
@@ -48,7 +47,6 @@ namespace UnityEngine
 			clipping = other.clipping;
 			padding = new RectOffset(other.padding.left, other.padding.right, other.padding.top, other.padding.bottom);
 			font = other.font;
-			fontSize = other.fontSize;
 		}
 	}
 
@@ -94,14 +92,6 @@ namespace UnityEngine
 		{
 			Vector3 p = new Vector3(pivotPoint.x + GUI.offset.x, pivotPoint.y + GUI.offset.y, 0);
 			Matrix4x4 m = Matrix4x4.TRS(p, Quaternion.AngleAxis(angle, Vector3.forward), Vector3.one)
-				* Matrix4x4.TRS(-p, Quaternion.identity, Vector3.one);
-			GUI.matrix = m * GUI.matrix;
-		}
-
-		public static void ScaleAroundPivot(Vector2 scale, Vector2 pivotPoint)
-		{
-			Vector3 p = new Vector3(pivotPoint.x + GUI.offset.x, pivotPoint.y + GUI.offset.y, 0);
-			Matrix4x4 m = Matrix4x4.TRS(p, Quaternion.identity, new Vector3(scale.x, scale.y, 1))
 				* Matrix4x4.TRS(-p, Quaternion.identity, Vector3.one);
 			GUI.matrix = m * GUI.matrix;
 		}

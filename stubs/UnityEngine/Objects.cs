@@ -253,8 +253,6 @@ namespace UnityEngine
 			}
 		}
 
-		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int index) { return children[index]; }
 		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 
 		// Finds a child by name, or a descendant by a path of names ("a/b"); inactive ones too.
@@ -405,7 +403,6 @@ namespace UnityEngine
 	{
 		public LightType type = LightType.Point;
 		public Color color = Color.white;
-		public float intensity = 1f;
 
 		internal override void CopyFrom(Component src, Dictionary<Object, Object> map)
 		{
@@ -413,7 +410,6 @@ namespace UnityEngine
 			Light l = (Light)src;
 			type = l.type;
 			color = l.color;
-			intensity = l.intensity;
 		}
 	}
 

@@ -42,18 +42,13 @@ namespace UnityEngine
 
 		public static int width { get; private set; }
 		public static int height { get; private set; }
-		public static bool fullScreen { get; set; }
 		public static Resolution[] resolutions { get { return (Resolution[])modes.Clone(); } }
-		public static Resolution currentResolution { get { return modes[modes.Length - 1]; } }
 
 		public static void SetResolution(int width, int height, bool fullscreen)
 		{
 			Screen.width = width;
 			Screen.height = height;
-			fullScreen = fullscreen;
 		}
-
-		public static void SetResolution(int width, int height, bool fullscreen, int preferredRefreshRate) { SetResolution(width, height, fullscreen); }
 
 		internal static void Reset() { SetResolution(1920, 1200, true); }
 	}
@@ -62,10 +57,8 @@ namespace UnityEngine
 	{
 		static int level;
 
-		public static string[] names { get { return new string[] { "Fast", "Good", "Fantastic" }; } }
 		public static int GetQualityLevel() { return level; }
-		public static void SetQualityLevel(int index) { SetQualityLevel(index, true); }
-		public static void SetQualityLevel(int index, bool applyExpensiveChanges) { level = Mathf.Clamp(index, 0, 2); }
+		public static void SetQualityLevel(int index) { level = Mathf.Clamp(index, 0, 2); }
 
 		internal static void Reset() { level = 2; }
 	}
@@ -80,7 +73,6 @@ namespace UnityEngine
 	public sealed class Debug
 	{
 		public static void Log(object message) { Console.Error.WriteLine(message); }
-		public static void LogWarning(object message) { Console.Error.WriteLine("Warning: " + message); }
 		public static void LogError(object message) { Console.Error.WriteLine("Error: " + message); }
 	}
 }
@@ -178,14 +170,13 @@ namespace UnityEngine.StandIn
 			get { return audio.FindAll(a => a != null && a.gameObject.InScene); }
 		}
 
-		// What is heard: "clip (volume 0.8, loop)" for each playing source, "clip (once)" for each one-shot.
+		// What is heard: "clip (volume 0.8, loop)" for each playing source.
 		public static List<string> PlayingAudio()
 		{
 			var list = new List<string>();
 			foreach (AudioSource a in AudioSources)
 			{
 				if (a.isPlaying) list.Add(a.clip.name + " (volume " + a.volume.ToString("0.##", CultureInfo.InvariantCulture) + (a.loop ? ", loop)" : ")"));
-				foreach (AudioClip c in a.oneShots) list.Add(c.name + " (once)");
 			}
 			return list;
 		}
@@ -234,11 +225,6 @@ namespace UnityEngine.StandIn
 		public static void RunFrames(int n)
 		{
 			for (int i = 0; i < n && !QuitRequested; i++) Frame();
-		}
-
-		public static void RunSeconds(float s)
-		{
-			RunFrames(Mathf.Max(1, Mathf.RoundToInt(s / Time.deltaTime)));
 		}
 
 		public static void Frame()
