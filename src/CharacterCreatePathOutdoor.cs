@@ -101,9 +101,7 @@ public static class CharacterCreatePathOutdoor
 			int n = 0;
 			for(int j = 0; j < anzahl; j++)
 			{
-				float dx = tabelle[j*2] - tabelle[i*2];
-				float dz = tabelle[j*2+1] - tabelle[i*2+1];
-				float d = dx*dx + dz*dz;
+				float d = AbstandQuadrat(tabelle, j, i);
 				if(d > 0f && d <= radius*radius) liste[n++] = j;
 			}
 			ergebnis[i] = new int[n];
@@ -161,9 +159,7 @@ public static class CharacterCreatePathOutdoor
 			foreach(int v in graph[u])
 			{
 				if(fertig[v]) continue;
-				float dx = tabelle[v*2] - tabelle[u*2];
-				float dz = tabelle[v*2+1] - tabelle[u*2+1];
-				float k = kosten[u] + Mathf.Sqrt(dx*dx + dz*dz)*(1f + umweg*Random.value);
+				float k = kosten[u] + Mathf.Sqrt(AbstandQuadrat(tabelle, v, u))*(1f + umweg*Random.value);
 				if(k < kosten[v])
 				{
 					kosten[v] = k;
