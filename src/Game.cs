@@ -924,18 +924,26 @@ public class Game : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Quality of the beer mix, 0..100: the mix shares (vars.bierMix) weighted from 100 for the
-	/// first share down to 0 for the last. The starting mix, all on the first share, gives 100.
+	/// Quality of the stored beer mix (vars.bierMix).
 	/// </summary>
 	public float BierMixQuality ()
+	{
+		return BierMixQuality (vars.bierMix);
+	}
+
+	/// <summary>
+	/// Quality of a beer mix, 0..100: the mix shares weighted from 100 for the first share down
+	/// to 0 for the last. The starting mix, all on the first share, gives 100.
+	/// </summary>
+	public float BierMixQuality (int[] bierMix)
 	{
 		int anzahl = (int) BierSorte.Count;
 		int summe = 0;
 		float qualitaet = 0f;
 		for (int i = 0; i < anzahl; i++)
 		{
-			summe += vars.bierMix[i];
-			qualitaet += vars.bierMix[i] * 100f * (anzahl - 1 - i) / (anzahl - 1);
+			summe += bierMix[i];
+			qualitaet += bierMix[i] * 100f * (anzahl - 1 - i) / (anzahl - 1);
 		}
 		if (summe == 0)
 		{

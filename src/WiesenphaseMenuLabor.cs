@@ -101,8 +101,6 @@ public class WiesenphaseMenuLabor : MonoBehaviour
 	
 	public void OnUpdate()
 	{
-		UpdateMix();
-		
 		if (state == State.Main)
 		{
 			// Escape leaves to the office without keeping the edits.
@@ -237,7 +235,7 @@ public class WiesenphaseMenuLabor : MonoBehaviour
 	
 	/// <summary>
 	/// Counts the free shares and shows them with the quality the edited mix would give. The
-	/// quality is taken from game.BierMixQuality() with the edited mix put in for the moment.
+	/// quality is that of game.BierMixQuality for the edited mix.
 	/// </summary>
 	private void UpdateMix()
 	{
@@ -247,10 +245,7 @@ public class WiesenphaseMenuLabor : MonoBehaviour
 			anteileFrei -= bierMix[i];
 		}
 		
-		int[] gespeichert = game.vars.bierMix;
-		game.vars.bierMix = bierMix;
-		float qualitaet = game.BierMixQuality();
-		game.vars.bierMix = gespeichert;
+		float qualitaet = game.BierMixQuality(bierMix);
 		
 		strFrei = game.GetText("ID_LABOR_FREI") + " " + Prozent(anteileFrei) + " " + game.GetText("ID_PROZENT");
 		strQualitaet = game.GetText("ID_BIERQUALITAET") + " " + Mathf.RoundToInt(qualitaet) + " " + game.GetText("ID_PROZENT");
