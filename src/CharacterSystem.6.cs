@@ -815,14 +815,15 @@ public partial class CharacterSystem : MonoBehaviour
                                 {
                                     arbeit_ausgeführt = false;
 
-                                    // This marks every free beer spot as filled, not just one, and
-                                    // then sends the waiter to the chicken counter.
+                                    // This puts the beer back on one free beer spot, then sends
+                                    // the waiter to the chicken counter.
                                     for (int i = 0; i < 5; i++)
                                     {
                                         if (theke_bier_status[i] == false)
                                         {
                                             theke_bier_status[i] = true;
                                             arbeit_ausgeführt = true;
+                                            break;
                                         }
                                     }
 
@@ -1058,14 +1059,15 @@ public partial class CharacterSystem : MonoBehaviour
                                {
                                    arbeit_ausgeführt = false;
 
-                                   // This marks every free plate spot as filled, then sends the
-                                   // waiter to the beer counter.
+                                   // This puts the plate back on one free plate spot, then sends
+                                   // the waiter to the beer counter.
                                    for (int i = 0; i < 5; i++)
                                    {
                                        if (theke_teller_status[i] == false)
                                        {
                                            theke_teller_status[i] = true;
                                            arbeit_ausgeführt = true;
+                                           break;
                                        }
                                    }
 

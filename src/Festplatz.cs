@@ -452,8 +452,8 @@ public class Festplatz : MonoBehaviour
         string name;
         Material textMaterial; 
 
-        // Owner -1 is a free plot, 0 the player, and any positive value a competitor whose name is
-        // at owner - 1 in the config list.
+        // Owner -1 is a free plot, 0 the player, and any positive value the competitor at owner - 1,
+        // whose own name is an index into the config list.
         if (zeltStellplatz.besitzer == 0)
         {
             name = game.vars.spielerName;
@@ -461,7 +461,7 @@ public class Festplatz : MonoBehaviour
         }
         else if (zeltStellplatz.besitzer > 0)
         {
-            name = game.config.namenKonkurrenten[zeltStellplatz.besitzer - 1];
+            name = game.config.namenKonkurrenten[game.vars.konkurrenten[zeltStellplatz.besitzer - 1].name];
             textMaterial = fontMaterialZeltKonkurrent;
         }
         else

@@ -905,7 +905,8 @@ public class Game : MonoBehaviour
 
 	/// <summary>
 	/// The share of the guests on the ground that head for the player's tent (0..1): a base share,
-	/// the pitch's attraction, the advertising and a band or celebrity on stage.
+	/// the pitch's attraction, the advertising, a band or celebrity on stage and the day's sabotage of
+	/// the rivals.
 	/// </summary>
 	public float PrimaerzielSpielerzelt ()
 	{
@@ -920,6 +921,7 @@ public class Game : MonoBehaviour
 		if (vars.werbungTV) anteil += 0.2f;
 		if (vars.bandAuftritt) anteil += 0.02f * vars.bandQualitaet;
 		if (vars.promiAuftritt) anteil += 0.02f * vars.promiQualitaet;
+		if (vars.schattenmannSabotage) anteil += 0.1f;
 		return Mathf.Clamp (anteil, 0.05f, 0.95f);
 	}
 
