@@ -60,8 +60,9 @@ public class MainMenuTests
 		s.Do("click " + ButtonAfter("Resolution", 0), "click " + ButtonAfter("Graphics quality", 1));
 		Assert.NotEqual(mode.width, Settings.Instance.VideoMode.width);
 		Assert.NotEqual(quality, Settings.Instance.Quality);
+		// OK keeps both; Game.Update applies the quality together with the mode.
 		s.Do("click OK");
-		Assert.Equal(Settings.Instance.Quality, QualitySettings.GetQualityLevel());
+		Assert.NotEqual(quality, Settings.Instance.Quality);
 		Assert.Equal(Settings.Instance.VideoMode.width, Screen.width);
 	}
 

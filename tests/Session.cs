@@ -31,7 +31,7 @@ public sealed class Session
 		{
 			Last = Player.Execute(command);
 			Assert.DoesNotContain("error:", Last);
-			Assert.DoesNotContain("no enabled button or toggle", Last);
+			Assert.DoesNotContain("no enabled button", Last);
 		}
 		return Last;
 	}

@@ -59,7 +59,7 @@ public class Player
 			case "click":
 				int index;
 				if (!int.TryParse(arg, out index)) index = FindControl(arg);
-				if (index < 0) return "no enabled button or toggle: " + arg + "\n";
+				if (index < 0) return "no enabled button: " + arg + "\n";
 				PlayerInput.Click(index);
 				break;
 			case "type":
@@ -111,12 +111,12 @@ public class Player
 		}
 	}
 
-	// The first enabled button or toggle whose text or style name is text.
+	// The first enabled button whose text or style name is text.
 	static int FindControl(string text)
 	{
 		foreach (GuiControl c in GuiLog.Controls)
 		{
-			if (c.Enabled && (c.Kind == "Button" || c.Kind == "Toggle") && (c.Text == text || c.Style == text)) return c.Index;
+			if (c.Enabled && c.Kind == "Button" && (c.Text == text || c.Style == text)) return c.Index;
 		}
 		return -1;
 	}
@@ -153,7 +153,7 @@ public class Player
 			sb.Append(c.Index).Append(' ').Append(c.Kind).Append(' ');
 			if (c.Text != "") sb.Append('"').Append(Escape(c.Text)).Append('"');
 			else sb.Append('<').Append(c.Style).Append('>');
-			if (c.Kind.EndsWith("Slider") || c.Kind == "Toggle") sb.Append(" = ").Append(c.Value.ToString("0.##", CultureInfo.InvariantCulture));
+			if (c.Kind.EndsWith("Slider")) sb.Append(" = ").Append(c.Value.ToString("0.##", CultureInfo.InvariantCulture));
 			Color tc = c.TextColor;
 			if (tc.g > tc.r + 0.2f && tc.g > tc.b + 0.2f) sb.Append(" (green)");
 			else if (tc.r > tc.g + 0.2f && tc.r > tc.b + 0.2f) sb.Append(" (red)");

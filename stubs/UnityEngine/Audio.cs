@@ -15,15 +15,12 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public bool loop;
-		public float time;
+		internal float time;
 		float vol = 1f;
 		bool playing, paused;
 
 		public float volume { get { return vol; } set { vol = Mathf.Clamp01(value); } }
 		public bool isPlaying { get { return playing; } }
-
-		// All audio sources in the scene (for the console).
-		public static List<AudioSource> All { get { return Runtime.AudioSources; } }
 
 		// As in Unity 3, Play after Pause resumes; otherwise it starts the clip from the beginning.
 		public void Play()

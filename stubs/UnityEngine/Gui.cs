@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine: IMGUI. Nothing is drawn: every GUI call records a GuiControl (GuiLog),
-// and Button, Toggle, TextField and the sliders answer the player's input queued for that control.
+// and Button, TextField and the sliders answer the player's input queued for that control.
 using System.Collections.Generic;
 using UnityEngine.StandIn;
 
@@ -20,7 +20,6 @@ namespace UnityEngine
 	public sealed class GUIStyleState
 	{
 		public Color textColor = Color.black;
-		public Texture background;
 	}
 
 	// A named blank style; copies keep the name.
@@ -41,7 +40,6 @@ namespace UnityEngine
 			name = other.name;
 			normal = new GUIStyleState();
 			normal.textColor = other.normal.textColor;
-			normal.background = other.normal.background;
 			alignment = other.alignment;
 			wordWrap = other.wordWrap;
 			clipping = other.clipping;
@@ -54,7 +52,6 @@ namespace UnityEngine
 	public sealed class GUISkin : Object
 	{
 		Dictionary<string, GUIStyle> styles = new Dictionary<string, GUIStyle>();
-		public Font font;
 
 		public GUIStyle GetStyle(string styleName)
 		{
@@ -69,9 +66,6 @@ namespace UnityEngine
 		}
 
 		public GUIStyle FindStyle(string styleName) { return GetStyle(styleName); }
-		public GUIStyle label { get { return GetStyle("label"); } }
-		public GUIStyle button { get { return GetStyle("button"); } }
-		public GUIStyle box { get { return GetStyle("box"); } }
 	}
 
 	public class GUIContent
@@ -163,15 +157,6 @@ namespace UnityEngine
 		public static bool Button(Rect position, Texture image, GUIStyle style) { return Clicked(Record("Button", position, Name(image), null, style, "button")); }
 		public static bool Button(Rect position, GUIContent content) { return Clicked(Record("Button", position, content.text, content.tooltip, null, "button")); }
 		public static bool Button(Rect position, GUIContent content, GUIStyle style) { return Clicked(Record("Button", position, content.text, content.tooltip, style, "button")); }
-
-		public static bool Toggle(Rect position, bool value, string text) { return Toggle(position, value, text, null); }
-
-		public static bool Toggle(Rect position, bool value, string text, GUIStyle style)
-		{
-			GuiControl c = Record("Toggle", position, text, null, style, "toggle");
-			c.Value = value ? 1 : 0;
-			return Clicked(c) ? !value : value;
-		}
 
 		public static void DrawTexture(Rect position, Texture image) { Record("Texture", position, Name(image), null, null, ""); }
 		public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode) { Record("Texture", position, Name(image), null, null, ""); }

@@ -6,10 +6,10 @@ namespace UnityEngine
 {
 	public enum KeyCode
 	{
-		None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32, Plus = 43, Minus = 45,
-		A = 97, D = 100, E = 101, Q = 113, S = 115, W = 119, Delete = 127,
+		None = 0, Return = 13, Escape = 27, Space = 32, Plus = 43, Minus = 45,
+		A = 97, D = 100, E = 101, Q = 113, S = 115, W = 119,
 		KeypadMinus = 269, KeypadPlus = 270, KeypadEnter = 271,
-		UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276, PageUp = 280, PageDown = 281,
+		UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276, PageUp = 280,
 	}
 
 	public sealed class Input
@@ -38,7 +38,7 @@ namespace UnityEngine
 		static float Axis(KeyCode a, KeyCode b) { return GetKey(a) || GetKey(b) ? 1f : 0f; }
 	}
 
-	public enum EventType { MouseDown = 0, MouseUp = 1, KeyDown = 4, KeyUp = 5, Repaint = 7, Layout = 8, Used = 12 }
+	public enum EventType { KeyDown = 4, Repaint = 7 }
 
 	// One GUI pass a frame: during a frame that delivers a key, Event.current is that KeyDown event.
 	public sealed class Event
@@ -47,7 +47,6 @@ namespace UnityEngine
 		public KeyCode keyCode;
 
 		public static Event current { get { return Runtime.currentEvent; } }
-		public bool isKey { get { return type == EventType.KeyDown || type == EventType.KeyUp; } }
-		public void Use() { type = EventType.Used; }
+		public bool isKey { get { return type == EventType.KeyDown; } }
 	}
 }

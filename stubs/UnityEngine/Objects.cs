@@ -46,8 +46,6 @@ namespace UnityEngine
 		public Animation animation { get { return go.GetComponent<Animation>(); } }
 		public Light light { get { return go.GetComponent<Light>(); } }
 		public Camera camera { get { return go.GetComponent<Camera>(); } }
-		public Collider collider { get { return go.GetComponent<Collider>(); } }
-		public AudioSource audio { get { return go.GetComponent<AudioSource>(); } }
 
 		public T GetComponent<T>() where T : Component { return go.GetComponent<T>(); }
 		public T[] GetComponentsInChildren<T>() where T : Component { return go.GetComponentsInChildren<T>(); }
@@ -111,10 +109,6 @@ namespace UnityEngine
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public GUIText guiText { get { return GetComponent<GUIText>(); } }
 		public Animation animation { get { return GetComponent<Animation>(); } }
-		public Light light { get { return GetComponent<Light>(); } }
-		public Camera camera { get { return GetComponent<Camera>(); } }
-		public Collider collider { get { return GetComponent<Collider>(); } }
-		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 
 		// Unity 3.x: each object has its own active flag; a parent's flag does not switch its children.
 		public bool active
@@ -229,7 +223,6 @@ namespace UnityEngine
 
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
 		public Vector3 right { get { return rotation * Vector3.right; } }
-		public Vector3 up { get { return rotation * Vector3.up; } }
 
 		// Setting the parent keeps the world position, rotation and scale, as in Unity.
 		public Transform parent
@@ -415,19 +408,13 @@ namespace UnityEngine
 
 	// ------------------------------------------------------------------ animation
 
-	public enum WrapMode { Default = 0, Once = 1, Loop = 2 }
-
-	// A clip that is asked for by name exists (1 s long, looping unless set otherwise); nothing is drawn.
+	// A clip that is asked for by name exists and loops; nothing is drawn.
 	public sealed class AnimationState
 	{
 		public string name;
 		public float time;
 		public float speed = 1f;
-		public float length = 1f;
-		public WrapMode wrapMode = WrapMode.Loop;
 		internal bool playing;
-
-		public bool enabled { get { return playing; } }
 	}
 
 	public sealed class Animation : Behaviour
@@ -471,12 +458,7 @@ namespace UnityEngine
 
 		internal void Advance(float dt)
 		{
-			foreach (AnimationState s in states.Values)
-			{
-				if (!s.playing) continue;
-				s.time += dt * s.speed;
-				if (s.wrapMode == WrapMode.Once && s.time >= s.length) { s.playing = false; s.time = 0; }
-			}
+			foreach (AnimationState s in states.Values) if (s.playing) s.time += dt * s.speed;
 		}
 
 		internal override void CopyFrom(Component src, Dictionary<Object, Object> map)
@@ -485,7 +467,7 @@ namespace UnityEngine
 			foreach (AnimationState o in ((Animation)src).states.Values)
 			{
 				AnimationState s = this[o.name];
-				s.time = o.time; s.speed = o.speed; s.length = o.length; s.wrapMode = o.wrapMode; s.playing = o.playing;
+				s.time = o.time; s.speed = o.speed; s.playing = o.playing;
 			}
 		}
 	}

@@ -15,8 +15,6 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Collider collider;
-		public Vector3 point;
-		public float distance;
 
 		public Transform transform { get { return collider != null ? collider.transform : null; } }
 	}
@@ -34,8 +32,6 @@ namespace UnityEngine
 			Collider c = FindCollider(go, layerMask);
 			if (c == null) return false;
 			hitInfo.collider = c;
-			hitInfo.point = c.transform.position;
-			hitInfo.distance = Vector3.Distance(ray.origin, hitInfo.point);
 			return true;
 		}
 

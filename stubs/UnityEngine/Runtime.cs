@@ -14,7 +14,6 @@ namespace UnityEngine
 	{
 		public const float step = 1f / 30f;
 		public static float deltaTime { get { return step; } }
-		public static float time { get; internal set; }
 		public static int frameCount { get; internal set; }
 	}
 
@@ -25,12 +24,6 @@ namespace UnityEngine
 		public int refreshRate;
 
 		public Resolution(int width, int height, int refreshRate) { this.width = width; this.height = height; this.refreshRate = refreshRate; }
-
-		public static bool operator ==(Resolution a, Resolution b) { return a.width == b.width && a.height == b.height && a.refreshRate == b.refreshRate; }
-		public static bool operator !=(Resolution a, Resolution b) { return !(a == b); }
-		public override bool Equals(object o) { return o is Resolution && this == (Resolution)o; }
-		public override int GetHashCode() { return width * 31 + height * 7 + refreshRate; }
-		public override string ToString() { return width + " x " + height + " @ " + refreshRate + "Hz"; }
 	}
 
 	// A fixed display: the modes below, the largest being the desktop's.
@@ -57,7 +50,6 @@ namespace UnityEngine
 	{
 		static int level;
 
-		public static int GetQualityLevel() { return level; }
 		public static void SetQualityLevel(int index) { level = Mathf.Clamp(index, 0, 2); }
 
 		internal static void Reset() { level = 2; }
@@ -202,7 +194,6 @@ namespace UnityEngine.StandIn
 			currentEvent = new Event();
 			Assets.cache.Clear();
 			Random.rng = new System.Random(seed);
-			Time.time = 0;
 			Time.frameCount = 0;
 			Screen.Reset();
 			mousePosition = new Vector3(Screen.width / 2, Screen.height / 2, 0);
@@ -236,7 +227,6 @@ namespace UnityEngine.StandIn
 			}
 			Deliver();
 			Time.frameCount++;
-			Time.time += Time.deltaTime;
 			inFrame = true;
 			try
 			{
