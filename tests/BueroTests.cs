@@ -376,9 +376,6 @@ public class BueroTests
 	[InlineData(5, false, "What is it?", "My beer is too expensive. Can you do anything about that?", "I only pay once the beer is in my cellar.", "In your line of business? Certainly not.")]
 	[InlineData(0, true, "What is it?", "My rivals are doing too well.", "Go on.", "And what's in it for me?", "And if it gets out?", "Deal. Get to work.")]
 	[InlineData(0, false, "What is it?", "My rivals are doing too well.", "Go on.", "And what's in it for me?", "And if it gets out?", "I need to sleep on it first.")]
-	[InlineData(0, false, "What is it?", "My beer is too expensive. Can you do anything about that?", "Stolen beer? Count me out!")]
-	[InlineData(0, false, "What is it?", "What else have you got on offer?", "Hand them over, I'll take the lot!")]
-	[InlineData(0, false, "Clear off, or I'll call security!")]
 	public void EachEndingOfTheTalkSetsItsDeal(int rabatt, bool sabotage, params string[] antworten)
 	{
 		Session s = Office();

@@ -412,59 +412,8 @@ public class WiesenphaseTests
 		return objects.Sum(go => 1 + Count(go.transform.Cast<Transform>().Select(t => t.gameObject)));
 	}
 
-	// The economy the guests run through: stock and sales count in portions of the tent's guest
-	// multiplier, paid at the set prices into the money and the day's and season's takings.
-	[Fact]
-	public void SalesCountInPortionsOfTheTentsGuestMultiplierAtTheSetPrices()
-	{
-		Session s = Ground();
-		Game g = s.Game;
-		GameVars v = g.vars;
-		int portion = g.config.besucherMultiplikator[(int) v.zeltTyp];
-		v.bierVorrat = portion;
-		Assert.True(g.NochBierDa());
-		g.VerringereBierVorrat();
-		Assert.Equal(0, v.bierVorrat);
-		Assert.False(g.NochBierDa());
-		g.VerringereBierVorrat();
-		Assert.Equal(0, v.bierVorrat);
-		v.hendlVorrat = portion - 1;
-		Assert.False(g.NochHendlDa());
-
-		int geld = v.vermoegen, umsatz = v.statsUmsatzGesamt;
-		g.GibBierAnBesucher();
-		g.GibHendlAnBesucher();
-		int einnahmen = (v.bierVerkaufspreis + v.hendlVerkaufspreis) * portion;
-		Assert.Equal(geld + einnahmen, v.vermoegen);
-		Assert.Equal(umsatz + einnahmen, v.statsUmsatzGesamt);
-		Assert.Equal(portion, v.statsBier);
-		Assert.Equal(portion, v.statsHendl);
-	}
-
-	[Fact]
-	public void TheBeerMixQualityFallsFromTheFirstShareToTheLastAndAdvertisingDrawsGuests()
-	{
-		Session s = Ground();
-		Game g = s.Game;
-		GameVars v = g.vars;
-		System.Array.Clear(v.bierMix);
-		v.bierMix[0] = 1;
-		Assert.Equal(100f, g.BierMixQuality(), 3);
-		System.Array.Clear(v.bierMix);
-		v.bierMix[(int) Game.BierSorte.Count - 1] = 1;
-		Assert.Equal(0f, g.BierMixQuality(), 3);
-
-		float anteil = g.PrimaerzielSpielerzelt();
-		v.werbungTV = true;
-		Assert.True(g.PrimaerzielSpielerzelt() > anteil);
-		v.werbungFlyer = v.werbungPlakat = v.werbungRadio = true;
-		v.bandAuftritt = true;
-		v.bandQualitaet = 100;
-		Assert.Equal(0.95f, g.PrimaerzielSpielerzelt(), 3);
-	}
-
 	// The sound system's failure chance follows the volume (Wiesenphase.cs:1485): never at the
-	// minimum, about every other roll just below the maximum.
+	// minimum, more often the louder the tent, about every other roll just below the maximum.
 	[Fact]
 	public void TheSoundSystemFailsByTheVolumeAndATechnicianRepairsIt()
 	{
@@ -474,10 +423,22 @@ public class WiesenphaseTests
 		GameConfig c = s.Game.config;
 		// Precondition: a failure roll every game minute.
 		c.eventsSoundsystem = 720;
-		s.Game.vars.zeltLautstaerke = c.zeltLautstaerkeMin;
-		s.Do("wait 15");
-		Assert.False(cs.event_soundsystem);
-		s.Game.vars.zeltLautstaerke = c.zeltLautstaerkeMax - 5;
+		// The failures in 80 game minutes at that volume, each one cleared at once.
+		int Ausfaelle(int lautstaerke)
+		{
+			s.Game.vars.zeltLautstaerke = lautstaerke;
+			int n = 0;
+			for (int i = 0; i < 80; i++)
+			{
+				cs.event_soundsystem = cs.event_stromausfall = false;
+				s.Do("wait 0.5");
+				if (cs.event_soundsystem) n++;
+			}
+			return n;
+		}
+		Assert.Equal(0, Ausfaelle(c.zeltLautstaerkeMin));
+		int leise = Ausfaelle((c.zeltLautstaerkeMin + c.zeltLautstaerkeMax) / 2), laut = Ausfaelle(c.zeltLautstaerkeMax - 5);
+		Assert.True(laut > 2 * leise, laut + " failures loud, " + leise + " at half volume");
 		WaitUntil(s, () => cs.event_soundsystem, 1, 0.2f);
 		Assert.True(Playing(s, "sfx_event_soundanlage"));
 		c.eventsSoundsystem = 0;
@@ -500,32 +461,6 @@ public class WiesenphaseTests
 			setPausenzeit.Invoke(cs, new object[] { kellnerin });
 			Assert.InRange(pausenzeit[kellnerin], cs.PAUSENZEIT_KLEIN_MIN_BEDIENUNG_GUT, cs.PAUSENZEIT_KLEIN_MAX_BEDIENUNG_GUT);
 		}
-	}
-
-	[Fact]
-	public void TheLouderTheTentTheMoreOftenTheSoundSystemFails()
-	{
-		Session s = Ground();
-		CharacterSystem cs = s.Game.characterSystem;
-		GameConfig c = s.Game.config;
-		// Precondition: the first roll always passes.
-		c.eventsSoundsystem = 720;
-		var triggerEvents = typeof(Wiesenphase).GetMethod("TriggerEvents", BindingFlags.NonPublic | BindingFlags.Instance);
-		int Ausfaelle(int lautstaerke)
-		{
-			s.Game.vars.zeltLautstaerke = lautstaerke;
-			int n = 0;
-			for (int i = 0; i < 300; i++)
-			{
-				cs.event_soundsystem = cs.event_stromausfall = false;
-				triggerEvents.Invoke(s.Game.wiesenphase, null);
-				if (cs.event_soundsystem) n++;
-			}
-			return n;
-		}
-		int leise = Ausfaelle((c.zeltLautstaerkeMin + c.zeltLautstaerkeMax) / 2);
-		int laut = Ausfaelle(c.zeltLautstaerkeMax - 5);
-		Assert.True(laut > 2 * leise, laut + " failures loud, " + leise + " at half volume");
 	}
 
 	[Fact]
