@@ -577,8 +577,8 @@ public class Game : MonoBehaviour
 	private void LoadTexts ()
 	{
 		texts = new Dictionary<string, string>[] { new Dictionary<string, string> (), new Dictionary<string, string> () };
-		string path = Path.Combine (AppContext.BaseDirectory, "Resources", "Texts.txt");
-		foreach (string line in File.ReadAllLines (path))
+		TextAsset tabelle = (TextAsset) Resources.Load ("Texts");
+		foreach (string line in tabelle.text.Split (new char[] { '\r', '\n' }))
 		{
 			if (line.StartsWith ("#"))
 			{
