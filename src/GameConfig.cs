@@ -50,8 +50,10 @@ public class GameConfig
 		{ 0, 500000, 1250000 },
 		{ 0, 1000000, 2500000 }
 	};
-	// Real guests per simulated guest: seats 16, 32, 48, 64, 64 give 48, 160, 384, 768 and 1280.
-	public int[] besucherMultiplikator = new int[] { 3, 5, 8, 12, 20 };
+	// Real guests per simulated guest: seats 16, 32, 48, 64, 64 give 192, 896, 2880, 7360 and
+	// 12800. A sale moves this many litres or pieces, so a staffed tent takes about what a rival
+	// of its type takes (konkurrenzUmsatz below), and a snack stand sells about a step of beer a day.
+	public int[] besucherMultiplikator = new int[] { 12, 28, 60, 115, 200 };
 
 	public int zeltTemperaturMin = 10;
 	public int zeltTemperaturMax = 30;

@@ -388,6 +388,22 @@ public class BueroTests
 	}
 
 	[Fact]
+	public void WithTheSabotageDealMoreGuestsHeadForThePlayersTentThatDay()
+	{
+		int[] gaeste = new int[2];
+		string[] ende = { "I need to sleep on it first.", "Deal. Get to work." };
+		for (int i = 0; i < 2; i++)
+		{
+			Session s = Office();
+			Talk(s, "What is it?", "My rivals are doing too well.", "Go on.", "And what's in it for me?", "And if it gets out?", ende[i]);
+			int vorher = s.Game.characterSystem.num_primaerziel_spielerzelt;
+			Run(s, 300);
+			gaeste[i] = s.Game.characterSystem.num_primaerziel_spielerzelt - vorher;
+		}
+		Assert.True(gaeste[1] > gaeste[0] * 1.2f, gaeste[1] + " with the deal, " + gaeste[0] + " without");
+	}
+
+	[Fact]
 	public void ATalkBrokenOffByEscapeOrCloseLeavesTheDayWithoutADeal()
 	{
 		Session s = Office();

@@ -63,15 +63,15 @@ public sealed class Session
 		Do("click button_aufbau_zelt", "click OK", "click 2", "click button_buy", "click OK");
 	}
 
-	/// <summary>Toilets, beer, chicken and one of each staff (or more in the kitchen), at the cheapest grade.</summary>
-	public void BookEverything(int kueche = 1)
+	/// <summary>Toilets, beer, chicken and one of each staff (or more in the kitchen and waitresses), at the cheapest grade.</summary>
+	public void BookEverything(int kueche = 1, int bedienung = 1)
 	{
 		foreach (string menu in new[] { "toiletten", "bier", "essen", "security", "kueche", "techniker", "reinigung", "bedienung" })
 		{
 			Do("click button_aufbau_" + menu);
 			OkIfShown();
 			Do("click button_plus");
-			for (int i = 1; menu == "kueche" && i < kueche; i++) Do("click button_plus");
+			for (int i = 1; i < (menu == "kueche" ? kueche : menu == "bedienung" ? bedienung : 1); i++) Do("click button_plus");
 			// The waitresses' dirndl page.
 			if (menu == "bedienung") Do("click 5");
 			Do("click button_buy");
@@ -85,12 +85,12 @@ public sealed class Session
 	}
 
 	/// <summary>The cheapest setup (snack stand, pitch 1 at the official's first price, everything booked), the festival opened: day one's band choice.</summary>
-	public Session Festival(int kueche = 1)
+	public Session Festival(int kueche = 1, int bedienung = 1)
 	{
 		NewGame();
 		BuySnackStand();
 		Do("pick game/festplatz/zelt_01/markierung", "click 5");
-		BookEverything(kueche);
+		BookEverything(kueche, bedienung);
 		Do("click button_start", "click Yes");
 		return this;
 	}

@@ -482,4 +482,68 @@ public class WiesenphaseTests
 		Assert.True(gaeste > 0);
 		Assert.DoesNotContain(true, besetzt);
 	}
+
+	[Fact]
+	public void ADaySellsNoMoreBeerAndChickenThanLeftTheStock()
+	{
+		Session s = new Session(null, 2).English().Festival(3, 4);
+		s.Do("click OK", "click Close");
+		Tent(s);
+		SendBarStaff(s);
+		GameVars v = s.Game.vars;
+		// Precondition: more stock than the guests want.
+		int bier = v.bierVorrat = 5000, hendl = v.hendlVorrat = 2000;
+		WaitUntil(s, () => s.Last.Contains("\"Daily Report\""), 13, 30);
+		Assert.True(v.statsBier > 0);
+		Assert.InRange(v.statsBier, 0, bier - v.bierVorrat);
+		Assert.InRange(v.statsHendl, 0, hendl - v.hendlVorrat);
+	}
+
+	[Fact]
+	public void TheNameOnARivalsPitchIsThatRivalsNameInTheRanking()
+	{
+		Session s = Ground();
+		GameVars v = s.Game.vars;
+		// konkurrenten[0] is never ranked.
+		int platz = Array.FindIndex(v.stellplaetzeZelte, p => p.besitzer > 1);
+		Game.Konkurrent k = v.konkurrenten[v.stellplaetzeZelte[platz].besitzer - 1];
+		string name = s.Game.config.namenKonkurrenten[k.name];
+		Assert.Contains("text_zelt_" + (platz + 1).ToString("00") + " \"" + name + "\"", s.Last);
+		EndDay(s);
+		s.Do("click Close");
+		int zeile = GuiLog.Controls.FindIndex(c => c.Kind == "Label" && c.Text == name);
+		Assert.Equal(StringUtil.FormatCurrency(k.gesamtUmsatz) + " €", GuiLog.Controls[zeile + 1].Text);
+	}
+
+	// A snack stand with four waitresses and three kitchen hands, each day watched in the tent.
+	[Theory]
+	[InlineData(true)]
+	[InlineData(false)]
+	public void AWellRunSnackStandsSeasonPaysForTheNextAndAnUnstaffedBarEndsTheGame(bool barStaff)
+	{
+		Session s = new Session(null, 2).English().Festival(3, 4);
+		for (int tag = 0; tag < s.Game.config.wiesenphaseTage; tag++)
+		{
+			// The festival's tutorial, the band choice and, in the last days, the notice of the days left.
+			s.OkIfShown();
+			s.Do("click Close");
+			s.OkIfShown();
+			s.Do("click button_ansicht_zelt");
+			s.OkIfShown();
+			if (tag == 0 && barStaff) SendBarStaff(s);
+			WaitUntil(s, () => s.Last.Contains("\"Daily Report\""), 13, 30);
+			s.Do("click Close", "click Close");
+			if (s.Game.state == Game.State.Wiesenphase) s.Do("click Cancel");
+		}
+		if (barStaff)
+		{
+			Assert.Equal(Game.State.Aufbauphase, s.Game.state);
+			Assert.Contains("A new season begins!", s.Last);
+		}
+		else
+		{
+			Assert.Equal(Game.State.GameOver, s.Game.state);
+			Assert.Contains("There is not enough money left for another season.", s.Last);
+		}
+	}
 }
