@@ -82,6 +82,12 @@ public class Player
 				if (go == null) return "no object: " + arg + "\n";
 				PlayerInput.Pick(go);
 				break;
+			case "drag":
+				string[] d = arg.Split(' ');
+				int from, to, n = GuiLog.Controls.Count;
+				if (d.Length != 2 || !int.TryParse(d[0], out from) || !int.TryParse(d[1], out to) || from < 0 || to < 0 || from >= n || to >= n) return "drag N M\n";
+				PlayerInput.Drag(from, to);
+				return Run(PlayerInput.DragFrames + FramesPerCommand);
 			case "wait":
 				float seconds;
 				if (!float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out seconds)) return "wait SECONDS\n";

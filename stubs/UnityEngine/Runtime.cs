@@ -133,6 +133,16 @@ namespace UnityEngine.StandIn
 		public static void Type(string text) { Runtime.pendingType = text; }
 		public static void Slide(int controlIndex, float value) { Runtime.pendingSlide = controlIndex; Runtime.pendingSlideValue = value; }
 		public static void Pick(GameObject go) { Runtime.pendingPick = go; }
+
+		// Frames from the press over one control to the release over the other.
+		public const int DragFrames = 4;
+
+		public static void Drag(int fromIndex, int toIndex)
+		{
+			Runtime.dragFrom = Runtime.Centre(GuiLog.Controls[fromIndex].Rect);
+			Runtime.dragTo = Runtime.Centre(GuiLog.Controls[toIndex].Rect);
+			Runtime.dragFrame = 0;
+		}
 	}
 
 	public static class Runtime
@@ -156,6 +166,8 @@ namespace UnityEngine.StandIn
 		internal static bool mouseDown, mouseHeld, mouseUp;
 		internal static Vector3 mousePosition;
 		internal static GameObject picked;
+		internal static Vector3 dragFrom, dragTo;
+		internal static int dragFrame = -1;
 		internal static int clickIndex = -1, slideIndex = -1;
 		internal static float slideValue;
 		internal static string typed;
@@ -197,6 +209,7 @@ namespace UnityEngine.StandIn
 			pendingClick = pendingSlide = clickIndex = slideIndex = -1;
 			pendingType = typed = null;
 			pendingPick = picked = null;
+			dragFrame = -1;
 			keys.Clear();
 			mouseDown = mouseHeld = mouseUp = false;
 			currentEvent = new Event();
@@ -276,7 +289,7 @@ namespace UnityEngine.StandIn
 			}
 		}
 
-		// Hands the queued input to this frame; a mouse press lasts one frame and is released in the next.
+		// Hands the queued input to this frame; a mouse press lasts one frame and is released in the next, a drag holds it over several.
 		static void Deliver()
 		{
 			keys = new HashSet<KeyCode>(pendingKeys);
@@ -300,12 +313,23 @@ namespace UnityEngine.StandIn
 			if (target >= 0 && target < GuiLog.Controls.Count)
 			{
 				// The mouse moves onto the control (and off any picked object) and presses there.
-				Rect r = GuiLog.Controls[target].Rect;
-				mousePosition = new Vector3(r.x + r.width / 2, Screen.height - (r.y + r.height / 2), 0);
+				mousePosition = Centre(GuiLog.Controls[target].Rect);
 				picked = null;
 				mouseDown = mouseHeld = true;
 			}
+			if (dragFrame >= 0)
+			{
+				// The button goes down over the first control, stays held while the mouse moves and goes up over the second.
+				mousePosition = dragFrom + (dragTo - dragFrom) * ((float)dragFrame / PlayerInput.DragFrames);
+				picked = null;
+				mouseDown = dragFrame == 0;
+				mouseHeld = dragFrame < PlayerInput.DragFrames;
+				dragFrame = mouseHeld ? dragFrame + 1 : -1;
+			}
 		}
+
+		// The middle of a control's rect as the mouse's screen position (y up).
+		internal static Vector3 Centre(Rect r) { return new Vector3(r.x + r.width / 2, Screen.height - (r.y + r.height / 2), 0); }
 
 		static void Collect(GameObject go, List<MonoBehaviour> behaviours, List<Animation> animations)
 		{
