@@ -210,6 +210,25 @@ public class AufbauphaseTests
 	}
 
 	[Fact]
+	public void ThePlannerPutsTheWonEventsOnFreeDaysByDragAndDrop()
+	{
+		Session s = new Session().English().Festival(1, "click 12", "click 36");
+		// Days 01/02 to 15/16 are controls 1 to 8, the list (mayor, beauty queen) follows.
+		s.Do("click OK", "drag 9 3");
+		Assert.Contains("3 Box \"Day 05/06: Lord mayor\"", s.Last);
+		s.Do("drag 3 2");
+		Assert.Contains("2 Box \"Day 03/04: Lord mayor\"", s.Last);
+		Assert.Contains("3 Box \"Day 05/06: \"", s.Last);
+		// A taken day refuses the drop: the event goes back into the list.
+		s.Do("drag 9 2");
+		Assert.Contains("9 Box \"Beauty queen\"", s.Last);
+		s.Do("drag 9 1", "drag 2 1");
+		Assert.Contains("1 Box \"Day 01/02: Beauty queen\"", s.Last);
+		Assert.Contains("9 Box \"Lord mayor\"", s.Last);
+		Assert.Equal(new[] { 4, -1, -1 }, s.Game.vars.eventplanerCalendar.Take(3));
+	}
+
+	[Fact]
 	public void TheFirstKegWithAGiantTentShowsTheWinningScreen()
 	{
 		Session s = NewGame();

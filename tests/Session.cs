@@ -84,13 +84,21 @@ public sealed class Session
 		if (UnityEngine.StandIn.GuiLog.Controls.Any(c => c.Kind == "Button" && c.Text == "OK" && c.Enabled)) Do("click OK");
 	}
 
-	/// <summary>The cheapest setup (snack stand, pitch 1 at the official's first price, everything booked), the festival opened: day one's band choice.</summary>
-	public Session Festival(int kueche = 1)
+	/// <summary>The cheapest setup (snack stand, pitch 1 at the official's first price, everything booked), the given event exchange clicks held to its close, the festival opened: day one's band choice, or the event planner when an event was won.</summary>
+	public Session Festival(int kueche = 1, params string[] gebote)
 	{
 		NewGame();
 		BuySnackStand();
 		Do("pick game/festplatz/zelt_01/markierung", "click 5");
 		BookEverything(kueche);
+		if (gebote.Length > 0)
+		{
+			Do("click button_aufbau_eventboerse", "click OK");
+			Do(gebote);
+			Do("click Close");
+			// Precondition: the last day, the exchange closed on the bids held.
+			Game.vars.zeitTag = Game.config.aufbauphaseTage;
+		}
 		Do("click button_start", "click Yes");
 		return this;
 	}

@@ -13,7 +13,7 @@ public class WiesenphaseTests
 
 	// The cheapest season: a snack stand on the first pitch, one toilet, a step of beer and chicken,
 	// a waitress, two kitchen hands and one of each other staff; then the festival is opened.
-	static Session Festival(int seed = 1) => new Session(null, seed).English().Festival(2);
+	static Session Festival(int seed = 1, params string[] gebote) => new Session(null, seed).English().Festival(2, gebote);
 
 	// Day one's band choice closed without a band: the ground.
 	static Session Ground(int seed = 1)
@@ -343,12 +343,11 @@ public class WiesenphaseTests
 	[Fact]
 	public void ACelebrityAppearsAtTheBookedDayWithMusicUntilTheEndHour()
 	{
-		Session s = Festival();
-		// Precondition: the event planner put a celebrity on day one.
-		s.Game.vars.eventplanerCalendar[0] = 1;
-		s.Do("click OK", "click Close");
+		// The beauty queen won in the exchange and dragged in the planner onto day one.
+		Session s = Festival(1, "click 36");
+		s.Do("click OK", "drag 9 1", "click Close", "click OK", "click Close");
 		GameVars v = s.Game.vars;
-		Assert.Equal(1, v.promiNum);
+		Assert.Equal(4, v.promiNum);
 		Assert.Equal(15, v.promiStundeMax);
 		Tent(s);
 		WaitUntil(s, () => v.promiAuftritt);
