@@ -353,10 +353,12 @@ public class WiesenphaseTests
 		WaitUntil(s, () => v.promiAuftritt);
 		s.Do("wait 1");
 		Assert.True(Playing(s, "musik_band_01") || Playing(s, "musik_band_02"));
-		Assert.Contains(Runtime.Pickable(), go => Runtime.PathOf(go).Contains("/kuenstler_female"));
+		Func<bool> onStage = () => Runtime.Pickable().Any(go => Runtime.PathOf(go).Contains("/kuenstler_female"));
+		Assert.True(onStage());
 		WaitUntil(s, () => v.promiAuftrittDone);
 		s.Do("wait 1");
 		Assert.False(Playing(s, "musik_band_01") || Playing(s, "musik_band_02"));
+		WaitUntil(s, () => !onStage(), 2);
 	}
 
 	[Fact]
