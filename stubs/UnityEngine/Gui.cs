@@ -5,9 +5,9 @@ using UnityEngine.StandIn;
 
 namespace UnityEngine
 {
-	public enum TextAnchor { UpperLeft = 0, UpperCenter = 1, UpperRight = 2, MiddleLeft = 3, MiddleCenter = 4, MiddleRight = 5, LowerLeft = 6, LowerCenter = 7, LowerRight = 8 }
+	public enum TextAnchor { UpperLeft = 0, MiddleLeft = 3, MiddleCenter = 4, MiddleRight = 5, LowerLeft = 6 }
 	public enum TextClipping { Overflow = 0, Clip = 1 }
-	public enum ScaleMode { StretchToFill = 0, ScaleAndCrop = 1, ScaleToFit = 2 }
+	public enum ScaleMode { StretchToFill = 0 }
 
 	public class RectOffset
 	{
@@ -72,12 +72,9 @@ namespace UnityEngine
 	{
 		public string text = "";
 		public string tooltip = "";
-		public Texture image;
 
 		public GUIContent() { }
-		public GUIContent(string text) { this.text = text; }
 		public GUIContent(string text, string tooltip) { this.text = text; this.tooltip = tooltip; }
-		public GUIContent(Texture image, string tooltip) { this.image = image; this.tooltip = tooltip; }
 	}
 
 	public class GUIUtility
@@ -146,16 +143,13 @@ namespace UnityEngine
 		public static void Label(Rect position, GUIContent content) { Record("Label", position, content.text, content.tooltip, null, "label"); }
 		public static void Label(Rect position, string text, GUIStyle style) { Record("Label", position, text, null, style, "label"); }
 		public static void Label(Rect position, Texture image, GUIStyle style) { Record("Label", position, Name(image), null, style, "label"); }
-		public static void Label(Rect position, GUIContent content, GUIStyle style) { Record("Label", position, content.text, content.tooltip, style, "label"); }
 
 		public static void Box(Rect position, string text) { Record("Box", position, text, null, null, "box"); }
 		public static void Box(Rect position, string text, GUIStyle style) { Record("Box", position, text, null, style, "box"); }
-		public static void Box(Rect position, GUIContent content, GUIStyle style) { Record("Box", position, content.text, content.tooltip, style, "box"); }
 
 		public static bool Button(Rect position, string text) { return Clicked(Record("Button", position, text, null, null, "button")); }
 		public static bool Button(Rect position, string text, GUIStyle style) { return Clicked(Record("Button", position, text, null, style, "button")); }
 		public static bool Button(Rect position, Texture image, GUIStyle style) { return Clicked(Record("Button", position, Name(image), null, style, "button")); }
-		public static bool Button(Rect position, GUIContent content) { return Clicked(Record("Button", position, content.text, content.tooltip, null, "button")); }
 		public static bool Button(Rect position, GUIContent content, GUIStyle style) { return Clicked(Record("Button", position, content.text, content.tooltip, style, "button")); }
 
 		public static void DrawTexture(Rect position, Texture image) { Record("Texture", position, Name(image), null, null, ""); }
@@ -211,8 +205,6 @@ namespace UnityEngine
 			Record("TextField", position, text, null, null, "textfield");
 			return text;
 		}
-
-		public static string TextField(Rect position, string text) { return TextField(position, text, -1); }
 
 		public static void SetNextControlName(string name) { nextName = name; }
 		public static void FocusControl(string name) { focusName = name; }

@@ -108,14 +108,9 @@ namespace UnityEngine
 		public Transform transform { get { return t; } }
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public GUIText guiText { get { return GetComponent<GUIText>(); } }
-		public Animation animation { get { return GetComponent<Animation>(); } }
 
 		// Unity 3.x: each object has its own active flag; a parent's flag does not switch its children.
-		public bool active
-		{
-			get { return isActive; }
-			set { isActive = value; Runtime.Sync(this, false); }
-		}
+		public bool active { get { return isActive; } }
 
 		internal void SetActiveFlag(bool state) { isActive = state; }
 
@@ -189,11 +184,7 @@ namespace UnityEngine
 		public Vector3 localPosition { get { return lp; } set { lp = value; } }
 		public Quaternion localRotation { get { return lr; } set { lr = value; } }
 		public Vector3 localScale { get { return ls; } set { ls = value; } }
-		public Vector3 localEulerAngles
-		{
-			get { return lr.eulerAngles; }
-			set { lr = Quaternion.Euler(value.x, value.y, value.z); }
-		}
+		public Vector3 localEulerAngles { set { lr = Quaternion.Euler(value.x, value.y, value.z); } }
 
 		public Matrix4x4 localToWorldMatrix
 		{
@@ -308,18 +299,15 @@ namespace UnityEngine
 		public Material material
 		{
 			get { Instance(); if (mats.Length == 0) mats = new Material[] { new Material() }; return mats[0]; }
-			set { Instance(); if (mats.Length == 0) mats = new Material[1]; mats[0] = value; }
 		}
 
 		public Material[] materials
 		{
 			get { Instance(); return (Material[])mats.Clone(); }
-			set { instanced = true; mats = (Material[])value.Clone(); }
 		}
 
 		public Material sharedMaterial
 		{
-			get { return mats.Length > 0 ? mats[0] : null; }
 			set { mats = new Material[] { value }; instanced = false; }
 		}
 

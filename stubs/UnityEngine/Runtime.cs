@@ -21,17 +21,16 @@ namespace UnityEngine
 	{
 		public int width;
 		public int height;
-		public int refreshRate;
 
-		public Resolution(int width, int height, int refreshRate) { this.width = width; this.height = height; this.refreshRate = refreshRate; }
+		public Resolution(int width, int height) { this.width = width; this.height = height; }
 	}
 
 	// A fixed display: the modes below, the largest being the desktop's.
 	public sealed class Screen
 	{
 		static readonly Resolution[] modes = {
-			new Resolution(800, 600, 60), new Resolution(1024, 768, 60), new Resolution(1280, 800, 60),
-			new Resolution(1680, 1050, 60), new Resolution(1920, 1200, 60) };
+			new Resolution(800, 600), new Resolution(1024, 768), new Resolution(1280, 800),
+			new Resolution(1680, 1050), new Resolution(1920, 1200) };
 
 		public static int width { get; private set; }
 		public static int height { get; private set; }
@@ -48,11 +47,7 @@ namespace UnityEngine
 
 	public sealed class QualitySettings
 	{
-		static int level;
-
-		public static void SetQualityLevel(int index) { level = Mathf.Clamp(index, 0, 2); }
-
-		internal static void Reset() { level = 2; }
+		public static void SetQualityLevel(int index) { }
 	}
 
 	public sealed class Application
@@ -210,7 +205,6 @@ namespace UnityEngine.StandIn
 			Time.frameCount = 0;
 			Screen.Reset();
 			mousePosition = new Vector3(Screen.width / 2, Screen.height / 2, 0);
-			QualitySettings.Reset();
 			GUI.Reset();
 			QuitRequested = false;
 			Directory.CreateDirectory(dataPath);
