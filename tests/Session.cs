@@ -32,6 +32,7 @@ public sealed class Session
 			Last = Player.Execute(command);
 			Assert.DoesNotContain("error:", Last);
 			Assert.DoesNotContain("no enabled button", Last);
+			Assert.DoesNotContain("no object:", Last);
 		}
 		return Last;
 	}

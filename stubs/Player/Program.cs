@@ -78,7 +78,7 @@ public class Player
 				PlayerInput.Slide(slider, value);
 				break;
 			case "pick":
-				GameObject go = PickableAt(arg) ?? GameObject.Find(arg);
+				GameObject go = PickableAt(arg);
 				if (go == null) return "no object: " + arg + "\n";
 				PlayerInput.Pick(go);
 				break;
