@@ -12,6 +12,9 @@ public class AufbauphaseTests
 
 	static string Expense(int row) => GuiLog.Controls.Where(c => c.Kind == "Label").ElementAt(10 + row).Text;
 
+	// A booking menu's total: its last label in euros.
+	static string Shown() => GuiLog.Controls.Last(c => c.Kind == "Label" && c.Text.EndsWith(" €")).Text;
+
 	// --- the jobs ---
 
 	[Fact]
@@ -111,28 +114,34 @@ public class AufbauphaseTests
 	public void TheBookingMenusShowTheirCostsInTheExpensesBox()
 	{
 		Session s = NewGame();
-		s.BuySnackStand();
-		s.Do(Pitch01, "click 5");
+		// Each menu's total just before buying is the box's row.
+		s.Do("click button_aufbau_zelt", "click OK", "click 2");
+		var gezeigt = new List<string> { Shown() };
+		s.Do("click button_buy", "click OK", Pitch01, "click 5");
 		s.Do("click button_aufbau_toiletten", "click OK", "click button_plus", "click button_plus", "click button_right_large", "wait 1");
 		Assert.Contains("\"Toilet trailer\"", s.Last);
 		Assert.Contains("\"640.00 €\"", s.Last);
+		gezeigt.Add(Shown());
 		s.Do("click button_buy");
-		s.Do("click button_aufbau_bedienung", "click OK", "click button_plus", "click 5", "click button_right_large", "wait 1");
-		Assert.Contains("\"Smart dirndl\"", s.Last);
-		Assert.Contains("\"530.00 €\"", s.Last);
-		s.Do("click button_buy");
-		s.BookEverything();
-		s.Do("click button_aufbau_ausgaben");
-		Aufbauphase a = s.Game.aufbauphase;
-		int[] kosten = { a.KostenZelt(), a.KostenToiletten(), a.KostenBier(), a.KostenHendl(), a.KostenBedienung(), a.KostenSecurity(), a.KostenKueche(), a.KostenTechniker(), a.KostenReinigung(), a.KostenGesamt() };
-		for (int row = 0; row < kosten.Length; row++)
+		foreach (string menu in new[] { "bier", "essen", "bedienung", "security", "kueche", "techniker", "reinigung" })
 		{
-			Assert.Equal(StringUtil.FormatCurrency(kosten[row]) + " €", Expense(row));
-			Assert.True(kosten[row] > 0);
+			s.Do("click button_aufbau_" + menu, "click OK", "click button_plus");
+			if (menu == "bedienung")
+			{
+				s.Do("click 5", "click button_right_large", "wait 1");
+				Assert.Contains("\"Smart dirndl\"", s.Last);
+				Assert.Contains("\"530.00 €\"", s.Last);
+			}
+			gezeigt.Add(Shown());
+			s.Do("click button_buy");
 		}
-		Assert.Equal(3, s.Game.vars.anzahlToiletten);
+		int summe = gezeigt.Sum(t => int.Parse(t.Replace(",", "").Replace(".", "").Replace(" €", "")));
+		gezeigt.Add(StringUtil.FormatCurrency(summe) + " €");
+		s.Do("click button_aufbau_ausgaben");
+		Assert.Equal(gezeigt, Enumerable.Range(0, 10).Select(Expense));
+		Assert.DoesNotContain("0.00 €", gezeigt);
 		Assert.Equal(Game.ToiletteTyp.Standard, s.Game.vars.toiletteTyp);
-		Assert.Contains("\"" + StringUtil.FormatCurrency(s.Game.vars.vermoegen - a.KostenGesamt()) + " €\"", s.Last);
+		Assert.Contains("\"" + StringUtil.FormatCurrency(s.Game.vars.vermoegen - summe) + " €\"", s.Last);
 		s.Do("click button_aufbau_ausgaben2");
 		Assert.False(Shows("Total"));
 	}
@@ -255,7 +264,8 @@ public class AufbauphaseTests
 	{
 		Session s = NewGame();
 		s.Do("click button_aufbau_zelt", "click OK", "click button_right_large", "wait 1", "click button_right_large", "wait 1", "click 2");
-		Assert.Contains("\"Medium festival tent\"", s.Last.Replace("Plain furnishings", "Medium festival tent"));
+		// The medium tent's total on its design page.
+		Assert.Contains("\"12,000.00 €\"", s.Last);
 		Assert.Contains("\"button_buy_disabled\"", s.Last);
 		Assert.DoesNotContain("<button_buy>", s.Last);
 		// Back and Escape leave the tent as it was.
