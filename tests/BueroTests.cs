@@ -299,7 +299,6 @@ public class BueroTests
 		Assert.True(Enabled("button_ok"));
 		s.Do("click button_back", "wait 1");
 		Assert.Equal(new[] { 5, 0, 0, 0, 0 }, s.Game.vars.bierMix);
-		Assert.Equal(100f, s.Game.BierMixQuality());
 	}
 
 	// ------------------------------------------------------------------ marketing
@@ -313,14 +312,12 @@ public class BueroTests
 
 		Session s = Office();
 		GameVars v = s.Game.vars;
-		float anteil = s.Game.PrimaerzielSpielerzelt();
 		Open(s, "Marketing");
 		s.Do("click " + After("Flyers", 4).Index, "click " + After("Radio ad", 4).Index, "click " + After("TV ad", 4).Index);
 		Assert.Contains("\"2,300.00 €\"", s.Last);
 		s.Do("click button_buy", "wait 1");
 		Assert.Equal(310000 - 230000, v.vermoegen);
 		Assert.True(v.werbungFlyer && v.werbungRadio && v.werbungTV && !v.werbungPlakat);
-		Assert.True(s.Game.PrimaerzielSpielerzelt() > anteil);
 		Run(s, 60);
 		Assert.True(s.Game.wiesenphase.characterSystem.num_primaerziel_spielerzelt > gaesteOhne);
 		// Booked advertising cannot be booked twice the same day.

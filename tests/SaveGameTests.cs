@@ -94,7 +94,9 @@ public class SaveGameTests
 		Assert.Contains("\"Do you really want to overwrite this saved game?\"", s.Last);
 		s.Do("click Yes");
 		Assert.Contains("\"Music Exchange\"", s.Last);
-		Assert.True(Crc32.VerifyChecksum(path));
+		Session l = new Session(data).English();
+		l.Do("click Load Game", "click Tag1", "click Load");
+		Assert.Equal("Anna", l.Game.vars.spielerName);
 	}
 
 	[Fact]
