@@ -34,25 +34,6 @@ public class AufbauphaseTests
 	}
 
 	[Fact]
-	public void ALaterSeasonOpensWithTheNewSeasonNotice()
-	{
-		Session s = NewGame();
-		s.BuySnackStand();
-		s.Do(Pitch01, "click 5");
-		s.BookEverything();
-		s.Do("click button_start", "click Yes", "click OK");
-		Assert.Equal(Game.State.Wiesenphase, s.Game.state);
-		// The festival's last day is the next issue's; here its end is given.
-		s.Game.wiesenphase.state = Wiesenphase.State.Finished;
-		s.Do("wait 0.1");
-		Assert.Equal(Game.State.Aufbauphase, s.Game.state);
-		Assert.Equal(Aufbauphase.State.HinweisNeueSaison, s.Game.aufbauphase.state);
-		Assert.Equal(Game.ZeltTyp.Imbiss, s.Game.vars.zeltTypLast);
-		s.Do("key Escape");
-		Assert.Equal(Aufbauphase.State.Main, s.Game.aufbauphase.state);
-	}
-
-	[Fact]
 	public void TheTentMenuShowsTypesDesignsAndPricesAndSellsAnAffordableTent()
 	{
 		Session s = NewGame();
@@ -181,13 +162,16 @@ public class AufbauphaseTests
 		Session s = NewGame();
 		s.Do("key Escape");
 		Assert.Equal(Game.State.Pause, s.Game.state);
-		s.Do("click Options", "click OK", "click Continue");
+		s.Do("click Options");
+		Assert.Contains("\"Resolution\"", s.Last);
+		s.Do("click OK", "click Continue");
 		Assert.Equal(Aufbauphase.State.Main, s.Game.aufbauphase.state);
 		s.Do("key Escape", "click Quit Game", "click No");
 		Assert.Equal(Game.State.Pause, s.Game.state);
 		s.Do("click Quit Game", "click Yes");
 		Assert.Equal(Game.State.MainMenu, s.Game.state);
 		Assert.Contains("\"New Game\"", s.Last);
+		Assert.DoesNotContain("atmo_festplatz", s.Last);
 	}
 
 	[Fact]

@@ -368,20 +368,18 @@ public class BueroTests
 	}
 
 	[Theory]
-	[InlineData(20, false, "What is it?", "My beer is too expensive. Can you do anything about that?", "Tell me more.", "A whole load.")]
-	[InlineData(30, false, "What is it?", "My beer is too expensive. Can you do anything about that?", "Tell me more.", "Everything that fits on the lorry!")]
-	[InlineData(5, false, "What is it?", "My beer is too expensive. Can you do anything about that?", "I only pay once the beer is in my cellar.", "In your line of business? Certainly not.")]
-	[InlineData(0, true, "What is it?", "My rivals are doing too well.", "Go on.", "And what's in it for me?", "And if it gets out?", "Deal. Get to work.")]
-	[InlineData(0, false, "What is it?", "My rivals are doing too well.", "Go on.", "And what's in it for me?", "And if it gets out?", "I need to sleep on it first.")]
-	public void EachEndingOfTheTalkSetsItsDeal(int rabatt, bool sabotage, params string[] antworten)
+	[InlineData(20, "What is it?", "My beer is too expensive. Can you do anything about that?", "Tell me more.", "A whole load.")]
+	[InlineData(30, "What is it?", "My beer is too expensive. Can you do anything about that?", "Tell me more.", "Everything that fits on the lorry!")]
+	[InlineData(5, "What is it?", "My beer is too expensive. Can you do anything about that?", "I only pay once the beer is in my cellar.", "In your line of business? Certainly not.")]
+	public void EachEndingOfTheTalkSetsItsDeal(int rabatt, params string[] antworten)
 	{
 		Session s = Office();
 		int geld = s.Game.vars.vermoegen;
 		Talk(s, antworten);
 		Assert.Equal(rabatt, s.Game.vars.schattenmannBierRabatt);
-		Assert.Equal(sabotage, s.Game.vars.schattenmannSabotage);
+		Assert.False(s.Game.vars.schattenmannSabotage);
 		Assert.Equal(geld, s.Game.vars.vermoegen);
-		Assert.Contains(rabatt > 0 ? "Discount on your beer purchases today: " : sabotage ? "sabot" : "No deal today.", s.Last);
+		Assert.Contains("Discount on your beer purchases today: ", s.Last);
 	}
 
 	[Fact]
@@ -393,6 +391,7 @@ public class BueroTests
 		{
 			Session s = Office();
 			Talk(s, "What is it?", "My rivals are doing too well.", "Go on.", "And what's in it for me?", "And if it gets out?", ende[i]);
+			Assert.Contains(i == 1 ? "sabot" : "No deal today.", s.Last);
 			int vorher = s.Game.characterSystem.num_primaerziel_spielerzelt;
 			Run(s, 300);
 			gaeste[i] = s.Game.characterSystem.num_primaerziel_spielerzelt - vorher;

@@ -4,7 +4,7 @@ using UnityEngine.StandIn;
 using Xunit;
 
 /// <summary>
-/// The festival (issue 4), played through the Player's commands from a setup phase booked by hand.
+/// The festival, played through the Player's commands from a setup phase booked by hand.
 /// </summary>
 public class WiesenphaseTests
 {
@@ -267,42 +267,7 @@ public class WiesenphaseTests
 	}
 
 	[Fact]
-	public void AfterTheLastDayTheNextSeasonsSetupPhaseBegins()
-	{
-		Session s = Ground();
-		// Precondition: the last day, with money for another season.
-		s.Game.vars.zeitTag = s.Game.config.wiesenphaseTage - 1;
-		s.Game.vars.vermoegen = 10000000;
-		EndDay(s);
-		s.Do("click Close", "click Close");
-		Assert.Contains("\"Save Game\"", s.Last);
-		s.Do("click Cancel");
-		Assert.Equal(Game.State.Aufbauphase, s.Game.state);
-		Assert.Contains("A new season begins!", s.Last);
-		Assert.Equal(0, s.Game.vars.zeitTag);
-		s.Do("click OK");
-		Assert.Contains("\"5 Days\"", s.Last);
-		Assert.DoesNotContain("character_system/", s.Last);
-	}
-
-	[Fact]
-	public void AfterTheLastDayWithoutMoneyForAnotherSeasonTheGameIsOver()
-	{
-		Session s = Ground();
-		s.Game.vars.zeitTag = s.Game.config.wiesenphaseTage - 1;
-		EndDay(s);
-		s.Do("click Close");
-		// Precondition: the money is short.
-		s.Game.vars.vermoegen = 0;
-		s.Do("click Close");
-		Assert.Equal(Game.State.GameOver, s.Game.state);
-		Assert.Contains("There is not enough money left for another season.", s.Last);
-		s.Do("click OK");
-		Assert.Contains("\"New Game\"", s.Last);
-	}
-
-	[Fact]
-	public void ThePauseMenuContinuesOpensTheOptionsAndQuitsAfterConfirmation()
+	public void ThePauseMenusContinueGoesBackToTheRunningFestival()
 	{
 		Session s = Ground();
 		s.Do("key Escape");
@@ -312,17 +277,6 @@ public class WiesenphaseTests
 		Assert.Contains("<button_ansicht_zelt>", s.Last);
 		s.Do("wait 1");
 		Assert.DoesNotContain("\"10 : 00 h\"", s.Last);
-
-		s.Do("key Escape", "click Options");
-		Assert.Contains("\"Resolution\"", s.Last);
-		s.Do("click OK");
-		Assert.Equal(Game.State.Pause, s.Game.state);
-		s.Do("click Quit Game", "click No");
-		Assert.Equal(Game.State.Pause, s.Game.state);
-		s.Do("click Quit Game", "click Yes");
-		Assert.Equal(Game.State.MainMenu, s.Game.state);
-		Assert.Contains("\"New Game\"", s.Last);
-		Assert.False(Playing(s, "atmo_festplatz"));
 	}
 
 	[Fact]
@@ -540,11 +494,19 @@ public class WiesenphaseTests
 		{
 			Assert.Equal(Game.State.Aufbauphase, s.Game.state);
 			Assert.Contains("A new season begins!", s.Last);
+			Assert.Equal(0, s.Game.vars.zeitTag);
+			Assert.Equal(Game.ZeltTyp.Imbiss, s.Game.vars.zeltTypLast);
+			s.Do("key Escape");
+			Assert.Equal(Aufbauphase.State.Main, s.Game.aufbauphase.state);
+			Assert.Contains("\"5 Days\"", s.Last);
+			Assert.DoesNotContain("character_system/", s.Last);
 		}
 		else
 		{
 			Assert.Equal(Game.State.GameOver, s.Game.state);
 			Assert.Contains("There is not enough money left for another season.", s.Last);
+			s.Do("click OK");
+			Assert.Contains("\"New Game\"", s.Last);
 		}
 	}
 }
