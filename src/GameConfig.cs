@@ -65,9 +65,10 @@ public class GameConfig
 	public int maxToiletten = 10;
 	// Rent per toilet and day.
 	public int[] mieteToiletten = new int[] { 2000, 4000, 7500 };
-	// Visits per toilet until one breaks.
-	public int[] minAnzahlWCBesucheBisKaputt = new int[] { 10, 20, 35 };
-	public int[] maxAnzahlWCBesucheBisKaputt = new int[] { 20, 35, 50 };
+	// Visits per toilet in one day until they block, by toilet type. Only about one guest in four
+	// goes after a beer, so a day counts a few visits a toilet.
+	public int[] minAnzahlWCBesucheBisKaputt = new int[] { 2, 3, 4 };
+	public int[] maxAnzahlWCBesucheBisKaputt = new int[] { 4, 5, 6 };
 
 	//----- Personal -----
 
@@ -111,9 +112,10 @@ public class GameConfig
 	// Price of one litre.
 	public int bierVerkaufspreisMin = 500;
 	public int bierVerkaufspreisMax = 1500;
-	// Taps break after this many beers, by tent design.
-	public int[] minAnzahlBierlBisZapfanlageKaputt = new int[] { 80, 120, 160 };
-	public int[] maxAnzahlBierlBisZapfanlageKaputt = new int[] { 150, 200, 260 };
+	// Taps break after this many steins poured in one day, by tent design; a staffed snack stand
+	// pours about 15 to 30.
+	public int[] minAnzahlBierlBisZapfanlageKaputt = new int[] { 20, 26, 32 };
+	public int[] maxAnzahlBierlBisZapfanlageKaputt = new int[] { 30, 38, 46 };
 
 	public int DefaultVerkaufspreisBier()
 	{
@@ -130,9 +132,10 @@ public class GameConfig
 	public int maxHendlZukauf = 2500;
 	public int hendlVerkaufspreisMin = 500;
 	public int hendlVerkaufspreisMax = 2000;
-	// Grills break after this many chickens, by tent design.
-	public int[] minAnzahlHendlBisGrillKaputt = new int[] { 60, 90, 120 };
-	public int[] maxAnzahlHendlBisGrillKaputt = new int[] { 120, 160, 200 };
+	// Grills break after this many chickens grilled in one day, by tent design; a staffed snack
+	// stand grills about 5 to 12.
+	public int[] minAnzahlHendlBisGrillKaputt = new int[] { 8, 11, 14 };
+	public int[] maxAnzahlHendlBisGrillKaputt = new int[] { 12, 16, 20 };
 
 	public int DefaultVerkaufspreisHendl()
 	{

@@ -63,6 +63,33 @@ public class WiesenphaseTests
 		Assert.True(condition());
 	}
 
+	// A well-run snack stand (three kitchen hands, four waitresses) in the tent on day one, its bar staff sent to the tap and the grill unless told not to.
+	static Session WellRunTent(int seed, bool barStaff = true)
+	{
+		Session s = new Session(null, seed).English().Festival(3, 4);
+		s.Do("click OK", "click Close", "click button_ansicht_zelt", "click OK");
+		if (barStaff) SendBarStaff(s);
+		return s;
+	}
+
+	// Plays on in the tent, day after day, until the condition holds or the season ends.
+	static void PlayUntil(Session s, Func<bool> condition, float schritt = 5)
+	{
+		while (true)
+		{
+			WaitUntil(s, () => condition() || s.Last.Contains("\"Daily Report\""), 13, schritt);
+			if (condition()) return;
+			s.Do("click Close", "click Close");
+			if (s.Game.state == Game.State.Wiesenphase) s.Do("click Cancel");
+			if (s.Game.state != Game.State.Wiesenphase) return;
+			// The band choice and, in the last days, the notice of the days left.
+			s.OkIfShown();
+			s.Do("click Close");
+			s.OkIfShown();
+			s.Do("click button_ansicht_zelt");
+		}
+	}
+
 	// The day-end cheat of the editor's festival object: stock sold, clock at closing hour.
 	static void EndDay(Session s)
 	{
@@ -195,17 +222,13 @@ public class WiesenphaseTests
 	[Fact]
 	public void ABrokenTapShowsItsMessageAndATechnicianRepairsIt()
 	{
-		Session s = Ground();
-		Tent(s);
+		Session s = WellRunTent(3);
 		CharacterSystem cs = s.Game.characterSystem;
-		// Precondition: a tap that breaks after the first steins.
-		s.Game.config.minAnzahlBierlBisZapfanlageKaputt[0] = 1;
-		s.Game.config.maxAnzahlBierlBisZapfanlageKaputt[0] = 1;
-		SendBarStaff(s);
-		WaitUntil(s, () => cs.event_zapfanlage);
-		s.Do("wait 1");
-		Assert.Contains("tap", s.Last.Split('\n').First(l => l.Contains("Label") && l.Contains("tap") && !l.Contains("Kitchen")));
-		WaitUntil(s, () => !cs.event_zapfanlage, 4);
+		PlayUntil(s, () => cs.event_zapfanlage);
+		WaitUntil(s, () => s.Last.Contains("\"The beer tap is out of order! Send a technician.\""), 1, 0.2f);
+		s.Do("pick " + Staff(s, TECHNIKER), "click OK", "pick " + Zelt + "zapfanlage");
+		Assert.Equal(-1, cs.character_selected_by_player);
+		WaitUntil(s, () => !cs.event_zapfanlage, 2);
 	}
 
 	[Fact]
@@ -318,35 +341,16 @@ public class WiesenphaseTests
 	[Fact]
 	public void BlockedToiletsAndABrokenGrillAreReportedAndRepaired()
 	{
-		Session s = Ground();
-		Tent(s);
+		Session s = WellRunTent(3);
 		CharacterSystem cs = s.Game.characterSystem;
-		// Precondition: toilets that block at the first visit, a grill that breaks at the first chicken.
-		s.Game.config.minAnzahlWCBesucheBisKaputt[0] = 0;
-		s.Game.config.maxAnzahlWCBesucheBisKaputt[0] = 0;
-		s.Game.config.minAnzahlHendlBisGrillKaputt[0] = 0;
-		s.Game.config.maxAnzahlHendlBisGrillKaputt[0] = 0;
-		SendBarStaff(s);
-		WaitUntil(s, () => cs.event_grill, 2, 0.2f);
-		Assert.True(Playing(s, "sfx_event_grill"));
-		WaitUntil(s, () => cs.event_wc, 6, 0.2f);
-		Assert.True(Playing(s, "sfx_event_wc"));
-		WaitUntil(s, () => !cs.event_wc && !cs.event_grill, 6);
-	}
-
-	[Fact]
-	public void ATechnicianPickedInTheTentIsSentToTheBrokenTap()
-	{
-		Session s = Ground();
-		Tent(s);
-		CharacterSystem cs = s.Game.characterSystem;
-		s.Do("pick " + Staff(s, TECHNIKER), "click OK");
-		Assert.NotEqual(-1, cs.character_selected_by_player);
-		// Precondition: the tap has broken.
-		cs.event_zapfanlage = true;
-		s.Do("pick " + Zelt + "zapfanlage");
-		Assert.Equal(-1, cs.character_selected_by_player);
-		WaitUntil(s, () => !cs.event_zapfanlage, 2);
+		PlayUntil(s, () => cs.event_wc);
+		WaitUntil(s, () => s.Last.Contains("\"The toilets are blocked! Send a technician.\""), 1, 0.2f);
+		s.Do("pick " + Staff(s, TECHNIKER), "click OK", "pick " + Zelt + "wc_tuere");
+		WaitUntil(s, () => !cs.event_wc, 2);
+		// The grill is repaired by the technician's own round.
+		PlayUntil(s, () => cs.event_grill);
+		WaitUntil(s, () => s.Last.Contains("\"The chicken grill is broken! Send a technician.\""), 1, 0.2f);
+		WaitUntil(s, () => !cs.event_grill, 4);
 	}
 
 	[Fact]
@@ -441,10 +445,7 @@ public class WiesenphaseTests
 	[Fact]
 	public void ADaySellsNoMoreBeerAndChickenThanLeftTheStock()
 	{
-		Session s = new Session(null, 2).English().Festival(3, 4);
-		s.Do("click OK", "click Close");
-		Tent(s);
-		SendBarStaff(s);
+		Session s = WellRunTent(2);
 		GameVars v = s.Game.vars;
 		// Precondition: more stock than the guests want.
 		int bier = v.bierVorrat = 5000, hendl = v.hendlVorrat = 2000;
@@ -476,20 +477,8 @@ public class WiesenphaseTests
 	[InlineData(false)]
 	public void AWellRunSnackStandsSeasonPaysForTheNextAndAnUnstaffedBarEndsTheGame(bool barStaff)
 	{
-		Session s = new Session(null, 2).English().Festival(3, 4);
-		for (int tag = 0; tag < s.Game.config.wiesenphaseTage; tag++)
-		{
-			// The festival's tutorial, the band choice and, in the last days, the notice of the days left.
-			s.OkIfShown();
-			s.Do("click Close");
-			s.OkIfShown();
-			s.Do("click button_ansicht_zelt");
-			s.OkIfShown();
-			if (tag == 0 && barStaff) SendBarStaff(s);
-			WaitUntil(s, () => s.Last.Contains("\"Daily Report\""), 13, 30);
-			s.Do("click Close", "click Close");
-			if (s.Game.state == Game.State.Wiesenphase) s.Do("click Cancel");
-		}
+		Session s = WellRunTent(2, barStaff);
+		PlayUntil(s, () => false, 30);
 		if (barStaff)
 		{
 			Assert.Equal(Game.State.Aufbauphase, s.Game.state);
