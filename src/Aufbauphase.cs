@@ -177,9 +177,9 @@ public class Aufbauphase : MonoBehaviour
 	/// </summary>
 	public void StartNewDay ()
 	{
-		game.vars.ResetNewDayAufbauphase (game);
 		if (VerbleibendeTage () > 0)
 		{
+			game.vars.ResetNewDayAufbauphase (game);
 			game.sky.timeMinutes = 0;
 			game.sky.timeHour = game.config.aufbauphaseStundeMin;
 			game.sky.timeSpeed = 0f;
@@ -599,6 +599,7 @@ public class Aufbauphase : MonoBehaviour
 			UpdateRides ();
 			if (dayChanged)
 			{
+				dayChanged = false;
 				game.vars.zeitTag++;
 				StartNewDay ();
 			}
@@ -1869,6 +1870,7 @@ public class Aufbauphase : MonoBehaviour
 							if (game.vars.stellplatzIndex != -1)
 							{
 								zeltStellplatz.besitzer = index + 1;
+								zeltStellplatz.zeltDesign = konkurrent.zeltDesign;
 								konkurrent.stellplatz = stellplatzIndex;
 								game.PlaySfx (game.sfxPlopp);
 								festplatz.SetZelt (stellplatzIndex);
@@ -2202,6 +2204,8 @@ public class Aufbauphase : MonoBehaviour
 					if (stellplatz.zeltTyp == game.vars.zeltTyp || (game.vars.zeltTyp == Game.ZeltTyp.Riesig && stellplatz.zeltTyp == Game.ZeltTyp.Gross))
 					{
 						stellplatz.besitzer = 0;
+						stellplatz.zeltTyp = game.vars.zeltTyp;
+						stellplatz.zeltDesign = (int) game.vars.zeltDesign;
 						game.PlaySfx (game.sfxPlopp);
 						festplatz.SetZelt (i);
 						game.vars.stellplatzIndex = i;

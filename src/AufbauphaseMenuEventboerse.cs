@@ -157,11 +157,8 @@ public class AufbauphaseMenuEventboerse : MonoBehaviour
 				game.vars.eventboerseGebote[itemOrder].state = 1;
 				game.vars.eventboerseGebote[itemOrder].gebot += game.config.eventboerseErhoehungMin;
 
-				// Uses status from before the click. A first bid, from state 0, leaves the bid's
-				// time unchanged.
-				if (status != 0) {
-					game.vars.eventboerseGebote[itemOrder].time = Random.Range(game.config.eventboerseGebotZeitMin, game.config.eventboerseGebotZeitMax);
-				}
+				// Every bid, the first one too, gives the rivals a fresh delay before they answer.
+				game.vars.eventboerseGebote[itemOrder].time = Random.Range(game.config.eventboerseGebotZeitMin, game.config.eventboerseGebotZeitMax);
 			}
 		}
 

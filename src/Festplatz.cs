@@ -605,9 +605,9 @@ public class Festplatz : MonoBehaviour
             }
 
             // Copied every frame, not only while animating, so the plot transform stays the one
-            // source of position, rotation and scale.
+            // source of position, rotation and scale; the tent keeps SetZelt's quarter turn.
             zelte[i].transform.localPosition = zeltStellplatz.transform.localPosition;
-            zelte[i].transform.localRotation = zeltStellplatz.transform.localRotation;
+            zelte[i].transform.localRotation = zeltStellplatz.transform.localRotation * Quaternion.AngleAxis(90, Vector3.up);
             zelte[i].transform.localScale = zeltStellplatz.transform.localScale;
         }
 

@@ -126,9 +126,9 @@ public class FestplatzNavigation : MonoBehaviour
         game.vars.cameraPosition.z = pos.z;
         game.vars.cameraAngleY = angleY;
         if (game.state == Game.State.Wiesenphase)
-            game.vars.cameraAngleX = CAM_X_ANGLE_MIN_HEIGHT_AUFBAU;
-        else
             game.vars.cameraAngleX = CAM_X_ANGLE_MIN_HEIGHT_WIESEN;
+        else
+            game.vars.cameraAngleX = CAM_X_ANGLE_MIN_HEIGHT_AUFBAU;
 
         ApplyCameraSettings();
     }

@@ -76,6 +76,10 @@ public class AufbauphaseTests
 		// The pitch's marker has given way to the player's tent.
 		Assert.NotNull(GameObject.Find("game/festplatz/zelt_01"));
 		Assert.Null(GameObject.Find("game/festplatz/zelt_01/markierung"));
+		// The tent stands a quarter turn from its pitch, also in the frames after.
+		s.Do("wait 1");
+		Vector3 zelt = GameObject.Find("game/festplatz/zelt_01").transform.forward;
+		Assert.True((zelt - s.Game.vars.stellplaetzeZelte[0].transform.right).magnitude < 0.01f);
 		Assert.Contains("button_aufbau_zelt_disabled", s.Last);
 	}
 
@@ -133,7 +137,11 @@ public class AufbauphaseTests
 		Session s = NewGame();
 		s.Do("click button_aufbau_eventboerse", "click OK");
 		int mayor = s.Game.vars.eventboerseOrder[1];
-		s.Do("click 12", "click 12");
+		// The first bid, like a raise, gives the rivals a fresh delay, even when theirs was running out.
+		s.Game.vars.eventboerseGebote[mayor].time = 0f;
+		s.Do("click 12");
+		Assert.True(s.Game.vars.eventboerseGebote[mayor].time >= s.Game.config.eventboerseGebotZeitMin);
+		s.Do("click 12");
 		Assert.Equal(1, s.Game.vars.eventboerseGebote[mayor].state);
 		Assert.Equal("Highest bid:", GuiLog.Controls[10].Text);
 		Assert.Equal("1,000.00 €", GuiLog.Controls[11].Text);
@@ -154,6 +162,11 @@ public class AufbauphaseTests
 		Assert.Contains(s.Game.vars.konkurrenten, k => k.stellplatz != -1);
 		Assert.DoesNotContain(s.Game.vars.konkurrenten, k => k.stellplatz != -1 && s.Last.Contains("zelt_" + (k.stellplatz + 1).ToString("00") + "/markierung"));
 		Assert.Contains(s.Game.vars.stellplaetzeRides, r => r.rideSpawned);
+		// After the last evening the clock stands at the last hour and no further day is counted.
+		s.Game.vars.zeitTag = s.Game.config.aufbauphaseTage - 1;
+		s.Do("wait 240");
+		Assert.Contains("\"20 : 00 h\"", s.Last);
+		Assert.Equal(s.Game.config.aufbauphaseTage, s.Game.vars.zeitTag);
 	}
 
 	[Fact]
