@@ -1811,6 +1811,7 @@ public class Wiesenphase : MonoBehaviour {
 		einnahmen = this.game.vars.bierVerkaufspreis * mengeAlt;
 		
 		this.game.vars.vermoegen += einnahmen;
+		this.game.vars.bierVorrat = 0;
 
 		this.game.vars.statsBier += mengeAlt;
 		this.game.vars.statsUmsatzProTag += einnahmen;
@@ -1826,6 +1827,7 @@ public class Wiesenphase : MonoBehaviour {
 		einnahmen = this.game.vars.hendlVerkaufspreis * mengeAlt;
 		
 		this.game.vars.vermoegen += einnahmen;
+		this.game.vars.hendlVorrat = 0;
 
 		this.game.vars.statsHendl += mengeAlt;
 		this.game.vars.statsUmsatzProTag += einnahmen;

@@ -98,6 +98,8 @@ public class WiesenphaseMenuBandAuswahl : MonoBehaviour
 			case WiesenphaseMenuBandAuswahl.State.Main:
 			if (Input.GetKeyDown(KeyCode.Escape))
 			{
+				this.game.vars.bandNum = -1;
+				this.game.vars.bandQualitaet = -1;
 				Game.SetGUIEnabled(true);
 				this.state = WiesenphaseMenuBandAuswahl.State.Closed;
 			}
@@ -174,11 +176,11 @@ public class WiesenphaseMenuBandAuswahl : MonoBehaviour
 			}
 			else 
 			{	
-				// Disabling GUI only around this call draws the unaffordable button inert without
-				// also disabling the rest of the row.
+				// Disabling GUI only around this call draws the unaffordable button inert; afterwards
+				// GUI goes back to what the state set above, so the tutorial keeps the list disabled.
 				Game.SetGUIEnabled(false);
 				GUI.Button(new Rect( 1130, rect.y + 120, 200, 60), this.game.GetText("ID_BUCHEN"), this.styleButtonDisabled );
-				Game.SetGUIEnabled(true);
+				Game.SetGUIEnabled(this.state != WiesenphaseMenuBandAuswahl.State.Tutorial);
 			}
 		}
 		GUI.EndScrollView();

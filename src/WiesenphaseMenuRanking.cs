@@ -110,8 +110,8 @@ public class WiesenphaseMenuRanking : MonoBehaviour {
 	{
 		scrollPos = Vector2.zero;
 
-		// Slot 0 is always the player; rival slots use their konkurrenten index as entry index, so
-		// konkurrenten[0] is never listed.
+		// Slot 0 is always the player; entry index i stands for konkurrenten[i-1], so the 31 rival
+		// slots list konkurrenten[0] to [30].
 		rangliste[0].index = 0;
 		rangliste[0].name = game.vars.spielerName;
 		rangliste[0].geld = game.vars.statsUmsatzGesamt;
@@ -119,9 +119,9 @@ public class WiesenphaseMenuRanking : MonoBehaviour {
 		for (int i = 1; i < NUM_ENTRIES; i++)
 		{
 			rangliste[i].index = i;
-			// Needs game.vars.konkurrenten to hold at least NUM_ENTRIES items, or this throws.
-			rangliste[i].name = game.config.namenKonkurrenten[game.vars.konkurrenten[i].name];
-			rangliste[i].geld = game.vars.konkurrenten[i].gesamtUmsatz;
+			// Needs game.vars.konkurrenten to hold at least NUM_ENTRIES-1 items, or this throws.
+			rangliste[i].name = game.config.namenKonkurrenten[game.vars.konkurrenten[i-1].name];
+			rangliste[i].geld = game.vars.konkurrenten[i-1].gesamtUmsatz;
 			rangliste[i].spieler = false;
 		}
 		// Sorting reorders the entries, so index and spieler are what tie each row back to its

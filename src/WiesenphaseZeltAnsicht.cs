@@ -157,13 +157,13 @@ public class WiesenphaseZeltAnsicht : MonoBehaviour {
 		// UpdateCameraPos sets the new rotation.
 		if(moveInWorldSpace)
 		{
-			camRight.x = 0.0f;
+			camRight.x = -0.7071f;
 			camRight.y = 0.0f;
-			camRight.z = 1.0f;
+			camRight.z = 0.7071f;
 			
-			camForward.x = -1.0f;
+			camForward.x = -0.7071f;
 			camForward.y = 0.0f;
-			camForward.z = 0.0f;
+			camForward.z = -0.7071f;
 		}
 		else
 		{

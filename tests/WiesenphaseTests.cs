@@ -120,6 +120,17 @@ public class WiesenphaseTests
 	}
 
 	[Fact]
+	public void TheBandChoicesTutorialKeepsTheListInertAlsoBelowABandTooDear()
+	{
+		// Four waitresses and three kitchen hands leave too little for the dearer bands.
+		Session s = new Session(null, 1).English().Festival(3, 4);
+		Assert.Contains("(red)", s.Last);
+		Assert.DoesNotContain(GuiLog.Controls, c => c.Kind == "Button" && c.Enabled && c.Text != "OK");
+		s.Do("click OK", "click Close");
+		Assert.Contains("<button_ansicht_zelt>", s.Last);
+	}
+
+	[Fact]
 	public void ClosingTheBandChoiceWithoutABandOpensTheGround()
 	{
 		Session s = Ground();
@@ -181,6 +192,24 @@ public class WiesenphaseTests
 		s.Do("click OK", "click button_ansicht_platz", "wait 0.2");
 		Assert.Equal(Wiesenphase.State.Main, s.Game.wiesenphase.state);
 		Assert.Contains("character_system/", s.Last);
+	}
+
+	[Fact]
+	public void TheArrowKeysPanTheTentViewAlongTheScreensAxes()
+	{
+		Session s = Ground();
+		Tent(s);
+		Transform cam = s.Game.wiesenphase.zeltAnsicht.mainCamera.transform;
+		// The first press brings the camera inside the snack stand's limits.
+		s.Do("key UpArrow");
+		foreach ((string key, Vector3 achse) in new[] { ("UpArrow", cam.forward), ("LeftArrow", -cam.right) })
+		{
+			Vector3 vorher = cam.position;
+			s.Do("key " + key);
+			float dx = cam.position.x - vorher.x, dz = cam.position.z - vorher.z;
+			Assert.True(dx * achse.x + dz * achse.z > 0, key);
+			Assert.Equal(0, dx * achse.z - dz * achse.x, 3);
+		}
 	}
 
 	[Fact]
@@ -460,8 +489,8 @@ public class WiesenphaseTests
 	{
 		Session s = Ground();
 		GameVars v = s.Game.vars;
-		// konkurrenten[0] is never ranked.
-		int platz = Array.FindIndex(v.stellplaetzeZelte, p => p.besitzer > 1);
+		// The first rival's pitch (besitzer 1 is konkurrenten[0]).
+		int platz = Array.FindIndex(v.stellplaetzeZelte, p => p.besitzer == 1);
 		Game.Konkurrent k = v.konkurrenten[v.stellplaetzeZelte[platz].besitzer - 1];
 		string name = s.Game.config.namenKonkurrenten[k.name];
 		Assert.Contains("text_zelt_" + (platz + 1).ToString("00") + " \"" + name + "\"", s.Last);
