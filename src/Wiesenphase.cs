@@ -133,8 +133,8 @@ public class Wiesenphase : MonoBehaviour {
 
 	public void DrawAnzeigeTage() {
 
-		// Shows twice the remaining day count; the singular label is only chosen for a value of 1,
-		// which this doubled count cannot reach.
+		// Shows twice the remaining day count, as each day here is two festival days (GameConfig,
+		// the event planner's "01/02" rows), so the singular label is never reached.
 		int days = VerbleibendeTage()*2;
 
 		if(days == 1)
@@ -1624,8 +1624,8 @@ public class Wiesenphase : MonoBehaviour {
 
 	private void TriggerPromiAuftritt() {
 
-		// Unlike the band check this needs promiNum above zero, so a promiNum of 0 never starts a
-		// show.
+		// Unlike the band check this needs promiNum above zero; event 0 is the Fassanstich, which
+		// Aufbauphase.PrepareEventplaner never puts in the calendar, so it is never a show.
 		if(this.game.vars.promiNum > 0) {
 			
 			if(!this.game.vars.promiAuftritt && !this.game.vars.promiAuftrittDone) {
