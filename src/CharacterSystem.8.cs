@@ -656,9 +656,7 @@ public partial class CharacterSystem : MonoBehaviour
 					// bonus positiver ladeneffekt
 					if (zeltlautstaerke >= 0.5f)
 					{
-						// Unlike the other terms this is not scaled by Time.deltaTime, so the gain
-						// per second grows with frame rate.
-						besucher_stimmung[loop_counter] += tmpsound * (0.5f + zeltlautstaerke) * STIMMUNG_HEBEN_MUSIK;
+						besucher_stimmung[loop_counter] += Time.deltaTime * tmpsound * (0.5f + zeltlautstaerke) * STIMMUNG_HEBEN_MUSIK;
 					}
 				}
 				else if (gesamtstimmung_im_zelt >= 0.6f)
@@ -670,7 +668,7 @@ public partial class CharacterSystem : MonoBehaviour
 					// malus negativer ladeneffekt
 					if (zeltlautstaerke >= 0.75f)
 					{
-						besucher_stimmung[loop_counter] -= tmpsound * (0.25f + zeltlautstaerke) * STIMMUNG_SENKEN_MUSIK;
+						besucher_stimmung[loop_counter] -= Time.deltaTime * tmpsound * (0.25f + zeltlautstaerke) * STIMMUNG_SENKEN_MUSIK;
 					}
 				}
 				

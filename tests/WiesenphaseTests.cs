@@ -404,6 +404,26 @@ public class WiesenphaseTests
 		WaitUntil(s, () => !cs.event_soundsystem, 4);
 	}
 
+	// Loud music moves the guests' mood by the second: once the snack stand's 16 seats' worth of
+	// guests are in, a second at full volume lifts a dull tent and tires a lively one by about a
+	// hundredth.
+	[Fact]
+	public void LoudMusicMovesTheGuestsMoodBySecondsNotByFrames()
+	{
+		Session s = Ground();
+		Tent(s);
+		CharacterSystem cs = s.Game.characterSystem;
+		WaitUntil(s, () => cs.besucher_im_zelt >= 16);
+		s.Game.vars.zeltLautstaerke = s.Game.config.zeltLautstaerkeMax;
+		var stimmung = (float[])typeof(CharacterSystem).GetField("besucher_stimmung", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(cs);
+		Array.Fill(stimmung, 0f);
+		s.Do("wait 1");
+		Assert.InRange(cs.durchschnittsstimmung_spielerzelt, 0f, 0.05f);
+		Array.Fill(stimmung, 0.8f);
+		s.Do("wait 1");
+		Assert.InRange(cs.durchschnittsstimmung_spielerzelt, 0.7f, 1f);
+	}
+
 	[Fact]
 	public void AStaffMembersBreakFollowsTheGradeOfTheirOwnKind()
 	{
