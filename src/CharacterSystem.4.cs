@@ -162,9 +162,15 @@ public partial class CharacterSystem : MonoBehaviour {
             return;
         }
 
-        // The return value is ignored here. A fresh path is expected to hold at least one
-        // waypoint.
-        personal_create_way_to_next_waypoint(chr);
+        // A fresh path holds at least one waypoint. When the staff member already stands on its
+        // only one, that stays the current waypoint and the spot becomes the destination, so the
+        // next step counts as arrived instead of reading before the path.
+        if ((personal_create_way_to_next_waypoint(chr) == -1))
+        {
+            personal_path_index[chr] = 0;
+            personal_xdestpos[chr] = personal_xpos[chr];
+            personal_zdestpos[chr] = personal_zpos[chr];
+        }
         return;
     }
 
