@@ -48,7 +48,7 @@ public partial class CharacterSystem : MonoBehaviour {
 					{
 	                    personal_pausenzeit[chr] = UnityEngine.Random.Range(PAUSENZEIT_GROSS_MIN_BEDIENUNG_MITTEL,PAUSENZEIT_GROSS_MAX_BEDIENUNG_MITTEL);
 					}else{
-	                    personal_pausenzeit[chr] = UnityEngine.Random.Range(PAUSENZEIT_KLEIN_MIN_BEDIENUNG_SCHLECHT,PAUSENZEIT_GROSS_MAX_BEDIENUNG_SCHLECHT);
+	                    personal_pausenzeit[chr] = UnityEngine.Random.Range(PAUSENZEIT_GROSS_MIN_BEDIENUNG_SCHLECHT,PAUSENZEIT_GROSS_MAX_BEDIENUNG_SCHLECHT);
 					}
 				}else{
 					if(game.vars.bedienungTyp == Game.PersonalTyp.Gut)
@@ -72,7 +72,7 @@ public partial class CharacterSystem : MonoBehaviour {
 					{
 	                    personal_pausenzeit[chr] = UnityEngine.Random.Range(PAUSENZEIT_GROSS_MIN_PUTZFRAU_MITTEL,PAUSENZEIT_GROSS_MAX_PUTZFRAU_MITTEL);
 					}else{
-	                    personal_pausenzeit[chr] = UnityEngine.Random.Range(PAUSENZEIT_KLEIN_MIN_PUTZFRAU_SCHLECHT,PAUSENZEIT_GROSS_MAX_PUTZFRAU_SCHLECHT);
+	                    personal_pausenzeit[chr] = UnityEngine.Random.Range(PAUSENZEIT_GROSS_MIN_PUTZFRAU_SCHLECHT,PAUSENZEIT_GROSS_MAX_PUTZFRAU_SCHLECHT);
 					}
 				}else{
 					if(game.vars.reinigungTyp == Game.PersonalTyp.Gut)
@@ -96,7 +96,7 @@ public partial class CharacterSystem : MonoBehaviour {
 					{
 	                    personal_pausenzeit[chr] = UnityEngine.Random.Range(PAUSENZEIT_GROSS_MIN_SECURITY_MITTEL,PAUSENZEIT_GROSS_MAX_SECURITY_MITTEL);
 					}else{
-	                    personal_pausenzeit[chr] = UnityEngine.Random.Range(PAUSENZEIT_KLEIN_MIN_SECURITY_SCHLECHT,PAUSENZEIT_GROSS_MAX_SECURITY_SCHLECHT);
+	                    personal_pausenzeit[chr] = UnityEngine.Random.Range(PAUSENZEIT_GROSS_MIN_SECURITY_SCHLECHT,PAUSENZEIT_GROSS_MAX_SECURITY_SCHLECHT);
 					}
 				}else{
 					if(game.vars.securityTyp == Game.PersonalTyp.Gut)
@@ -120,7 +120,7 @@ public partial class CharacterSystem : MonoBehaviour {
 					{
 	                    personal_pausenzeit[chr] = UnityEngine.Random.Range(PAUSENZEIT_GROSS_MIN_TECHNIKER_MITTEL,PAUSENZEIT_GROSS_MAX_TECHNIKER_MITTEL);
 					}else{
-	                    personal_pausenzeit[chr] = UnityEngine.Random.Range(PAUSENZEIT_KLEIN_MIN_TECHNIKER_SCHLECHT,PAUSENZEIT_GROSS_MAX_TECHNIKER_SCHLECHT);
+	                    personal_pausenzeit[chr] = UnityEngine.Random.Range(PAUSENZEIT_GROSS_MIN_TECHNIKER_SCHLECHT,PAUSENZEIT_GROSS_MAX_TECHNIKER_SCHLECHT);
 					}
 				}else{
 					if(game.vars.technikerTyp == Game.PersonalTyp.Gut)

@@ -453,9 +453,9 @@ public partial class CharacterSystem : MonoBehaviour
           besucher_bestellt[a] = 0;
           float bedienung_zeit_faktor = 1.0f;
           if (game.vars.bedienungDirndl == Game.DirndlTyp.Gut) {
-            bedienung_zeit_faktor = 1.5f; }
-          else if (game.vars.bedienungDirndl == Game.DirndlTyp.Mittel) {
             bedienung_zeit_faktor = 2.0f; }
+          else if (game.vars.bedienungDirndl == Game.DirndlTyp.Mittel) {
+            bedienung_zeit_faktor = 1.5f; }
           besucher_counter1[a] = Random.Range(MIN_ZEIT_BESTELLUNG_AUFGEBEN/bedienung_zeit_faktor, MAX_ZEIT_BESTELLUNG_AUFGEBEN/bedienung_zeit_faktor);
         } else if (besucher_mode[a] == 11) {
           // guest has to wait to be serviced, he's in sitting mode now
@@ -661,9 +661,9 @@ public partial class CharacterSystem : MonoBehaviour
               besucher_bestellt[a] = 0;
               float bedienung_zeit_faktor = 1.0f;
               if (game.vars.bedienungDirndl == Game.DirndlTyp.Gut) {
-                bedienung_zeit_faktor = 1.5f; }
-              else if (game.vars.bedienungDirndl == Game.DirndlTyp.Mittel) {
                 bedienung_zeit_faktor = 2.0f; }
+              else if (game.vars.bedienungDirndl == Game.DirndlTyp.Mittel) {
+                bedienung_zeit_faktor = 1.5f; }
               // The next order is delayed by DELAY_BIS_NAECHSTE_BESTELLUNG on top of the normal
               // waiting range.
               besucher_counter1[a] = Random.Range((MIN_ZEIT_BESTELLUNG_AUFGEBEN*DELAY_BIS_NAECHSTE_BESTELLUNG)/bedienung_zeit_faktor, (MAX_ZEIT_BESTELLUNG_AUFGEBEN*DELAY_BIS_NAECHSTE_BESTELLUNG)/bedienung_zeit_faktor);
@@ -707,9 +707,9 @@ public partial class CharacterSystem : MonoBehaviour
               besucher_bestellt[a] = 0;
               float bedienung_zeit_faktor = 1.0f;
               if (game.vars.bedienungDirndl == Game.DirndlTyp.Gut) {
-                bedienung_zeit_faktor = 1.5f; }
-              else if (game.vars.bedienungDirndl == Game.DirndlTyp.Mittel) {
                 bedienung_zeit_faktor = 2.0f; }
+              else if (game.vars.bedienungDirndl == Game.DirndlTyp.Mittel) {
+                bedienung_zeit_faktor = 1.5f; }
               besucher_counter1[a] = Random.Range((MIN_ZEIT_BESTELLUNG_AUFGEBEN*DELAY_BIS_NAECHSTE_BESTELLUNG)/bedienung_zeit_faktor, (MAX_ZEIT_BESTELLUNG_AUFGEBEN*DELAY_BIS_NAECHSTE_BESTELLUNG)/bedienung_zeit_faktor);
             } else {
               // mood too low: leaves

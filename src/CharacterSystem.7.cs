@@ -300,9 +300,7 @@ public partial class CharacterSystem : MonoBehaviour {
 				ggg=2;
 			}
 			
-			// Both conditions must hold, so a repair always takes at least 3 seconds: ggg is 1 to
-			// 3 and never exceeds 3, and the skill level changes nothing here.
-			if(personal_counter1[chr]>=ggg && personal_counter1[chr] >= 3f)
+			if(personal_counter1[chr]>=ggg)
 			{
 				personal_start_animation(chr, 0);
 				personal_yrot[chr] = 0;

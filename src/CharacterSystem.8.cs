@@ -245,7 +245,10 @@ public partial class CharacterSystem : MonoBehaviour
 					{
 						dreckfleck_icon[loop_counter] = icon_create ((int)ICON_TYPE.DRECKIG, dreckfleck_object[loop_counter].transform.localPosition.x, 3f, dreckfleck_object[loop_counter].transform.localPosition.z);
 						
-						anzahl_schmutzige_tische++;
+						if (dreckfleck_icon[loop_counter] != -1)
+						{
+							anzahl_schmutzige_tische++;
+						}
 					}
 				}
 				
@@ -262,7 +265,10 @@ public partial class CharacterSystem : MonoBehaviour
 					{
 						dreckfleck_icon[loop_counter] = icon_create ((int)ICON_TYPE.DRECKIG, dreckfleck_object[loop_counter].transform.localPosition.x, 3f, dreckfleck_object[loop_counter].transform.localPosition.z);
 						
-						anzahl_schmutzige_tische++;
+						if (dreckfleck_icon[loop_counter] != -1)
+						{
+							anzahl_schmutzige_tische++;
+						}
 					}
 				}
 				
@@ -279,7 +285,10 @@ public partial class CharacterSystem : MonoBehaviour
 					{
 						dreckfleck_icon[loop_counter] = icon_create ((int)ICON_TYPE.DRECKIG, dreckfleck_object[loop_counter].transform.localPosition.x, 3f, dreckfleck_object[loop_counter].transform.localPosition.z);
 						
-						anzahl_schmutzige_tische++;
+						if (dreckfleck_icon[loop_counter] != -1)
+						{
+							anzahl_schmutzige_tische++;
+						}
 					}
 				}
 				
@@ -298,7 +307,10 @@ public partial class CharacterSystem : MonoBehaviour
 						// layouts.
 						dreckfleck_icon[loop_counter] = icon_create ((int)ICON_TYPE.DRECKIG, dreckfleck_object[loop_counter].transform.localPosition.x, 1.5f, dreckfleck_object[loop_counter].transform.localPosition.z);
 						
-						anzahl_schmutzige_tische++;
+						if (dreckfleck_icon[loop_counter] != -1)
+						{
+							anzahl_schmutzige_tische++;
+						}
 					}
 				}
 				
