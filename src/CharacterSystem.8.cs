@@ -245,7 +245,10 @@ public partial class CharacterSystem : MonoBehaviour
 					{
 						dreckfleck_icon[loop_counter] = icon_create ((int)ICON_TYPE.DRECKIG, dreckfleck_object[loop_counter].transform.localPosition.x, 3f, dreckfleck_object[loop_counter].transform.localPosition.z);
 						
-						anzahl_schmutzige_tische++;
+						if (dreckfleck_icon[loop_counter] != -1)
+						{
+							anzahl_schmutzige_tische++;
+						}
 					}
 				}
 				
@@ -262,7 +265,10 @@ public partial class CharacterSystem : MonoBehaviour
 					{
 						dreckfleck_icon[loop_counter] = icon_create ((int)ICON_TYPE.DRECKIG, dreckfleck_object[loop_counter].transform.localPosition.x, 3f, dreckfleck_object[loop_counter].transform.localPosition.z);
 						
-						anzahl_schmutzige_tische++;
+						if (dreckfleck_icon[loop_counter] != -1)
+						{
+							anzahl_schmutzige_tische++;
+						}
 					}
 				}
 				
@@ -279,7 +285,10 @@ public partial class CharacterSystem : MonoBehaviour
 					{
 						dreckfleck_icon[loop_counter] = icon_create ((int)ICON_TYPE.DRECKIG, dreckfleck_object[loop_counter].transform.localPosition.x, 3f, dreckfleck_object[loop_counter].transform.localPosition.z);
 						
-						anzahl_schmutzige_tische++;
+						if (dreckfleck_icon[loop_counter] != -1)
+						{
+							anzahl_schmutzige_tische++;
+						}
 					}
 				}
 				
@@ -298,7 +307,10 @@ public partial class CharacterSystem : MonoBehaviour
 						// layouts.
 						dreckfleck_icon[loop_counter] = icon_create ((int)ICON_TYPE.DRECKIG, dreckfleck_object[loop_counter].transform.localPosition.x, 1.5f, dreckfleck_object[loop_counter].transform.localPosition.z);
 						
-						anzahl_schmutzige_tische++;
+						if (dreckfleck_icon[loop_counter] != -1)
+						{
+							anzahl_schmutzige_tische++;
+						}
 					}
 				}
 				
@@ -656,9 +668,7 @@ public partial class CharacterSystem : MonoBehaviour
 					// bonus positiver ladeneffekt
 					if (zeltlautstaerke >= 0.5f)
 					{
-						// Unlike the other terms this is not scaled by Time.deltaTime, so the gain
-						// per second grows with frame rate.
-						besucher_stimmung[loop_counter] += tmpsound * (0.5f + zeltlautstaerke) * STIMMUNG_HEBEN_MUSIK;
+						besucher_stimmung[loop_counter] += Time.deltaTime * tmpsound * (0.5f + zeltlautstaerke) * STIMMUNG_HEBEN_MUSIK;
 					}
 				}
 				else if (gesamtstimmung_im_zelt >= 0.6f)
@@ -670,7 +680,7 @@ public partial class CharacterSystem : MonoBehaviour
 					// malus negativer ladeneffekt
 					if (zeltlautstaerke >= 0.75f)
 					{
-						besucher_stimmung[loop_counter] -= tmpsound * (0.25f + zeltlautstaerke) * STIMMUNG_SENKEN_MUSIK;
+						besucher_stimmung[loop_counter] -= Time.deltaTime * tmpsound * (0.25f + zeltlautstaerke) * STIMMUNG_SENKEN_MUSIK;
 					}
 				}
 				
