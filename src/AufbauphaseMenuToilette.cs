@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 public class AufbauphaseMenuToilette : MonoBehaviour
@@ -258,8 +257,8 @@ public class AufbauphaseMenuToilette : MonoBehaviour
 		// Angles come from the enum's integer value times rotationStep, so the enum order must
 		// match the carousel slot order. LerpAngle takes the short way, so wrapping from Primitiv
 		// to Komfort turns one step back rather than two forward.
-		rotationAngle1 = (float)typCurr * rotationStep;
-		rotationAngle2 = (float)typNext * rotationStep;
+		rotationAngle1 = (int)typCurr * rotationStep;
+		rotationAngle2 = (int)typNext * rotationStep;
 	}
 
 	private void SelectNext()
@@ -277,8 +276,8 @@ public class AufbauphaseMenuToilette : MonoBehaviour
 			break;
 		}
 		rotationTime = 0f;
-		rotationAngle1 = (float)typCurr * rotationStep;
-		rotationAngle2 = (float)typNext * rotationStep;
+		rotationAngle1 = (int)typCurr * rotationStep;
+		rotationAngle2 = (int)typNext * rotationStep;
 	}
 
 	private void UpdateInfoBox()
@@ -311,17 +310,17 @@ public class AufbauphaseMenuToilette : MonoBehaviour
 		rotationTime = 0f;
 		// One slot per item. With three items the step is 120 degrees, so Standard (value 1) sits
 		// at 120. Zero items would divide by zero.
-		rotationStep = 360f / (float)carrouselItems.Length;
-		rotationAngle1 = (float)typCurr * rotationStep;
-		rotationAngle2 = (float)typCurr * rotationStep;
+		rotationStep = 360f / carrouselItems.Length;
+		rotationAngle1 = (int)typCurr * rotationStep;
+		rotationAngle2 = (int)typCurr * rotationStep;
 		carrousel.rotation = Quaternion.AngleAxis(rotationAngle1, Vector3.up);
 		for (int i = 0; i < carrouselItems.Length; i++)
 		{
-			float num = (float)i * rotationStep * ((float)Math.PI / 180f);
+			float num = i * rotationStep * Mathf.Deg2Rad;
 			Vector3 position = carrouselItems[i].position;
 			// Item i goes on a circle of carrouselRadius, i steps around the y axis. Slot 0 sits
 			// at +z.
-			position.x = 0f - Mathf.Sin(num) * carrouselRadius;
+			position.x = -Mathf.Sin(num) * carrouselRadius;
 			position.z = Mathf.Cos(num) * carrouselRadius;
 			position.y = 0f;
 			carrouselItems[i].localPosition = position;
