@@ -121,8 +121,8 @@ public class AufbauphaseMenuToilette : MonoBehaviour
 			// equality check below does end the cycle. A speed of zero or less would keep the
 			// carousel in Cycle forever.
 			float t = Mathf.Clamp01(rotationTime * carrouselSpeed);
-			float y = Mathf.LerpAngle(rotationAngle1, rotationAngle2, t);
-			carrousel.rotation = Quaternion.AngleAxis(y, Vector3.up);
+			float angle = Mathf.LerpAngle(rotationAngle1, rotationAngle2, t);
+			carrousel.rotation = Quaternion.AngleAxis(angle, Vector3.up);
 			if (t == 1f)
 			{
 				// typCurr only changes once the turn is done, so the info box and Buy keep the old
@@ -300,9 +300,9 @@ public class AufbauphaseMenuToilette : MonoBehaviour
 		// Rent is the per-day price for the type times the count times the days. For example, 15
 		// per day, 4 toilets and 3 days gives 180. The type's enum value indexes mieteToiletten,
 		// so the array needs one entry per type. A count of zero shows zero rent.
-		int num = game.config.mieteToiletten[(int)typCurr];
-		int num2 = num * anzahl * game.config.wiesenphaseTage;
-		strMiete = StringUtil.FormatCurrency(num2) + " " + game.GetText("ID_EURO");
+		int mieteEinzeln = game.config.mieteToiletten[(int)typCurr];
+		int mieteGesamt = mieteEinzeln * anzahl * game.config.wiesenphaseTage;
+		strMiete = StringUtil.FormatCurrency(mieteGesamt) + " " + game.GetText("ID_EURO");
 	}
 
 	private void ResetCarrousel()
@@ -316,12 +316,12 @@ public class AufbauphaseMenuToilette : MonoBehaviour
 		carrousel.rotation = Quaternion.AngleAxis(rotationAngle1, Vector3.up);
 		for (int i = 0; i < carrouselItems.Length; i++)
 		{
-			float num = i * rotationStep * Mathf.Deg2Rad;
+			float angle = i * rotationStep * Mathf.Deg2Rad;
 			Vector3 position = carrouselItems[i].position;
 			// Item i goes on a circle of carrouselRadius, i steps around the y axis. Slot 0 sits
 			// at +z.
-			position.x = -Mathf.Sin(num) * carrouselRadius;
-			position.z = Mathf.Cos(num) * carrouselRadius;
+			position.x = -Mathf.Sin(angle) * carrouselRadius;
+			position.z = Mathf.Cos(angle) * carrouselRadius;
 			position.y = 0f;
 			carrouselItems[i].localPosition = position;
 		}
