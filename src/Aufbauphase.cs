@@ -1852,14 +1852,14 @@ public class Aufbauphase : MonoBehaviour
 	/// </summary>
 	private void UpdateStellplaetze ()
 	{
-		for (int index = 0; index < 32; index++)
+		for (int index = 0; index < Game.ANZAHL_KONKURRENTEN; index++)
 		{
 			Game.Konkurrent konkurrent = game.vars.konkurrenten[index];
 			
 			// The day, hour and minute are each compared on their own.
 			if (konkurrent.stellplatz == -1 && game.vars.zeitTag >= konkurrent.kaufTag && game.vars.zeitStunde >= konkurrent.kaufStunde && game.vars.zeitMinute >= konkurrent.kaufMinute)
 			{
-				for (int i = 0; i < 32; i++)
+				for (int i = 0; i < Game.ANZAHL_KONKURRENTEN; i++)
 				{
 					int stellplatzIndex = game.vars.stellplaetzeZelteOrder[i];
 					Game.ZeltStellplatz zeltStellplatz = game.vars.stellplaetzeZelte[stellplatzIndex];
@@ -1901,13 +1901,13 @@ public class Aufbauphase : MonoBehaviour
 	/// </summary>
 	private void FinishStellplaetze ()
 	{
-		for (int index = 0; index < 32; index++)
+		for (int index = 0; index < Game.ANZAHL_KONKURRENTEN; index++)
 		{
 			Game.Konkurrent konkurrent = game.vars.konkurrenten[index];
 			
 			if (konkurrent.stellplatz == -1)
 			{
-				for (int i = 0; i < 32; i++)
+				for (int i = 0; i < Game.ANZAHL_KONKURRENTEN; i++)
 				{
 					int stellplatzIndex = game.vars.stellplaetzeZelteOrder[i];
 					Game.ZeltStellplatz zeltStellplatz = game.vars.stellplaetzeZelte[stellplatzIndex];
@@ -1933,7 +1933,7 @@ public class Aufbauphase : MonoBehaviour
 	/// </summary>
 	private void UpdateRides ()
 	{
-		for (int index = 0; index < 16; index++)
+		for (int index = 0; index < Game.ANZAHL_RIDE_STELLPLAETZE; index++)
 		{
 			Game.RideStellplatz rideStellplatz = game.vars.stellplaetzeRides[index]; 
 			if (!rideStellplatz.rideSpawned && game.vars.zeitTag >= rideStellplatz.rideSpawnTag && game.vars.zeitStunde >= rideStellplatz.rideSpawnStunde && game.vars.zeitMinute >= rideStellplatz.rideSpawnMinute)
@@ -1950,7 +1950,7 @@ public class Aufbauphase : MonoBehaviour
 	/// </summary>
 	private void FinishRides ()
 	{
-		for (int index = 0; index < 16; index++)
+		for (int index = 0; index < Game.ANZAHL_RIDE_STELLPLAETZE; index++)
 		{
 			Game.RideStellplatz rideStellplatz = game.vars.stellplaetzeRides[index]; 
 			if (!rideStellplatz.rideSpawned)
@@ -2095,7 +2095,7 @@ public class Aufbauphase : MonoBehaviour
 		switch (zeltTyp)
 		{		
 		case Game.ZeltTyp.Imbiss :
-			for (int s=0; s<32; s++)
+			for (int s=0; s<Game.ANZAHL_KONKURRENTEN; s++)
 			{
 				if (game.vars.stellplaetzeZelte[s].zeltTyp == Game.ZeltTyp.Imbiss && game.vars.stellplaetzeZelte[s].besitzer == -1)
 				{
@@ -2105,7 +2105,7 @@ public class Aufbauphase : MonoBehaviour
 			break;
 		
 		case Game.ZeltTyp.Klein :
-			for (int s=0; s<32; s++)
+			for (int s=0; s<Game.ANZAHL_KONKURRENTEN; s++)
 			{
 				if (game.vars.stellplaetzeZelte[s].zeltTyp == Game.ZeltTyp.Klein && game.vars.stellplaetzeZelte[s].besitzer == -1)
 				{
@@ -2115,7 +2115,7 @@ public class Aufbauphase : MonoBehaviour
 			break;
 			
 		case Game.ZeltTyp.Mittel :
-			for (int s=0; s<32; s++)
+			for (int s=0; s<Game.ANZAHL_KONKURRENTEN; s++)
 			{
 				if (game.vars.stellplaetzeZelte[s].zeltTyp == Game.ZeltTyp.Mittel && game.vars.stellplaetzeZelte[s].besitzer == -1)
 				{
@@ -2125,7 +2125,7 @@ public class Aufbauphase : MonoBehaviour
 			break;
 			
 		case Game.ZeltTyp.Gross :
-			for (int s=0; s<32; s++)
+			for (int s=0; s<Game.ANZAHL_KONKURRENTEN; s++)
 			{
 				if (game.vars.stellplaetzeZelte[s].zeltTyp == Game.ZeltTyp.Gross && game.vars.stellplaetzeZelte[s].besitzer == -1)
 				{
@@ -2196,7 +2196,7 @@ public class Aufbauphase : MonoBehaviour
 		}
 		if (game.vars.stellplatzIndex == -1)
 		{
-			for (int i = 0; i < 32; i++)
+			for (int i = 0; i < Game.ANZAHL_KONKURRENTEN; i++)
 			{
 				Game.ZeltStellplatz stellplatz = game.vars.stellplaetzeZelte[i];
 				if (stellplatz.besitzer == -1)
