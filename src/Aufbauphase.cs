@@ -1442,7 +1442,7 @@ public class Aufbauphase : MonoBehaviour
 			float alpha = Mathf.Clamp01 (1f - fadeInTime);
 			Color c = GUI.color;
 			GUI.color = new Color (1, 1, 1, alpha);
-			GUI.DrawTexture (new Rect (0, 0, 1920, 1200), textureFadeIn);
+			GUI.DrawTexture (new Rect (0, 0, Game.GUI_WIDTH, Game.GUI_HEIGHT), textureFadeIn);
 			if (alpha == 0)
 			{
 				fadeIn = false;

@@ -164,7 +164,7 @@ public class AufbauphaseMenuEventplaner : MonoBehaviour
 		// screen y grows upward and GUI y grows downward, so y is flipped against the 1200 high
 		// virtual layout.
 		scaledMousePos = GUI.matrix.inverse.MultiplyPoint3x4(mousePos);
-		scaledMousePos.y = 1200.0f - scaledMousePos.y;
+		scaledMousePos.y = Game.GUI_HEIGHT - scaledMousePos.y;
 
 		switch (state)
 		{
