@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 public class AufbauphaseMenuToilette : MonoBehaviour
@@ -122,8 +121,8 @@ public class AufbauphaseMenuToilette : MonoBehaviour
 			// equality check below does end the cycle. A speed of zero or less would keep the
 			// carousel in Cycle forever.
 			float t = Mathf.Clamp01(rotationTime * carrouselSpeed);
-			float y = Mathf.LerpAngle(rotationAngle1, rotationAngle2, t);
-			carrousel.rotation = Quaternion.AngleAxis(y, Vector3.up);
+			float angle = Mathf.LerpAngle(rotationAngle1, rotationAngle2, t);
+			carrousel.rotation = Quaternion.AngleAxis(angle, Vector3.up);
 			if (t == 1f)
 			{
 				// typCurr only changes once the turn is done, so the info box and Buy keep the old
@@ -258,8 +257,8 @@ public class AufbauphaseMenuToilette : MonoBehaviour
 		// Angles come from the enum's integer value times rotationStep, so the enum order must
 		// match the carousel slot order. LerpAngle takes the short way, so wrapping from Primitiv
 		// to Komfort turns one step back rather than two forward.
-		rotationAngle1 = (float)typCurr * rotationStep;
-		rotationAngle2 = (float)typNext * rotationStep;
+		rotationAngle1 = (int)typCurr * rotationStep;
+		rotationAngle2 = (int)typNext * rotationStep;
 	}
 
 	private void SelectNext()
@@ -277,8 +276,8 @@ public class AufbauphaseMenuToilette : MonoBehaviour
 			break;
 		}
 		rotationTime = 0f;
-		rotationAngle1 = (float)typCurr * rotationStep;
-		rotationAngle2 = (float)typNext * rotationStep;
+		rotationAngle1 = (int)typCurr * rotationStep;
+		rotationAngle2 = (int)typNext * rotationStep;
 	}
 
 	private void UpdateInfoBox()
@@ -301,9 +300,9 @@ public class AufbauphaseMenuToilette : MonoBehaviour
 		// Rent is the per-day price for the type times the count times the days. For example, 15
 		// per day, 4 toilets and 3 days gives 180. The type's enum value indexes mieteToiletten,
 		// so the array needs one entry per type. A count of zero shows zero rent.
-		int num = game.config.mieteToiletten[(int)typCurr];
-		int num2 = num * anzahl * game.config.wiesenphaseTage;
-		strMiete = StringUtil.FormatCurrency(num2) + " " + game.GetText("ID_EURO");
+		int mieteEinzeln = game.config.mieteToiletten[(int)typCurr];
+		int mieteGesamt = mieteEinzeln * anzahl * game.config.wiesenphaseTage;
+		strMiete = StringUtil.FormatCurrency(mieteGesamt) + " " + game.GetText("ID_EURO");
 	}
 
 	private void ResetCarrousel()
@@ -311,18 +310,18 @@ public class AufbauphaseMenuToilette : MonoBehaviour
 		rotationTime = 0f;
 		// One slot per item. With three items the step is 120 degrees, so Standard (value 1) sits
 		// at 120. Zero items would divide by zero.
-		rotationStep = 360f / (float)carrouselItems.Length;
-		rotationAngle1 = (float)typCurr * rotationStep;
-		rotationAngle2 = (float)typCurr * rotationStep;
+		rotationStep = 360f / carrouselItems.Length;
+		rotationAngle1 = (int)typCurr * rotationStep;
+		rotationAngle2 = (int)typCurr * rotationStep;
 		carrousel.rotation = Quaternion.AngleAxis(rotationAngle1, Vector3.up);
 		for (int i = 0; i < carrouselItems.Length; i++)
 		{
-			float num = (float)i * rotationStep * ((float)Math.PI / 180f);
+			float angle = i * rotationStep * Mathf.Deg2Rad;
 			Vector3 position = carrouselItems[i].position;
 			// Item i goes on a circle of carrouselRadius, i steps around the y axis. Slot 0 sits
 			// at +z.
-			position.x = 0f - Mathf.Sin(num) * carrouselRadius;
-			position.z = Mathf.Cos(num) * carrouselRadius;
+			position.x = -Mathf.Sin(angle) * carrouselRadius;
+			position.z = Mathf.Cos(angle) * carrouselRadius;
 			position.y = 0f;
 			carrouselItems[i].localPosition = position;
 		}
