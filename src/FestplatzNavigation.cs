@@ -50,12 +50,9 @@ public class FestplatzNavigation : MonoBehaviour
         switch (viewMode)
         {
             case Game.ViewMode.Aufbauphase:
-                // The field of view takes the value of this pitch constant and the X limit below
-                // takes the pan-speed constant, so changing either constant also changes these
-                // limits.
-                camFov = CAM_X_ANGLE_MAX_HEIGHT_WIESEN;
+                camFov = 45;
                 camPositionMinX = -170f;
-                camPositionMaxX = CAM_SPEED_MAX;
+                camPositionMaxX = 200f;
                 camPositionMinY = 50f;
                 camPositionMaxY = 450f;
                 camPositionMinZ = -380f;
@@ -95,8 +92,8 @@ public class FestplatzNavigation : MonoBehaviour
             pos = t.position;
             // Offsets the view 80 units along the pitch's right and forward axes before
             // ApplyCameraSettings clamps it to the limits.
-            pos += CAM_X_ANGLE_MAX_HEIGHT_AUFBAU * t.right;
-            pos += CAM_X_ANGLE_MAX_HEIGHT_AUFBAU * t.forward;
+            pos += 80 * t.right;
+            pos += 80 * t.forward;
 
             // Rounding snaps the axes to -1, 0 or 1, so only pitches aligned with the world axes
             // match one of the fixed yaws below.
@@ -110,9 +107,9 @@ public class FestplatzNavigation : MonoBehaviour
             else if (playerForwardX == 1 && playerRightY == -1)
                 angleY = 315;
             else if (playerForwardY == 1 && playerRightX == 1)
-                angleY = CAM_KEYBOARD_ROTATION_SPEED + 155;
+                angleY = 225;
             else if (playerForwardY == -1 && playerRightX == -1)
-                angleY = CAM_X_ANGLE_MAX_HEIGHT_WIESEN;
+                angleY = 45;
             else if (pos.z > 0)
                 angleY = 180;
             else
