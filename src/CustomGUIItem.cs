@@ -18,7 +18,7 @@ public class CustomGUIItem : MonoBehaviour
 
 		// Positions and sizes are authored for a 1920x1200 screen; on 960x600 both ratios are 0.5,
 		// so a 128x128 item draws at 64x64.
-		Vector2 ratio = new Vector2(Screen.width / 1920f, Screen.height / 1200f);
+		Vector2 ratio = new Vector2(Screen.width / Game.GUI_WIDTH, Screen.height / Game.GUI_HEIGHT);
 
 		// Build rect
 		Vector2 xy = new Vector2(transform.localPosition.x * ratio.x, transform.localPosition.y * ratio.y);

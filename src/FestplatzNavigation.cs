@@ -171,7 +171,7 @@ public class FestplatzNavigation : MonoBehaviour
         Vector3 posMouse = matrix.inverse.MultiplyPoint3x4(v);
         // Input y grows upward and GUI y grows downward, so it is flipped against a fixed height
         // of 1200.
-        posMouse.y = 1200 - posMouse.y;
+        posMouse.y = Game.GUI_HEIGHT - posMouse.y;
 
         bool isPushed = Input.GetMouseButton(0);
         switch (navigationState)
@@ -243,7 +243,7 @@ public class FestplatzNavigation : MonoBehaviour
                             {
                                 game.vars.cameraAngleY -= CAM_MOUSE_ROTATION_SPEED * Time.deltaTime;
                             }
-                            else if (posMouse.x > 1920 - CAM_MOUSE_ROTATION_BORDER)
+                            else if (posMouse.x > Game.GUI_WIDTH - CAM_MOUSE_ROTATION_BORDER)
                             {
                                 game.vars.cameraAngleY += CAM_MOUSE_ROTATION_SPEED * Time.deltaTime;
                             }

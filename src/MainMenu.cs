@@ -259,7 +259,7 @@ public class MainMenu : MonoBehaviour
         // Allgemeine Elemente zeichnen
 
         // Hintergrund
-        GUI.DrawTexture(new Rect(0, 0, 1920, 1200), textureBackground, ScaleMode.StretchToFill);
+        GUI.DrawTexture(new Rect(0, 0, Game.GUI_WIDTH, Game.GUI_HEIGHT), textureBackground, ScaleMode.StretchToFill);
 
         // States that have no case here, such as the end states, draw only the background.
         switch (state)

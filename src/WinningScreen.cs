@@ -68,7 +68,7 @@ public class WinningScreen : MonoBehaviour
 
 	public void OnDrawGUI()
 	{
-		GUI.DrawTexture(new Rect(0, 0, 1920, 1200), textureBackground, ScaleMode.StretchToFill);
+		GUI.DrawTexture(new Rect(0, 0, Game.GUI_WIDTH, Game.GUI_HEIGHT), textureBackground, ScaleMode.StretchToFill);
 
 		// CustomGUIItem scales from 1920x1200 to the screen by itself, so it draws without the
 		// GUI matrix.
