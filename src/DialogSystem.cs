@@ -177,12 +177,12 @@ public class DialogSystem : MonoBehaviour
 			}
 			else
 			{
-				int index2 = FindArrayIndexOfLineId(nextId);
+				int nextIndex = FindArrayIndexOfLineId(nextId);
 				GUI.BeginGroup(rectTextBottom);
 
-				if (dialog[index2].isPlayer)
+				if (dialog[nextIndex].isPlayer)
 				{
-					FindAnswers(index2);
+					FindAnswers(nextIndex);
 
 					for (int i = 0; i < answers.Count; i++)
 					{
