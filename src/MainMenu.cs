@@ -465,20 +465,20 @@ public class MainMenu : MonoBehaviour
         {
             for (int idx = 0; idx < count; idx++)
             {
-                string level = game.savegameFileList[idx].Name;
-                string levelExt = Path.GetExtension(level);
-                if (levelExt.Length > 0)
+                string saveName = game.savegameFileList[idx].Name;
+                string extension = Path.GetExtension(saveName);
+                if (extension.Length > 0)
                 {
-                    level = level.Substring(0, level.Length - levelExt.Length);
+                    saveName = saveName.Substring(0, saveName.Length - extension.Length);
                 }
 
                 // The selected file is drawn as a label, so it cannot be clicked again. The other
                 // files are drawn as buttons.
                 if (idx == game.savegameFileIndex)
                 {
-                    GUI.Label(new Rect(0, idx * 90, viewRect.width, 80), level, styleLabel);
+                    GUI.Label(new Rect(0, idx * 90, viewRect.width, 80), saveName, styleLabel);
                 }
-                else if (GUI.Button(new Rect(0, idx * 90, viewRect.width, 80), level, styleButton))
+                else if (GUI.Button(new Rect(0, idx * 90, viewRect.width, 80), saveName, styleButton))
                 {
                     game.PlaySfx(game.sfxButton);
                     newSelectedIndex = idx;
