@@ -98,17 +98,17 @@ public class FestplatzNavigation : MonoBehaviour
             // Rounding snaps the axes to -1, 0 or 1, so only pitches aligned with the world axes
             // match one of the fixed yaws below.
             int playerForwardX = Mathf.RoundToInt(t.forward.x);
-            int playerForwardY = Mathf.RoundToInt(t.forward.z);
+            int playerForwardZ = Mathf.RoundToInt(t.forward.z);
             int playerRightX = Mathf.RoundToInt(t.right.x);
-            int playerRightY = Mathf.RoundToInt(t.right.z);
+            int playerRightZ = Mathf.RoundToInt(t.right.z);
 
-            if (playerForwardX == -1 && playerRightY == 1)
+            if (playerForwardX == -1 && playerRightZ == 1)
                 angleY = 135;
-            else if (playerForwardX == 1 && playerRightY == -1)
+            else if (playerForwardX == 1 && playerRightZ == -1)
                 angleY = 315;
-            else if (playerForwardY == 1 && playerRightX == 1)
+            else if (playerForwardZ == 1 && playerRightX == 1)
                 angleY = 225;
-            else if (playerForwardY == -1 && playerRightX == -1)
+            else if (playerForwardZ == -1 && playerRightX == -1)
                 angleY = 45;
             else if (pos.z > 0)
                 angleY = 180;
