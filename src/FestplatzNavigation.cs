@@ -50,12 +50,9 @@ public class FestplatzNavigation : MonoBehaviour
         switch (viewMode)
         {
             case Game.ViewMode.Aufbauphase:
-                // The field of view takes the value of this pitch constant and the X limit below
-                // takes the pan-speed constant, so changing either constant also changes these
-                // limits.
-                camFov = CAM_X_ANGLE_MAX_HEIGHT_WIESEN;
+                camFov = 45;
                 camPositionMinX = -170f;
-                camPositionMaxX = CAM_SPEED_MAX;
+                camPositionMaxX = 200f;
                 camPositionMinY = 50f;
                 camPositionMaxY = 450f;
                 camPositionMinZ = -380f;
@@ -95,24 +92,24 @@ public class FestplatzNavigation : MonoBehaviour
             pos = t.position;
             // Offsets the view 80 units along the pitch's right and forward axes before
             // ApplyCameraSettings clamps it to the limits.
-            pos += CAM_X_ANGLE_MAX_HEIGHT_AUFBAU * t.right;
-            pos += CAM_X_ANGLE_MAX_HEIGHT_AUFBAU * t.forward;
+            pos += 80 * t.right;
+            pos += 80 * t.forward;
 
             // Rounding snaps the axes to -1, 0 or 1, so only pitches aligned with the world axes
             // match one of the fixed yaws below.
             int playerForwardX = Mathf.RoundToInt(t.forward.x);
-            int playerForwardY = Mathf.RoundToInt(t.forward.z);
+            int playerForwardZ = Mathf.RoundToInt(t.forward.z);
             int playerRightX = Mathf.RoundToInt(t.right.x);
-            int playerRightY = Mathf.RoundToInt(t.right.z);
+            int playerRightZ = Mathf.RoundToInt(t.right.z);
 
-            if (playerForwardX == -1 && playerRightY == 1)
+            if (playerForwardX == -1 && playerRightZ == 1)
                 angleY = 135;
-            else if (playerForwardX == 1 && playerRightY == -1)
+            else if (playerForwardX == 1 && playerRightZ == -1)
                 angleY = 315;
-            else if (playerForwardY == 1 && playerRightX == 1)
-                angleY = CAM_KEYBOARD_ROTATION_SPEED + 155;
-            else if (playerForwardY == -1 && playerRightX == -1)
-                angleY = CAM_X_ANGLE_MAX_HEIGHT_WIESEN;
+            else if (playerForwardZ == 1 && playerRightX == 1)
+                angleY = 225;
+            else if (playerForwardZ == -1 && playerRightX == -1)
+                angleY = 45;
             else if (pos.z > 0)
                 angleY = 180;
             else
@@ -174,7 +171,7 @@ public class FestplatzNavigation : MonoBehaviour
         Vector3 posMouse = matrix.inverse.MultiplyPoint3x4(v);
         // Input y grows upward and GUI y grows downward, so it is flipped against a fixed height
         // of 1200.
-        posMouse.y = 1200 - posMouse.y;
+        posMouse.y = Game.GUI_HEIGHT - posMouse.y;
 
         bool isPushed = Input.GetMouseButton(0);
         switch (navigationState)
@@ -246,7 +243,7 @@ public class FestplatzNavigation : MonoBehaviour
                             {
                                 game.vars.cameraAngleY -= CAM_MOUSE_ROTATION_SPEED * Time.deltaTime;
                             }
-                            else if (posMouse.x > 1920 - CAM_MOUSE_ROTATION_BORDER)
+                            else if (posMouse.x > Game.GUI_WIDTH - CAM_MOUSE_ROTATION_BORDER)
                             {
                                 game.vars.cameraAngleY += CAM_MOUSE_ROTATION_SPEED * Time.deltaTime;
                             }
