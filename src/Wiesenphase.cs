@@ -1298,7 +1298,7 @@ public class Wiesenphase : MonoBehaviour {
 
 			GUI.color = new Color(1, 1, 1, alpha);
 			// Covers a fixed 1920x1200 area regardless of the screen size.
-			GUI.DrawTexture(new Rect(0,0,1920,1200), this.textureFadeIn);
+			GUI.DrawTexture(new Rect(0,0,Game.GUI_WIDTH,Game.GUI_HEIGHT), this.textureFadeIn);
 
 			// fadeIn is cleared only after a frame drawn with alpha zero, so the overlay fades out
 			// fully before it stops.

@@ -109,7 +109,7 @@ public class WiesenphaseMenuBandAuswahl : MonoBehaviour
 	
 	public void OnDrawGUI()
 	{
-		GUI.DrawTexture(new Rect(0f, 0f, 1920f, 1200f), this.textureBackground, ScaleMode.StretchToFill);
+		GUI.DrawTexture(new Rect(0f, 0f, Game.GUI_WIDTH, Game.GUI_HEIGHT), this.textureBackground, ScaleMode.StretchToFill);
 		
 		// While the tutorial is open the band list is drawn greyed out and cannot be clicked; the
 		// message box re-enables GUI for itself further down.

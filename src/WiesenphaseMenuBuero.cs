@@ -79,7 +79,7 @@ public class WiesenphaseMenuBuero : MonoBehaviour
 			Game.SetGUIEnabled(true);
 		}
 
-		GUI.DrawTexture(new Rect(0f, 0f, 1920f, 1200f), this.textureBackground, ScaleMode.StretchToFill);
+		GUI.DrawTexture(new Rect(0f, 0f, Game.GUI_WIDTH, Game.GUI_HEIGHT), this.textureBackground, ScaleMode.StretchToFill);
 		
 		if (GUI.Button(this.wiesenphase.rectButtonAnsichtPlatz, new GUIContent(string.Empty, this.game.GetText("ID_TOOLTIP_017")), this.wiesenphase.styleButtonAnsichtPlatz))
 		{

@@ -170,7 +170,7 @@ public class WiesenphaseMenuEinkauf : MonoBehaviour
 			Game.SetGUIEnabled(true);
 		}		
 		
-		GUI.DrawTexture(new Rect(0f, 0f, 1920f, 1200f), this.textureBackground, ScaleMode.StretchToFill);
+		GUI.DrawTexture(new Rect(0f, 0f, Game.GUI_WIDTH, Game.GUI_HEIGHT), this.textureBackground, ScaleMode.StretchToFill);
 		
 		// main group
 		GUI.Box(this.rectBoxMain, this.game.GetText("ID_EINKAUF"), this.styleBoxMain);

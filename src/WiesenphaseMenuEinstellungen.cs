@@ -108,7 +108,7 @@ public class WiesenphaseMenuEinstellungen : MonoBehaviour
 		else
 			Game.SetGUIEnabled(true);
 		
-		GUI.DrawTexture(new Rect(0.0f, 0.0f, 1920.0f, 1200.0f), textureBackground, ScaleMode.StretchToFill);		
+		GUI.DrawTexture(new Rect(0.0f, 0.0f, Game.GUI_WIDTH, Game.GUI_HEIGHT), textureBackground, ScaleMode.StretchToFill);		
 		GUI.Box(rectBoxMain, game.GetText("ID_BUERO_EINSTELLUNGEN"), styleBoxMain);
 		
 		// Everything up to EndGroup is placed relative to rectBoxMain's top-left corner.

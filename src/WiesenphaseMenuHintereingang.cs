@@ -132,7 +132,7 @@ public class WiesenphaseMenuHintereingang : MonoBehaviour
 			Game.SetGUIEnabled(true);
 		}
 		
-		GUI.DrawTexture(new Rect(0.0f, 0.0f, 1920.0f, 1200.0f), textureBackground, ScaleMode.StretchToFill);
+		GUI.DrawTexture(new Rect(0.0f, 0.0f, Game.GUI_WIDTH, Game.GUI_HEIGHT), textureBackground, ScaleMode.StretchToFill);
 		
 		// While the talk runs, only its window is shown.
 		if (state == State.Dialog)

@@ -149,7 +149,7 @@ public class WiesenphaseMenuMarketing : MonoBehaviour
 			Game.SetGUIEnabled(true);
 		}
 		
-		GUI.DrawTexture(new Rect(0.0f, 0.0f, 1920.0f, 1200.0f), textureBackground, ScaleMode.StretchToFill);
+		GUI.DrawTexture(new Rect(0.0f, 0.0f, Game.GUI_WIDTH, Game.GUI_HEIGHT), textureBackground, ScaleMode.StretchToFill);
 		
 		GUI.Box(rectBoxMain, game.GetText("ID_MARKETING"), styleBoxMain);
 		

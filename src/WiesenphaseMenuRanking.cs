@@ -148,7 +148,7 @@ public class WiesenphaseMenuRanking : MonoBehaviour {
 	
 	public void OnDrawGUI()
 	{
-		GUI.DrawTexture(new Rect(0,0,1920,1200), textureBackground, ScaleMode.StretchToFill);
+		GUI.DrawTexture(new Rect(0,0,Game.GUI_WIDTH,Game.GUI_HEIGHT), textureBackground, ScaleMode.StretchToFill);
 		
 		GUI.Box(rectBoxMain, game.GetText("ID_RANKING"), game.guiSkin.FindStyle("box_window"));
 		GUI.BeginGroup(rectBoxMain);

@@ -82,7 +82,7 @@ public class WiesenphaseMenuSaveGame : MonoBehaviour
 	
 	public void OnDrawGUI()
 	{
-		GUI.DrawTexture(new Rect(0,0,1920,1200), textureBackground, ScaleMode.StretchToFill);
+		GUI.DrawTexture(new Rect(0,0,Game.GUI_WIDTH,Game.GUI_HEIGHT), textureBackground, ScaleMode.StretchToFill);
 		
 		switch (state)
 		{

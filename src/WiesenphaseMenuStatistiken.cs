@@ -60,7 +60,7 @@ public class WiesenphaseMenuStatistiken : MonoBehaviour {
 
 	public void OnDrawGUI()
 	{
-		GUI.DrawTexture(new Rect(0,0,1920,1200), textureBackground, ScaleMode.StretchToFill);
+		GUI.DrawTexture(new Rect(0,0,Game.GUI_WIDTH,Game.GUI_HEIGHT), textureBackground, ScaleMode.StretchToFill);
 
 		GUI.Box(rectBoxMain, game.GetText("ID_STATISTIKEN"), game.guiSkin.FindStyle("box_window"));
 		GUI.BeginGroup(rectBoxMain);

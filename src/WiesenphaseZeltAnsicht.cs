@@ -830,7 +830,7 @@ public class WiesenphaseZeltAnsicht : MonoBehaviour {
 		Vector3 pos = GUI.matrix.inverse.MultiplyPoint3x4(mousePos);
 		// GUI space has its origin at the top while Input.mousePosition has it at the bottom, so y
 		// is flipped. 1200 is taken as the virtual GUI height set up by SetupGUIMatrix.
-		pos.y = 1200.0f - pos.y;
+		pos.y = Game.GUI_HEIGHT - pos.y;
 		
 		// mouse left button is still pressed?
 		bool mouseLeftHold = Input.GetMouseButton(0);
