@@ -207,11 +207,11 @@ public class Wiesenphase : MonoBehaviour {
 		if(this.characterSystem.character_selected_by_player != -1) {
 
 			switch(this.characterSystem.personal_type[this.characterSystem.character_selected_by_player]) {
-				case 0:	personalMessage = this.game.GetText("ID_INGAME_PERSONAL_001"); break;
-				case 1:	personalMessage = this.game.GetText("ID_INGAME_PERSONAL_004"); break;
-				case 2:	personalMessage = this.game.GetText("ID_INGAME_PERSONAL_003"); break;
-				case 3:	personalMessage = this.game.GetText("ID_INGAME_PERSONAL_005"); break;
-				case 4: personalMessage = this.game.GetText("ID_INGAME_PERSONAL_002"); break;
+				case (int)CharacterSystem.PERSONAL_TYPE.BEDIENUNG:	personalMessage = this.game.GetText("ID_INGAME_PERSONAL_001"); break;
+				case (int)CharacterSystem.PERSONAL_TYPE.THEKE:	personalMessage = this.game.GetText("ID_INGAME_PERSONAL_004"); break;
+				case (int)CharacterSystem.PERSONAL_TYPE.SECURITY:	personalMessage = this.game.GetText("ID_INGAME_PERSONAL_003"); break;
+				case (int)CharacterSystem.PERSONAL_TYPE.TECHNIK:	personalMessage = this.game.GetText("ID_INGAME_PERSONAL_005"); break;
+				case (int)CharacterSystem.PERSONAL_TYPE.PUTZFRAU: personalMessage = this.game.GetText("ID_INGAME_PERSONAL_002"); break;
 			}
 		}
 

@@ -404,19 +404,19 @@ public class WiesenphaseZeltAnsicht : MonoBehaviour {
 					// 2000 indexes personal_type; an id below 2000 would index out of range. Each
 					// personal type gets its own raycast layer mask, so a click can only hit
 					// objects that type may work on.
-					if(characterSystem.personal_type[character_id - 2000] == 0)
+					if(characterSystem.personal_type[character_id - 2000] == (int)CharacterSystem.PERSONAL_TYPE.BEDIENUNG)
 					{
 						layermask = 1792;
 					}
-					else if(characterSystem.personal_type[character_id - 2000] == 1)
+					else if(characterSystem.personal_type[character_id - 2000] == (int)CharacterSystem.PERSONAL_TYPE.THEKE)
 					{
 						layermask = 2304;
 					}
-					else if(characterSystem.personal_type[character_id - 2000] == 3)
+					else if(characterSystem.personal_type[character_id - 2000] == (int)CharacterSystem.PERSONAL_TYPE.TECHNIK)
 					{
 						layermask = 6400;
 					}
-					else if(characterSystem.personal_type[character_id - 2000] == 4)
+					else if(characterSystem.personal_type[character_id - 2000] == (int)CharacterSystem.PERSONAL_TYPE.PUTZFRAU)
 					{
 						layermask = 8448;
 					}
@@ -455,7 +455,7 @@ public class WiesenphaseZeltAnsicht : MonoBehaviour {
 									// above: here 1 opens the kitchen tutorial and 0 the service
 									// tutorial. Each tutorial opens only once, while its Done flag
 									// is false.
-									if(characterSystem.personal_type[characterSystem.character_selected_by_player]==1)
+									if(characterSystem.personal_type[characterSystem.character_selected_by_player]==(int)CharacterSystem.PERSONAL_TYPE.THEKE)
 									{
 										if(game.vars.tutorialPersonalKuecheDone==false)
 										{
@@ -463,7 +463,7 @@ public class WiesenphaseZeltAnsicht : MonoBehaviour {
 											state = State.TutorialPersonalKueche;
 										}
 									}
-									else if(characterSystem.personal_type[characterSystem.character_selected_by_player]==0)
+									else if(characterSystem.personal_type[characterSystem.character_selected_by_player]==(int)CharacterSystem.PERSONAL_TYPE.BEDIENUNG)
 									{
 										if(game.vars.tutorialPersonalBedienungDone==false)
 										{
@@ -471,7 +471,7 @@ public class WiesenphaseZeltAnsicht : MonoBehaviour {
 											state = State.TutorialPersonalBedienung;
 										}
 									}
-									else if(characterSystem.personal_type[characterSystem.character_selected_by_player]==4)
+									else if(characterSystem.personal_type[characterSystem.character_selected_by_player]==(int)CharacterSystem.PERSONAL_TYPE.PUTZFRAU)
 									{
 										if(game.vars.tutorialPersonalReinigungDone==false)
 										{
@@ -479,7 +479,7 @@ public class WiesenphaseZeltAnsicht : MonoBehaviour {
 											state = State.TutorialPersonalReinigung;
 										}
 									}
-									else if(characterSystem.personal_type[characterSystem.character_selected_by_player]==2)
+									else if(characterSystem.personal_type[characterSystem.character_selected_by_player]==(int)CharacterSystem.PERSONAL_TYPE.SECURITY)
 									{
 										if(game.vars.tutorialPersonalSecurityDone==false)
 										{
@@ -487,7 +487,7 @@ public class WiesenphaseZeltAnsicht : MonoBehaviour {
 											state = State.TutorialPersonalSecurity;
 										}
 									}
-									else if(characterSystem.personal_type[characterSystem.character_selected_by_player]==3)
+									else if(characterSystem.personal_type[characterSystem.character_selected_by_player]==(int)CharacterSystem.PERSONAL_TYPE.TECHNIK)
 									{
 										if(game.vars.tutorialPersonalTechnikerDone==false)
 										{
@@ -523,7 +523,7 @@ public class WiesenphaseZeltAnsicht : MonoBehaviour {
 									
 									if(characterSystem.character_selected_by_player!=-1)
 									{
-										if(characterSystem.personal_type[characterSystem.character_selected_by_player]==1)
+										if(characterSystem.personal_type[characterSystem.character_selected_by_player]==(int)CharacterSystem.PERSONAL_TYPE.THEKE)
 										{
 											if(game.vars.tutorialPersonalKuecheDone==false)
 											{
@@ -531,7 +531,7 @@ public class WiesenphaseZeltAnsicht : MonoBehaviour {
 												state = State.TutorialPersonalKueche;
 											}
 										}
-										else if(characterSystem.personal_type[characterSystem.character_selected_by_player]==0)
+										else if(characterSystem.personal_type[characterSystem.character_selected_by_player]==(int)CharacterSystem.PERSONAL_TYPE.BEDIENUNG)
 										{
 											if(game.vars.tutorialPersonalBedienungDone==false)
 											{
@@ -539,7 +539,7 @@ public class WiesenphaseZeltAnsicht : MonoBehaviour {
 												state = State.TutorialPersonalBedienung;
 											}
 										}
-										else if(characterSystem.personal_type[characterSystem.character_selected_by_player]==4)
+										else if(characterSystem.personal_type[characterSystem.character_selected_by_player]==(int)CharacterSystem.PERSONAL_TYPE.PUTZFRAU)
 										{
 											if(game.vars.tutorialPersonalReinigungDone==false)
 											{
@@ -547,7 +547,7 @@ public class WiesenphaseZeltAnsicht : MonoBehaviour {
 												state = State.TutorialPersonalReinigung;
 											}
 										}
-										else if(characterSystem.personal_type[characterSystem.character_selected_by_player]==2)
+										else if(characterSystem.personal_type[characterSystem.character_selected_by_player]==(int)CharacterSystem.PERSONAL_TYPE.SECURITY)
 										{
 											if(game.vars.tutorialPersonalSecurityDone==false)
 											{
@@ -555,7 +555,7 @@ public class WiesenphaseZeltAnsicht : MonoBehaviour {
 												state = State.TutorialPersonalSecurity;
 											}
 										}
-										else if(characterSystem.personal_type[characterSystem.character_selected_by_player]==3)
+										else if(characterSystem.personal_type[characterSystem.character_selected_by_player]==(int)CharacterSystem.PERSONAL_TYPE.TECHNIK)
 										{
 											if(game.vars.tutorialPersonalTechnikerDone==false)
 											{
