@@ -578,11 +578,11 @@ public class WiesenphaseZeltAnsicht : MonoBehaviour {
 							
 							// Object types 16 and 17 clear the guide arrows for the tap and the
 							// grill; UpdatePfeile hides them in the same frame.
-							if(object_type==16)
+							if(object_type==(int)CharacterSystemObjectDefine.ObjectType.ZAPFANLAGE)
 							{
 								game.vars.tutorialPfeilZapfanlageDone = true;
 							}
-							else if(object_type==17)
+							else if(object_type==(int)CharacterSystemObjectDefine.ObjectType.HAEHNCHENGRILL)
 							{
 								game.vars.tutorialPfeilHaehnchengrillDone = true;
 							}
