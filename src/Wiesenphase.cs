@@ -1409,8 +1409,6 @@ public class Wiesenphase : MonoBehaviour {
 
 	private void TriggerEvents() {
 	
-		int toiletten;
-	
 		if(!this.characterSystem.event_wc) {
 				
 			//
@@ -1423,8 +1421,7 @@ public class Wiesenphase : MonoBehaviour {
 			// than 150 visits.
 			int maxEintritte = UnityEngine.Random.Range(this.game.config.minAnzahlWCBesucheBisKaputt[(int)this.game.vars.toiletteTyp], this.game.config.maxAnzahlWCBesucheBisKaputt[(int)this.game.vars.toiletteTyp]+1);
 	
-			toiletten = (int)this.game.vars.anzahlToiletten;
-			maxEintritte *= toiletten;
+			maxEintritte *= this.game.vars.anzahlToiletten;
 			if(eintritte > maxEintritte) {
 	
 				this.game.vars.anzahlWCBesuche = this.characterSystem.menge_wc_besuche;
