@@ -515,9 +515,7 @@ public class WiesenphaseMenuPersonal : MonoBehaviour
 			}
 			
 			// buy			
-			bool tmpBuyCondition = tmpGehaltGesamt <= game.vars.vermoegen && tmpMitarbeiterGesamt > 0;
-			
-			if (tmpBuyCondition == true)
+			if (tmpGehaltGesamt <= game.vars.vermoegen && tmpMitarbeiterGesamt > 0)
 			{
 				if (GUI.Button(rectButtonBuy, string.Empty, styleButtonBuy) == true)
 				{
@@ -577,9 +575,7 @@ public class WiesenphaseMenuPersonal : MonoBehaviour
 		{
 			Game.SetGUIEnabled(true);
 			
-			bool tmpResult = game.DrawMessageBoxTutorial("ID_MSG_TUTORIAL_WIESENPHASE_PERSONAL");
-			
-			if (tmpResult == true)
+			if (game.DrawMessageBoxTutorial("ID_MSG_TUTORIAL_WIESENPHASE_PERSONAL"))
 			{
 				game.vars.tutorialWiesenphasePersonalDone = true;
 				state = State.Main;
