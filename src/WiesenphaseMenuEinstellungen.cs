@@ -121,11 +121,11 @@ public class WiesenphaseMenuEinstellungen : MonoBehaviour
 		
 		//----- Bierfüllstand -----
 		GUI.Label(new Rect(x, y + 5.0f, 250.0f, 40.0f), game.GetText("ID_BIERFUELLSTAND"), styleLabelSlider);
-		float temp = GUI.HorizontalSlider(new Rect(x + 250.0f + 20.0f, y, 300.0f, 40.0f), (float)bierFuellstand,
+		float sliderValue = GUI.HorizontalSlider(new Rect(x + 250.0f + 20.0f, y, 300.0f, 40.0f), (float)bierFuellstand,
 										  (float)game.config.bierFuellstandMin, (float)game.config.bierFuellstandMax);
 		// Snaps to steps of 5 before clamping, so odd config bounds still win: with min 12, a raw
 		// 11.0 rounds to 10 and is clamped back up to 12.
-		bierFuellstand = Mathf.Clamp(Mathf.RoundToInt(temp / 5.0f) * 5, game.config.bierFuellstandMin, game.config.bierFuellstandMax);
+		bierFuellstand = Mathf.Clamp(Mathf.RoundToInt(sliderValue / 5.0f) * 5, game.config.bierFuellstandMin, game.config.bierFuellstandMax);
 		GUI.Label(new Rect(x + 250.0f + 300.0f + 40.0f, y, 100.0f, 40.0f), bierFuellstand + " " + game.GetText("ID_PROZENT"), styleLabelSlider);
 		
 		// Each row is shifted by sliderMargin plus the 40-unit row height; label 250, gap 20,
@@ -135,11 +135,11 @@ public class WiesenphaseMenuEinstellungen : MonoBehaviour
 		
 		//----- Bierpreis -----
 		GUI.Label(new Rect(x, y + 5.0f, 250.0f, 40.0f), game.GetText("ID_BIERPREIS"), styleLabelSlider);
-		temp = GUI.HorizontalSlider(new Rect(x + 250.0f + 20.0f, y, 300.0f, 40.0f), (float)bierVerkaufspreis,
+		sliderValue = GUI.HorizontalSlider(new Rect(x + 250.0f + 20.0f, y, 300.0f, 40.0f), (float)bierVerkaufspreis,
 									(float)game.config.bierVerkaufspreisMin, (float)game.config.bierVerkaufspreisMax);
 		// Prices snap to steps of 10 in the integer unit FormatCurrency receives; a raw 134.0
 		// becomes 130, then the config bounds apply.
-		bierVerkaufspreis = Mathf.Clamp(Mathf.RoundToInt(temp / 10.0f) * 10, game.config.bierVerkaufspreisMin, game.config.bierVerkaufspreisMax);
+		bierVerkaufspreis = Mathf.Clamp(Mathf.RoundToInt(sliderValue / 10.0f) * 10, game.config.bierVerkaufspreisMin, game.config.bierVerkaufspreisMax);
 		GUI.Label(new Rect(x + 250.0f + 300.0f + 40.0f, y, 100.0f, 40.0f), StringUtil.FormatCurrency(bierVerkaufspreis) + " " + game.GetText("ID_EURO"), 
 			styleLabelSlider);
 		
@@ -148,9 +148,9 @@ public class WiesenphaseMenuEinstellungen : MonoBehaviour
 		
 		//----- Hendlpreis -----
 		GUI.Label(new Rect(x, y + 5.0f, 250.0f, 40.0f), game.GetText("ID_HENDLPREIS"), styleLabelSlider);
-		temp = GUI.HorizontalSlider(new Rect(x + 250.0f + 20.0f, y, 300.0f, 40.0f), (float)hendlVerkaufspreis,
+		sliderValue = GUI.HorizontalSlider(new Rect(x + 250.0f + 20.0f, y, 300.0f, 40.0f), (float)hendlVerkaufspreis,
 									(float)game.config.hendlVerkaufspreisMin, (float)game.config.hendlVerkaufspreisMax);
-		hendlVerkaufspreis = Mathf.Clamp(Mathf.RoundToInt(temp / 10.0f) * 10, game.config.hendlVerkaufspreisMin, game.config.hendlVerkaufspreisMax);
+		hendlVerkaufspreis = Mathf.Clamp(Mathf.RoundToInt(sliderValue / 10.0f) * 10, game.config.hendlVerkaufspreisMin, game.config.hendlVerkaufspreisMax);
 		GUI.Label(new Rect(x + 250.0f + 300.0f + 40.0f, y, 100.0f, 40.0f), StringUtil.FormatCurrency(hendlVerkaufspreis) + " " + game.GetText("ID_EURO"), 
 			styleLabelSlider);
 		
@@ -159,11 +159,11 @@ public class WiesenphaseMenuEinstellungen : MonoBehaviour
 		
 		//----- Zelttemperatur -----
 		GUI.Label(new Rect(x, y + 5.0f, 250.0f, 40.0f), game.GetText("ID_ZELTTEMPERATUR"), styleLabelSlider);
-		temp = GUI.HorizontalSlider(new Rect(x + 250.0f + 20.0f, y, 300.0f, 40.0f), (float)zeltTemperatur,
+		sliderValue = GUI.HorizontalSlider(new Rect(x + 250.0f + 20.0f, y, 300.0f, 40.0f), (float)zeltTemperatur,
 									(float)game.config.zeltTemperaturMin, (float)game.config.zeltTemperaturMax);
 		// Temperature and volume snap to whole units only; rounding can still step past a bound,
 		// so the clamp stays.
-		zeltTemperatur = Mathf.Clamp(Mathf.RoundToInt(temp), game.config.zeltTemperaturMin, game.config.zeltTemperaturMax);
+		zeltTemperatur = Mathf.Clamp(Mathf.RoundToInt(sliderValue), game.config.zeltTemperaturMin, game.config.zeltTemperaturMax);
 		GUI.Label(new Rect(x + 250.0f + 300.0f + 40.0f, y, 100.0f, 40.0f), zeltTemperatur.ToString() + " " + game.GetText("ID_GRAD"), styleLabelSlider);
 		
 		x += sliderMargin.x;
@@ -171,9 +171,9 @@ public class WiesenphaseMenuEinstellungen : MonoBehaviour
 		
 		//----- Lautstaerke -----
 		GUI.Label(new Rect(x, y + 5.0f, 250.0f, 40.0f), game.GetText("ID_ZELTLAUTSTAERKE"), styleLabelSlider);
-		temp = GUI.HorizontalSlider(new Rect(x + 250.0f + 20.0f, y, 300.0f, 40.0f), (float)zeltLautstaerke,
+		sliderValue = GUI.HorizontalSlider(new Rect(x + 250.0f + 20.0f, y, 300.0f, 40.0f), (float)zeltLautstaerke,
 									(float)game.config.zeltLautstaerkeMin, (float)game.config.zeltLautstaerkeMax);
-		zeltLautstaerke = Mathf.Clamp(Mathf.RoundToInt(temp), game.config.zeltLautstaerkeMin, game.config.zeltLautstaerkeMax);
+		zeltLautstaerke = Mathf.Clamp(Mathf.RoundToInt(sliderValue), game.config.zeltLautstaerkeMin, game.config.zeltLautstaerkeMax);
 		GUI.Label(new Rect(x + 250.0f + 300.0f + 40.0f, y, 100.0f, 40.0f), zeltLautstaerke + " " + game.GetText("ID_DB"), styleLabelSlider);
 		
 		if(GUI.Button(rectButtonReset, game.GetText("ID_RESET")))
