@@ -161,9 +161,9 @@ public class WiesenphaseMenuRanking : MonoBehaviour {
 		}
 
 		//Leaderboard
-		Rect rectScrollView = new Rect(0, 0, rectScrollBox.width-40, NUM_ENTRIES*rowHeight);
+		Rect rectScrollViewContent = new Rect(0, 0, rectScrollBox.width-40, NUM_ENTRIES*rowHeight);
 
-		scrollPos = GUI.BeginScrollView(rectScrollBox, scrollPos, rectScrollView);
+		scrollPos = GUI.BeginScrollView(rectScrollBox, scrollPos, rectScrollViewContent);
 		
 		Rect entryPos = new Rect(tablePosition.x, tablePosition.y, columnWidthRank, rowHeight);
 		// Arrow is inset 10 above and below, so its height is rowHeight minus 20.

@@ -127,18 +127,18 @@ public class WiesenphaseMenuSaveGame : MonoBehaviour
 		
 		// Row 0 is the new-file entry and each file row takes 90 with an 80-high button; e.g. 3
 		// files give 4 * 90 - 10 = 350.
-		Rect rectScrollPosition = new Rect(0, 0, rectScrollViewSaveGame.width-40, Mathf.Max((filesAvailable + 1) * 90 - 10, 0));
+		Rect rectScrollViewContent = new Rect(0, 0, rectScrollViewSaveGame.width-40, Mathf.Max((filesAvailable + 1) * 90 - 10, 0));
 		
-		game.savegameScrollPos = GUI.BeginScrollView(rectScrollViewSaveGame, game.savegameScrollPos, rectScrollPosition);
+		game.savegameScrollPos = GUI.BeginScrollView(rectScrollViewSaveGame, game.savegameScrollPos, rectScrollViewContent);
 		// savegameFileIndex -1 means the new-file row is selected, so it is drawn as a plain
 		// label.
 		if (game.savegameFileIndex == -1)
 		{
-			GUI.Label(new Rect(0, 0, rectScrollPosition.width, 80), game.GetText("ID_NEW_SAVEGAME"), fileListLabel);
+			GUI.Label(new Rect(0, 0, rectScrollViewContent.width, 80), game.GetText("ID_NEW_SAVEGAME"), fileListLabel);
 		}
 		else
 		{
-			if (GUI.Button(new Rect(0, 0, rectScrollPosition.width, 80), game.GetText("ID_NEW_SAVEGAME"), fileListButton))
+			if (GUI.Button(new Rect(0, 0, rectScrollViewContent.width, 80), game.GetText("ID_NEW_SAVEGAME"), fileListButton))
 			{
 				game.PlaySfx(game.sfxButton);
 				game.savegameFileIndex = -1;
@@ -160,11 +160,11 @@ public class WiesenphaseMenuSaveGame : MonoBehaviour
 				
 				if (i == game.savegameFileIndex)
 				{
-					GUI.Label(new Rect(0, (i + 1) * 90, rectScrollPosition.width, 80), cleanedName, fileListLabel);					
+					GUI.Label(new Rect(0, (i + 1) * 90, rectScrollViewContent.width, 80), cleanedName, fileListLabel);					
 				}
 				else
 				{
-					if (GUI.Button(new Rect(0, (i + 1) * 90, rectScrollPosition.width, 80), cleanedName, fileListButton))
+					if (GUI.Button(new Rect(0, (i + 1) * 90, rectScrollViewContent.width, 80), cleanedName, fileListButton))
 					{
 						game.PlaySfx(game.sfxButton);
 						newSelectedIndex = i;
