@@ -61,12 +61,12 @@ public class WiesenphaseMenuRanking : MonoBehaviour {
 		public int CompareTo(object obj) {
 			if (obj is RanglisteEntry)
 			{
-				RanglisteEntry temp = obj as RanglisteEntry;
-				if (this.geld < temp.geld)
+				RanglisteEntry other = obj as RanglisteEntry;
+				if (this.geld < other.geld)
 				{
 					return 1;
 				}
-				else if (this.geld > temp.geld)
+				else if (this.geld > other.geld)
 				{
 					return -1;
 				}
