@@ -132,14 +132,14 @@ public class WiesenphaseMenuBandAuswahl : MonoBehaviour
 		{
 			// musikboerseOrder maps display slot to band index, so it must hold at least
 			// musikboerseNumBands entries, each valid for the price and quality tables.
-			int order = this.game.vars.musikboerseOrder[i];			
-			int currentPrice = this.game.config.musikboerseBandPreise[order];
-			int qualitaet = this.game.config.musikboerseBandQualitaet[order];
+			int bandNum = this.game.vars.musikboerseOrder[i];			
+			int currentPrice = this.game.config.musikboerseBandPreise[bandNum];
+			int qualitaet = this.game.config.musikboerseBandQualitaet[bandNum];
 			
 			Rect rect = new Rect(0, i * 220, 1350, 200 );				
 	
-			string bandName = this.game.GetText("ID_BAND_" + order.ToString("00"));
-			string bandDesc = this.game.GetText("ID_BAND_DESC_" + order.ToString("00"));
+			string bandName = this.game.GetText("ID_BAND_" + bandNum.ToString("00"));
+			string bandDesc = this.game.GetText("ID_BAND_DESC_" + bandNum.ToString("00"));
 			string priceAsString = StringUtil.FormatCurrency(currentPrice) + " " + this.game.GetText("ID_EURO");
 			
 			GUI.Box(rect, string.Empty, this.styleBandBox);			
@@ -168,7 +168,7 @@ public class WiesenphaseMenuBandAuswahl : MonoBehaviour
 					// Booking takes the money out immediately and closes the screen, so at most
 					// one band is booked per visit.
 					this.game.vars.vermoegen -= currentPrice;
-					this.game.vars.bandNum = order;
+					this.game.vars.bandNum = bandNum;
 					this.game.vars.bandQualitaet = qualitaet;
 					Game.SetGUIEnabled(true);
 					this.state = WiesenphaseMenuBandAuswahl.State.Closed;
