@@ -154,23 +154,23 @@ public class Wiesenphase : MonoBehaviour {
 	public void DrawAnzeigeBier() {
 
 		int multi = this.game.config.besucherMultiplikator[(int)this.game.vars.zeltTyp];
-		int v = this.game.vars.bierVorrat;
+		int vorrat = this.game.vars.bierVorrat;
 
 		// Stock smaller than one visitor unit for the tent type is shown as empty, so a remainder
 		// that cannot be served shows zero.
-		if(v < multi) v = 0;
+		if(vorrat < multi) vorrat = 0;
 
-		GUI.Box(rectAnzeigeBier, "" + StringUtil.FormatAmount(v) + " " + this.game.GetText("ID_LITER") + " " + this.game.GetText("ID_BIER"), this.styleAnzeigeBier);
+		GUI.Box(rectAnzeigeBier, "" + StringUtil.FormatAmount(vorrat) + " " + this.game.GetText("ID_LITER") + " " + this.game.GetText("ID_BIER"), this.styleAnzeigeBier);
 	}
 
 	public void DrawAnzeigeHendl() {
 
 		int multi = this.game.config.besucherMultiplikator[(int)this.game.vars.zeltTyp];
-		int v = this.game.vars.hendlVorrat;
+		int vorrat = this.game.vars.hendlVorrat;
 
-		if(v < multi) v = 0;
+		if(vorrat < multi) vorrat = 0;
 
-		GUI.Box(rectAnzeigeHendl, "" + StringUtil.FormatAmount(v) + " " + this.game.GetText("ID_STUECK") + " " + this.game.GetText("ID_HENDL"), this.styleAnzeigeHendl);
+		GUI.Box(rectAnzeigeHendl, "" + StringUtil.FormatAmount(vorrat) + " " + this.game.GetText("ID_STUECK") + " " + this.game.GetText("ID_HENDL"), this.styleAnzeigeHendl);
 	}
 
 	public void DrawEventMessages() {
@@ -229,12 +229,12 @@ public class Wiesenphase : MonoBehaviour {
 
 		// Demand is a share from 0 to 1, set by CalcBierNachfrage; the red bar fills up to 200
 		// pixels, for example 100 pixels at 0.5.
-		float a = this.game.vars.bierNachfrage;
+		float fill = this.game.vars.bierNachfrage;
 
 		GUI.DrawTexture(new Rect(this.rectBarometerBier.x+90,this.rectBarometerBier.y+30,200,40), this.textureBarometerWhite);
 
-		if(a > 0)
-			GUI.DrawTexture(new Rect(this.rectBarometerBier.x+90,this.rectBarometerBier.y+30,200*a,40), this.textureBarometerRed);
+		if(fill > 0)
+			GUI.DrawTexture(new Rect(this.rectBarometerBier.x+90,this.rectBarometerBier.y+30,200*fill,40), this.textureBarometerRed);
 	
 		GUI.DrawTexture(this.rectBarometerBier, this.textureBarometerBier);
 
@@ -243,12 +243,12 @@ public class Wiesenphase : MonoBehaviour {
 
 	public void DrawBarometerHendl() {
 
-		float a = this.game.vars.hendlNachfrage;
+		float fill = this.game.vars.hendlNachfrage;
 	
 		GUI.DrawTexture(new Rect(this.rectBarometerHendl.x+90,this.rectBarometerHendl.y+30,200,40), this.textureBarometerWhite);
 		
-		if(a > 0)
-			GUI.DrawTexture(new Rect(this.rectBarometerHendl.x+90,this.rectBarometerHendl.y+30,200*a,40), this.textureBarometerRed);
+		if(fill > 0)
+			GUI.DrawTexture(new Rect(this.rectBarometerHendl.x+90,this.rectBarometerHendl.y+30,200*fill,40), this.textureBarometerRed);
 
 		GUI.DrawTexture(this.rectBarometerHendl, this.textureBarometerHendl);
 
@@ -257,12 +257,12 @@ public class Wiesenphase : MonoBehaviour {
 
 	public void DrawBarometerStimmung() {
 
-		float a = Mathf.Clamp01(this.characterSystem.gesamtstimmung_im_zelt);
+		float fill = Mathf.Clamp01(this.characterSystem.gesamtstimmung_im_zelt);
 
 		GUI.DrawTexture(new Rect(this.rectBarometerStimmung.x+90,this.rectBarometerStimmung.y+30,200,40), this.textureBarometerWhite);
 		
-		if(a > 0)
-			GUI.DrawTexture(new Rect(this.rectBarometerStimmung.x+90,this.rectBarometerStimmung.y+30,200*a,40), this.textureBarometerRed);
+		if(fill > 0)
+			GUI.DrawTexture(new Rect(this.rectBarometerStimmung.x+90,this.rectBarometerStimmung.y+30,200*fill,40), this.textureBarometerRed);
 
 		GUI.DrawTexture(this.rectBarometerStimmung, this.textureBarometerStimmung);
 
