@@ -1438,10 +1438,10 @@ public class Wiesenphase : MonoBehaviour {
 			// Zapfanlage
 			//
 		
-			int eintritte = (this.characterSystem.menge_bier_gezapft - this.game.vars.anzahlBierGezapft);
-			int maxEintritte = UnityEngine.Random.Range(this.game.config.minAnzahlBierlBisZapfanlageKaputt[(int)this.game.vars.zeltDesign], this.game.config.maxAnzahlBierlBisZapfanlageKaputt[(int)this.game.vars.zeltDesign]+1);
+			int gezapft = (this.characterSystem.menge_bier_gezapft - this.game.vars.anzahlBierGezapft);
+			int maxGezapft = UnityEngine.Random.Range(this.game.config.minAnzahlBierlBisZapfanlageKaputt[(int)this.game.vars.zeltDesign], this.game.config.maxAnzahlBierlBisZapfanlageKaputt[(int)this.game.vars.zeltDesign]+1);
 			
-			if(eintritte > maxEintritte) {
+			if(gezapft > maxGezapft) {
 					
 				this.game.vars.anzahlBierGezapft = this.characterSystem.menge_bier_gezapft;
 				this.characterSystem.event_zapfanlage = true;
@@ -1456,10 +1456,10 @@ public class Wiesenphase : MonoBehaviour {
 			// Grill
 			//
 
-			int eintritte = (this.characterSystem.menge_huhn_gegrillt - this.game.vars.anzahlHendlGegrillt);
-			int maxEintritte = UnityEngine.Random.Range(this.game.config.minAnzahlHendlBisGrillKaputt[(int)this.game.vars.zeltDesign], this.game.config.maxAnzahlHendlBisGrillKaputt[(int)this.game.vars.zeltDesign]+1);
+			int gegrillt = (this.characterSystem.menge_huhn_gegrillt - this.game.vars.anzahlHendlGegrillt);
+			int maxGegrillt = UnityEngine.Random.Range(this.game.config.minAnzahlHendlBisGrillKaputt[(int)this.game.vars.zeltDesign], this.game.config.maxAnzahlHendlBisGrillKaputt[(int)this.game.vars.zeltDesign]+1);
 			
-			if(eintritte > maxEintritte) {
+			if(gegrillt > maxGegrillt) {
 					
 				this.game.vars.anzahlHendlGegrillt = this.characterSystem.menge_huhn_gegrillt;
 				this.characterSystem.event_grill = true;
