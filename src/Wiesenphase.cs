@@ -154,23 +154,23 @@ public class Wiesenphase : MonoBehaviour {
 	public void DrawAnzeigeBier() {
 
 		int multi = this.game.config.besucherMultiplikator[(int)this.game.vars.zeltTyp];
-		int v = this.game.vars.bierVorrat;
+		int vorrat = this.game.vars.bierVorrat;
 
 		// Stock smaller than one visitor unit for the tent type is shown as empty, so a remainder
 		// that cannot be served shows zero.
-		if(v < multi) v = 0;
+		if(vorrat < multi) vorrat = 0;
 
-		GUI.Box(rectAnzeigeBier, "" + StringUtil.FormatAmount(v) + " " + this.game.GetText("ID_LITER") + " " + this.game.GetText("ID_BIER"), this.styleAnzeigeBier);
+		GUI.Box(rectAnzeigeBier, "" + StringUtil.FormatAmount(vorrat) + " " + this.game.GetText("ID_LITER") + " " + this.game.GetText("ID_BIER"), this.styleAnzeigeBier);
 	}
 
 	public void DrawAnzeigeHendl() {
 
 		int multi = this.game.config.besucherMultiplikator[(int)this.game.vars.zeltTyp];
-		int v = this.game.vars.hendlVorrat;
+		int vorrat = this.game.vars.hendlVorrat;
 
-		if(v < multi) v = 0;
+		if(vorrat < multi) vorrat = 0;
 
-		GUI.Box(rectAnzeigeHendl, "" + StringUtil.FormatAmount(v) + " " + this.game.GetText("ID_STUECK") + " " + this.game.GetText("ID_HENDL"), this.styleAnzeigeHendl);
+		GUI.Box(rectAnzeigeHendl, "" + StringUtil.FormatAmount(vorrat) + " " + this.game.GetText("ID_STUECK") + " " + this.game.GetText("ID_HENDL"), this.styleAnzeigeHendl);
 	}
 
 	public void DrawEventMessages() {
@@ -207,11 +207,11 @@ public class Wiesenphase : MonoBehaviour {
 		if(this.characterSystem.character_selected_by_player != -1) {
 
 			switch(this.characterSystem.personal_type[this.characterSystem.character_selected_by_player]) {
-				case 0:	personalMessage = this.game.GetText("ID_INGAME_PERSONAL_001"); break;
-				case 1:	personalMessage = this.game.GetText("ID_INGAME_PERSONAL_004"); break;
-				case 2:	personalMessage = this.game.GetText("ID_INGAME_PERSONAL_003"); break;
-				case 3:	personalMessage = this.game.GetText("ID_INGAME_PERSONAL_005"); break;
-				case 4: personalMessage = this.game.GetText("ID_INGAME_PERSONAL_002"); break;
+				case (int)CharacterSystem.PERSONAL_TYPE.BEDIENUNG:	personalMessage = this.game.GetText("ID_INGAME_PERSONAL_001"); break;
+				case (int)CharacterSystem.PERSONAL_TYPE.THEKE:	personalMessage = this.game.GetText("ID_INGAME_PERSONAL_004"); break;
+				case (int)CharacterSystem.PERSONAL_TYPE.SECURITY:	personalMessage = this.game.GetText("ID_INGAME_PERSONAL_003"); break;
+				case (int)CharacterSystem.PERSONAL_TYPE.TECHNIK:	personalMessage = this.game.GetText("ID_INGAME_PERSONAL_005"); break;
+				case (int)CharacterSystem.PERSONAL_TYPE.PUTZFRAU: personalMessage = this.game.GetText("ID_INGAME_PERSONAL_002"); break;
 			}
 		}
 
@@ -229,12 +229,12 @@ public class Wiesenphase : MonoBehaviour {
 
 		// Demand is a share from 0 to 1, set by CalcBierNachfrage; the red bar fills up to 200
 		// pixels, for example 100 pixels at 0.5.
-		float a = this.game.vars.bierNachfrage;
+		float fill = this.game.vars.bierNachfrage;
 
 		GUI.DrawTexture(new Rect(this.rectBarometerBier.x+90,this.rectBarometerBier.y+30,200,40), this.textureBarometerWhite);
 
-		if(a > 0)
-			GUI.DrawTexture(new Rect(this.rectBarometerBier.x+90,this.rectBarometerBier.y+30,200*a,40), this.textureBarometerRed);
+		if(fill > 0)
+			GUI.DrawTexture(new Rect(this.rectBarometerBier.x+90,this.rectBarometerBier.y+30,200*fill,40), this.textureBarometerRed);
 	
 		GUI.DrawTexture(this.rectBarometerBier, this.textureBarometerBier);
 
@@ -243,12 +243,12 @@ public class Wiesenphase : MonoBehaviour {
 
 	public void DrawBarometerHendl() {
 
-		float a = this.game.vars.hendlNachfrage;
+		float fill = this.game.vars.hendlNachfrage;
 	
 		GUI.DrawTexture(new Rect(this.rectBarometerHendl.x+90,this.rectBarometerHendl.y+30,200,40), this.textureBarometerWhite);
 		
-		if(a > 0)
-			GUI.DrawTexture(new Rect(this.rectBarometerHendl.x+90,this.rectBarometerHendl.y+30,200*a,40), this.textureBarometerRed);
+		if(fill > 0)
+			GUI.DrawTexture(new Rect(this.rectBarometerHendl.x+90,this.rectBarometerHendl.y+30,200*fill,40), this.textureBarometerRed);
 
 		GUI.DrawTexture(this.rectBarometerHendl, this.textureBarometerHendl);
 
@@ -257,12 +257,12 @@ public class Wiesenphase : MonoBehaviour {
 
 	public void DrawBarometerStimmung() {
 
-		float a = Mathf.Clamp01(this.characterSystem.gesamtstimmung_im_zelt);
+		float fill = Mathf.Clamp01(this.characterSystem.gesamtstimmung_im_zelt);
 
 		GUI.DrawTexture(new Rect(this.rectBarometerStimmung.x+90,this.rectBarometerStimmung.y+30,200,40), this.textureBarometerWhite);
 		
-		if(a > 0)
-			GUI.DrawTexture(new Rect(this.rectBarometerStimmung.x+90,this.rectBarometerStimmung.y+30,200*a,40), this.textureBarometerRed);
+		if(fill > 0)
+			GUI.DrawTexture(new Rect(this.rectBarometerStimmung.x+90,this.rectBarometerStimmung.y+30,200*fill,40), this.textureBarometerRed);
 
 		GUI.DrawTexture(this.rectBarometerStimmung, this.textureBarometerStimmung);
 
@@ -1298,7 +1298,7 @@ public class Wiesenphase : MonoBehaviour {
 
 			GUI.color = new Color(1, 1, 1, alpha);
 			// Covers a fixed 1920x1200 area regardless of the screen size.
-			GUI.DrawTexture(new Rect(0,0,1920,1200), this.textureFadeIn);
+			GUI.DrawTexture(new Rect(0,0,Game.GUI_WIDTH,Game.GUI_HEIGHT), this.textureFadeIn);
 
 			// fadeIn is cleared only after a frame drawn with alpha zero, so the overlay fades out
 			// fully before it stops.
@@ -1409,8 +1409,6 @@ public class Wiesenphase : MonoBehaviour {
 
 	private void TriggerEvents() {
 	
-		int toiletten;
-	
 		if(!this.characterSystem.event_wc) {
 				
 			//
@@ -1423,8 +1421,7 @@ public class Wiesenphase : MonoBehaviour {
 			// than 150 visits.
 			int maxEintritte = UnityEngine.Random.Range(this.game.config.minAnzahlWCBesucheBisKaputt[(int)this.game.vars.toiletteTyp], this.game.config.maxAnzahlWCBesucheBisKaputt[(int)this.game.vars.toiletteTyp]+1);
 	
-			toiletten = (int)this.game.vars.anzahlToiletten;
-			maxEintritte *= toiletten;
+			maxEintritte *= this.game.vars.anzahlToiletten;
 			if(eintritte > maxEintritte) {
 	
 				this.game.vars.anzahlWCBesuche = this.characterSystem.menge_wc_besuche;
@@ -1441,10 +1438,10 @@ public class Wiesenphase : MonoBehaviour {
 			// Zapfanlage
 			//
 		
-			int eintritte = (this.characterSystem.menge_bier_gezapft - this.game.vars.anzahlBierGezapft);
-			int maxEintritte = UnityEngine.Random.Range(this.game.config.minAnzahlBierlBisZapfanlageKaputt[(int)this.game.vars.zeltDesign], this.game.config.maxAnzahlBierlBisZapfanlageKaputt[(int)this.game.vars.zeltDesign]+1);
+			int gezapft = (this.characterSystem.menge_bier_gezapft - this.game.vars.anzahlBierGezapft);
+			int maxGezapft = UnityEngine.Random.Range(this.game.config.minAnzahlBierlBisZapfanlageKaputt[(int)this.game.vars.zeltDesign], this.game.config.maxAnzahlBierlBisZapfanlageKaputt[(int)this.game.vars.zeltDesign]+1);
 			
-			if(eintritte > maxEintritte) {
+			if(gezapft > maxGezapft) {
 					
 				this.game.vars.anzahlBierGezapft = this.characterSystem.menge_bier_gezapft;
 				this.characterSystem.event_zapfanlage = true;
@@ -1459,10 +1456,10 @@ public class Wiesenphase : MonoBehaviour {
 			// Grill
 			//
 
-			int eintritte = (this.characterSystem.menge_huhn_gegrillt - this.game.vars.anzahlHendlGegrillt);
-			int maxEintritte = UnityEngine.Random.Range(this.game.config.minAnzahlHendlBisGrillKaputt[(int)this.game.vars.zeltDesign], this.game.config.maxAnzahlHendlBisGrillKaputt[(int)this.game.vars.zeltDesign]+1);
+			int gegrillt = (this.characterSystem.menge_huhn_gegrillt - this.game.vars.anzahlHendlGegrillt);
+			int maxGegrillt = UnityEngine.Random.Range(this.game.config.minAnzahlHendlBisGrillKaputt[(int)this.game.vars.zeltDesign], this.game.config.maxAnzahlHendlBisGrillKaputt[(int)this.game.vars.zeltDesign]+1);
 			
-			if(eintritte > maxEintritte) {
+			if(gegrillt > maxGegrillt) {
 					
 				this.game.vars.anzahlHendlGegrillt = this.characterSystem.menge_huhn_gegrillt;
 				this.characterSystem.event_grill = true;

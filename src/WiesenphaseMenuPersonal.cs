@@ -219,7 +219,7 @@ public class WiesenphaseMenuPersonal : MonoBehaviour
 		}
 	
 		// draw background
-		GUI.DrawTexture(new Rect(0.0f, 0.0f, 1920.0f, 1200.0f), textureBackground, ScaleMode.StretchToFill);
+		GUI.DrawTexture(new Rect(0.0f, 0.0f, Game.GUI_WIDTH, Game.GUI_HEIGHT), textureBackground, ScaleMode.StretchToFill);
 			
 		GUI.Box(rectBoxMain, game.GetText("ID_PERSONAL"), styleBoxMain);
 		
@@ -515,9 +515,7 @@ public class WiesenphaseMenuPersonal : MonoBehaviour
 			}
 			
 			// buy			
-			bool tmpBuyCondition = tmpGehaltGesamt <= game.vars.vermoegen && tmpMitarbeiterGesamt > 0;
-			
-			if (tmpBuyCondition == true)
+			if (tmpGehaltGesamt <= game.vars.vermoegen && tmpMitarbeiterGesamt > 0)
 			{
 				if (GUI.Button(rectButtonBuy, string.Empty, styleButtonBuy) == true)
 				{
@@ -577,9 +575,7 @@ public class WiesenphaseMenuPersonal : MonoBehaviour
 		{
 			Game.SetGUIEnabled(true);
 			
-			bool tmpResult = game.DrawMessageBoxTutorial("ID_MSG_TUTORIAL_WIESENPHASE_PERSONAL");
-			
-			if (tmpResult == true)
+			if (game.DrawMessageBoxTutorial("ID_MSG_TUTORIAL_WIESENPHASE_PERSONAL"))
 			{
 				game.vars.tutorialWiesenphasePersonalDone = true;
 				state = State.Main;

@@ -61,12 +61,12 @@ public class WiesenphaseMenuRanking : MonoBehaviour {
 		public int CompareTo(object obj) {
 			if (obj is RanglisteEntry)
 			{
-				RanglisteEntry temp = obj as RanglisteEntry;
-				if (this.geld < temp.geld)
+				RanglisteEntry other = obj as RanglisteEntry;
+				if (this.geld < other.geld)
 				{
 					return 1;
 				}
-				else if (this.geld > temp.geld)
+				else if (this.geld > other.geld)
 				{
 					return -1;
 				}
@@ -148,7 +148,7 @@ public class WiesenphaseMenuRanking : MonoBehaviour {
 	
 	public void OnDrawGUI()
 	{
-		GUI.DrawTexture(new Rect(0,0,1920,1200), textureBackground, ScaleMode.StretchToFill);
+		GUI.DrawTexture(new Rect(0,0,Game.GUI_WIDTH,Game.GUI_HEIGHT), textureBackground, ScaleMode.StretchToFill);
 		
 		GUI.Box(rectBoxMain, game.GetText("ID_RANKING"), game.guiSkin.FindStyle("box_window"));
 		GUI.BeginGroup(rectBoxMain);
@@ -161,9 +161,9 @@ public class WiesenphaseMenuRanking : MonoBehaviour {
 		}
 
 		//Leaderboard
-		Rect rectScrollView = new Rect(0, 0, rectScrollBox.width-40, NUM_ENTRIES*rowHeight);
+		Rect rectScrollViewContent = new Rect(0, 0, rectScrollBox.width-40, NUM_ENTRIES*rowHeight);
 
-		scrollPos = GUI.BeginScrollView(rectScrollBox, scrollPos, rectScrollView);
+		scrollPos = GUI.BeginScrollView(rectScrollBox, scrollPos, rectScrollViewContent);
 		
 		Rect entryPos = new Rect(tablePosition.x, tablePosition.y, columnWidthRank, rowHeight);
 		// Arrow is inset 10 above and below, so its height is rowHeight minus 20.

@@ -404,19 +404,19 @@ public class WiesenphaseZeltAnsicht : MonoBehaviour {
 					// 2000 indexes personal_type; an id below 2000 would index out of range. Each
 					// personal type gets its own raycast layer mask, so a click can only hit
 					// objects that type may work on.
-					if(characterSystem.personal_type[character_id - 2000] == 0)
+					if(characterSystem.personal_type[character_id - 2000] == (int)CharacterSystem.PERSONAL_TYPE.BEDIENUNG)
 					{
 						layermask = 1792;
 					}
-					else if(characterSystem.personal_type[character_id - 2000] == 1)
+					else if(characterSystem.personal_type[character_id - 2000] == (int)CharacterSystem.PERSONAL_TYPE.THEKE)
 					{
 						layermask = 2304;
 					}
-					else if(characterSystem.personal_type[character_id - 2000] == 3)
+					else if(characterSystem.personal_type[character_id - 2000] == (int)CharacterSystem.PERSONAL_TYPE.TECHNIK)
 					{
 						layermask = 6400;
 					}
-					else if(characterSystem.personal_type[character_id - 2000] == 4)
+					else if(characterSystem.personal_type[character_id - 2000] == (int)CharacterSystem.PERSONAL_TYPE.PUTZFRAU)
 					{
 						layermask = 8448;
 					}
@@ -455,7 +455,7 @@ public class WiesenphaseZeltAnsicht : MonoBehaviour {
 									// above: here 1 opens the kitchen tutorial and 0 the service
 									// tutorial. Each tutorial opens only once, while its Done flag
 									// is false.
-									if(characterSystem.personal_type[characterSystem.character_selected_by_player]==1)
+									if(characterSystem.personal_type[characterSystem.character_selected_by_player]==(int)CharacterSystem.PERSONAL_TYPE.THEKE)
 									{
 										if(game.vars.tutorialPersonalKuecheDone==false)
 										{
@@ -463,7 +463,7 @@ public class WiesenphaseZeltAnsicht : MonoBehaviour {
 											state = State.TutorialPersonalKueche;
 										}
 									}
-									else if(characterSystem.personal_type[characterSystem.character_selected_by_player]==0)
+									else if(characterSystem.personal_type[characterSystem.character_selected_by_player]==(int)CharacterSystem.PERSONAL_TYPE.BEDIENUNG)
 									{
 										if(game.vars.tutorialPersonalBedienungDone==false)
 										{
@@ -471,7 +471,7 @@ public class WiesenphaseZeltAnsicht : MonoBehaviour {
 											state = State.TutorialPersonalBedienung;
 										}
 									}
-									else if(characterSystem.personal_type[characterSystem.character_selected_by_player]==4)
+									else if(characterSystem.personal_type[characterSystem.character_selected_by_player]==(int)CharacterSystem.PERSONAL_TYPE.PUTZFRAU)
 									{
 										if(game.vars.tutorialPersonalReinigungDone==false)
 										{
@@ -479,7 +479,7 @@ public class WiesenphaseZeltAnsicht : MonoBehaviour {
 											state = State.TutorialPersonalReinigung;
 										}
 									}
-									else if(characterSystem.personal_type[characterSystem.character_selected_by_player]==2)
+									else if(characterSystem.personal_type[characterSystem.character_selected_by_player]==(int)CharacterSystem.PERSONAL_TYPE.SECURITY)
 									{
 										if(game.vars.tutorialPersonalSecurityDone==false)
 										{
@@ -487,7 +487,7 @@ public class WiesenphaseZeltAnsicht : MonoBehaviour {
 											state = State.TutorialPersonalSecurity;
 										}
 									}
-									else if(characterSystem.personal_type[characterSystem.character_selected_by_player]==3)
+									else if(characterSystem.personal_type[characterSystem.character_selected_by_player]==(int)CharacterSystem.PERSONAL_TYPE.TECHNIK)
 									{
 										if(game.vars.tutorialPersonalTechnikerDone==false)
 										{
@@ -523,7 +523,7 @@ public class WiesenphaseZeltAnsicht : MonoBehaviour {
 									
 									if(characterSystem.character_selected_by_player!=-1)
 									{
-										if(characterSystem.personal_type[characterSystem.character_selected_by_player]==1)
+										if(characterSystem.personal_type[characterSystem.character_selected_by_player]==(int)CharacterSystem.PERSONAL_TYPE.THEKE)
 										{
 											if(game.vars.tutorialPersonalKuecheDone==false)
 											{
@@ -531,7 +531,7 @@ public class WiesenphaseZeltAnsicht : MonoBehaviour {
 												state = State.TutorialPersonalKueche;
 											}
 										}
-										else if(characterSystem.personal_type[characterSystem.character_selected_by_player]==0)
+										else if(characterSystem.personal_type[characterSystem.character_selected_by_player]==(int)CharacterSystem.PERSONAL_TYPE.BEDIENUNG)
 										{
 											if(game.vars.tutorialPersonalBedienungDone==false)
 											{
@@ -539,7 +539,7 @@ public class WiesenphaseZeltAnsicht : MonoBehaviour {
 												state = State.TutorialPersonalBedienung;
 											}
 										}
-										else if(characterSystem.personal_type[characterSystem.character_selected_by_player]==4)
+										else if(characterSystem.personal_type[characterSystem.character_selected_by_player]==(int)CharacterSystem.PERSONAL_TYPE.PUTZFRAU)
 										{
 											if(game.vars.tutorialPersonalReinigungDone==false)
 											{
@@ -547,7 +547,7 @@ public class WiesenphaseZeltAnsicht : MonoBehaviour {
 												state = State.TutorialPersonalReinigung;
 											}
 										}
-										else if(characterSystem.personal_type[characterSystem.character_selected_by_player]==2)
+										else if(characterSystem.personal_type[characterSystem.character_selected_by_player]==(int)CharacterSystem.PERSONAL_TYPE.SECURITY)
 										{
 											if(game.vars.tutorialPersonalSecurityDone==false)
 											{
@@ -555,7 +555,7 @@ public class WiesenphaseZeltAnsicht : MonoBehaviour {
 												state = State.TutorialPersonalSecurity;
 											}
 										}
-										else if(characterSystem.personal_type[characterSystem.character_selected_by_player]==3)
+										else if(characterSystem.personal_type[characterSystem.character_selected_by_player]==(int)CharacterSystem.PERSONAL_TYPE.TECHNIK)
 										{
 											if(game.vars.tutorialPersonalTechnikerDone==false)
 											{
@@ -578,11 +578,11 @@ public class WiesenphaseZeltAnsicht : MonoBehaviour {
 							
 							// Object types 16 and 17 clear the guide arrows for the tap and the
 							// grill; UpdatePfeile hides them in the same frame.
-							if(object_type==16)
+							if(object_type==(int)CharacterSystemObjectDefine.ObjectType.ZAPFANLAGE)
 							{
 								game.vars.tutorialPfeilZapfanlageDone = true;
 							}
-							else if(object_type==17)
+							else if(object_type==(int)CharacterSystemObjectDefine.ObjectType.HAEHNCHENGRILL)
 							{
 								game.vars.tutorialPfeilHaehnchengrillDone = true;
 							}
@@ -830,7 +830,7 @@ public class WiesenphaseZeltAnsicht : MonoBehaviour {
 		Vector3 pos = GUI.matrix.inverse.MultiplyPoint3x4(mousePos);
 		// GUI space has its origin at the top while Input.mousePosition has it at the bottom, so y
 		// is flipped. 1200 is taken as the virtual GUI height set up by SetupGUIMatrix.
-		pos.y = 1200.0f - pos.y;
+		pos.y = Game.GUI_HEIGHT - pos.y;
 		
 		// mouse left button is still pressed?
 		bool mouseLeftHold = Input.GetMouseButton(0);
