@@ -208,7 +208,7 @@ public class GameConfig
 	public int konkurrenzUmsatzGrossMin = 1800000;
 	public int konkurrenzUmsatzGrossMax = 3500000;
 	public int konkurrenzUmsatzRiesigMin = 3500000;
-	public int konkurrenzUmsatzRieisgMax = 6000000;
+	public int konkurrenzUmsatzRiesigMax = 6000000;
 
 	//----- Namen -----
 

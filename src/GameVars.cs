@@ -383,7 +383,7 @@ public class GameVars : MonoBehaviour {
 				ko.gesamtUmsatz += Random.Range(game.config.konkurrenzUmsatzGrossMin, game.config.konkurrenzUmsatzGrossMax+1);
 				break;
 			case Game.ZeltTyp.Riesig:
-				ko.gesamtUmsatz += Random.Range(game.config.konkurrenzUmsatzRiesigMin, game.config.konkurrenzUmsatzRieisgMax+1);
+				ko.gesamtUmsatz += Random.Range(game.config.konkurrenzUmsatzRiesigMin, game.config.konkurrenzUmsatzRiesigMax+1);
 				break;
 			}
 		}
