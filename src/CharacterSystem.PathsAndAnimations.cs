@@ -10,42 +10,42 @@ public partial class CharacterSystem : MonoBehaviour {
     {
         // Each character owns a 512-slot block of the shared path array, and the path is read from
         // the current index downward, so index 0 is the last waypoint.
-        int waypoint = CharacterCreatePathIndoor.character_pathtrees[(512 * chr + besucher_path_index[chr])];
+        int waypoint = CharacterCreatePathIndoor.character_pathtrees[512 * chr + besucher_path_index[chr]];
         float xtemp = get_indoor_waypoint_xcoor(waypoint);
         float ztemp = get_indoor_waypoint_zcoor(waypoint);
-        float xdiff = Mathf.Abs((xtemp - besucher_xpos[chr]));
-        float zdiff = Mathf.Abs((ztemp - besucher_zpos[chr]));
+        float xdiff = Mathf.Abs(xtemp - besucher_xpos[chr]);
+        float zdiff = Mathf.Abs(ztemp - besucher_zpos[chr]);
         // A waypoint within 1 unit on both axes counts as reached, so the walker moves on to the
         // next one instead of heading for a spot it is already standing on.
-        if (((xdiff <= 1f) && (zdiff <= 1f)))
+        if (xdiff <= 1f && zdiff <= 1f)
         {
             besucher_path_index[chr]--;
-            if ((besucher_path_index[chr] == -1))
+            if (besucher_path_index[chr] == -1)
             {
                 // Returns before any position or velocity is changed, so the previous velocity
                 // remains in place for the caller to handle.
                 return -1;
             }
 
-            waypoint = CharacterCreatePathIndoor.character_pathtrees[(512 * chr + besucher_path_index[chr])];
+            waypoint = CharacterCreatePathIndoor.character_pathtrees[512 * chr + besucher_path_index[chr]];
             xtemp = get_indoor_waypoint_xcoor(waypoint);
             ztemp = get_indoor_waypoint_zcoor(waypoint);
         }
-        float dirx = (xtemp - besucher_xpos[chr]);
-        float dirz = (ztemp - besucher_zpos[chr]);
+        float dirx = xtemp - besucher_xpos[chr];
+        float dirz = ztemp - besucher_zpos[chr];
         // If the waypoint sits exactly on the character's position the distance is zero and both
         // direction parts become NaN; the 1-unit skip above only avoids this when a further
         // waypoint exists.
-        float distance = Mathf.Sqrt(((dirx * dirx) + (dirz * dirz)));
-        dirx = (dirx / distance);
-        dirz = (dirz / distance);
+        float distance = Mathf.Sqrt(dirx * dirx + dirz * dirz);
+        dirx = dirx / distance;
+        dirz = dirz / distance;
         besucher_xdestpos[chr] = xtemp;
         besucher_zdestpos[chr] = ztemp;
         besucher_yrot[chr] = get_character_rotation(dirx, dirz);
         // Walking speed is 5 units per second along the unit direction; for example a waypoint 3
         // right and 4 ahead gives direction (0.6, 0.8) and adds (3, 4) per second.
-        besucher_xadd[chr] = (dirx * 5f);
-        besucher_zadd[chr] = (dirz * 5f);
+        besucher_xadd[chr] = dirx * 5f;
+        besucher_zadd[chr] = dirz * 5f;
         return 1;
     }
 
@@ -54,33 +54,33 @@ public partial class CharacterSystem : MonoBehaviour {
     /// </summary>
     private int personal_create_way_to_next_waypoint(int chr)
     {
-        int waypoint = CharacterCreatePathIndoor.personal_pathtrees[(512 * chr + personal_path_index[chr])];
+        int waypoint = CharacterCreatePathIndoor.personal_pathtrees[512 * chr + personal_path_index[chr]];
         float xtemp = get_indoor_waypoint_xcoor(waypoint);
         float ztemp = get_indoor_waypoint_zcoor(waypoint);
-        float xdiff = Mathf.Abs((xtemp - personal_xpos[chr]));
-        float zdiff = Mathf.Abs((ztemp - personal_zpos[chr]));
-        if (((xdiff <= 1f) && (zdiff <= 1f)))
+        float xdiff = Mathf.Abs(xtemp - personal_xpos[chr]);
+        float zdiff = Mathf.Abs(ztemp - personal_zpos[chr]);
+        if (xdiff <= 1f && zdiff <= 1f)
         {
             personal_path_index[chr]--;
-            if ((personal_path_index[chr] == -1))
+            if (personal_path_index[chr] == -1)
             {
                 return -1;
             }
 
-            waypoint = CharacterCreatePathIndoor.personal_pathtrees[(512 * chr + personal_path_index[chr])];
+            waypoint = CharacterCreatePathIndoor.personal_pathtrees[512 * chr + personal_path_index[chr]];
             xtemp = get_indoor_waypoint_xcoor(waypoint);
             ztemp = get_indoor_waypoint_zcoor(waypoint);
         }
-        float dirx = (xtemp - personal_xpos[chr]);
-        float dirz = (ztemp - personal_zpos[chr]);
-        float distance = Mathf.Sqrt(((dirx * dirx) + (dirz * dirz)));
-        dirx = (dirx / distance);
-        dirz = (dirz / distance);
+        float dirx = xtemp - personal_xpos[chr];
+        float dirz = ztemp - personal_zpos[chr];
+        float distance = Mathf.Sqrt(dirx * dirx + dirz * dirz);
+        dirx = dirx / distance;
+        dirz = dirz / distance;
         personal_xdestpos[chr] = xtemp;
         personal_zdestpos[chr] = ztemp;
         personal_yrot[chr] = get_character_rotation(dirx, dirz);
-        personal_xadd[chr] = (dirx * 5f);
-        personal_zadd[chr] = (dirz * 5f);
+        personal_xadd[chr] = dirx * 5f;
+        personal_zadd[chr] = dirz * 5f;
         return 1;
     }
 
@@ -154,7 +154,7 @@ public partial class CharacterSystem : MonoBehaviour {
         personal_path_index[chr] = CharacterCreatePathIndoor.GetNewPath(chr, true, type, personal_xpos[chr], personal_zpos[chr], personal_zielort[chr]);
         // When no path can be built the staff member is switched off and its object destroyed, so
         // no later update touches it.
-        if ((personal_path_index[chr] == -1))
+        if (personal_path_index[chr] == -1)
         {
             personal_status[chr] = false;
             Destroy(personal_object[chr]);
@@ -165,7 +165,7 @@ public partial class CharacterSystem : MonoBehaviour {
         // A fresh path holds at least one waypoint. When the staff member already stands on its
         // only one, that stays the current waypoint and the spot becomes the destination, so the
         // next step counts as arrived instead of reading before the path.
-        if ((personal_create_way_to_next_waypoint(chr) == -1))
+        if (personal_create_way_to_next_waypoint(chr) == -1)
         {
             personal_path_index[chr] = 0;
             personal_xdestpos[chr] = personal_xpos[chr];
@@ -180,12 +180,12 @@ public partial class CharacterSystem : MonoBehaviour {
     private bool personal_move_to_destination(int chr)
     {
         bool waypin = false;
-        float dirx = Mathf.Abs((personal_xpos[chr] - personal_xdestpos[chr]));
-        float dirz = Mathf.Abs((personal_zpos[chr] - personal_zdestpos[chr]));
+        float dirx = Mathf.Abs(personal_xpos[chr] - personal_xdestpos[chr]);
+        float dirz = Mathf.Abs(personal_zpos[chr] - personal_zdestpos[chr]);
         // A 0.25 tolerance on both axes means arrival. Otherwise a move that passed the target,
         // with the offset from the target pointing the same way as travel, snaps onto it so a
         // large frame step cannot overshoot and turn back.
-        if (((dirx <= 0.25f) && (dirz <= 0.25f)))
+        if (dirx <= 0.25f && dirz <= 0.25f)
         {
             waypin = true;
         }
@@ -194,7 +194,7 @@ public partial class CharacterSystem : MonoBehaviour {
             Vector2 objpos = new Vector2(personal_xpos[chr], personal_zpos[chr]);
             Vector2 destpos = new Vector2(personal_xdestpos[chr], personal_zdestpos[chr]);
             Vector2 dirpos = new Vector2(personal_xadd[chr], personal_zadd[chr]).normalized;
-            if ((Vector2.Dot(dirpos, (objpos - destpos).normalized) >= 0f))
+            if (Vector2.Dot(dirpos, (objpos - destpos).normalized) >= 0f)
             {
                 personal_xpos[chr] = destpos.x;
                 personal_zpos[chr] = destpos.y;
@@ -202,18 +202,18 @@ public partial class CharacterSystem : MonoBehaviour {
             }
         }
 
-        if ((waypin && (personal_create_way_to_next_waypoint(chr) == -1)))
+        if (waypin && personal_create_way_to_next_waypoint(chr) == -1)
         {
             // Slot 0 of the character's block holds the final waypoint, so it becomes the recorded
             // destination for the next path request.
-            personal_zielort[chr] = CharacterCreatePathIndoor.personal_pathtrees[(chr * 512)];
+            personal_zielort[chr] = CharacterCreatePathIndoor.personal_pathtrees[chr * 512];
             return true;
         }
 
         // Motion is scaled by deltaTime, so speed does not depend on frame rate. This also runs on
         // the frame a new waypoint is chosen.
-        personal_xpos[chr] = (personal_xpos[chr] + (personal_xadd[chr] * Time.deltaTime));
-        personal_zpos[chr] = (personal_zpos[chr] + (personal_zadd[chr] * Time.deltaTime));
+        personal_xpos[chr] = personal_xpos[chr] + personal_xadd[chr] * Time.deltaTime;
+        personal_zpos[chr] = personal_zpos[chr] + personal_zadd[chr] * Time.deltaTime;
         return false;
     }
 
@@ -223,7 +223,7 @@ public partial class CharacterSystem : MonoBehaviour {
         // the waypoint tolerance so staff stop next to the person rather than on them.
         float dirx = Mathf.Abs(personal_xpos[chr] - besucher_xpos[ziel_person]);
         float dirz = Mathf.Abs(personal_zpos[chr] - besucher_zpos[ziel_person]);
-        if (((dirx <= 1.3f) && (dirz <= 1.3f)))
+        if (dirx <= 1.3f && dirz <= 1.3f)
         {
             return true;
         }
@@ -236,7 +236,7 @@ public partial class CharacterSystem : MonoBehaviour {
         // The timer is set even when no object exists, so the animation state still runs out on
         // schedule for characters without a model.
         besucher_animtimer[chr] = besucher_anim_times[besucher_anim[chr]];
-        if ((besucher_object[chr] != null))
+        if (besucher_object[chr] != null)
         {
             // Rewinding to time 0 before Play restarts a clip that is already playing instead of
             // leaving it mid-cycle.
@@ -254,7 +254,7 @@ public partial class CharacterSystem : MonoBehaviour {
         {
             case 0:
                 personal_animtimer[chr] = personal_bedienung_anim_times[personal_anim[chr]];
-                if ((personal_object[chr] != null))
+                if (personal_object[chr] != null)
                 {
                     personal_animation[chr].animation[personal_bedienung_anim_name[personal_anim[chr]]].time = 0f;
                     personal_animation[chr].Play(personal_bedienung_anim_name[personal_anim[chr]]);
@@ -262,7 +262,7 @@ public partial class CharacterSystem : MonoBehaviour {
                 return;
             case 1:
                 personal_animtimer[chr] = personal_theke_anim_times[personal_anim[chr]];
-                if ((personal_object[chr] != null))
+                if (personal_object[chr] != null)
                 {
                     personal_animation[chr].animation[personal_theke_anim_name[personal_anim[chr]]].time = 0f;
                     personal_animation[chr].Play(personal_theke_anim_name[personal_anim[chr]]);
@@ -270,7 +270,7 @@ public partial class CharacterSystem : MonoBehaviour {
                 return;
             case 5:
                 personal_animtimer[chr] = personal_kuenstler_anim_times[personal_anim[chr]];
-                if ((personal_object[chr] != null))
+                if (personal_object[chr] != null)
                 {
                     personal_animation[chr].animation[personal_kuenstler_anim_name[personal_anim[chr]]].time = 0f;
                     personal_animation[chr].Play(personal_kuenstler_anim_name[personal_anim[chr]]);
@@ -278,7 +278,7 @@ public partial class CharacterSystem : MonoBehaviour {
                 return;
             case 4:
                 personal_animtimer[chr] = personal_putzfrau_anim_times[personal_anim[chr]];
-                if ((personal_object[chr] != null))
+                if (personal_object[chr] != null)
                 {
                     personal_animation[chr].animation[personal_putzfrau_anim_name[personal_anim[chr]]].time = 0f;
                     personal_animation[chr].Play(personal_putzfrau_anim_name[personal_anim[chr]]);
@@ -286,7 +286,7 @@ public partial class CharacterSystem : MonoBehaviour {
                 return;
             case 2:
                 personal_animtimer[chr] = personal_security_anim_times[personal_anim[chr]];
-                if ((personal_object[chr] != null))
+                if (personal_object[chr] != null)
                 {
                     personal_animation[chr].animation[personal_security_anim_name[personal_anim[chr]]].time = 0f;
                     personal_animation[chr].Play(personal_security_anim_name[personal_anim[chr]]);
@@ -294,7 +294,7 @@ public partial class CharacterSystem : MonoBehaviour {
                 return;
             default:
                 personal_animtimer[chr] = personal_techniker_anim_times[personal_anim[chr]];
-                if ((personal_object[chr] != null))
+                if (personal_object[chr] != null)
                 {
                     personal_animation[chr].animation[personal_techniker_anim_name[personal_anim[chr]]].time = 0f;
                     personal_animation[chr].Play(personal_techniker_anim_name[personal_anim[chr]]);
@@ -305,7 +305,7 @@ public partial class CharacterSystem : MonoBehaviour {
 
     private void personal_stop_animation(int chr)
     {
-        if ((personal_object[chr] != null))
+        if (personal_object[chr] != null)
         {
             personal_animation[chr].Stop();
         }
@@ -315,7 +315,7 @@ public partial class CharacterSystem : MonoBehaviour {
 
     private void besucher_stop_animation(int chr)
     {
-        if ((besucher_object[chr] != null))
+        if (besucher_object[chr] != null)
         {
             besucher_animation[chr].Stop();
         }
@@ -324,14 +324,14 @@ public partial class CharacterSystem : MonoBehaviour {
 
     private void character_motion_control_personal()
     {
-        for (int chr = 0; (chr < MAX_GESAMTPERSONAL); chr++)
+        for (int chr = 0; chr < MAX_GESAMTPERSONAL; chr++)
         {
             if (personal_status[chr])
             {
                 // The timer counts down in seconds; once below zero the animation is treated as
                 // finished, while the clip itself is left playing.
                 personal_animtimer[chr] -= Time.deltaTime;
-                if ((personal_animtimer[chr] < 0f))
+                if (personal_animtimer[chr] < 0f)
                 {
                     personal_anim[chr] = -1;
                 }
@@ -358,7 +358,7 @@ public partial class CharacterSystem : MonoBehaviour {
                 }
                 // Anything at 50 or beyond on either axis, or below -50, counts as outside the
                 // area. Only characters with an object are checked.
-                if (((personal_object[chr] != null) && ((((personal_xpos[chr] >= 50f) || (personal_xpos[chr] < -50f)) || (personal_zpos[chr] >= 50f)) || (personal_zpos[chr] < -50f))))
+                if (personal_object[chr] != null && (personal_xpos[chr] >= 50f || personal_xpos[chr] < -50f || personal_zpos[chr] >= 50f || personal_zpos[chr] < -50f))
                 {
                     personal_xpos[chr] = -31.6455f;
                     personal_zpos[chr] = -23.17383f;
@@ -382,7 +382,7 @@ public partial class CharacterSystem : MonoBehaviour {
                             break;
                     }
                 }
-                if ((personal_object[chr] != null))
+                if (personal_object[chr] != null)
                 {
                     // Transforms are written after the movement and reset logic, so a relocated
                     // character shows at the reset spot in the same frame.
