@@ -25,11 +25,11 @@ public partial class CharacterSystem : MonoBehaviour
           besucher_hunger[a] += Time.deltaTime*LAUFEN_STEIGERT_HUNGER;
           besucher_uebelkeit[a] -= Time.deltaTime*LAUFEN_SENKT_UEBELKEIT;
           if (besucher_uebelkeit[a] < 0.0f) besucher_uebelkeit[a] = 0.0f;
-          float hiffsX = Mathf.Abs(besucher_xpos[a]-besucher_xdestpos[a]);
-          float hiffsZ = Mathf.Abs(besucher_zpos[a]-besucher_zdestpos[a]);
+          float xdist = Mathf.Abs(besucher_xpos[a]-besucher_xdestpos[a]);
+          float zdist = Mathf.Abs(besucher_zpos[a]-besucher_zdestpos[a]);
           // Arrival counts as within 1 unit on both axes, not an exact match, because movement is
           // added in per-frame steps that can overshoot.
-          if (hiffsX <= 1.0f && hiffsZ <= 1.0f) {
+          if (xdist <= 1.0f && zdist <= 1.0f) {
             // -1 means no further waypoint, so the visitor is at the end of the path and the tile
             // type at the path root decides what happens.
             if (besucher_outdoor_create_way_to_next_waypoint(a) == -1) {
@@ -274,9 +274,9 @@ public partial class CharacterSystem : MonoBehaviour
             }
           }
         } else if (besucher_mode[a] == 7) {
-          float hiffsX = Mathf.Abs(besucher_xpos[a]-besucher_xdestpos[a]);
-          float hiffsZ = Mathf.Abs(besucher_zpos[a]-besucher_zdestpos[a]);
-          if (hiffsX <= 1.0f && hiffsZ <= 1.0f) {
+          float xdist = Mathf.Abs(besucher_xpos[a]-besucher_xdestpos[a]);
+          float zdist = Mathf.Abs(besucher_zpos[a]-besucher_zdestpos[a]);
+          if (xdist <= 1.0f && zdist <= 1.0f) {
             //if a indoor seat is used, this is the point where the indoor spot is really used by the character
             if (indoor_sitzplatz_status[besucher_zielort[a]-CharacterCreatePathIndoor.waypoint_first_seat])
             {
@@ -355,10 +355,10 @@ public partial class CharacterSystem : MonoBehaviour
             icon_destroy (besucher_icon_id[a]);
             besucher_icon_id[a] = -1;
           }
-          float hiffsX = Mathf.Abs(besucher_xpos[a]-besucher_xdestpos[a]);
-          float hiffsZ = Mathf.Abs(besucher_zpos[a]-besucher_zdestpos[a]);
+          float xdist = Mathf.Abs(besucher_xpos[a]-besucher_xdestpos[a]);
+          float zdist = Mathf.Abs(besucher_zpos[a]-besucher_zdestpos[a]);
           // The exit walk uses a tighter 0.1 arrival threshold than the other walks.
-          if (hiffsX <= 0.1 && hiffsZ <= 0.1)
+          if (xdist <= 0.1 && zdist <= 0.1)
           {
             if (besucher_indoor_create_way_to_next_waypoint(a) == -1)
             {
@@ -743,9 +743,9 @@ public partial class CharacterSystem : MonoBehaviour
             besucher_sitzt[a] = false;
           }
         } else if (besucher_mode[a] == 19) {
-          float hiffsX = Mathf.Abs(besucher_xpos[a]-besucher_xdestpos[a]);
-          float hiffsZ = Mathf.Abs(besucher_zpos[a]-besucher_zdestpos[a]);
-          if (hiffsX <= 1.0f && hiffsZ <= 1.0f)
+          float xdist = Mathf.Abs(besucher_xpos[a]-besucher_xdestpos[a]);
+          float zdist = Mathf.Abs(besucher_zpos[a]-besucher_zdestpos[a]);
+          if (xdist <= 1.0f && zdist <= 1.0f)
           {
             if (besucher_indoor_create_way_to_next_waypoint(a) == -1)
             {
