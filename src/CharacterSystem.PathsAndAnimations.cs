@@ -11,10 +11,10 @@ public partial class CharacterSystem : MonoBehaviour {
         // Each character owns a 512-slot block of the shared path array, and the path is read from
         // the current index downward, so index 0 is the last waypoint.
         int waypoint = CharacterCreatePathIndoor.character_pathtrees[512 * chr + besucher_path_index[chr]];
-        float xtemp = get_indoor_waypoint_xcoor(waypoint);
-        float ztemp = get_indoor_waypoint_zcoor(waypoint);
-        float xdiff = Mathf.Abs(xtemp - besucher_xpos[chr]);
-        float zdiff = Mathf.Abs(ztemp - besucher_zpos[chr]);
+        float ziel_xcoor = get_indoor_waypoint_xcoor(waypoint);
+        float ziel_zcoor = get_indoor_waypoint_zcoor(waypoint);
+        float xdiff = Mathf.Abs(ziel_xcoor - besucher_xpos[chr]);
+        float zdiff = Mathf.Abs(ziel_zcoor - besucher_zpos[chr]);
         // A waypoint within 1 unit on both axes counts as reached, so the walker moves on to the
         // next one instead of heading for a spot it is already standing on.
         if (xdiff <= 1f && zdiff <= 1f)
@@ -28,19 +28,19 @@ public partial class CharacterSystem : MonoBehaviour {
             }
 
             waypoint = CharacterCreatePathIndoor.character_pathtrees[512 * chr + besucher_path_index[chr]];
-            xtemp = get_indoor_waypoint_xcoor(waypoint);
-            ztemp = get_indoor_waypoint_zcoor(waypoint);
+            ziel_xcoor = get_indoor_waypoint_xcoor(waypoint);
+            ziel_zcoor = get_indoor_waypoint_zcoor(waypoint);
         }
-        float dirx = xtemp - besucher_xpos[chr];
-        float dirz = ztemp - besucher_zpos[chr];
+        float dirx = ziel_xcoor - besucher_xpos[chr];
+        float dirz = ziel_zcoor - besucher_zpos[chr];
         // If the waypoint sits exactly on the character's position the distance is zero and both
         // direction parts become NaN; the 1-unit skip above only avoids this when a further
         // waypoint exists.
         float distance = Mathf.Sqrt(dirx * dirx + dirz * dirz);
         dirx = dirx / distance;
         dirz = dirz / distance;
-        besucher_xdestpos[chr] = xtemp;
-        besucher_zdestpos[chr] = ztemp;
+        besucher_xdestpos[chr] = ziel_xcoor;
+        besucher_zdestpos[chr] = ziel_zcoor;
         besucher_yrot[chr] = get_character_rotation(dirx, dirz);
         // Walking speed is 5 units per second along the unit direction; for example a waypoint 3
         // right and 4 ahead gives direction (0.6, 0.8) and adds (3, 4) per second.
@@ -55,10 +55,10 @@ public partial class CharacterSystem : MonoBehaviour {
     private int personal_create_way_to_next_waypoint(int chr)
     {
         int waypoint = CharacterCreatePathIndoor.personal_pathtrees[512 * chr + personal_path_index[chr]];
-        float xtemp = get_indoor_waypoint_xcoor(waypoint);
-        float ztemp = get_indoor_waypoint_zcoor(waypoint);
-        float xdiff = Mathf.Abs(xtemp - personal_xpos[chr]);
-        float zdiff = Mathf.Abs(ztemp - personal_zpos[chr]);
+        float ziel_xcoor = get_indoor_waypoint_xcoor(waypoint);
+        float ziel_zcoor = get_indoor_waypoint_zcoor(waypoint);
+        float xdiff = Mathf.Abs(ziel_xcoor - personal_xpos[chr]);
+        float zdiff = Mathf.Abs(ziel_zcoor - personal_zpos[chr]);
         if (xdiff <= 1f && zdiff <= 1f)
         {
             personal_path_index[chr]--;
@@ -68,16 +68,16 @@ public partial class CharacterSystem : MonoBehaviour {
             }
 
             waypoint = CharacterCreatePathIndoor.personal_pathtrees[512 * chr + personal_path_index[chr]];
-            xtemp = get_indoor_waypoint_xcoor(waypoint);
-            ztemp = get_indoor_waypoint_zcoor(waypoint);
+            ziel_xcoor = get_indoor_waypoint_xcoor(waypoint);
+            ziel_zcoor = get_indoor_waypoint_zcoor(waypoint);
         }
-        float dirx = xtemp - personal_xpos[chr];
-        float dirz = ztemp - personal_zpos[chr];
+        float dirx = ziel_xcoor - personal_xpos[chr];
+        float dirz = ziel_zcoor - personal_zpos[chr];
         float distance = Mathf.Sqrt(dirx * dirx + dirz * dirz);
         dirx = dirx / distance;
         dirz = dirz / distance;
-        personal_xdestpos[chr] = xtemp;
-        personal_zdestpos[chr] = ztemp;
+        personal_xdestpos[chr] = ziel_xcoor;
+        personal_zdestpos[chr] = ziel_zcoor;
         personal_yrot[chr] = get_character_rotation(dirx, dirz);
         personal_xadd[chr] = dirx * 5f;
         personal_zadd[chr] = dirz * 5f;
@@ -179,15 +179,15 @@ public partial class CharacterSystem : MonoBehaviour {
     /// </summary>
     private bool personal_move_to_destination(int chr)
     {
-        bool waypin = false;
-        float dirx = Mathf.Abs(personal_xpos[chr] - personal_xdestpos[chr]);
-        float dirz = Mathf.Abs(personal_zpos[chr] - personal_zdestpos[chr]);
+        bool waypoint_erreicht = false;
+        float xdist = Mathf.Abs(personal_xpos[chr] - personal_xdestpos[chr]);
+        float zdist = Mathf.Abs(personal_zpos[chr] - personal_zdestpos[chr]);
         // A 0.25 tolerance on both axes means arrival. Otherwise a move that passed the target,
         // with the offset from the target pointing the same way as travel, snaps onto it so a
         // large frame step cannot overshoot and turn back.
-        if (dirx <= 0.25f && dirz <= 0.25f)
+        if (xdist <= 0.25f && zdist <= 0.25f)
         {
-            waypin = true;
+            waypoint_erreicht = true;
         }
         else
         {
@@ -198,11 +198,11 @@ public partial class CharacterSystem : MonoBehaviour {
             {
                 personal_xpos[chr] = destpos.x;
                 personal_zpos[chr] = destpos.y;
-                waypin = true;
+                waypoint_erreicht = true;
             }
         }
 
-        if (waypin && personal_create_way_to_next_waypoint(chr) == -1)
+        if (waypoint_erreicht && personal_create_way_to_next_waypoint(chr) == -1)
         {
             // Slot 0 of the character's block holds the final waypoint, so it becomes the recorded
             // destination for the next path request.
@@ -221,9 +221,9 @@ public partial class CharacterSystem : MonoBehaviour {
     {
         // Counts as arrived when within 1.3 units of the visitor on both axes, which is wider than
         // the waypoint tolerance so staff stop next to the person rather than on them.
-        float dirx = Mathf.Abs(personal_xpos[chr] - besucher_xpos[ziel_person]);
-        float dirz = Mathf.Abs(personal_zpos[chr] - besucher_zpos[ziel_person]);
-        if (dirx <= 1.3f && dirz <= 1.3f)
+        float xdist = Mathf.Abs(personal_xpos[chr] - besucher_xpos[ziel_person]);
+        float zdist = Mathf.Abs(personal_zpos[chr] - besucher_zpos[ziel_person]);
+        if (xdist <= 1.3f && zdist <= 1.3f)
         {
             return true;
         }
