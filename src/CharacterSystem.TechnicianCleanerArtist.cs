@@ -12,10 +12,10 @@ public partial class CharacterSystem : MonoBehaviour {
 		if(personal_mode[chr] == 1)
 		{
 			
-			int cc = UnityEngine.Random.Range(0,4);
+			int rand = UnityEngine.Random.Range(0,4);
 			
 			
-			personal_start_animation(chr, cc+2);
+			personal_start_animation(chr, rand+2);
 			
 			personal_counter1[chr]=0;
 			personal_mode[chr]=2;
@@ -128,21 +128,21 @@ public partial class CharacterSystem : MonoBehaviour {
 			{
 				personal_counter1[chr]+=1;
 				
-				float ggg=4;
+				float fertig_ab=4;
 				if(game.vars.technikerTyp==Game.PersonalTyp.Gut)
 				{
-					ggg=2;
+					fertig_ab=2;
 				}
 				else if(game.vars.technikerTyp==Game.PersonalTyp.Mittel)
 				{
-					ggg=3;
+					fertig_ab=3;
 				}
 				
 				// counter1 is raised twice per finished animation, so the repair loop ends after
-				// ggg/2 cycles: 1 cycle for Gut, 2 for Mittel (3 >= 3) and 2 for the default (4 >=
+				// fertig_ab/2 cycles: 1 cycle for Gut, 2 for Mittel (3 >= 3) and 2 for the default (4 >=
 				// 4).
 				personal_counter1[chr]+=1;
-				if(personal_counter1[chr]>=ggg)
+				if(personal_counter1[chr]>=fertig_ab)
 				{
 					event_fix_active_zapfanlage=false;
 					event_zapfanlage=false;
@@ -165,20 +165,20 @@ public partial class CharacterSystem : MonoBehaviour {
 			{
 				personal_counter1[chr]+=1;
 				
-				float ggg=4;
+				float fertig_ab=4;
 				if(game.vars.technikerTyp==Game.PersonalTyp.Gut)
 				{
-					ggg=2;
+					fertig_ab=2;
 				}
 				else if(game.vars.technikerTyp==Game.PersonalTyp.Mittel)
 				{
-					ggg=3;
+					fertig_ab=3;
 				}
 				
 				personal_counter1[chr]+=1;
 				// Same double increment as in the taps state: 1, 2 or 2 repair animations by skill
 				// level.
-				if(personal_counter1[chr]>=ggg)
+				if(personal_counter1[chr]>=fertig_ab)
 				{
 					personal_yrot[chr]=0;
 					event_fix_active_grill=false;
@@ -202,20 +202,20 @@ public partial class CharacterSystem : MonoBehaviour {
 			{
 				personal_counter1[chr]+=1;
 				
-				float ggg=4;
+				float fertig_ab=4;
 				if(game.vars.technikerTyp==Game.PersonalTyp.Gut)
 				{
-					ggg=2;
+					fertig_ab=2;
 				}
 				else if(game.vars.technikerTyp==Game.PersonalTyp.Mittel)
 				{
-					ggg=3;
+					fertig_ab=3;
 				}
 				
 				personal_counter1[chr]+=1;
 				// Same double increment; when it completes, the technician turns back to the idle
 				// facing and returns to mode 1 without walking away.
-				if(personal_counter1[chr]>=ggg)
+				if(personal_counter1[chr]>=fertig_ab)
 				{
 					if(spielerzelttyp==0)
 					{personal_yrot[chr]=270;}
@@ -238,20 +238,20 @@ public partial class CharacterSystem : MonoBehaviour {
 			{
 				personal_counter1[chr]+=1;
 				
-				float ggg=4;
+				float fertig_ab=4;
 				if(game.vars.technikerTyp==Game.PersonalTyp.Gut)
 				{
-					ggg=2;
+					fertig_ab=2;
 				}
 				else if(game.vars.technikerTyp==Game.PersonalTyp.Mittel)
 				{
-					ggg=3;
+					fertig_ab=3;
 				}
 				
 				personal_counter1[chr]+=1;
 				// Same double increment; clearing both power-outage flags here lets the
 				// performer's stage check stop triggering on this event.
-				if(personal_counter1[chr]>=ggg)
+				if(personal_counter1[chr]>=fertig_ab)
 				{
 					if(spielerzelttyp==0)
 					{personal_yrot[chr]=270;}
@@ -290,17 +290,17 @@ public partial class CharacterSystem : MonoBehaviour {
 		{
 			personal_counter1[chr]+=Time.deltaTime;
 			
-			float ggg=3;
+			float fertig_ab=3;
 			if(game.vars.technikerTyp==Game.PersonalTyp.Gut)
 			{
-				ggg=1;
+				fertig_ab=1;
 			}
 			else if(game.vars.technikerTyp==Game.PersonalTyp.Mittel)
 			{
-				ggg=2;
+				fertig_ab=2;
 			}
 			
-			if(personal_counter1[chr]>=ggg)
+			if(personal_counter1[chr]>=fertig_ab)
 			{
 				personal_start_animation(chr, 0);
 				personal_yrot[chr] = 0;
@@ -514,10 +514,10 @@ public partial class CharacterSystem : MonoBehaviour {
 		if(personal_mode[chr] == 1)
 		{
 			
-			int cc = UnityEngine.Random.Range(0,4);
+			int rand = UnityEngine.Random.Range(0,4);
 			
 			
-			personal_start_animation(chr, cc+2);
+			personal_start_animation(chr, rand+2);
 			
 			personal_counter1[chr]=0;
 			personal_mode[chr]=2;
@@ -660,7 +660,7 @@ public partial class CharacterSystem : MonoBehaviour {
 									int waypt = i*2+8 + UnityEngine.Random.Range(0, 2);
 									int j;
 									
-									bool bla = false;
+									bool hat_schon_ein_anderer = false;
 									
 									// A table is skipped when another active cleaner (type 4)
 									// already targets it through ziel_ort, so no two cleaners work
@@ -671,13 +671,13 @@ public partial class CharacterSystem : MonoBehaviour {
 										{
 											if(personal_status[j] == true && personal_type[j] == 4 && personal_ziel_ort[j] == i)
 											{
-												bla = true;
+												hat_schon_ein_anderer = true;
 											}
 											
 										}
 									}						
 									
-									if(bla == false)
+									if(hat_schon_ein_anderer == false)
 									{								
 										personal_zielort[chr] = waypt;
 										personal_ziel_ort[chr] = i;
@@ -716,7 +716,7 @@ public partial class CharacterSystem : MonoBehaviour {
 									int waypt = i*2+8 + UnityEngine.Random.Range(0, 2);
 									int j;
 									
-									bool bla = false;
+									bool hat_schon_ein_anderer = false;
 									
 									for(j=0;j<MAX_GESAMTPERSONAL;j++)
 									{
@@ -724,13 +724,13 @@ public partial class CharacterSystem : MonoBehaviour {
 										{
 											if(personal_status[j] == true && personal_type[j] == 4 && personal_ziel_ort[j] == i)
 											{
-												bla = true;
+												hat_schon_ein_anderer = true;
 											}
 											
 										}
 									}						
 									
-									if(bla == false)
+									if(hat_schon_ein_anderer == false)
 									{									
 										personal_zielort[chr] = waypt;
 										personal_ziel_ort[chr] = i;
@@ -772,7 +772,7 @@ public partial class CharacterSystem : MonoBehaviour {
 									int waypt = i*2+8 + UnityEngine.Random.Range(0, 2);
 									int j;
 									
-									bool bla = false;
+									bool hat_schon_ein_anderer = false;
 									
 									for(j=0;j<MAX_GESAMTPERSONAL;j++)
 									{
@@ -780,13 +780,13 @@ public partial class CharacterSystem : MonoBehaviour {
 										{
 											if(personal_status[j] == true && personal_type[j] == 4 && personal_ziel_ort[j] == i)
 											{
-												bla = true;
+												hat_schon_ein_anderer = true;
 											}
 											
 										}
 									}						
 									
-									if(bla == false)
+									if(hat_schon_ein_anderer == false)
 									{									
 										personal_zielort[chr] = waypt;
 										personal_ziel_ort[chr] = i;
@@ -878,17 +878,17 @@ public partial class CharacterSystem : MonoBehaviour {
 			{
 				personal_counter1[chr]+=1;
 				
-				float ggg=3;
+				float fertig_ab=3;
 				if(game.vars.reinigungTyp==Game.PersonalTyp.Gut)
 				{
-					ggg=1;
+					fertig_ab=1;
 				}
 				else if(game.vars.reinigungTyp==Game.PersonalTyp.Mittel)
 				{
-					ggg=2;
+					fertig_ab=2;
 				}
 				
-				if(personal_counter1[chr]>=ggg)
+				if(personal_counter1[chr]>=fertig_ab)
 				{
 					personal_mode[chr]=1;
 					
@@ -949,29 +949,29 @@ public partial class CharacterSystem : MonoBehaviour {
 		}
 		else if(personal_mode[chr] == 7) 
 		{
-			int tmp = (int)personal_int_buffer[chr];
+			int kotzfuetze = (int)personal_int_buffer[chr];
 			
 			// The spill shrinks 0.2 per second, floored at 0, while the cleaner is at it.
-			kotzfuetzen_size[tmp]=Mathf.Max(kotzfuetzen_size[tmp]-0.2f * Time.deltaTime, 0f);
+			kotzfuetzen_size[kotzfuetze]=Mathf.Max(kotzfuetzen_size[kotzfuetze]-0.2f * Time.deltaTime, 0f);
 			
 			if(personal_anim[chr] == -1)
 			{
 				personal_counter1[chr]+=1;
 				
-				float ggg=3;
+				float fertig_ab=3;
 				if(game.vars.reinigungTyp==Game.PersonalTyp.Gut)
 				{
-					ggg=1;
+					fertig_ab=1;
 				}
 				else if(game.vars.reinigungTyp==Game.PersonalTyp.Mittel)
 				{
-					ggg=2;
+					fertig_ab=2;
 				}
 				
-				if(personal_counter1[chr]>=ggg)
+				if(personal_counter1[chr]>=fertig_ab)
 				{
-					icon_mode[kotzfuetzen_icon[tmp]]=2;
-					kotzfuetzen_icon[tmp]=-1;
+					icon_mode[kotzfuetzen_icon[kotzfuetze]]=2;
+					kotzfuetzen_icon[kotzfuetze]=-1;
 					
 					
 					anzahl_kotzfuetzen--;
@@ -983,7 +983,7 @@ public partial class CharacterSystem : MonoBehaviour {
 					personal_mode[chr]=1;
 					
 					// Status is cleared last; the zustaendige_putzfrau entry is left as it is.
-					kotzfuetzen_status[tmp]=false;
+					kotzfuetzen_status[kotzfuetze]=false;
 				}
 				else
 				{
@@ -1062,9 +1062,9 @@ public partial class CharacterSystem : MonoBehaviour {
 		{
 			
 			// Picks one of dance animations 1..5; mode 3 loops back here each time one ends.
-			int cc = UnityEngine.Random.Range(0,5);
+			int rand = UnityEngine.Random.Range(0,5);
 			
-			personal_start_animation(chr, cc+1);
+			personal_start_animation(chr, rand+1);
 			
 			personal_mode[chr]=3;
 			
