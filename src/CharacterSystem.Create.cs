@@ -366,7 +366,7 @@ public partial class CharacterSystem : MonoBehaviour {
         besucher_object[chr] = (GameObject) Instantiate(besucher_outdoor_object[chr]);
         besucher_object[chr].transform.parent = this.gameObject.transform;
         besucher_animation[chr] = besucher_object[chr].GetComponent<Animation>();
-        CharacterScript scrpt = (CharacterScript) besucher_object[chr].GetComponent<CharacterScript>();
+        CharacterScript scrpt = besucher_object[chr].GetComponent<CharacterScript>();
         scrpt.character_id = chr + 1000;
         scrpt.character_type = CharacterScript.CharacterType.BESUCHER;
         besucher_animation[chr]["laufen"].speed = 2;
@@ -385,7 +385,7 @@ public partial class CharacterSystem : MonoBehaviour {
         besucher_object[chr] = (GameObject) Instantiate(besucher_indoor_object[chr]);
         besucher_object[chr].transform.parent = obj_zelt_innenansichten.transform;
         besucher_animation[chr] = besucher_object[chr].GetComponent<Animation>();
-        CharacterScript scrpt = (CharacterScript) besucher_object[chr].GetComponent<CharacterScript>();
+        CharacterScript scrpt = besucher_object[chr].GetComponent<CharacterScript>();
         scrpt.character_id = chr + 1000;
         scrpt.character_type = CharacterScript.CharacterType.BESUCHER;
         besucher_animation[chr]["laufen"].speed = 2;
@@ -405,7 +405,7 @@ public partial class CharacterSystem : MonoBehaviour {
         personal_object[chr] = (GameObject) Instantiate(personal_indoor_object[chr]);
         personal_object[chr].transform.parent = obj_zelt_innenansichten.transform;
         personal_animation[chr] = personal_object[chr].GetComponent<Animation>();
-        CharacterScript scrpt = (CharacterScript) personal_object[chr].GetComponent<CharacterScript>();
+        CharacterScript scrpt = personal_object[chr].GetComponent<CharacterScript>();
         scrpt.character_id = chr + 2000;
         switch (personal_type[chr]) {
 		    case 0://BEDIENUNG

@@ -307,7 +307,7 @@ public partial class CharacterSystem : MonoBehaviour
 		
 		// The player's tent and all of its settings are taken from the chosen stand index, which
 		// therefore has to be valid for both spielerzelt_translate and stellplaetzeZelte.
-		spielerzelt = (int)spielerzelt_translate[game.vars.stellplatzIndex];
+		spielerzelt = spielerzelt_translate[game.vars.stellplatzIndex];
 		spielerzelttyp = (int)game.vars.stellplaetzeZelte[game.vars.stellplatzIndex].zeltTyp;
 		spielerzeltdesign = game.vars.stellplaetzeZelte[game.vars.stellplatzIndex].zeltDesign;
 		spielerzelttoilettentyp = (int)game.vars.toiletteTyp;
@@ -316,25 +316,25 @@ public partial class CharacterSystem : MonoBehaviour
 		// The ride layout read from the saved stands is overwritten straight after by the fixed
 		// list below, so each slot always ends up with the same ride. The reads still need sixteen
 		// entries in stellplaetzeRides.
-		rides[0] = (int)game.vars.stellplaetzeRides[0].ridePrefabIndex;
-		rides[1] = (int)game.vars.stellplaetzeRides[1].ridePrefabIndex;
-		rides[2] = (int)game.vars.stellplaetzeRides[2].ridePrefabIndex;
-		rides[3] = (int)game.vars.stellplaetzeRides[3].ridePrefabIndex;
+		rides[0] = game.vars.stellplaetzeRides[0].ridePrefabIndex;
+		rides[1] = game.vars.stellplaetzeRides[1].ridePrefabIndex;
+		rides[2] = game.vars.stellplaetzeRides[2].ridePrefabIndex;
+		rides[3] = game.vars.stellplaetzeRides[3].ridePrefabIndex;
 		
-		rides[4] = (int)game.vars.stellplaetzeRides[4].ridePrefabIndex;
-		rides[5] = (int)game.vars.stellplaetzeRides[5].ridePrefabIndex;
-		rides[6] = (int)game.vars.stellplaetzeRides[6].ridePrefabIndex;
-		rides[7] = (int)game.vars.stellplaetzeRides[7].ridePrefabIndex;
+		rides[4] = game.vars.stellplaetzeRides[4].ridePrefabIndex;
+		rides[5] = game.vars.stellplaetzeRides[5].ridePrefabIndex;
+		rides[6] = game.vars.stellplaetzeRides[6].ridePrefabIndex;
+		rides[7] = game.vars.stellplaetzeRides[7].ridePrefabIndex;
 		
-		rides[8] = (int)game.vars.stellplaetzeRides[8].ridePrefabIndex;
-		rides[9] = (int)game.vars.stellplaetzeRides[9].ridePrefabIndex;
-		rides[10] = (int)game.vars.stellplaetzeRides[10].ridePrefabIndex;
-		rides[11] = (int)game.vars.stellplaetzeRides[11].ridePrefabIndex;
+		rides[8] = game.vars.stellplaetzeRides[8].ridePrefabIndex;
+		rides[9] = game.vars.stellplaetzeRides[9].ridePrefabIndex;
+		rides[10] = game.vars.stellplaetzeRides[10].ridePrefabIndex;
+		rides[11] = game.vars.stellplaetzeRides[11].ridePrefabIndex;
 		
-		rides[12] = (int)game.vars.stellplaetzeRides[12].ridePrefabIndex;
-		rides[13] = (int)game.vars.stellplaetzeRides[13].ridePrefabIndex;
-		rides[14] = (int)game.vars.stellplaetzeRides[14].ridePrefabIndex;
-		rides[15] = (int)game.vars.stellplaetzeRides[15].ridePrefabIndex;
+		rides[12] = game.vars.stellplaetzeRides[12].ridePrefabIndex;
+		rides[13] = game.vars.stellplaetzeRides[13].ridePrefabIndex;
+		rides[14] = game.vars.stellplaetzeRides[14].ridePrefabIndex;
+		rides[15] = game.vars.stellplaetzeRides[15].ridePrefabIndex;
 		
 		rides[0] = LOOPINGBAHN;
 		rides[1] = BREAKDANCE;

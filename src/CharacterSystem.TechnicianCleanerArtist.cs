@@ -861,7 +861,7 @@ public partial class CharacterSystem : MonoBehaviour {
 		else if(personal_mode[chr] == 6) 
 		{
 			
-			int tisch = (int)personal_int_buffer[chr];
+			int tisch = personal_int_buffer[chr];
 			
 			// Dirt falls 0.2 per second while the cleaner is working, clamped at 0. A fully dirty
 			// table (1.0) therefore needs 5 seconds, independent of the animation count.
@@ -928,7 +928,7 @@ public partial class CharacterSystem : MonoBehaviour {
 			
 			// Aborts if the spill was reassigned, for example taken over by a player order, so
 			// only one cleaner ever finishes it.
-			if(kotzfuetzen_zustaendige_putzfrau[(int)personal_int_buffer[chr]]!=chr)
+			if(kotzfuetzen_zustaendige_putzfrau[personal_int_buffer[chr]]!=chr)
 			{
 				personal_mode[chr]=1;
 				personal_stop_animation(chr);
@@ -949,7 +949,7 @@ public partial class CharacterSystem : MonoBehaviour {
 		}
 		else if(personal_mode[chr] == 7) 
 		{
-			int kotzfuetze = (int)personal_int_buffer[chr];
+			int kotzfuetze = personal_int_buffer[chr];
 			
 			// The spill shrinks 0.2 per second, floored at 0, while the cleaner is at it.
 			kotzfuetzen_size[kotzfuetze]=Mathf.Max(kotzfuetzen_size[kotzfuetze]-0.2f * Time.deltaTime, 0f);

@@ -184,7 +184,7 @@ public partial class CharacterSystem : MonoBehaviour
 					
 				// Waypoint tables store x and z in pairs, so waypoint n sits at indices 2n and
 				// 2n+1; tent types above 2 use the large tent table.
-				switch ((int)spielerzelttyp)						// je nach spielerzelttyp passenden waypoint table benutzen 
+				switch (spielerzelttyp)						// je nach spielerzelttyp passenden waypoint table benutzen 
 				{
 					case	0:
 						pos_x = CharacterCreatePathIndoor.ZeltImbissWaypointTable[kotzfuetzen_waypoint[loop_counter] * 2];
@@ -230,7 +230,7 @@ public partial class CharacterSystem : MonoBehaviour
 	/// </summary>
 	void	draw_tisch_dreckflecken()
 	{				
-		switch ((int)spielerzelttyp)
+		switch (spielerzelttyp)
 		{
 			case	0:
 				for (int	loop_counter = 0; loop_counter < 4; loop_counter++)
@@ -328,7 +328,7 @@ public partial class CharacterSystem : MonoBehaviour
 		{
 			if (event_icon_id_soundsystem == -1)
 			{
-				switch ((int)spielerzelttyp)
+				switch (spielerzelttyp)
 				{
 					case	0:
 						event_icon_id_soundsystem = icon_create ((int)ICON_TYPE.DEFEKT, 2.4f, 5f, -30.7f);
@@ -403,7 +403,7 @@ public partial class CharacterSystem : MonoBehaviour
 		{
 			if (event_icon_id_stromausfall == -1)
 			{
-				switch ((int)spielerzelttyp)
+				switch (spielerzelttyp)
 				{
 					case	0:
 						event_icon_id_stromausfall = icon_create ((int)ICON_TYPE.DEFEKT, 0.1f, 3.6f, -30.9f);
@@ -488,7 +488,7 @@ public partial class CharacterSystem : MonoBehaviour
 				
 				// Type values follow ICON_TYPE order; any value past 7 falls back to the dirty
 				// icon.
-				switch ((int)type)
+				switch (type)
 				{
 					case	0:
 						icon_object[loop_counter] = Instantiate (obj_icon_bier) as GameObject;
@@ -848,7 +848,7 @@ public partial class CharacterSystem : MonoBehaviour
 				// still cleared.
 				if (number_bedienungen < game.config.maxMitarbeiterBedienung)
 				{
-					create_new_character ((int)PERSONAL_TYPE.BEDIENUNG, (int)number_bedienungen);
+					create_new_character ((int)PERSONAL_TYPE.BEDIENUNG, number_bedienungen);
 					
 					number_bedienungen++;
 				}
@@ -865,7 +865,7 @@ public partial class CharacterSystem : MonoBehaviour
 			{
 				if (number_thekenpersonal < game.config.maxMitarbeiterKueche)
 				{
-					create_new_character ((int)PERSONAL_TYPE.THEKE, (int)number_thekenpersonal);
+					create_new_character ((int)PERSONAL_TYPE.THEKE, number_thekenpersonal);
 				
 					number_thekenpersonal++;
 				}
@@ -882,7 +882,7 @@ public partial class CharacterSystem : MonoBehaviour
 			{
 				if (number_security < game.config.maxMitarbeiterSecurity)
 				{
-					create_new_character ((int)PERSONAL_TYPE.SECURITY, (int)number_security);
+					create_new_character ((int)PERSONAL_TYPE.SECURITY, number_security);
 					
 					number_security++;
 				}
@@ -899,7 +899,7 @@ public partial class CharacterSystem : MonoBehaviour
 			{
 				if (number_techniker < game.config.maxMitarbeiterTechniker)
 				{
-					create_new_character ((int)PERSONAL_TYPE.TECHNIK, (int)number_techniker);
+					create_new_character ((int)PERSONAL_TYPE.TECHNIK, number_techniker);
 				
 					number_techniker++;
 				}
@@ -916,7 +916,7 @@ public partial class CharacterSystem : MonoBehaviour
 			{
 				if (number_putzfrauen < game.config.maxMitarbeiterReinigung)
 				{
-					create_new_character ((int)PERSONAL_TYPE.PUTZFRAU, (int)number_putzfrauen);
+					create_new_character ((int)PERSONAL_TYPE.PUTZFRAU, number_putzfrauen);
 				
 					number_putzfrauen++;
 				}
