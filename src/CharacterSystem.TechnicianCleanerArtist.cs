@@ -1014,10 +1014,6 @@ public partial class CharacterSystem : MonoBehaviour {
 	
 	private void motion_controller_personal_kuenstler_main(int chr)
 	{
-		// The bitwise | evaluates all three comparisons. Any one being true sends the performer
-		// off after the current dance ends.
-		bool y=true;
-		
 		if(personal_mode[chr] == 0) 
 		{
 			
@@ -1077,8 +1073,9 @@ public partial class CharacterSystem : MonoBehaviour {
 				
 				
 				// Exits are checked only between dances, so a show always finishes its current
-				// animation.
-				if(stop_kuenstlerauftritt == y | event_stromausfall==y | event_soundsystem==y)
+				// animation. The bitwise | evaluates all three comparisons; any one being true sends
+				// the performer off.
+				if(stop_kuenstlerauftritt == true | event_stromausfall==true | event_soundsystem==true)
 				{
 				
 					personal_mode[chr]=4;
