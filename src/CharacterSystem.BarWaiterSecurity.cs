@@ -458,18 +458,17 @@ public partial class CharacterSystem : MonoBehaviour
             if (personal_pausenzeit[chr] <= 0)
             {
 
-                // Despite the names, these flags are true when at least one beer or plate is ready
-                // on the counter.
-                bool kein_bier_da = false;
-                bool kein_huhn_da = false;
+                // These flags are true when at least one beer or plate is ready on the counter.
+                bool bier_auf_theke = false;
+                bool huhn_auf_theke = false;
 
                 for (int i = 0; i < 5; i++)
                 {
                     if (theke_bier_status[i] == true)
-                        kein_bier_da = true;
+                        bier_auf_theke = true;
 
                     if (theke_teller_status[i] == true)
-                        kein_huhn_da = true;
+                        huhn_auf_theke = true;
                 }
 
                 bool freie_biertheke_vorhanden = false;
@@ -477,10 +476,10 @@ public partial class CharacterSystem : MonoBehaviour
 
                 // A counter is only worth visiting if it has an item and at least one guest wants
                 // that item.
-                if (kein_bier_da == true && besucher_wollen_bier > 0)
+                if (bier_auf_theke == true && besucher_wollen_bier > 0)
                     freie_biertheke_vorhanden = true;
 
-                if (kein_huhn_da == true && besucher_wollen_huhn > 0)
+                if (huhn_auf_theke == true && besucher_wollen_huhn > 0)
                     freie_hendltheke_vorhanden = true;
 
                 if (freie_biertheke_vorhanden == true)
@@ -567,20 +566,20 @@ public partial class CharacterSystem : MonoBehaviour
                // pickup clears the first occupied spot.
                if (personal_zielort[chr] == 0)//theke is leer
                {
-                   bool noch_freie_stelle = false;
+                   bool teller_genommen = false;
 
-                   for (int i = 0; i < 5 && noch_freie_stelle == false; i++)
+                   for (int i = 0; i < 5 && teller_genommen == false; i++)
                    {
                        if (theke_teller_status[i] == true)
                        {
                            theke_teller_status[i] = false;
-                           noch_freie_stelle = true;
+                           teller_genommen = true;
                        }
                    }
 
 
                    // If another waiter took the last item first, return to idle empty-handed.
-                   if (noch_freie_stelle == false)
+                   if (teller_genommen == false)
                    {
                        personal_mode[chr] = 1;
                    }
@@ -594,19 +593,19 @@ public partial class CharacterSystem : MonoBehaviour
                }
                if (personal_zielort[chr] == 1)//theke is leer
                {
-                   bool noch_freie_stelle = false;
+                   bool bier_genommen = false;
 
-                   for (int i = 0; i < 5 && noch_freie_stelle == false; i++)
+                   for (int i = 0; i < 5 && bier_genommen == false; i++)
                    {
                        if (theke_bier_status[i] == true)
                        {
                            theke_bier_status[i] = false;
-                           noch_freie_stelle = true;
+                           bier_genommen = true;
                        }
                    }
 
 
-                   if (noch_freie_stelle == false)
+                   if (bier_genommen == false)
                    {
                        personal_mode[chr] = 1;
                    }

@@ -17,7 +17,7 @@ public partial class CharacterSystem : MonoBehaviour
         if (besucher_animtimer[a] < 0.0f) {
           besucher_anim[a] = -1;
         }
-        bool consumed;
+        bool sitz_gefunden;
         // Mode 0: walking outdoors. Walking raises thirst and hunger and lowers nausea, which is
         // clamped at zero.
         if (besucher_mode[a] == 0) {
@@ -246,9 +246,9 @@ public partial class CharacterSystem : MonoBehaviour
             besucher_mode[a] = 8; // gets nothing to consume
           }
           else {
-            consumed = false;
+            sitz_gefunden = false;
 
-            while(!consumed) {
+            while(!sitz_gefunden) {
               // Random probing until a free seat turns up; this ends only because cnt showed at
               // least one exists.
               int seat_num = Random.Range(0, MAX_SITZPLAETZE);
@@ -269,7 +269,7 @@ public partial class CharacterSystem : MonoBehaviour
                 besucher_xdestpos[a] = besucher_xpos[a];
                 besucher_zdestpos[a] = besucher_zpos[a];
                 besucher_mode[a] = 7;
-                consumed = true;
+                sitz_gefunden = true;
               }
             }
           }
