@@ -669,11 +669,7 @@ public partial class CharacterSystem : MonoBehaviour
                                // sitz_to_table_pos maps it to a table position, and +8 turns that
                                // into a waypoint. For example, seat 43 leads to
                                // sitz_to_table_pos[3] + 8.
-                               int x1 = besucher_zielort[i] - 40;
-                               int x2 = sitz_to_table_pos[x1];
-                               int x3 = x2 + 8;
-
-                               personal_zielort[chr] = x3;
+                               personal_zielort[chr] = sitz_to_table_pos[besucher_zielort[i] - 40] + 8;
 
                                personal_create_path(chr);
                                personal_mode[chr] = 8;
@@ -716,11 +712,7 @@ public partial class CharacterSystem : MonoBehaviour
                                if (bedient == false)
                                {
 
-                                   int x1 = besucher_zielort[i] - 40;
-                                   int x2 = sitz_to_table_pos[x1];
-                                   int x3 = x2 + 8;
-
-                                   personal_zielort[chr] = x3;
+                                   personal_zielort[chr] = sitz_to_table_pos[besucher_zielort[i] - 40] + 8;
 
                                    personal_create_path(chr);
                                    personal_mode[chr] = 8;
@@ -912,11 +904,7 @@ public partial class CharacterSystem : MonoBehaviour
                            if (bedient == false)
                            {
 
-                               int x1 = besucher_zielort[i] - 40;
-                               int x2 = sitz_to_table_pos[x1];
-                               int x3 = x2 + 8;
-
-                               personal_zielort[chr] = x3;
+                               personal_zielort[chr] = sitz_to_table_pos[besucher_zielort[i] - 40] + 8;
 
                                personal_create_path(chr);
                                personal_mode[chr] = 9;
@@ -958,11 +946,7 @@ public partial class CharacterSystem : MonoBehaviour
                                if (bedient == false)
                                {
 
-                                   int x1 = besucher_zielort[i] - 40;
-                                   int x2 = sitz_to_table_pos[x1];
-                                   int x3 = x2 + 8;
-
-                                   personal_zielort[chr] = x3;
+                                   personal_zielort[chr] = sitz_to_table_pos[besucher_zielort[i] - 40] + 8;
 
                                    personal_create_path(chr);
                                    personal_mode[chr] = 9;

@@ -1361,14 +1361,12 @@ public partial class CharacterSystem : MonoBehaviour {
 
 						// Seat waypoints start at 40. sitz_to_table_pos maps a seat to a table,
 						// and +8 puts it on the table waypoint scheme.
-						int sort = besucher_zielort[k] - 40;
-						
-						int z = sitz_to_table_pos[sort]+8;
+						int tisch_waypoint = sitz_to_table_pos[besucher_zielort[k] - 40]+8;
 						
 					
 						if(personal_mode[character_selected_by_player] == 6)
 						{
-							personal_zielort[character_selected_by_player] = z;
+							personal_zielort[character_selected_by_player] = tisch_waypoint;
 							personal_create_path(character_selected_by_player);
 							personal_mode[character_selected_by_player] = 8;
 							personal_size[character_selected_by_player] = 1f;
@@ -1378,7 +1376,7 @@ public partial class CharacterSystem : MonoBehaviour {
 						}
 						else if(personal_mode[character_selected_by_player] == 7)
 						{
-							personal_zielort[character_selected_by_player] = z;
+							personal_zielort[character_selected_by_player] = tisch_waypoint;
 							personal_create_path(character_selected_by_player);
 							personal_mode[character_selected_by_player] = 9;
 							personal_size[character_selected_by_player] = 1f;
