@@ -564,7 +564,7 @@ public partial class CharacterSystem : MonoBehaviour
 
                // Target 0 is treated as the chicken counter and target 1 as the beer counter. The
                // pickup clears the first occupied spot.
-               if (personal_zielort[chr] == 0)//theke is leer
+               if (personal_zielort[chr] == CharacterCreatePathIndoor.waypoint_huhntheke)//theke is leer
                {
                    bool teller_genommen = false;
 
@@ -591,7 +591,7 @@ public partial class CharacterSystem : MonoBehaviour
                         personal_start_animation(chr, 10);
                    }
                }
-               if (personal_zielort[chr] == 1)//theke is leer
+               if (personal_zielort[chr] == CharacterCreatePathIndoor.waypoint_biertheke)//theke is leer
                {
                    bool bier_genommen = false;
 
@@ -669,7 +669,7 @@ public partial class CharacterSystem : MonoBehaviour
                                // sitz_to_table_pos maps it to a table position, and +8 turns that
                                // into a waypoint. For example, seat 43 leads to
                                // sitz_to_table_pos[3] + 8.
-                               personal_zielort[chr] = sitz_to_table_pos[besucher_zielort[i] - 40] + 8;
+                               personal_zielort[chr] = sitz_to_table_pos[besucher_zielort[i] - CharacterCreatePathIndoor.waypoint_first_seat] + 8;
 
                                personal_create_path(chr);
                                personal_mode[chr] = 8;
@@ -712,7 +712,7 @@ public partial class CharacterSystem : MonoBehaviour
                                if (bedient == false)
                                {
 
-                                   personal_zielort[chr] = sitz_to_table_pos[besucher_zielort[i] - 40] + 8;
+                                   personal_zielort[chr] = sitz_to_table_pos[besucher_zielort[i] - CharacterCreatePathIndoor.waypoint_first_seat] + 8;
 
                                    personal_create_path(chr);
                                    personal_mode[chr] = 8;
@@ -904,7 +904,7 @@ public partial class CharacterSystem : MonoBehaviour
                            if (bedient == false)
                            {
 
-                               personal_zielort[chr] = sitz_to_table_pos[besucher_zielort[i] - 40] + 8;
+                               personal_zielort[chr] = sitz_to_table_pos[besucher_zielort[i] - CharacterCreatePathIndoor.waypoint_first_seat] + 8;
 
                                personal_create_path(chr);
                                personal_mode[chr] = 9;
@@ -946,7 +946,7 @@ public partial class CharacterSystem : MonoBehaviour
                                if (bedient == false)
                                {
 
-                                   personal_zielort[chr] = sitz_to_table_pos[besucher_zielort[i] - 40] + 8;
+                                   personal_zielort[chr] = sitz_to_table_pos[besucher_zielort[i] - CharacterCreatePathIndoor.waypoint_first_seat] + 8;
 
                                    personal_create_path(chr);
                                    personal_mode[chr] = 9;

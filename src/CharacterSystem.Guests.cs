@@ -434,7 +434,7 @@ public partial class CharacterSystem : MonoBehaviour
                 {
                   icon_destroy (besucher_icon_id[a]);
                 }
-                besucher_icon_id[a] = icon_create(4, besucher_xpos[a], 3.0f, besucher_zpos[a]);
+                besucher_icon_id[a] = icon_create((int)ICON_TYPE.GEWITTER, besucher_xpos[a], 3.0f, besucher_zpos[a]);
               }
             }
           } else {
@@ -460,7 +460,7 @@ public partial class CharacterSystem : MonoBehaviour
         } else if (besucher_mode[a] == 11) {
           // guest has to wait to be serviced, he's in sitting mode now
           int itmp = (besucher_zielort[a] - CharacterCreatePathIndoor.waypoint_first_seat)/4;
-          if ((int)game.vars.zeltTyp == 0) {
+          if (game.vars.zeltTyp == Game.ZeltTyp.Imbiss) {
             dreckfleck_zustand_tisch[itmp] += Time.deltaTime*SPEED_TISCH_VERDRECKEN*0.6f; }
           else if (game.vars.zeltTyp == Game.ZeltTyp.Klein) {
             dreckfleck_zustand_tisch[itmp] += Time.deltaTime*SPEED_TISCH_VERDRECKEN*0.5f; }
@@ -499,17 +499,17 @@ public partial class CharacterSystem : MonoBehaviour
             if (temp1 > temp2)
             {
               besucher_bestellt[a] = 1;//beverage
-              besucher_icon_id[a] = icon_create(0, besucher_xpos[a], 3.0f, besucher_zpos[a]);
+              besucher_icon_id[a] = icon_create((int)ICON_TYPE.BIER, besucher_xpos[a], 3.0f, besucher_zpos[a]);
             } else {
               besucher_bestellt[a] = 2;//snack
-              besucher_icon_id[a] = icon_create(1, besucher_xpos[a], 3.0f, besucher_zpos[a]);
+              besucher_icon_id[a] = icon_create((int)ICON_TYPE.HUHN, besucher_xpos[a], 3.0f, besucher_zpos[a]);
             }
           }
         } else if (besucher_mode[a] == 12) {
           // wait for service
           Game.ZeltTyp zeltTyp = game.vars.zeltTyp;
           int itmp = (besucher_zielort[a] - CharacterCreatePathIndoor.waypoint_first_seat)/4;
-          if ((int)zeltTyp == 0)
+          if (zeltTyp == Game.ZeltTyp.Imbiss)
           {
             dreckfleck_zustand_tisch[itmp] += Time.deltaTime*SPEED_TISCH_VERDRECKEN*0.6f;
           } else if (zeltTyp == Game.ZeltTyp.Klein)
@@ -570,16 +570,16 @@ public partial class CharacterSystem : MonoBehaviour
             besucher_mode[a] = 9;
             switch (spielerzelttyp) {
             case 0:
-              kotzfuetzen_icon[besucher_kotzfuetze[a]] = icon_create(8, CharacterCreatePathIndoor.ZeltImbissWaypointTable[kotzfuetzen_waypoint[besucher_kotzfuetze[a]]*2], 3.0f, CharacterCreatePathIndoor.ZeltImbissWaypointTable[kotzfuetzen_waypoint[besucher_kotzfuetze[a]]*2+1]);
+              kotzfuetzen_icon[besucher_kotzfuetze[a]] = icon_create((int)ICON_TYPE.DRECKIG, CharacterCreatePathIndoor.ZeltImbissWaypointTable[kotzfuetzen_waypoint[besucher_kotzfuetze[a]]*2], 3.0f, CharacterCreatePathIndoor.ZeltImbissWaypointTable[kotzfuetzen_waypoint[besucher_kotzfuetze[a]]*2+1]);
               break;
             case 1:
-              kotzfuetzen_icon[besucher_kotzfuetze[a]] = icon_create(8, CharacterCreatePathIndoor.ZeltKleinWaypointTable[kotzfuetzen_waypoint[besucher_kotzfuetze[a]]*2], 3.0f, CharacterCreatePathIndoor.ZeltKleinWaypointTable[kotzfuetzen_waypoint[besucher_kotzfuetze[a]]*2+1]);
+              kotzfuetzen_icon[besucher_kotzfuetze[a]] = icon_create((int)ICON_TYPE.DRECKIG, CharacterCreatePathIndoor.ZeltKleinWaypointTable[kotzfuetzen_waypoint[besucher_kotzfuetze[a]]*2], 3.0f, CharacterCreatePathIndoor.ZeltKleinWaypointTable[kotzfuetzen_waypoint[besucher_kotzfuetze[a]]*2+1]);
               break;
             case 2:
-              kotzfuetzen_icon[besucher_kotzfuetze[a]] = icon_create(8, CharacterCreatePathIndoor.ZeltMittelWaypointTable[kotzfuetzen_waypoint[besucher_kotzfuetze[a]]*2], 3.0f, CharacterCreatePathIndoor.ZeltMittelWaypointTable[kotzfuetzen_waypoint[besucher_kotzfuetze[a]]*2+1]);
+              kotzfuetzen_icon[besucher_kotzfuetze[a]] = icon_create((int)ICON_TYPE.DRECKIG, CharacterCreatePathIndoor.ZeltMittelWaypointTable[kotzfuetzen_waypoint[besucher_kotzfuetze[a]]*2], 3.0f, CharacterCreatePathIndoor.ZeltMittelWaypointTable[kotzfuetzen_waypoint[besucher_kotzfuetze[a]]*2+1]);
               break;
             default:
-              kotzfuetzen_icon[besucher_kotzfuetze[a]] = icon_create(8, CharacterCreatePathIndoor.ZeltGrossWaypointTable[kotzfuetzen_waypoint[besucher_kotzfuetze[a]]*2], 3.0f, CharacterCreatePathIndoor.ZeltGrossWaypointTable[kotzfuetzen_waypoint[besucher_kotzfuetze[a]]*2+1]);
+              kotzfuetzen_icon[besucher_kotzfuetze[a]] = icon_create((int)ICON_TYPE.DRECKIG, CharacterCreatePathIndoor.ZeltGrossWaypointTable[kotzfuetzen_waypoint[besucher_kotzfuetze[a]]*2], 3.0f, CharacterCreatePathIndoor.ZeltGrossWaypointTable[kotzfuetzen_waypoint[besucher_kotzfuetze[a]]*2+1]);
               break;
             }
           }
@@ -639,7 +639,7 @@ public partial class CharacterSystem : MonoBehaviour
               besucher_mode[a] = 19; // WC
               indoor_sitzplatz_status[besucher_zielort[a]-CharacterCreatePathIndoor.waypoint_first_seat] = false;
               besucher_sitzt[a] = false;
-              besucher_zielort[a] = 2; // WC waypoint
+              besucher_zielort[a] = CharacterCreatePathIndoor.waypoint_wc; // WC waypoint
               besucher_xpos[a] = besucher_xdestpos[a];
               besucher_zpos[a] = besucher_zdestpos[a];
               besucher_counter1[a] = 0.0f;

@@ -59,7 +59,7 @@ public partial class CharacterSystem : MonoBehaviour {
 				else if(event_wc==true && event_fix_active_wc == false)
 				{
 					//geh aufs wc
-					personal_zielort[chr] = 2;
+					personal_zielort[chr] = CharacterCreatePathIndoor.waypoint_wc;
 					personal_create_path(chr);
 					personal_mode[chr]=8;
 					personal_size[chr]=1f;
@@ -1361,7 +1361,7 @@ public partial class CharacterSystem : MonoBehaviour {
 
 						// Seat waypoints start at 40. sitz_to_table_pos maps a seat to a table,
 						// and +8 puts it on the table waypoint scheme.
-						int tisch_waypoint = sitz_to_table_pos[besucher_zielort[k] - 40]+8;
+						int tisch_waypoint = sitz_to_table_pos[besucher_zielort[k] - CharacterCreatePathIndoor.waypoint_first_seat]+8;
 						
 					
 						if(personal_mode[character_selected_by_player] == 6)
@@ -1523,7 +1523,7 @@ public partial class CharacterSystem : MonoBehaviour {
 				}
 				else if(destination_id == 18)
 				{
-					personal_zielort[character_selected_by_player] = 2;
+					personal_zielort[character_selected_by_player] = CharacterCreatePathIndoor.waypoint_wc;
 					personal_create_path(character_selected_by_player);
 					personal_mode[character_selected_by_player] = 8;
 					personal_size[character_selected_by_player] = 1f;

@@ -434,7 +434,7 @@ public partial class CharacterSystem : MonoBehaviour
 				{
 					// Pop-in animation: size starts at 1.5 when counter is 0 and settles at 1.5
 					// after half a second, with a decaying wobble in between.
-					icon_size[loop_counter] = 1.5f + Mathf.Abs (Mathf.Sin (6.28318548f * (icon_counter[loop_counter] + 1) * (icon_counter[loop_counter] + 1)) * (1 - icon_counter[loop_counter]));
+					icon_size[loop_counter] = 1.5f + Mathf.Abs (Mathf.Sin (2f * Mathf.PI * (icon_counter[loop_counter] + 1) * (icon_counter[loop_counter] + 1)) * (1 - icon_counter[loop_counter]));
 					
 					icon_counter[loop_counter] += Time.deltaTime * 2;
 					
