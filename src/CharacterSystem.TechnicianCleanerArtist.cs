@@ -1,4 +1,5 @@
 using UnityEngine;
+using ObjectType = CharacterSystemObjectDefine.ObjectType;
 
 public partial class CharacterSystem : MonoBehaviour {
 
@@ -1320,7 +1321,7 @@ public partial class CharacterSystem : MonoBehaviour {
 		{
 			case 0:
 			
-				if(destination_id == 23 | destination_id == 24 | destination_id == 25 | destination_id == 26 | destination_id == 27)
+				if(destination_id == (int)ObjectType.BIER_01 | destination_id == (int)ObjectType.BIER_02 | destination_id == (int)ObjectType.BIER_03 | destination_id == (int)ObjectType.BIER_04 | destination_id == (int)ObjectType.BIER_05)
 				{
 					if(personal_mode[character_selected_by_player]==3)
 					{
@@ -1336,7 +1337,7 @@ public partial class CharacterSystem : MonoBehaviour {
 						aktion = false;
 					}
 				}
-				else if(destination_id == 28 | destination_id == 29 | destination_id == 30 | destination_id == 31 | destination_id == 32)
+				else if(destination_id == (int)ObjectType.TELLER_01 | destination_id == (int)ObjectType.TELLER_02 | destination_id == (int)ObjectType.TELLER_03 | destination_id == (int)ObjectType.TELLER_04 | destination_id == (int)ObjectType.TELLER_05)
 				{
 					if(personal_mode[character_selected_by_player]==3)
 					{
@@ -1402,14 +1403,14 @@ public partial class CharacterSystem : MonoBehaviour {
 			case 1:
 			
 				// Type 1 is sent without a path, just through modes 4/5 for destinations 17/16.
-				if(destination_id == 17)
+				if(destination_id == (int)ObjectType.HAEHNCHENGRILL)
 				{
 					personal_mode[character_selected_by_player] = 4;
 					personal_size[character_selected_by_player] = 1f;
 					
 					aktion = true;
 				}
-				else if(destination_id == 16)
+				else if(destination_id == (int)ObjectType.ZAPFANLAGE)
 				{
 					personal_mode[character_selected_by_player] = 5;
 					personal_size[character_selected_by_player] = 1f;
@@ -1422,7 +1423,7 @@ public partial class CharacterSystem : MonoBehaviour {
 			case 4:
 			
 				// Table ids 0..15 map to the same two-waypoint scheme as the cleaner's own search.
-				if(destination_id >= 0 && destination_id <= 15)
+				if(destination_id >= (int)ObjectType.TISCH_00 && destination_id <= (int)ObjectType.TISCH_15)
 				{
 					int i = destination_id;
 					
@@ -1447,9 +1448,9 @@ public partial class CharacterSystem : MonoBehaviour {
 					aktion = true;
 					
 				}
-				else if(destination_id >= 33 && destination_id <= 40)
+				else if(destination_id >= (int)ObjectType.KOTZFUETZE_01 && destination_id <= (int)ObjectType.KOTZFUETZE_08)
 				{
-					int i = destination_id-33;
+					int i = destination_id-(int)ObjectType.KOTZFUETZE_01;
 					
 					// Spill ids 33..40 map to slots 0..7. A spill already claimed is refused, so
 					// the order fails and the selection stays.
@@ -1503,7 +1504,7 @@ public partial class CharacterSystem : MonoBehaviour {
 				// Default is the technician: 16 taps, 17 grill, 18 toilet, 22 sound, 21 power,
 				// with the same modes the idle search uses. These orders do not set fix_active,
 				// but the walking modes set it on their first frame.
-				if(destination_id == 16)
+				if(destination_id == (int)ObjectType.ZAPFANLAGE)
 				{
 					personal_zielort[character_selected_by_player] = 6;
 					personal_create_path(character_selected_by_player);
@@ -1512,7 +1513,7 @@ public partial class CharacterSystem : MonoBehaviour {
 					
 					aktion = true;
 				}
-				else if(destination_id == 17)
+				else if(destination_id == (int)ObjectType.HAEHNCHENGRILL)
 				{
 					personal_zielort[character_selected_by_player] = 5;
 					personal_create_path(character_selected_by_player);
@@ -1521,7 +1522,7 @@ public partial class CharacterSystem : MonoBehaviour {
 					
 					aktion = true;
 				}
-				else if(destination_id == 18)
+				else if(destination_id == (int)ObjectType.WC_TUERE)
 				{
 					personal_zielort[character_selected_by_player] = CharacterCreatePathIndoor.waypoint_wc;
 					personal_create_path(character_selected_by_player);
@@ -1530,7 +1531,7 @@ public partial class CharacterSystem : MonoBehaviour {
 					
 					aktion = true;
 				}
-				else if(destination_id == 22)
+				else if(destination_id == (int)ObjectType.MUSIKANLAGE)
 				{
 					personal_zielort[character_selected_by_player] = 7;
 					personal_create_path(character_selected_by_player);
@@ -1539,7 +1540,7 @@ public partial class CharacterSystem : MonoBehaviour {
 					
 					aktion = true;
 				}
-				else if(destination_id == 21)
+				else if(destination_id == (int)ObjectType.STROMKASTEN)
 				{
 					personal_zielort[character_selected_by_player] = 7;
 					personal_create_path(character_selected_by_player);
