@@ -394,20 +394,20 @@ public partial class CharacterSystem : MonoBehaviour
                   if ((besucher_uebelkeit[a] >= vomit_max) | (rnd >= UEBELKEITS_KOTZ_WAHRSCHEINLICHKEIT))
                   {
                     bool puked = false;
-                    int tmp;
+                    int kotzfuetze;
                     // Takes the first free puddle slot; when all MAX_KOTZFUETZEN are in use
                     // nothing happens and the visitor keeps walking.
-                    for (tmp = 0; tmp < MAX_KOTZFUETZEN && !puked; tmp++)
+                    for (kotzfuetze = 0; kotzfuetze < MAX_KOTZFUETZEN && !puked; kotzfuetze++)
                     {
-                      if (!kotzfuetzen_status[tmp])
+                      if (!kotzfuetzen_status[kotzfuetze])
                       {
-                        kotzfuetzen_status[tmp] = true;
-                        besucher_kotzfuetze[a] = tmp;
+                        kotzfuetzen_status[kotzfuetze] = true;
+                        besucher_kotzfuetze[a] = kotzfuetze;
                         // The puddle is placed on the waypoint the visitor is currently heading
                         // for in its indoor path tree.
-                        kotzfuetzen_waypoint[tmp] = CharacterCreatePathIndoor.character_pathtrees[512*a+besucher_path_index[a]];
-                        kotzfuetzen_size[tmp] = 0.0f;
-                        kotzfuetzen_zustaendige_putzfrau[tmp] = -1;
+                        kotzfuetzen_waypoint[kotzfuetze] = CharacterCreatePathIndoor.character_pathtrees[512*a+besucher_path_index[a]];
+                        kotzfuetzen_size[kotzfuetze] = 0.0f;
+                        kotzfuetzen_zustaendige_putzfrau[kotzfuetze] = -1;
                         puked = true;
                         anzahl_kotzfuetzen ++;
                         besucher_uebelkeit[a] -= 150.0f;
@@ -459,16 +459,16 @@ public partial class CharacterSystem : MonoBehaviour
           besucher_counter1[a] = Random.Range(MIN_ZEIT_BESTELLUNG_AUFGEBEN/bedienung_zeit_faktor, MAX_ZEIT_BESTELLUNG_AUFGEBEN/bedienung_zeit_faktor);
         } else if (besucher_mode[a] == 11) {
           // guest has to wait to be serviced, he's in sitting mode now
-          int itmp = (besucher_zielort[a] - CharacterCreatePathIndoor.waypoint_first_seat)/4;
+          int tisch = (besucher_zielort[a] - CharacterCreatePathIndoor.waypoint_first_seat)/4;
           if (game.vars.zeltTyp == Game.ZeltTyp.Imbiss) {
-            dreckfleck_zustand_tisch[itmp] += Time.deltaTime*SPEED_TISCH_VERDRECKEN*0.6f; }
+            dreckfleck_zustand_tisch[tisch] += Time.deltaTime*SPEED_TISCH_VERDRECKEN*0.6f; }
           else if (game.vars.zeltTyp == Game.ZeltTyp.Klein) {
-            dreckfleck_zustand_tisch[itmp] += Time.deltaTime*SPEED_TISCH_VERDRECKEN*0.5f; }
+            dreckfleck_zustand_tisch[tisch] += Time.deltaTime*SPEED_TISCH_VERDRECKEN*0.5f; }
           else if (game.vars.zeltTyp == Game.ZeltTyp.Mittel) {
-            dreckfleck_zustand_tisch[itmp] += Time.deltaTime*SPEED_TISCH_VERDRECKEN*0.4f; }
+            dreckfleck_zustand_tisch[tisch] += Time.deltaTime*SPEED_TISCH_VERDRECKEN*0.4f; }
           else {
-            dreckfleck_zustand_tisch[itmp] += Time.deltaTime*SPEED_TISCH_VERDRECKEN*0.3f; }
-          dreckfleck_zustand_tisch[itmp] = Mathf.Clamp(dreckfleck_zustand_tisch[itmp], 0.0f, 0.5f);
+            dreckfleck_zustand_tisch[tisch] += Time.deltaTime*SPEED_TISCH_VERDRECKEN*0.3f; }
+          dreckfleck_zustand_tisch[tisch] = Mathf.Clamp(dreckfleck_zustand_tisch[tisch], 0.0f, 0.5f);
           if (besucher_animtimer[a] < 0.0f)
           {
             // About 30 in 20000 idle animations are animation 7 instead of 12.
@@ -490,13 +490,13 @@ public partial class CharacterSystem : MonoBehaviour
             // he waited long enough, now he can order a beverage or a snack
             besucher_mode[a] = 12;
             //controll of order
-            float summ = (Mathf.Clamp01((float)(game.vars.zeltTemperatur-game.config.zeltTemperaturMin) / (float)(game.config.zeltTemperaturMax-game.config.zeltTemperaturMin)));
-            // summ places the tent temperature between the configured min and max, clamped to
-            // 0..1. It weights thirst against hunger, so a hot tent favours drinks; on a tie a
-            // snack is ordered.
-            float temp1 = besucher_durst[a] * summ;//temperature
-            float temp2 = besucher_hunger[a] * (1-summ);
-            if (temp1 > temp2)
+            float zelttemperatur = Mathf.Clamp01((float)(game.vars.zeltTemperatur-game.config.zeltTemperaturMin) / (float)(game.config.zeltTemperaturMax-game.config.zeltTemperaturMin));
+            // zelttemperatur places the tent temperature between the configured min and max,
+            // clamped to 0..1. It weights thirst against hunger, so a hot tent favours drinks; on a
+            // tie a snack is ordered.
+            float durst_gewicht = besucher_durst[a] * zelttemperatur;//temperature
+            float hunger_gewicht = besucher_hunger[a] * (1-zelttemperatur);
+            if (durst_gewicht > hunger_gewicht)
             {
               besucher_bestellt[a] = 1;//beverage
               besucher_icon_id[a] = icon_create((int)ICON_TYPE.BIER, besucher_xpos[a], 3.0f, besucher_zpos[a]);
@@ -508,24 +508,24 @@ public partial class CharacterSystem : MonoBehaviour
         } else if (besucher_mode[a] == 12) {
           // wait for service
           Game.ZeltTyp zeltTyp = game.vars.zeltTyp;
-          int itmp = (besucher_zielort[a] - CharacterCreatePathIndoor.waypoint_first_seat)/4;
+          int tisch = (besucher_zielort[a] - CharacterCreatePathIndoor.waypoint_first_seat)/4;
           if (zeltTyp == Game.ZeltTyp.Imbiss)
           {
-            dreckfleck_zustand_tisch[itmp] += Time.deltaTime*SPEED_TISCH_VERDRECKEN*0.6f;
+            dreckfleck_zustand_tisch[tisch] += Time.deltaTime*SPEED_TISCH_VERDRECKEN*0.6f;
           } else if (zeltTyp == Game.ZeltTyp.Klein)
           {
-            dreckfleck_zustand_tisch[itmp] += Time.deltaTime*SPEED_TISCH_VERDRECKEN*0.5f;
+            dreckfleck_zustand_tisch[tisch] += Time.deltaTime*SPEED_TISCH_VERDRECKEN*0.5f;
           } else if (zeltTyp == Game.ZeltTyp.Mittel)
           {
-            dreckfleck_zustand_tisch[itmp] += Time.deltaTime*SPEED_TISCH_VERDRECKEN*0.4f;
+            dreckfleck_zustand_tisch[tisch] += Time.deltaTime*SPEED_TISCH_VERDRECKEN*0.4f;
           }
           else
           {
-            dreckfleck_zustand_tisch[itmp] += Time.deltaTime*SPEED_TISCH_VERDRECKEN*0.3f;
+            dreckfleck_zustand_tisch[tisch] += Time.deltaTime*SPEED_TISCH_VERDRECKEN*0.3f;
           }
-          dreckfleck_zustand_tisch[itmp] = Mathf.Clamp(dreckfleck_zustand_tisch[itmp], 0.0f, 0.5f);
+          dreckfleck_zustand_tisch[tisch] = Mathf.Clamp(dreckfleck_zustand_tisch[tisch], 0.0f, 0.5f);
           // A table at the 0.5 cap makes the visitor give up the seat and leave.
-          if (dreckfleck_zustand_tisch[itmp] >= 0.5f)
+          if (dreckfleck_zustand_tisch[tisch] >= 0.5f)
           {
             besucher_xpos[a] = besucher_xdestpos[a];
             besucher_zpos[a] = besucher_zdestpos[a];
@@ -685,10 +685,10 @@ public partial class CharacterSystem : MonoBehaviour
             besucher_icon_id[a] = -1;
             besucher_bestellt[a] = 0;
             // Chicken mood gain: 60% quality and 40% cheapness, shifted by the tent's mood.
-            float temp = (hendl_sorte * 0.6f + (1 - hendl_preis) * 0.4f);
-            temp = temp - 0.3f + (gesamtstimmung_im_zelt - 0.15f);
-            temp = temp * STIMMUNG_HEBEN_HUHN_ESSEN;
-            besucher_stimmung[a] += temp;
+            float huhn_stimmung = (hendl_sorte * 0.6f + (1 - hendl_preis) * 0.4f);
+            huhn_stimmung = huhn_stimmung - 0.3f + (gesamtstimmung_im_zelt - 0.15f);
+            huhn_stimmung = huhn_stimmung * STIMMUNG_HEBEN_HUHN_ESSEN;
+            besucher_stimmung[a] += huhn_stimmung;
             besucher_stimmung[a] += Mathf.Max(0.0f, 2.0f*(hendl_sorte-0.5f)*HUHN_HEBT_STIMMUNG);
             if (bier_fuellstand*(1-bier_preis) < 0.5f+0.5f*gesamtstimmung_im_zelt)
             {
