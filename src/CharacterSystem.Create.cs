@@ -595,7 +595,7 @@ public partial class CharacterSystem : MonoBehaviour {
     }
 
     private int besucher_outdoor_create_way_to_next_waypoint(int chr) {
-        int temp;
+        int waypoint;
         float ziel_xcoor;
         float ziel_zcoor;
         float xdist;
@@ -611,9 +611,9 @@ public partial class CharacterSystem : MonoBehaviour {
         // Each visitor owns a block of 512 entries in character_pathtrees, so entry i of visitor
         // chr sits at 512*chr + i. The path is walked from a high index down towards 0, and
         // besucher_path_index is the slot currently being approached.
-        temp = CharacterCreatePathOutdoor.character_pathtrees[512*chr + besucher_path_index[chr]];
-        ziel_xcoor = CharacterCreatePathOutdoor.WaypointTable[temp*2+0];
-        ziel_zcoor = CharacterCreatePathOutdoor.WaypointTable[temp*2+1];
+        waypoint = CharacterCreatePathOutdoor.character_pathtrees[512*chr + besucher_path_index[chr]];
+        ziel_xcoor = CharacterCreatePathOutdoor.WaypointTable[waypoint*2+0];
+        ziel_zcoor = CharacterCreatePathOutdoor.WaypointTable[waypoint*2+1];
         xdist = Mathf.Abs(ziel_xcoor - besucher_xpos[chr]);
         zdist = Mathf.Abs(ziel_zcoor - besucher_zpos[chr]);
         // A waypoint counts as reached once both axis distances are within 1 unit. The box test
@@ -624,23 +624,23 @@ public partial class CharacterSystem : MonoBehaviour {
             if (besucher_path_index[chr] == -1) {
                 return -1;
             }
-            temp = CharacterCreatePathOutdoor.character_pathtrees[512*chr + besucher_path_index[chr]];
-            ziel_xcoor = CharacterCreatePathOutdoor.WaypointTable[temp*2+0];
-            ziel_zcoor = CharacterCreatePathOutdoor.WaypointTable[temp*2+1];
+            waypoint = CharacterCreatePathOutdoor.character_pathtrees[512*chr + besucher_path_index[chr]];
+            ziel_xcoor = CharacterCreatePathOutdoor.WaypointTable[waypoint*2+0];
+            ziel_zcoor = CharacterCreatePathOutdoor.WaypointTable[waypoint*2+1];
         }
         // This only runs for waypoint ids below 144 and while at least one more slot remains below
         // the current one. It may cut the path short by writing the current waypoint into slot 0
         // and jumping to slot 1, so the decrement below moves to slot 0.
-        if (temp < 144 & besucher_path_index[chr] >= 1) {
-            if (temp >= 48) {
+        if (waypoint < 144 & besucher_path_index[chr] >= 1) {
+            if (waypoint >= 48) {
                 // For waypoint ids 48 to 143 the shortcut is taken only when besucher_durst is 250
                 // or more. Otherwise the normal next slot is used.
                 if (besucher_durst[chr] >= 250) {
-                    CharacterCreatePathOutdoor.character_pathtrees[512*chr+0] = temp;
+                    CharacterCreatePathOutdoor.character_pathtrees[512*chr+0] = waypoint;
                     besucher_path_index[chr] = 1;
                 }
             }
-            else if (temp < 48) {
+            else if (waypoint < 48) {
                 // For waypoint ids below 48, r runs from 0 to 99 (Random.value can return 1.0,
                 // giving 100). Values of 60 or more, roughly 40 percent, end the path at once with
                 // slot 0 set to 500000. The other 60 percent jump to slot 1 as above.
@@ -649,15 +649,15 @@ public partial class CharacterSystem : MonoBehaviour {
                     CharacterCreatePathOutdoor.character_pathtrees[512*chr+0] = 500000;
                     return -1;
                 }
-                CharacterCreatePathOutdoor.character_pathtrees[512*chr+0] = temp;
+                CharacterCreatePathOutdoor.character_pathtrees[512*chr+0] = waypoint;
                 besucher_path_index[chr] = 1;
             }
             // Both the shortcut and the normal case step down one slot here. The target is then
             // read again from that slot.
             besucher_path_index[chr]--;
-            temp = CharacterCreatePathOutdoor.character_pathtrees[512*chr + besucher_path_index[chr]];
-            ziel_xcoor = CharacterCreatePathOutdoor.WaypointTable[temp*2+0];
-            ziel_zcoor = CharacterCreatePathOutdoor.WaypointTable[temp*2+1];
+            waypoint = CharacterCreatePathOutdoor.character_pathtrees[512*chr + besucher_path_index[chr]];
+            ziel_xcoor = CharacterCreatePathOutdoor.WaypointTable[waypoint*2+0];
+            ziel_zcoor = CharacterCreatePathOutdoor.WaypointTable[waypoint*2+1];
         }
         // The signed offsets are needed here for the heading, unlike the absolute values used for
         // the arrival test above. They are normalised to unit length, so the speed does not depend
