@@ -374,8 +374,7 @@ public partial class CharacterSystem : MonoBehaviour {
         // length minus the time left in besucher_animtimer. For example, a 3-second clip with 1
         // second left resumes at 2.
         if (besucher_anim[chr] != -1) {
-            float temp = besucher_anim_times[besucher_anim[chr]];
-            besucher_animation[chr][besucher_anim_name[besucher_anim[chr]]].time = temp - besucher_animtimer[chr];
+            besucher_animation[chr][besucher_anim_name[besucher_anim[chr]]].time = besucher_anim_times[besucher_anim[chr]] - besucher_animtimer[chr];
             besucher_animation[chr].Play(besucher_anim_name[besucher_anim[chr]]);
         }
         return;
@@ -390,8 +389,7 @@ public partial class CharacterSystem : MonoBehaviour {
         scrpt.character_type = CharacterScript.CharacterType.BESUCHER;
         besucher_animation[chr]["laufen"].speed = 2;
         if (besucher_anim[chr] != -1) {
-            float temp = besucher_anim_times[besucher_anim[chr]];
-            besucher_animation[chr][besucher_anim_name[besucher_anim[chr]]].time = temp - besucher_animtimer[chr];
+            besucher_animation[chr][besucher_anim_name[besucher_anim[chr]]].time = besucher_anim_times[besucher_anim[chr]] - besucher_animtimer[chr];
             besucher_animation[chr].Play(besucher_anim_name[besucher_anim[chr]]);
         }
         return;
@@ -470,36 +468,29 @@ public partial class CharacterSystem : MonoBehaviour {
         // This resumes the saved animation from the same point as before the view switch.
         // personal_anim indexes the per-type name and time tables.
         if (personal_anim[chr] != -1) {
-            float temp;
             switch (personal_type[chr]) {
             case 0://BEDIENUNG
-                temp = personal_bedienung_anim_times[personal_anim[chr]];
-                personal_animation[chr][personal_bedienung_anim_name[personal_anim[chr]]].time = temp - personal_animtimer[chr];
+                personal_animation[chr][personal_bedienung_anim_name[personal_anim[chr]]].time = personal_bedienung_anim_times[personal_anim[chr]] - personal_animtimer[chr];
                 personal_animation[chr].Play(personal_bedienung_anim_name[personal_anim[chr]]);
                 break;
             case 1://THEKE
-                temp = personal_theke_anim_times[personal_anim[chr]];
-                personal_animation[chr][personal_theke_anim_name[personal_anim[chr]]].time = temp - personal_animtimer[chr];
+                personal_animation[chr][personal_theke_anim_name[personal_anim[chr]]].time = personal_theke_anim_times[personal_anim[chr]] - personal_animtimer[chr];
                 personal_animation[chr].Play(personal_theke_anim_name[personal_anim[chr]]);
                 break;
             case 4://PUTZFRAU
-                temp = personal_putzfrau_anim_times[personal_anim[chr]];
-                personal_animation[chr][personal_putzfrau_anim_name[personal_anim[chr]]].time = temp - personal_animtimer[chr];
+                personal_animation[chr][personal_putzfrau_anim_name[personal_anim[chr]]].time = personal_putzfrau_anim_times[personal_anim[chr]] - personal_animtimer[chr];
                 personal_animation[chr].Play(personal_putzfrau_anim_name[personal_anim[chr]]);
                 break;
             case 2://SECURITY
-                temp = personal_security_anim_times[personal_anim[chr]];
-                personal_animation[chr][personal_security_anim_name[personal_anim[chr]]].time = temp - personal_animtimer[chr];
+                personal_animation[chr][personal_security_anim_name[personal_anim[chr]]].time = personal_security_anim_times[personal_anim[chr]] - personal_animtimer[chr];
                 personal_animation[chr].Play(personal_security_anim_name[personal_anim[chr]]);
                 break;
             case 3://TECHNIKER
-                temp = personal_techniker_anim_times[personal_anim[chr]];
-                personal_animation[chr][personal_techniker_anim_name[personal_anim[chr]]].time = temp - personal_animtimer[chr];
+                personal_animation[chr][personal_techniker_anim_name[personal_anim[chr]]].time = personal_techniker_anim_times[personal_anim[chr]] - personal_animtimer[chr];
                 personal_animation[chr].Play(personal_techniker_anim_name[personal_anim[chr]]);
                 break;
             default://KUENSTLER
-                temp = personal_kuenstler_anim_times[personal_anim[chr]];
-                personal_animation[chr][personal_kuenstler_anim_name[personal_anim[chr]]].time = temp - personal_animtimer[chr];
+                personal_animation[chr][personal_kuenstler_anim_name[personal_anim[chr]]].time = personal_kuenstler_anim_times[personal_anim[chr]] - personal_animtimer[chr];
                 personal_animation[chr].Play(personal_kuenstler_anim_name[personal_anim[chr]]);
                 break;
             }
