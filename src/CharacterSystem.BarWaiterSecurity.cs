@@ -1054,7 +1054,7 @@ public partial class CharacterSystem : MonoBehaviour
                                        }
                                    }
 
-                                   personal_zielort[chr] = CharacterCreatePathIndoor.waypoint_biertheke; ;
+                                   personal_zielort[chr] = CharacterCreatePathIndoor.waypoint_biertheke;
                                    personal_create_path(chr);
                                    personal_mode[chr] = 0;
                                    personal_size[chr] = 1.0f;
@@ -1315,7 +1315,7 @@ public partial class CharacterSystem : MonoBehaviour
 
                            // The path trees hold 512 entries per guest. The guard heads for the
                            // waypoint one past the guest's current path index.
-                           personal_zielort[chr] = CharacterCreatePathIndoor.character_pathtrees[(i) * (512) + besucher_path_index[i]+1];
+                           personal_zielort[chr] = CharacterCreatePathIndoor.character_pathtrees[i * 512 + besucher_path_index[i]+1];
 
                            personal_create_path(chr);
                            personal_mode[chr] = 4;

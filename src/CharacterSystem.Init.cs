@@ -295,7 +295,7 @@ public partial class CharacterSystem : MonoBehaviour
 		outdoor_view_active = true; // standardmäßig ist die aussenansicht aktiv
 		outdoor_view_was_active = true;
 		// A value of -1 means no character is selected for the marker.
-		character_selected_by_player = (-1); // kein character zum markieren
+		character_selected_by_player = -1; // kein character zum markieren
 		
 		number_bedienungen = game.vars.anzahlBedienung;
 		number_thekenpersonal = game.vars.anzahlKueche;
