@@ -643,7 +643,7 @@ public partial class CharacterSystem : MonoBehaviour
                    for (int i = 0; i < number_besucher && wird_bedient == false; i++)
                    {
                        if (besucher_sitzt[i] == true && besucher_bestellt[i] == 1 &&
-                                   besucher_mode[i] == 12 && besucher_counter1[i] < ZEIT_BIS_UNGEDULDIG_WERDEN)
+                                   besucher_mode[i] == (int)BESUCHER_MODE.INDOOR_SITZEN_WARTEN && besucher_counter1[i] < ZEIT_BIS_UNGEDULDIG_WERDEN)
                        {
                            // erstmal gucken, ob der gast nicht vielleicht schon von einem anderen bedient wird
                            bool bedient = false;
@@ -885,7 +885,7 @@ public partial class CharacterSystem : MonoBehaviour
                        // The same serving priority as mode 4, but for chicken orders (order 2),
                        // ending in walk mode 9.
                        if (besucher_sitzt[i] == true && besucher_bestellt[i] == 2 &&
-                               besucher_mode[i] == 12 && besucher_counter1[i] < ZEIT_BIS_UNGEDULDIG_WERDEN)
+                               besucher_mode[i] == (int)BESUCHER_MODE.INDOOR_SITZEN_WARTEN && besucher_counter1[i] < ZEIT_BIS_UNGEDULDIG_WERDEN)
                        {
                            // erstmal gucken, ob der gast nicht vielleicht schon von einem anderen bedient wird
                            bool bedient = false;
@@ -1123,7 +1123,7 @@ public partial class CharacterSystem : MonoBehaviour
                    personal_mode[chr] = 10;
                    // Guest mode 15 keeps the guest waiting for the handover until mode 10
                    // finishes.
-                   besucher_mode[personal_ziel_gast[chr]] = 15;
+                   besucher_mode[personal_ziel_gast[chr]] = (int)BESUCHER_MODE.BEKOMMT_BESTELLUNG;
                }
                else
                {
@@ -1157,7 +1157,7 @@ public partial class CharacterSystem : MonoBehaviour
                    game.PlaySfx(game.sfxCharacterServieren);
                    personal_start_animation(chr, 8);
                    personal_mode[chr] = 11;
-                   besucher_mode[personal_ziel_gast[chr]] = 15; //huhn holen
+                   besucher_mode[personal_ziel_gast[chr]] = (int)BESUCHER_MODE.BEKOMMT_BESTELLUNG; //huhn holen
                }
                else
                {
@@ -1181,12 +1181,12 @@ public partial class CharacterSystem : MonoBehaviour
                    {
                        game.PlaySfx(game.sfxCharacterKassieren);
                        game.GibBierAnBesucher();
-                       besucher_mode[personal_ziel_gast[chr]] = 16;
+                       besucher_mode[personal_ziel_gast[chr]] = (int)BESUCHER_MODE.TRINKT_BIER;
                        besucher_start_animation(personal_ziel_gast[chr], 10);
                    }
                    else
                    {
-                       besucher_mode[personal_ziel_gast[chr]] = 18;
+                       besucher_mode[personal_ziel_gast[chr]] = (int)BESUCHER_MODE.BESUCHER_ZIEHT_AB;
                    }
                }
            }
@@ -1208,12 +1208,12 @@ public partial class CharacterSystem : MonoBehaviour
                    {
                        game.PlaySfx(game.sfxCharacterKassieren);
                        game.GibHendlAnBesucher();
-                       besucher_mode[personal_ziel_gast[chr]] = 17;
+                       besucher_mode[personal_ziel_gast[chr]] = (int)BESUCHER_MODE.ISST_HUHN;
                        besucher_start_animation(personal_ziel_gast[chr], 11);
                    }
                    else
                    {
-                       besucher_mode[personal_ziel_gast[chr]] = 18;
+                       besucher_mode[personal_ziel_gast[chr]] = (int)BESUCHER_MODE.BESUCHER_ZIEHT_AB;
                    }
                }
            }
@@ -1288,7 +1288,7 @@ public partial class CharacterSystem : MonoBehaviour
 
                for (int i = 0; i < number_besucher && vandale_gefunden == false; i++)
                {
-                   if (besucher_mode[i] == 14)
+                   if (besucher_mode[i] == (int)BESUCHER_MODE.INDOOR_RANDALIEREN)
                    {
                        //erstmal gucken, ob der vandale nicht vielleicht schon von einem anderen anbgegriffen wird
                        bool hat_schon_ein_anderer = false;
@@ -1373,7 +1373,7 @@ public partial class CharacterSystem : MonoBehaviour
            int besucher_angriff_ziel = personal_int_buffer[chr];
 
            //gucken ob besucher immer nöch da ist
-           if (besucher_mode[besucher_angriff_ziel] != 14)
+           if (besucher_mode[besucher_angriff_ziel] != (int)BESUCHER_MODE.INDOOR_RANDALIEREN)
            {
                personal_mode[chr] = 1;
                personal_stop_animation(chr);
@@ -1402,7 +1402,7 @@ public partial class CharacterSystem : MonoBehaviour
                    if (personal_counter1[chr] >= number_personal_schläge)
                    {
                        personal_mode[chr] = 1;
-                       besucher_mode[besucher_angriff_ziel] = 9; // das ist nur für wenn der angreifende besucher irgendwo hin geht und dann wieder der normale besucher wird
+                       besucher_mode[besucher_angriff_ziel] = (int)BESUCHER_MODE.INDOOR_ZELT_VERLASSEN; // das ist nur für wenn der angreifende besucher irgendwo hin geht und dann wieder der normale besucher wird
 
                        // The guest's mood goes up by 5 when they are stopped.
                        besucher_stimmung[besucher_angriff_ziel] += 5;

@@ -20,7 +20,7 @@ public partial class CharacterSystem : MonoBehaviour
         bool sitz_gefunden;
         // Mode 0: walking outdoors. Walking raises thirst and hunger and lowers nausea, which is
         // clamped at zero.
-        if (besucher_mode[a] == 0) {
+        if (besucher_mode[a] == (int)BESUCHER_MODE.LAUFEN_OUTDOOR) {
           besucher_durst[a] += Time.deltaTime*LAUFEN_STEIGERT_DURST;
           besucher_hunger[a] += Time.deltaTime*LAUFEN_STEIGERT_HUNGER;
           besucher_uebelkeit[a] -= Time.deltaTime*LAUFEN_SENKT_UEBELKEIT;
@@ -112,7 +112,7 @@ public partial class CharacterSystem : MonoBehaviour
                 }
                 // Mode 6 looks for a free seat; the order counters are reset so a previous visit's
                 // order is not carried over.
-                besucher_mode[a] = 6;
+                besucher_mode[a] = (int)BESUCHER_MODE.INDOOR_SITZPLATZ_SUCHEN;
                 besucher_im_spielerzelt ++;
                 besucher_counter1[a] = 0.0f;
                 besucher_bestellt[a] = 0;
@@ -123,7 +123,7 @@ public partial class CharacterSystem : MonoBehaviour
                   create_besucher_indoor (a);
                 besucher_am_tag ++;
               } else if (48 <= tileType && tileType < 48+96) {
-                besucher_mode[a] = 1;
+                besucher_mode[a] = (int)BESUCHER_MODE.IM_KONKURENZZELT;
                 besucher_anim[a] = -1;
                 if (besucher_object[a] != null) {
                   Destroy (besucher_object[a]);
@@ -132,7 +132,7 @@ public partial class CharacterSystem : MonoBehaviour
                 besucher_map_type[a] = 3;
                 besucher_stimmung[a] += STIMMUNG_HEBEN_KONKURENZZELT_BETRETEN;
               } else if (tileType < 48) {
-                besucher_mode[a] = 2;
+                besucher_mode[a] = (int)BESUCHER_MODE.RIDE_FAHREN;
                 besucher_counter1[a] = 0.0f;
                 besucher_on_ride[a] = tileType/3;
                 besucher_anim[a] = -1;
@@ -143,7 +143,7 @@ public partial class CharacterSystem : MonoBehaviour
                 besucher_map_type[a] = 2;
                 besucher_stimmung[a] += STIMMUNG_HEBEN_RIDE_FAHREN;
               } else {
-                besucher_mode[a] = 4;
+                besucher_mode[a] = (int)BESUCHER_MODE.RIDE_ANSCHAUEN;
                 besucher_start_animation(a, 1);
                 besucher_stimmung[a] += STIMMUNG_HEBEN_RIDE_ANSCHAUEN;
               }
@@ -162,11 +162,11 @@ public partial class CharacterSystem : MonoBehaviour
               int rnd = Random.Range(0, 100);
               if ((besucher_uebelkeit[a] >= 150.0f) | (rnd >= 80)) {
                 besucher_start_animation (a, 6);
-                besucher_mode[a] = 3;
+                besucher_mode[a] = (int)BESUCHER_MODE.OUTDOOR_KOTZEN;
               }
             }
           }
-        } else if (besucher_mode[a] == 1) {
+        } else if (besucher_mode[a] == (int)BESUCHER_MODE.IM_KONKURENZZELT) {
           besucher_durst[a] -= Time.deltaTime*9.0f;
           besucher_uebelkeit[a] += Time.deltaTime*2.0f;
           if (besucher_durst[a] < 0.0f) {
@@ -175,11 +175,11 @@ public partial class CharacterSystem : MonoBehaviour
             if (outdoor_view_active)
               create_besucher_outdoor(a);
             create_primaerziel(a);
-            besucher_mode[a] = 0;
+            besucher_mode[a] = (int)BESUCHER_MODE.LAUFEN_OUTDOOR;
             besucher_counter1[a] = 0.0f;
             besucher_hunger[a] += 30.0f;
           }
-        } else if (besucher_mode[a] == 2) {
+        } else if (besucher_mode[a] == (int)BESUCHER_MODE.RIDE_FAHREN) {
           besucher_counter1[a] += Time.deltaTime*1;
           if (besucher_counter1[a] >= 5.0f) {
             besucher_counter1[a] = 0.0f;
@@ -195,24 +195,24 @@ public partial class CharacterSystem : MonoBehaviour
             if (outdoor_view_active)
               create_besucher_outdoor(a);
             create_primaerziel(a);
-            besucher_mode[a] = 0;
+            besucher_mode[a] = (int)BESUCHER_MODE.LAUFEN_OUTDOOR;
             besucher_counter1[a] = 0.0f;
           }
-        } else if (besucher_mode[a] == 3) {
+        } else if (besucher_mode[a] == (int)BESUCHER_MODE.OUTDOOR_KOTZEN) {
           if (besucher_anim[a] == -1) {
             besucher_start_animation(a, 0);
             besucher_stimmung[a] -= STIMMUNG_SENKEN_MUSS_KOTZEN;
-            besucher_mode[a] = 0;
+            besucher_mode[a] = (int)BESUCHER_MODE.LAUFEN_OUTDOOR;
             besucher_uebelkeit[a] -= 40.0f;
             if (besucher_uebelkeit[a] < 0.0f) besucher_uebelkeit[a] = 0.0f;
             besucher_counter1[a] = 0.0f;
           }
-        } else if (besucher_mode[a] == 4) {
+        } else if (besucher_mode[a] == (int)BESUCHER_MODE.RIDE_ANSCHAUEN) {
           if (besucher_anim[a] == -1) {
             int rnd = Random.Range(0, 100);
             if (rnd >= 70) {
               besucher_start_animation(a, 0);
-              besucher_mode[a] = 0;
+              besucher_mode[a] = (int)BESUCHER_MODE.LAUFEN_OUTDOOR;
               besucher_uebelkeit[a] += 5.0f;
               besucher_counter1[a] = 0.0f;
               create_primaerziel(a);
@@ -224,16 +224,16 @@ public partial class CharacterSystem : MonoBehaviour
                 if (rnd >= 50) besucher_start_animation(a, 3);
                 else besucher_start_animation(a, 4);
               }
-              besucher_mode[a] = 5;
+              besucher_mode[a] = (int)BESUCHER_MODE.OUTDOOR_IDLE;
             }
           }
-        } else if (besucher_mode[a] == 5) {
+        } else if (besucher_mode[a] == (int)BESUCHER_MODE.OUTDOOR_IDLE) {
           if (besucher_anim[a] == -1) {
             create_primaerziel(a);
-            besucher_mode[a] = 0;
+            besucher_mode[a] = (int)BESUCHER_MODE.LAUFEN_OUTDOOR;
             besucher_counter1[a] = 0.0f;
           }
-        } else if (besucher_mode[a] == 6) {
+        } else if (besucher_mode[a] == (int)BESUCHER_MODE.INDOOR_SITZPLATZ_SUCHEN) {
           // guest has to wait, no seat free
           int i;
           // Count free seats first, so the random pick below cannot loop forever when every seat
@@ -243,7 +243,7 @@ public partial class CharacterSystem : MonoBehaviour
             if(!indoor_sitzplatz_status[i]) cnt++;
 
           if(cnt == 0) { // no more seats
-            besucher_mode[a] = 8; // gets nothing to consume
+            besucher_mode[a] = (int)BESUCHER_MODE.INDOOR_AUSGANG_SUCHEN; // gets nothing to consume
           }
           else {
             sitz_gefunden = false;
@@ -268,29 +268,29 @@ public partial class CharacterSystem : MonoBehaviour
                 // count as arrived and fetch the first real waypoint.
                 besucher_xdestpos[a] = besucher_xpos[a];
                 besucher_zdestpos[a] = besucher_zpos[a];
-                besucher_mode[a] = 7;
+                besucher_mode[a] = (int)BESUCHER_MODE.INDOOR_ZUM_SITZPLATZ_GEHEN;
                 sitz_gefunden = true;
               }
             }
           }
-        } else if (besucher_mode[a] == 7) {
+        } else if (besucher_mode[a] == (int)BESUCHER_MODE.INDOOR_ZUM_SITZPLATZ_GEHEN) {
           float xdist = Mathf.Abs(besucher_xpos[a]-besucher_xdestpos[a]);
           float zdist = Mathf.Abs(besucher_zpos[a]-besucher_zdestpos[a]);
           if (xdist <= 1.0f && zdist <= 1.0f) {
             //if a indoor seat is used, this is the point where the indoor spot is really used by the character
             if (indoor_sitzplatz_status[besucher_zielort[a]-CharacterCreatePathIndoor.waypoint_first_seat])
             {
-              besucher_mode[a] = 6; // somebody else just got that seat and didn't update it's graphix yet
+              besucher_mode[a] = (int)BESUCHER_MODE.INDOOR_SITZPLATZ_SUCHEN; // somebody else just got that seat and didn't update it's graphix yet
             } else if (besucher_indoor_create_way_to_next_waypoint(a) == -1)
             {
               indoor_sitzplatz_status[besucher_zielort[a]-CharacterCreatePathIndoor.waypoint_first_seat] = true;
-              besucher_mode[a] = 10; // sits on a seat
+              besucher_mode[a] = (int)BESUCHER_MODE.INDOOR_SITZEN_INIT; // sits on a seat
               // Four seats share a table, so seat/4 is the table index. A dirt level of 0.4 or
               // more makes the visitor leave before ordering.
               if (dreckfleck_zustand_tisch[(besucher_zielort[a]-CharacterCreatePathIndoor.waypoint_first_seat)/4] >= 0.4f)
               {
                 indoor_sitzplatz_status[besucher_zielort[a]-CharacterCreatePathIndoor.waypoint_first_seat] = false;
-                besucher_mode[a] = 8; // table too dirty: leaves the tent
+                besucher_mode[a] = (int)BESUCHER_MODE.INDOOR_AUSGANG_SUCHEN; // table too dirty: leaves the tent
                 besucher_stimmung[a] -= STIMMUNG_SENKEN_ZELT_ZU_DRECKIG;
               } else {
                 // The path end point is saved in the destination fields so the visitor can step
@@ -330,7 +330,7 @@ public partial class CharacterSystem : MonoBehaviour
             if (besucher_anim[a] == -1)
               besucher_start_animation (a, 0);
           }
-        } else if (besucher_mode[a] == 8) {
+        } else if (besucher_mode[a] == (int)BESUCHER_MODE.INDOOR_AUSGANG_SUCHEN) {
           besucher_bestellt[a] = 0;
           besucher_bekommt[a] = 0;
           // Mode 8: leaving the tent. The exit is waypoint 3 or 4, chosen at random, the same two
@@ -345,10 +345,10 @@ public partial class CharacterSystem : MonoBehaviour
           }
           besucher_xdestpos[a] = besucher_xpos[a];
           besucher_zdestpos[a] = besucher_zpos[a];
-          besucher_mode[a] = 9;
+          besucher_mode[a] = (int)BESUCHER_MODE.INDOOR_ZELT_VERLASSEN;
           besucher_uebelkeit[a] += 10.0f;
           besucher_start_animation(a, 0);
-        } else if (besucher_mode[a] == 9) {
+        } else if (besucher_mode[a] == (int)BESUCHER_MODE.INDOOR_ZELT_VERLASSEN) {
           besucher_bestellt[a] = 0;
           if (besucher_icon_id[a] != -1)
           {
@@ -375,7 +375,7 @@ public partial class CharacterSystem : MonoBehaviour
               if (outdoor_view_active) // reassignment of outdoor humans
                 create_besucher_outdoor (a);
               create_primaerziel(a);
-              besucher_mode[a] = 0;
+              besucher_mode[a] = (int)BESUCHER_MODE.LAUFEN_OUTDOOR;
               besucher_counter1[a] = 0.0f;
             } else {
               // Should vomit?
@@ -416,7 +416,7 @@ public partial class CharacterSystem : MonoBehaviour
                     }
                     if (puked) {
                       besucher_start_animation(a, 6);
-                      besucher_mode[a] = 13;
+                      besucher_mode[a] = (int)BESUCHER_MODE.INDOOR_KOTZEN;
                     }
                   }
                 }
@@ -426,7 +426,7 @@ public partial class CharacterSystem : MonoBehaviour
                   besucher_path_index[a] >= 4)
               {
                 // Mode 14: vandalism, counted in anzahl_vandalen until it ends.
-                besucher_mode[a] = 14;
+                besucher_mode[a] = (int)BESUCHER_MODE.INDOOR_RANDALIEREN;
                 anzahl_vandalen ++;
                 besucher_start_animation(a, 5);
                 besucher_counter1[a] = 0;
@@ -443,12 +443,12 @@ public partial class CharacterSystem : MonoBehaviour
             if (besucher_anim[a] == -1)
               besucher_start_animation (a, 0);
           }
-        } else if (besucher_mode[a] == 10) {
+        } else if (besucher_mode[a] == (int)BESUCHER_MODE.INDOOR_SITZEN_INIT) {
           // Mode 10: sits down and waits before ordering. Better dirndl levels divide the delay,
           // e.g. a factor of 2.0 halves it.
           besucher_start_animation (a, 7);
           besucher_sitzt[a] = true;
-          besucher_mode[a] = 11;
+          besucher_mode[a] = (int)BESUCHER_MODE.INDOOR_SITZEN_IDLE;
           besucher_bekommt[a] = 0;
           besucher_bestellt[a] = 0;
           float bedienung_zeit_faktor = 1.0f;
@@ -457,7 +457,7 @@ public partial class CharacterSystem : MonoBehaviour
           else if (game.vars.bedienungDirndl == Game.DirndlTyp.Mittel) {
             bedienung_zeit_faktor = 1.5f; }
           besucher_counter1[a] = Random.Range(MIN_ZEIT_BESTELLUNG_AUFGEBEN/bedienung_zeit_faktor, MAX_ZEIT_BESTELLUNG_AUFGEBEN/bedienung_zeit_faktor);
-        } else if (besucher_mode[a] == 11) {
+        } else if (besucher_mode[a] == (int)BESUCHER_MODE.INDOOR_SITZEN_IDLE) {
           // guest has to wait to be serviced, he's in sitting mode now
           int tisch = (besucher_zielort[a] - CharacterCreatePathIndoor.waypoint_first_seat)/4;
           if (game.vars.zeltTyp == Game.ZeltTyp.Imbiss) {
@@ -488,7 +488,7 @@ public partial class CharacterSystem : MonoBehaviour
             else if (game.vars.zeltTyp == Game.ZeltTyp.Gross) { besucher_counter1[a] *= 2.0f; }
             else if (game.vars.zeltTyp == Game.ZeltTyp.Riesig) { besucher_counter1[a] *= 2.5f; }
             // he waited long enough, now he can order a beverage or a snack
-            besucher_mode[a] = 12;
+            besucher_mode[a] = (int)BESUCHER_MODE.INDOOR_SITZEN_WARTEN;
             //controll of order
             float zelttemperatur = Mathf.Clamp01((float)(game.vars.zeltTemperatur-game.config.zeltTemperaturMin) / (float)(game.config.zeltTemperaturMax-game.config.zeltTemperaturMin));
             // zelttemperatur places the tent temperature between the configured min and max,
@@ -505,7 +505,7 @@ public partial class CharacterSystem : MonoBehaviour
               besucher_icon_id[a] = icon_create((int)ICON_TYPE.HUHN, besucher_xpos[a], 3.0f, besucher_zpos[a]);
             }
           }
-        } else if (besucher_mode[a] == 12) {
+        } else if (besucher_mode[a] == (int)BESUCHER_MODE.INDOOR_SITZEN_WARTEN) {
           // wait for service
           Game.ZeltTyp zeltTyp = game.vars.zeltTyp;
           int tisch = (besucher_zielort[a] - CharacterCreatePathIndoor.waypoint_first_seat)/4;
@@ -530,7 +530,7 @@ public partial class CharacterSystem : MonoBehaviour
             besucher_xpos[a] = besucher_xdestpos[a];
             besucher_zpos[a] = besucher_zdestpos[a];
             besucher_counter1[a] = 0.0f;
-            besucher_mode[a] = 8;
+            besucher_mode[a] = (int)BESUCHER_MODE.INDOOR_AUSGANG_SUCHEN;
             indoor_sitzplatz_status[besucher_zielort[a]-CharacterCreatePathIndoor.waypoint_first_seat] = false;
             besucher_sitzt[a] = false;
           } else {
@@ -557,17 +557,17 @@ public partial class CharacterSystem : MonoBehaviour
               besucher_xpos[a] = besucher_xdestpos[a];
               besucher_zpos[a] = besucher_zdestpos[a];
               besucher_counter1[a] = 0.0f;
-              besucher_mode[a] = 8;
+              besucher_mode[a] = (int)BESUCHER_MODE.INDOOR_AUSGANG_SUCHEN;
               indoor_sitzplatz_status[besucher_zielort[a]-CharacterCreatePathIndoor.waypoint_first_seat] = false;
               besucher_sitzt[a] = false;
             }
           }
-        } else if (besucher_mode[a] == 13) {
+        } else if (besucher_mode[a] == (int)BESUCHER_MODE.INDOOR_KOTZEN) {
           // waiting to puke complete
           if (besucher_anim[a] == -1) {
             // Mode 13: after the vomiting animation, walking out goes on and a puddle icon is put
             // on the puddle's waypoint.
-            besucher_mode[a] = 9;
+            besucher_mode[a] = (int)BESUCHER_MODE.INDOOR_ZELT_VERLASSEN;
             switch (spielerzelttyp) {
             case 0:
               kotzfuetzen_icon[besucher_kotzfuetze[a]] = icon_create((int)ICON_TYPE.DRECKIG, CharacterCreatePathIndoor.ZeltImbissWaypointTable[kotzfuetzen_waypoint[besucher_kotzfuetze[a]]*2], 3.0f, CharacterCreatePathIndoor.ZeltImbissWaypointTable[kotzfuetzen_waypoint[besucher_kotzfuetze[a]]*2+1]);
@@ -587,7 +587,7 @@ public partial class CharacterSystem : MonoBehaviour
           // and 2.4.
           if (besucher_animtimer[a] <= 2.4f && besucher_animtimer[a] >= 0.8f)
             kotzfuetzen_size[besucher_kotzfuetze[a]] += Time.deltaTime*1.5f;
-        } else if (besucher_mode[a] == 14) {
+        } else if (besucher_mode[a] == (int)BESUCHER_MODE.INDOOR_RANDALIEREN) {
           // crappy characters destroing tents
           if (besucher_anim[a] == -1) {
             besucher_start_animation (a, 5);
@@ -596,7 +596,7 @@ public partial class CharacterSystem : MonoBehaviour
             besucher_counter1[a]++;
             if (besucher_counter1[a] >= 8.0f)
             {
-              besucher_mode[a] = 9;
+              besucher_mode[a] = (int)BESUCHER_MODE.INDOOR_ZELT_VERLASSEN;
               besucher_stop_animation(a);
               if (besucher_icon_id[a] != -1)
               {
@@ -606,9 +606,9 @@ public partial class CharacterSystem : MonoBehaviour
               anzahl_vandalen --;
             }
           }
-        } else if (besucher_mode[a] == 15) {
+        } else if (besucher_mode[a] == (int)BESUCHER_MODE.BEKOMMT_BESTELLUNG) {
           // buy stuff: Generic stuff
-        } else if (besucher_mode[a] == 16) {
+        } else if (besucher_mode[a] == (int)BESUCHER_MODE.TRINKT_BIER) {
           // buy beer: has to wait for own order
           if (besucher_icon_id[a] != -1)
           {
@@ -636,7 +636,7 @@ public partial class CharacterSystem : MonoBehaviour
             // After drinking there is a one-in-three chance, further lowered by a higher
             // bier_sorte, that the visitor goes to the WC and gives up the seat.
             if((Random.Range(0, 3) == 0) && (Random.value > (0.25f+0.25f*bier_sorte))) {
-              besucher_mode[a] = 19; // WC
+              besucher_mode[a] = (int)BESUCHER_MODE.BESUCHER_GEHT_ZUR_WC_TUERE; // WC
               indoor_sitzplatz_status[besucher_zielort[a]-CharacterCreatePathIndoor.waypoint_first_seat] = false;
               besucher_sitzt[a] = false;
               besucher_zielort[a] = CharacterCreatePathIndoor.waypoint_wc; // WC waypoint
@@ -656,7 +656,7 @@ public partial class CharacterSystem : MonoBehaviour
             } else if (besucher_stimmung[a] >= 0.4f) {
               besucher_start_animation (a, 7);
               besucher_sitzt[a] = true;
-              besucher_mode[a] = 11;
+              besucher_mode[a] = (int)BESUCHER_MODE.INDOOR_SITZEN_IDLE;
               besucher_bekommt[a] = 0;
               besucher_bestellt[a] = 0;
               float bedienung_zeit_faktor = 1.0f;
@@ -672,12 +672,12 @@ public partial class CharacterSystem : MonoBehaviour
               besucher_xpos[a] = besucher_xdestpos[a];
               besucher_zpos[a] = besucher_zdestpos[a];
               besucher_counter1[a] = 0.0f;
-              besucher_mode[a] = 8;
+              besucher_mode[a] = (int)BESUCHER_MODE.INDOOR_AUSGANG_SUCHEN;
               indoor_sitzplatz_status[besucher_zielort[a]-CharacterCreatePathIndoor.waypoint_first_seat] = false;
               besucher_sitzt[a] = false;
             }
           }
-        } else if (besucher_mode[a] == 17) {
+        } else if (besucher_mode[a] == (int)BESUCHER_MODE.ISST_HUHN) {
           // buy hendl: has to wait for own order
           if (besucher_icon_id[a] != -1)
           {
@@ -702,7 +702,7 @@ public partial class CharacterSystem : MonoBehaviour
             if (besucher_stimmung[a] > 0.4f) {
               besucher_start_animation (a, 7);
               besucher_sitzt[a] = true;
-              besucher_mode[a] = 11;
+              besucher_mode[a] = (int)BESUCHER_MODE.INDOOR_SITZEN_IDLE;
               besucher_bekommt[a] = 0;
               besucher_bestellt[a] = 0;
               float bedienung_zeit_faktor = 1.0f;
@@ -716,12 +716,12 @@ public partial class CharacterSystem : MonoBehaviour
               besucher_xpos[a] = besucher_xdestpos[a];
               besucher_zpos[a] = besucher_zdestpos[a];
               besucher_counter1[a] = 0.0f;
-              besucher_mode[a] = 8;
+              besucher_mode[a] = (int)BESUCHER_MODE.INDOOR_AUSGANG_SUCHEN;
               indoor_sitzplatz_status[besucher_zielort[a]-CharacterCreatePathIndoor.waypoint_first_seat] = false;
               besucher_sitzt[a] = false;
             }
           }
-        } else if (besucher_mode[a] == 18) {
+        } else if (besucher_mode[a] == (int)BESUCHER_MODE.BESUCHER_ZIEHT_AB) {
           // guest angry: Wrong order
           if (besucher_icon_id[a] != -1)
           {
@@ -732,17 +732,17 @@ public partial class CharacterSystem : MonoBehaviour
           besucher_stimmung[a] -= STIMMUNG_SENKEN_FALSCHE_BESTELLUNG;
           if (besucher_stimmung[a] >= 0.5f)
           {
-            besucher_mode[a] = 10; // stimmung war gut genug gegen die falsche bestellung
+            besucher_mode[a] = (int)BESUCHER_MODE.INDOOR_SITZEN_INIT; // stimmung war gut genug gegen die falsche bestellung
           } else {
             // mood too low: leaves
             besucher_xpos[a] = besucher_xdestpos[a];
             besucher_zpos[a] = besucher_zdestpos[a];
             besucher_counter1[a] = 0.0f;
-            besucher_mode[a] = 8;
+            besucher_mode[a] = (int)BESUCHER_MODE.INDOOR_AUSGANG_SUCHEN;
             indoor_sitzplatz_status[besucher_zielort[a]-CharacterCreatePathIndoor.waypoint_first_seat] = false;
             besucher_sitzt[a] = false;
           }
-        } else if (besucher_mode[a] == 19) {
+        } else if (besucher_mode[a] == (int)BESUCHER_MODE.BESUCHER_GEHT_ZUR_WC_TUERE) {
           float xdist = Mathf.Abs(besucher_xpos[a]-besucher_xdestpos[a]);
           float zdist = Mathf.Abs(besucher_zpos[a]-besucher_zdestpos[a]);
           if (xdist <= 1.0f && zdist <= 1.0f)
@@ -753,11 +753,11 @@ public partial class CharacterSystem : MonoBehaviour
               if ((event_wc == true) | (wc_in_use >= wc_max)) {
                 besucher_stimmung[a] -= STIMMUNG_SENKEN_KANN_NICHT_AUFS_WC;
                 if (besucher_stimmung[a] < TOLERANZGRENZE_STIMMUNG_AGRESSION)
-                  besucher_mode[a] = 8;
+                  besucher_mode[a] = (int)BESUCHER_MODE.INDOOR_AUSGANG_SUCHEN;
                 else
-                  besucher_mode[a] = 6;
+                  besucher_mode[a] = (int)BESUCHER_MODE.INDOOR_SITZPLATZ_SUCHEN;
               } else {
-                besucher_mode[a] = 20;
+                besucher_mode[a] = (int)BESUCHER_MODE.BESUCHER_GEHT_RAUS_ZUM_WC;
                 besucher_yrot[a] = 180.0f;
                 wc_in_use ++;
               }
@@ -768,7 +768,7 @@ public partial class CharacterSystem : MonoBehaviour
             if (besucher_anim[a] == -1)
               besucher_start_animation (a, 0);
           }
-        } else if (besucher_mode[a] == 20) {
+        } else if (besucher_mode[a] == (int)BESUCHER_MODE.BESUCHER_GEHT_RAUS_ZUM_WC) {
           if (besucher_anim[a] == -1)
             besucher_start_animation (a, 0);
           // Modes 20 to 22 walk the WC leg along x: to -33, wait 15 seconds, then back to -19.
@@ -777,32 +777,32 @@ public partial class CharacterSystem : MonoBehaviour
           {
             besucher_stop_animation(a);
             besucher_counter1[a] = 0;
-            besucher_mode[a] = 21;
+            besucher_mode[a] = (int)BESUCHER_MODE.BESUCHER_IST_AUF_WC;
             besucher_stimmung[a] += STIMMUNG_HEBEN_WC_BESUCH;
             besucher_uebelkeit[a] -= 30.0f;
             if (besucher_uebelkeit[a] < 0.0f) besucher_uebelkeit[a] = 0.0f;
             besucher_durst[a] += 20.0f;
             besucher_hunger[a] += 20.0f;
           }
-        } else if (besucher_mode[a] == 21) {
+        } else if (besucher_mode[a] == (int)BESUCHER_MODE.BESUCHER_IST_AUF_WC) {
           besucher_counter1[a] += Time.deltaTime;
           if (besucher_counter1[a] >= 15.0f)
           {
             besucher_start_animation (a, 0); // will be stopped when arrived at the waypoint
             besucher_yrot[a] = 0.0f;
-            besucher_mode[a] = 22;
+            besucher_mode[a] = (int)BESUCHER_MODE.BESUCHER_KOMMT_VOM_WC;
             // wc_in_use is freed only after the wait, matching the increment on entry.
             wc_in_use --;
             menge_wc_besuche ++;
           }
-        } else if (besucher_mode[a] == 22) {
+        } else if (besucher_mode[a] == (int)BESUCHER_MODE.BESUCHER_KOMMT_VOM_WC) {
           if (besucher_anim[a] == -1)
             besucher_start_animation (a, 0);
           besucher_xpos[a] += 4.0f*Time.deltaTime;
           if (besucher_xpos[a] >= -19.0f)
           {
             besucher_stop_animation(a);
-            besucher_mode[a] = 6; // will wait for a new seat, that should be his old one
+            besucher_mode[a] = (int)BESUCHER_MODE.INDOOR_SITZPLATZ_SUCHEN; // will wait for a new seat, that should be his old one
           }
         }
         if (besucher_object[a] != null) {

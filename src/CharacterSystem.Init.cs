@@ -527,7 +527,7 @@ public partial class CharacterSystem : MonoBehaviour
 			if(Random.Range(0,2) == 0) besucher_sex[i] = 1;
 			else besucher_sex[i] = 0;
 			
-			besucher_mode[i] = 0;
+			besucher_mode[i] = (int)BESUCHER_MODE.LAUFEN_OUTDOOR;
 
 			// The spawn point is picked at random from 781 waypoints. Their x,z pairs start at
 			// entry 288 of the outdoor waypoint table, so spawn point n reads entries 288+2n and

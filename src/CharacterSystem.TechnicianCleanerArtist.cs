@@ -1479,7 +1479,7 @@ public partial class CharacterSystem : MonoBehaviour {
 				{
 					int i = destination_id-1000;
 					
-					if(besucher_mode[i] == 14)
+					if(besucher_mode[i] == (int)BESUCHER_MODE.INDOOR_RANDALIEREN)
 					{
 						personal_int_buffer[character_selected_by_player]=i;
 					
