@@ -893,8 +893,8 @@ public partial class CharacterSystem : MonoBehaviour {
 	public int number_besucher = 10; 				// wieviel Besucher maximal die du im Zelt hast
 
 	/// <summary>
-	/// Only one chicken and one beer can be in preparation at a time. The es_wird_ flags below
-	/// track whether that single slot is busy.
+	/// How many chickens or beers a bar worker makes in one go before going idle again; OnInit sets
+	/// 3, 4 or 5 by kitchen quality. The es_wird_ flags let only one worker at a time grill or tap.
 	/// </summary>
 	private int MAX_HUHN_MACHEN = 1;				// wieviele Huehner stehen maximal zur Zubereitung bereit.
 	private int MAX_BIER_ZAPFEN = 1;				// wieviel Bier gezapft werden darf.
