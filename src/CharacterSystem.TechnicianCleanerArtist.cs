@@ -1,4 +1,5 @@
 using UnityEngine;
+using ObjectType = CharacterSystemObjectDefine.ObjectType;
 
 public partial class CharacterSystem : MonoBehaviour {
 
@@ -12,10 +13,10 @@ public partial class CharacterSystem : MonoBehaviour {
 		if(personal_mode[chr] == 1)
 		{
 			
-			int cc = UnityEngine.Random.Range(0,4);
+			int rand = UnityEngine.Random.Range(0,4);
 			
 			
-			personal_start_animation(chr, cc+2);
+			personal_start_animation(chr, rand+2);
 			
 			personal_counter1[chr]=0;
 			personal_mode[chr]=2;
@@ -59,7 +60,7 @@ public partial class CharacterSystem : MonoBehaviour {
 				else if(event_wc==true && event_fix_active_wc == false)
 				{
 					//geh aufs wc
-					personal_zielort[chr] = 2;
+					personal_zielort[chr] = CharacterCreatePathIndoor.waypoint_wc;
 					personal_create_path(chr);
 					personal_mode[chr]=8;
 					personal_size[chr]=1f;
@@ -128,21 +129,21 @@ public partial class CharacterSystem : MonoBehaviour {
 			{
 				personal_counter1[chr]+=1;
 				
-				float ggg=4;
+				float fertig_ab=4;
 				if(game.vars.technikerTyp==Game.PersonalTyp.Gut)
 				{
-					ggg=2;
+					fertig_ab=2;
 				}
 				else if(game.vars.technikerTyp==Game.PersonalTyp.Mittel)
 				{
-					ggg=3;
+					fertig_ab=3;
 				}
 				
 				// counter1 is raised twice per finished animation, so the repair loop ends after
-				// ggg/2 cycles: 1 cycle for Gut, 2 for Mittel (3 >= 3) and 2 for the default (4 >=
+				// fertig_ab/2 cycles: 1 cycle for Gut, 2 for Mittel (3 >= 3) and 2 for the default (4 >=
 				// 4).
 				personal_counter1[chr]+=1;
-				if(personal_counter1[chr]>=ggg)
+				if(personal_counter1[chr]>=fertig_ab)
 				{
 					event_fix_active_zapfanlage=false;
 					event_zapfanlage=false;
@@ -165,20 +166,20 @@ public partial class CharacterSystem : MonoBehaviour {
 			{
 				personal_counter1[chr]+=1;
 				
-				float ggg=4;
+				float fertig_ab=4;
 				if(game.vars.technikerTyp==Game.PersonalTyp.Gut)
 				{
-					ggg=2;
+					fertig_ab=2;
 				}
 				else if(game.vars.technikerTyp==Game.PersonalTyp.Mittel)
 				{
-					ggg=3;
+					fertig_ab=3;
 				}
 				
 				personal_counter1[chr]+=1;
 				// Same double increment as in the taps state: 1, 2 or 2 repair animations by skill
 				// level.
-				if(personal_counter1[chr]>=ggg)
+				if(personal_counter1[chr]>=fertig_ab)
 				{
 					personal_yrot[chr]=0;
 					event_fix_active_grill=false;
@@ -202,20 +203,20 @@ public partial class CharacterSystem : MonoBehaviour {
 			{
 				personal_counter1[chr]+=1;
 				
-				float ggg=4;
+				float fertig_ab=4;
 				if(game.vars.technikerTyp==Game.PersonalTyp.Gut)
 				{
-					ggg=2;
+					fertig_ab=2;
 				}
 				else if(game.vars.technikerTyp==Game.PersonalTyp.Mittel)
 				{
-					ggg=3;
+					fertig_ab=3;
 				}
 				
 				personal_counter1[chr]+=1;
 				// Same double increment; when it completes, the technician turns back to the idle
 				// facing and returns to mode 1 without walking away.
-				if(personal_counter1[chr]>=ggg)
+				if(personal_counter1[chr]>=fertig_ab)
 				{
 					if(spielerzelttyp==0)
 					{personal_yrot[chr]=270;}
@@ -238,20 +239,20 @@ public partial class CharacterSystem : MonoBehaviour {
 			{
 				personal_counter1[chr]+=1;
 				
-				float ggg=4;
+				float fertig_ab=4;
 				if(game.vars.technikerTyp==Game.PersonalTyp.Gut)
 				{
-					ggg=2;
+					fertig_ab=2;
 				}
 				else if(game.vars.technikerTyp==Game.PersonalTyp.Mittel)
 				{
-					ggg=3;
+					fertig_ab=3;
 				}
 				
 				personal_counter1[chr]+=1;
 				// Same double increment; clearing both power-outage flags here lets the
 				// performer's stage check stop triggering on this event.
-				if(personal_counter1[chr]>=ggg)
+				if(personal_counter1[chr]>=fertig_ab)
 				{
 					if(spielerzelttyp==0)
 					{personal_yrot[chr]=270;}
@@ -290,17 +291,17 @@ public partial class CharacterSystem : MonoBehaviour {
 		{
 			personal_counter1[chr]+=Time.deltaTime;
 			
-			float ggg=3;
+			float fertig_ab=3;
 			if(game.vars.technikerTyp==Game.PersonalTyp.Gut)
 			{
-				ggg=1;
+				fertig_ab=1;
 			}
 			else if(game.vars.technikerTyp==Game.PersonalTyp.Mittel)
 			{
-				ggg=2;
+				fertig_ab=2;
 			}
 			
-			if(personal_counter1[chr]>=ggg)
+			if(personal_counter1[chr]>=fertig_ab)
 			{
 				personal_start_animation(chr, 0);
 				personal_yrot[chr] = 0;
@@ -514,10 +515,10 @@ public partial class CharacterSystem : MonoBehaviour {
 		if(personal_mode[chr] == 1)
 		{
 			
-			int cc = UnityEngine.Random.Range(0,4);
+			int rand = UnityEngine.Random.Range(0,4);
 			
 			
-			personal_start_animation(chr, cc+2);
+			personal_start_animation(chr, rand+2);
 			
 			personal_counter1[chr]=0;
 			personal_mode[chr]=2;
@@ -660,7 +661,7 @@ public partial class CharacterSystem : MonoBehaviour {
 									int waypt = i*2+8 + UnityEngine.Random.Range(0, 2);
 									int j;
 									
-									bool bla = false;
+									bool hat_schon_ein_anderer = false;
 									
 									// A table is skipped when another active cleaner (type 4)
 									// already targets it through ziel_ort, so no two cleaners work
@@ -671,13 +672,13 @@ public partial class CharacterSystem : MonoBehaviour {
 										{
 											if(personal_status[j] == true && personal_type[j] == 4 && personal_ziel_ort[j] == i)
 											{
-												bla = true;
+												hat_schon_ein_anderer = true;
 											}
 											
 										}
 									}						
 									
-									if(bla == false)
+									if(hat_schon_ein_anderer == false)
 									{								
 										personal_zielort[chr] = waypt;
 										personal_ziel_ort[chr] = i;
@@ -716,7 +717,7 @@ public partial class CharacterSystem : MonoBehaviour {
 									int waypt = i*2+8 + UnityEngine.Random.Range(0, 2);
 									int j;
 									
-									bool bla = false;
+									bool hat_schon_ein_anderer = false;
 									
 									for(j=0;j<MAX_GESAMTPERSONAL;j++)
 									{
@@ -724,13 +725,13 @@ public partial class CharacterSystem : MonoBehaviour {
 										{
 											if(personal_status[j] == true && personal_type[j] == 4 && personal_ziel_ort[j] == i)
 											{
-												bla = true;
+												hat_schon_ein_anderer = true;
 											}
 											
 										}
 									}						
 									
-									if(bla == false)
+									if(hat_schon_ein_anderer == false)
 									{									
 										personal_zielort[chr] = waypt;
 										personal_ziel_ort[chr] = i;
@@ -772,7 +773,7 @@ public partial class CharacterSystem : MonoBehaviour {
 									int waypt = i*2+8 + UnityEngine.Random.Range(0, 2);
 									int j;
 									
-									bool bla = false;
+									bool hat_schon_ein_anderer = false;
 									
 									for(j=0;j<MAX_GESAMTPERSONAL;j++)
 									{
@@ -780,13 +781,13 @@ public partial class CharacterSystem : MonoBehaviour {
 										{
 											if(personal_status[j] == true && personal_type[j] == 4 && personal_ziel_ort[j] == i)
 											{
-												bla = true;
+												hat_schon_ein_anderer = true;
 											}
 											
 										}
 									}						
 									
-									if(bla == false)
+									if(hat_schon_ein_anderer == false)
 									{									
 										personal_zielort[chr] = waypt;
 										personal_ziel_ort[chr] = i;
@@ -861,7 +862,7 @@ public partial class CharacterSystem : MonoBehaviour {
 		else if(personal_mode[chr] == 6) 
 		{
 			
-			int tisch = (int)personal_int_buffer[chr];
+			int tisch = personal_int_buffer[chr];
 			
 			// Dirt falls 0.2 per second while the cleaner is working, clamped at 0. A fully dirty
 			// table (1.0) therefore needs 5 seconds, independent of the animation count.
@@ -878,17 +879,17 @@ public partial class CharacterSystem : MonoBehaviour {
 			{
 				personal_counter1[chr]+=1;
 				
-				float ggg=3;
+				float fertig_ab=3;
 				if(game.vars.reinigungTyp==Game.PersonalTyp.Gut)
 				{
-					ggg=1;
+					fertig_ab=1;
 				}
 				else if(game.vars.reinigungTyp==Game.PersonalTyp.Mittel)
 				{
-					ggg=2;
+					fertig_ab=2;
 				}
 				
-				if(personal_counter1[chr]>=ggg)
+				if(personal_counter1[chr]>=fertig_ab)
 				{
 					personal_mode[chr]=1;
 					
@@ -928,7 +929,7 @@ public partial class CharacterSystem : MonoBehaviour {
 			
 			// Aborts if the spill was reassigned, for example taken over by a player order, so
 			// only one cleaner ever finishes it.
-			if(kotzfuetzen_zustaendige_putzfrau[(int)personal_int_buffer[chr]]!=chr)
+			if(kotzfuetzen_zustaendige_putzfrau[personal_int_buffer[chr]]!=chr)
 			{
 				personal_mode[chr]=1;
 				personal_stop_animation(chr);
@@ -949,29 +950,29 @@ public partial class CharacterSystem : MonoBehaviour {
 		}
 		else if(personal_mode[chr] == 7) 
 		{
-			int tmp = (int)personal_int_buffer[chr];
+			int kotzfuetze = personal_int_buffer[chr];
 			
 			// The spill shrinks 0.2 per second, floored at 0, while the cleaner is at it.
-			kotzfuetzen_size[tmp]=Mathf.Max(kotzfuetzen_size[tmp]-0.2f * Time.deltaTime, 0f);
+			kotzfuetzen_size[kotzfuetze]=Mathf.Max(kotzfuetzen_size[kotzfuetze]-0.2f * Time.deltaTime, 0f);
 			
 			if(personal_anim[chr] == -1)
 			{
 				personal_counter1[chr]+=1;
 				
-				float ggg=3;
+				float fertig_ab=3;
 				if(game.vars.reinigungTyp==Game.PersonalTyp.Gut)
 				{
-					ggg=1;
+					fertig_ab=1;
 				}
 				else if(game.vars.reinigungTyp==Game.PersonalTyp.Mittel)
 				{
-					ggg=2;
+					fertig_ab=2;
 				}
 				
-				if(personal_counter1[chr]>=ggg)
+				if(personal_counter1[chr]>=fertig_ab)
 				{
-					icon_mode[kotzfuetzen_icon[tmp]]=2;
-					kotzfuetzen_icon[tmp]=-1;
+					icon_mode[kotzfuetzen_icon[kotzfuetze]]=2;
+					kotzfuetzen_icon[kotzfuetze]=-1;
 					
 					
 					anzahl_kotzfuetzen--;
@@ -983,7 +984,7 @@ public partial class CharacterSystem : MonoBehaviour {
 					personal_mode[chr]=1;
 					
 					// Status is cleared last; the zustaendige_putzfrau entry is left as it is.
-					kotzfuetzen_status[tmp]=false;
+					kotzfuetzen_status[kotzfuetze]=false;
 				}
 				else
 				{
@@ -1014,10 +1015,6 @@ public partial class CharacterSystem : MonoBehaviour {
 	
 	private void motion_controller_personal_kuenstler_main(int chr)
 	{
-		// The bitwise | evaluates all three comparisons. Any one being true sends the performer
-		// off after the current dance ends.
-		bool y=true;
-		
 		if(personal_mode[chr] == 0) 
 		{
 			
@@ -1062,9 +1059,9 @@ public partial class CharacterSystem : MonoBehaviour {
 		{
 			
 			// Picks one of dance animations 1..5; mode 3 loops back here each time one ends.
-			int cc = UnityEngine.Random.Range(0,5);
+			int rand = UnityEngine.Random.Range(0,5);
 			
-			personal_start_animation(chr, cc+1);
+			personal_start_animation(chr, rand+1);
 			
 			personal_mode[chr]=3;
 			
@@ -1077,8 +1074,9 @@ public partial class CharacterSystem : MonoBehaviour {
 				
 				
 				// Exits are checked only between dances, so a show always finishes its current
-				// animation.
-				if(stop_kuenstlerauftritt == y | event_stromausfall==y | event_soundsystem==y)
+				// animation. The bitwise | evaluates all three comparisons; any one being true sends
+				// the performer off.
+				if(stop_kuenstlerauftritt == true | event_stromausfall==true | event_soundsystem==true)
 				{
 				
 					personal_mode[chr]=4;
@@ -1323,7 +1321,7 @@ public partial class CharacterSystem : MonoBehaviour {
 		{
 			case 0:
 			
-				if(destination_id == 23 | destination_id == 24 | destination_id == 25 | destination_id == 26 | destination_id == 27)
+				if(destination_id == (int)ObjectType.BIER_01 | destination_id == (int)ObjectType.BIER_02 | destination_id == (int)ObjectType.BIER_03 | destination_id == (int)ObjectType.BIER_04 | destination_id == (int)ObjectType.BIER_05)
 				{
 					if(personal_mode[character_selected_by_player]==3)
 					{
@@ -1339,7 +1337,7 @@ public partial class CharacterSystem : MonoBehaviour {
 						aktion = false;
 					}
 				}
-				else if(destination_id == 28 | destination_id == 29 | destination_id == 30 | destination_id == 31 | destination_id == 32)
+				else if(destination_id == (int)ObjectType.TELLER_01 | destination_id == (int)ObjectType.TELLER_02 | destination_id == (int)ObjectType.TELLER_03 | destination_id == (int)ObjectType.TELLER_04 | destination_id == (int)ObjectType.TELLER_05)
 				{
 					if(personal_mode[character_selected_by_player]==3)
 					{
@@ -1364,14 +1362,12 @@ public partial class CharacterSystem : MonoBehaviour {
 
 						// Seat waypoints start at 40. sitz_to_table_pos maps a seat to a table,
 						// and +8 puts it on the table waypoint scheme.
-						int sort = besucher_zielort[k] - 40;
-						
-						int z = sitz_to_table_pos[sort]+8;
+						int tisch_waypoint = sitz_to_table_pos[besucher_zielort[k] - CharacterCreatePathIndoor.waypoint_first_seat]+8;
 						
 					
 						if(personal_mode[character_selected_by_player] == 6)
 						{
-							personal_zielort[character_selected_by_player] = z;
+							personal_zielort[character_selected_by_player] = tisch_waypoint;
 							personal_create_path(character_selected_by_player);
 							personal_mode[character_selected_by_player] = 8;
 							personal_size[character_selected_by_player] = 1f;
@@ -1381,7 +1377,7 @@ public partial class CharacterSystem : MonoBehaviour {
 						}
 						else if(personal_mode[character_selected_by_player] == 7)
 						{
-							personal_zielort[character_selected_by_player] = z;
+							personal_zielort[character_selected_by_player] = tisch_waypoint;
 							personal_create_path(character_selected_by_player);
 							personal_mode[character_selected_by_player] = 9;
 							personal_size[character_selected_by_player] = 1f;
@@ -1407,14 +1403,14 @@ public partial class CharacterSystem : MonoBehaviour {
 			case 1:
 			
 				// Type 1 is sent without a path, just through modes 4/5 for destinations 17/16.
-				if(destination_id == 17)
+				if(destination_id == (int)ObjectType.HAEHNCHENGRILL)
 				{
 					personal_mode[character_selected_by_player] = 4;
 					personal_size[character_selected_by_player] = 1f;
 					
 					aktion = true;
 				}
-				else if(destination_id == 16)
+				else if(destination_id == (int)ObjectType.ZAPFANLAGE)
 				{
 					personal_mode[character_selected_by_player] = 5;
 					personal_size[character_selected_by_player] = 1f;
@@ -1427,7 +1423,7 @@ public partial class CharacterSystem : MonoBehaviour {
 			case 4:
 			
 				// Table ids 0..15 map to the same two-waypoint scheme as the cleaner's own search.
-				if(destination_id >= 0 && destination_id <= 15)
+				if(destination_id >= (int)ObjectType.TISCH_00 && destination_id <= (int)ObjectType.TISCH_15)
 				{
 					int i = destination_id;
 					
@@ -1452,9 +1448,9 @@ public partial class CharacterSystem : MonoBehaviour {
 					aktion = true;
 					
 				}
-				else if(destination_id >= 33 && destination_id <= 40)
+				else if(destination_id >= (int)ObjectType.KOTZFUETZE_01 && destination_id <= (int)ObjectType.KOTZFUETZE_08)
 				{
-					int i = destination_id-33;
+					int i = destination_id-(int)ObjectType.KOTZFUETZE_01;
 					
 					// Spill ids 33..40 map to slots 0..7. A spill already claimed is refused, so
 					// the order fails and the selection stays.
@@ -1483,7 +1479,7 @@ public partial class CharacterSystem : MonoBehaviour {
 				{
 					int i = destination_id-1000;
 					
-					if(besucher_mode[i] == 14)
+					if(besucher_mode[i] == (int)BESUCHER_MODE.INDOOR_RANDALIEREN)
 					{
 						personal_int_buffer[character_selected_by_player]=i;
 					
@@ -1508,7 +1504,7 @@ public partial class CharacterSystem : MonoBehaviour {
 				// Default is the technician: 16 taps, 17 grill, 18 toilet, 22 sound, 21 power,
 				// with the same modes the idle search uses. These orders do not set fix_active,
 				// but the walking modes set it on their first frame.
-				if(destination_id == 16)
+				if(destination_id == (int)ObjectType.ZAPFANLAGE)
 				{
 					personal_zielort[character_selected_by_player] = 6;
 					personal_create_path(character_selected_by_player);
@@ -1517,7 +1513,7 @@ public partial class CharacterSystem : MonoBehaviour {
 					
 					aktion = true;
 				}
-				else if(destination_id == 17)
+				else if(destination_id == (int)ObjectType.HAEHNCHENGRILL)
 				{
 					personal_zielort[character_selected_by_player] = 5;
 					personal_create_path(character_selected_by_player);
@@ -1526,16 +1522,16 @@ public partial class CharacterSystem : MonoBehaviour {
 					
 					aktion = true;
 				}
-				else if(destination_id == 18)
+				else if(destination_id == (int)ObjectType.WC_TUERE)
 				{
-					personal_zielort[character_selected_by_player] = 2;
+					personal_zielort[character_selected_by_player] = CharacterCreatePathIndoor.waypoint_wc;
 					personal_create_path(character_selected_by_player);
 					personal_mode[character_selected_by_player] = 8;
 					personal_size[character_selected_by_player] = 1f;
 					
 					aktion = true;
 				}
-				else if(destination_id == 22)
+				else if(destination_id == (int)ObjectType.MUSIKANLAGE)
 				{
 					personal_zielort[character_selected_by_player] = 7;
 					personal_create_path(character_selected_by_player);
@@ -1544,7 +1540,7 @@ public partial class CharacterSystem : MonoBehaviour {
 					
 					aktion = true;
 				}
-				else if(destination_id == 21)
+				else if(destination_id == (int)ObjectType.STROMKASTEN)
 				{
 					personal_zielort[character_selected_by_player] = 7;
 					personal_create_path(character_selected_by_player);

@@ -17,19 +17,19 @@ public partial class CharacterSystem : MonoBehaviour
         if (besucher_animtimer[a] < 0.0f) {
           besucher_anim[a] = -1;
         }
-        bool consumed;
+        bool sitz_gefunden;
         // Mode 0: walking outdoors. Walking raises thirst and hunger and lowers nausea, which is
         // clamped at zero.
-        if (besucher_mode[a] == 0) {
+        if (besucher_mode[a] == (int)BESUCHER_MODE.LAUFEN_OUTDOOR) {
           besucher_durst[a] += Time.deltaTime*LAUFEN_STEIGERT_DURST;
           besucher_hunger[a] += Time.deltaTime*LAUFEN_STEIGERT_HUNGER;
           besucher_uebelkeit[a] -= Time.deltaTime*LAUFEN_SENKT_UEBELKEIT;
           if (besucher_uebelkeit[a] < 0.0f) besucher_uebelkeit[a] = 0.0f;
-          float hiffsX = Mathf.Abs(besucher_xpos[a]-besucher_xdestpos[a]);
-          float hiffsZ = Mathf.Abs(besucher_zpos[a]-besucher_zdestpos[a]);
+          float xdist = Mathf.Abs(besucher_xpos[a]-besucher_xdestpos[a]);
+          float zdist = Mathf.Abs(besucher_zpos[a]-besucher_zdestpos[a]);
           // Arrival counts as within 1 unit on both axes, not an exact match, because movement is
           // added in per-frame steps that can overshoot.
-          if (hiffsX <= 1.0f && hiffsZ <= 1.0f) {
+          if (xdist <= 1.0f && zdist <= 1.0f) {
             // -1 means no further waypoint, so the visitor is at the end of the path and the tile
             // type at the path root decides what happens.
             if (besucher_outdoor_create_way_to_next_waypoint(a) == -1) {
@@ -112,7 +112,7 @@ public partial class CharacterSystem : MonoBehaviour
                 }
                 // Mode 6 looks for a free seat; the order counters are reset so a previous visit's
                 // order is not carried over.
-                besucher_mode[a] = 6;
+                besucher_mode[a] = (int)BESUCHER_MODE.INDOOR_SITZPLATZ_SUCHEN;
                 besucher_im_spielerzelt ++;
                 besucher_counter1[a] = 0.0f;
                 besucher_bestellt[a] = 0;
@@ -123,7 +123,7 @@ public partial class CharacterSystem : MonoBehaviour
                   create_besucher_indoor (a);
                 besucher_am_tag ++;
               } else if (48 <= tileType && tileType < 48+96) {
-                besucher_mode[a] = 1;
+                besucher_mode[a] = (int)BESUCHER_MODE.IM_KONKURENZZELT;
                 besucher_anim[a] = -1;
                 if (besucher_object[a] != null) {
                   Destroy (besucher_object[a]);
@@ -132,7 +132,7 @@ public partial class CharacterSystem : MonoBehaviour
                 besucher_map_type[a] = 3;
                 besucher_stimmung[a] += STIMMUNG_HEBEN_KONKURENZZELT_BETRETEN;
               } else if (tileType < 48) {
-                besucher_mode[a] = 2;
+                besucher_mode[a] = (int)BESUCHER_MODE.RIDE_FAHREN;
                 besucher_counter1[a] = 0.0f;
                 besucher_on_ride[a] = tileType/3;
                 besucher_anim[a] = -1;
@@ -143,7 +143,7 @@ public partial class CharacterSystem : MonoBehaviour
                 besucher_map_type[a] = 2;
                 besucher_stimmung[a] += STIMMUNG_HEBEN_RIDE_FAHREN;
               } else {
-                besucher_mode[a] = 4;
+                besucher_mode[a] = (int)BESUCHER_MODE.RIDE_ANSCHAUEN;
                 besucher_start_animation(a, 1);
                 besucher_stimmung[a] += STIMMUNG_HEBEN_RIDE_ANSCHAUEN;
               }
@@ -162,11 +162,11 @@ public partial class CharacterSystem : MonoBehaviour
               int rnd = Random.Range(0, 100);
               if ((besucher_uebelkeit[a] >= 150.0f) | (rnd >= 80)) {
                 besucher_start_animation (a, 6);
-                besucher_mode[a] = 3;
+                besucher_mode[a] = (int)BESUCHER_MODE.OUTDOOR_KOTZEN;
               }
             }
           }
-        } else if (besucher_mode[a] == 1) {
+        } else if (besucher_mode[a] == (int)BESUCHER_MODE.IM_KONKURENZZELT) {
           besucher_durst[a] -= Time.deltaTime*9.0f;
           besucher_uebelkeit[a] += Time.deltaTime*2.0f;
           if (besucher_durst[a] < 0.0f) {
@@ -175,11 +175,11 @@ public partial class CharacterSystem : MonoBehaviour
             if (outdoor_view_active)
               create_besucher_outdoor(a);
             create_primaerziel(a);
-            besucher_mode[a] = 0;
+            besucher_mode[a] = (int)BESUCHER_MODE.LAUFEN_OUTDOOR;
             besucher_counter1[a] = 0.0f;
             besucher_hunger[a] += 30.0f;
           }
-        } else if (besucher_mode[a] == 2) {
+        } else if (besucher_mode[a] == (int)BESUCHER_MODE.RIDE_FAHREN) {
           besucher_counter1[a] += Time.deltaTime*1;
           if (besucher_counter1[a] >= 5.0f) {
             besucher_counter1[a] = 0.0f;
@@ -195,24 +195,24 @@ public partial class CharacterSystem : MonoBehaviour
             if (outdoor_view_active)
               create_besucher_outdoor(a);
             create_primaerziel(a);
-            besucher_mode[a] = 0;
+            besucher_mode[a] = (int)BESUCHER_MODE.LAUFEN_OUTDOOR;
             besucher_counter1[a] = 0.0f;
           }
-        } else if (besucher_mode[a] == 3) {
+        } else if (besucher_mode[a] == (int)BESUCHER_MODE.OUTDOOR_KOTZEN) {
           if (besucher_anim[a] == -1) {
             besucher_start_animation(a, 0);
             besucher_stimmung[a] -= STIMMUNG_SENKEN_MUSS_KOTZEN;
-            besucher_mode[a] = 0;
+            besucher_mode[a] = (int)BESUCHER_MODE.LAUFEN_OUTDOOR;
             besucher_uebelkeit[a] -= 40.0f;
             if (besucher_uebelkeit[a] < 0.0f) besucher_uebelkeit[a] = 0.0f;
             besucher_counter1[a] = 0.0f;
           }
-        } else if (besucher_mode[a] == 4) {
+        } else if (besucher_mode[a] == (int)BESUCHER_MODE.RIDE_ANSCHAUEN) {
           if (besucher_anim[a] == -1) {
             int rnd = Random.Range(0, 100);
             if (rnd >= 70) {
               besucher_start_animation(a, 0);
-              besucher_mode[a] = 0;
+              besucher_mode[a] = (int)BESUCHER_MODE.LAUFEN_OUTDOOR;
               besucher_uebelkeit[a] += 5.0f;
               besucher_counter1[a] = 0.0f;
               create_primaerziel(a);
@@ -224,16 +224,16 @@ public partial class CharacterSystem : MonoBehaviour
                 if (rnd >= 50) besucher_start_animation(a, 3);
                 else besucher_start_animation(a, 4);
               }
-              besucher_mode[a] = 5;
+              besucher_mode[a] = (int)BESUCHER_MODE.OUTDOOR_IDLE;
             }
           }
-        } else if (besucher_mode[a] == 5) {
+        } else if (besucher_mode[a] == (int)BESUCHER_MODE.OUTDOOR_IDLE) {
           if (besucher_anim[a] == -1) {
             create_primaerziel(a);
-            besucher_mode[a] = 0;
+            besucher_mode[a] = (int)BESUCHER_MODE.LAUFEN_OUTDOOR;
             besucher_counter1[a] = 0.0f;
           }
-        } else if (besucher_mode[a] == 6) {
+        } else if (besucher_mode[a] == (int)BESUCHER_MODE.INDOOR_SITZPLATZ_SUCHEN) {
           // guest has to wait, no seat free
           int i;
           // Count free seats first, so the random pick below cannot loop forever when every seat
@@ -243,12 +243,12 @@ public partial class CharacterSystem : MonoBehaviour
             if(!indoor_sitzplatz_status[i]) cnt++;
 
           if(cnt == 0) { // no more seats
-            besucher_mode[a] = 8; // gets nothing to consume
+            besucher_mode[a] = (int)BESUCHER_MODE.INDOOR_AUSGANG_SUCHEN; // gets nothing to consume
           }
           else {
-            consumed = false;
+            sitz_gefunden = false;
 
-            while(!consumed) {
+            while(!sitz_gefunden) {
               // Random probing until a free seat turns up; this ends only because cnt showed at
               // least one exists.
               int seat_num = Random.Range(0, MAX_SITZPLAETZE);
@@ -268,29 +268,29 @@ public partial class CharacterSystem : MonoBehaviour
                 // count as arrived and fetch the first real waypoint.
                 besucher_xdestpos[a] = besucher_xpos[a];
                 besucher_zdestpos[a] = besucher_zpos[a];
-                besucher_mode[a] = 7;
-                consumed = true;
+                besucher_mode[a] = (int)BESUCHER_MODE.INDOOR_ZUM_SITZPLATZ_GEHEN;
+                sitz_gefunden = true;
               }
             }
           }
-        } else if (besucher_mode[a] == 7) {
-          float hiffsX = Mathf.Abs(besucher_xpos[a]-besucher_xdestpos[a]);
-          float hiffsZ = Mathf.Abs(besucher_zpos[a]-besucher_zdestpos[a]);
-          if (hiffsX <= 1.0f && hiffsZ <= 1.0f) {
+        } else if (besucher_mode[a] == (int)BESUCHER_MODE.INDOOR_ZUM_SITZPLATZ_GEHEN) {
+          float xdist = Mathf.Abs(besucher_xpos[a]-besucher_xdestpos[a]);
+          float zdist = Mathf.Abs(besucher_zpos[a]-besucher_zdestpos[a]);
+          if (xdist <= 1.0f && zdist <= 1.0f) {
             //if a indoor seat is used, this is the point where the indoor spot is really used by the character
             if (indoor_sitzplatz_status[besucher_zielort[a]-CharacterCreatePathIndoor.waypoint_first_seat])
             {
-              besucher_mode[a] = 6; // somebody else just got that seat and didn't update it's graphix yet
+              besucher_mode[a] = (int)BESUCHER_MODE.INDOOR_SITZPLATZ_SUCHEN; // somebody else just got that seat and didn't update it's graphix yet
             } else if (besucher_indoor_create_way_to_next_waypoint(a) == -1)
             {
               indoor_sitzplatz_status[besucher_zielort[a]-CharacterCreatePathIndoor.waypoint_first_seat] = true;
-              besucher_mode[a] = 10; // sits on a seat
+              besucher_mode[a] = (int)BESUCHER_MODE.INDOOR_SITZEN_INIT; // sits on a seat
               // Four seats share a table, so seat/4 is the table index. A dirt level of 0.4 or
               // more makes the visitor leave before ordering.
               if (dreckfleck_zustand_tisch[(besucher_zielort[a]-CharacterCreatePathIndoor.waypoint_first_seat)/4] >= 0.4f)
               {
                 indoor_sitzplatz_status[besucher_zielort[a]-CharacterCreatePathIndoor.waypoint_first_seat] = false;
-                besucher_mode[a] = 8; // table too dirty: leaves the tent
+                besucher_mode[a] = (int)BESUCHER_MODE.INDOOR_AUSGANG_SUCHEN; // table too dirty: leaves the tent
                 besucher_stimmung[a] -= STIMMUNG_SENKEN_ZELT_ZU_DRECKIG;
               } else {
                 // The path end point is saved in the destination fields so the visitor can step
@@ -330,7 +330,7 @@ public partial class CharacterSystem : MonoBehaviour
             if (besucher_anim[a] == -1)
               besucher_start_animation (a, 0);
           }
-        } else if (besucher_mode[a] == 8) {
+        } else if (besucher_mode[a] == (int)BESUCHER_MODE.INDOOR_AUSGANG_SUCHEN) {
           besucher_bestellt[a] = 0;
           besucher_bekommt[a] = 0;
           // Mode 8: leaving the tent. The exit is waypoint 3 or 4, chosen at random, the same two
@@ -345,20 +345,20 @@ public partial class CharacterSystem : MonoBehaviour
           }
           besucher_xdestpos[a] = besucher_xpos[a];
           besucher_zdestpos[a] = besucher_zpos[a];
-          besucher_mode[a] = 9;
+          besucher_mode[a] = (int)BESUCHER_MODE.INDOOR_ZELT_VERLASSEN;
           besucher_uebelkeit[a] += 10.0f;
           besucher_start_animation(a, 0);
-        } else if (besucher_mode[a] == 9) {
+        } else if (besucher_mode[a] == (int)BESUCHER_MODE.INDOOR_ZELT_VERLASSEN) {
           besucher_bestellt[a] = 0;
           if (besucher_icon_id[a] != -1)
           {
             icon_destroy (besucher_icon_id[a]);
             besucher_icon_id[a] = -1;
           }
-          float hiffsX = Mathf.Abs(besucher_xpos[a]-besucher_xdestpos[a]);
-          float hiffsZ = Mathf.Abs(besucher_zpos[a]-besucher_zdestpos[a]);
+          float xdist = Mathf.Abs(besucher_xpos[a]-besucher_xdestpos[a]);
+          float zdist = Mathf.Abs(besucher_zpos[a]-besucher_zdestpos[a]);
           // The exit walk uses a tighter 0.1 arrival threshold than the other walks.
-          if (hiffsX <= 0.1 && hiffsZ <= 0.1)
+          if (xdist <= 0.1 && zdist <= 0.1)
           {
             if (besucher_indoor_create_way_to_next_waypoint(a) == -1)
             {
@@ -375,7 +375,7 @@ public partial class CharacterSystem : MonoBehaviour
               if (outdoor_view_active) // reassignment of outdoor humans
                 create_besucher_outdoor (a);
               create_primaerziel(a);
-              besucher_mode[a] = 0;
+              besucher_mode[a] = (int)BESUCHER_MODE.LAUFEN_OUTDOOR;
               besucher_counter1[a] = 0.0f;
             } else {
               // Should vomit?
@@ -394,20 +394,20 @@ public partial class CharacterSystem : MonoBehaviour
                   if ((besucher_uebelkeit[a] >= vomit_max) | (rnd >= UEBELKEITS_KOTZ_WAHRSCHEINLICHKEIT))
                   {
                     bool puked = false;
-                    int tmp;
+                    int kotzfuetze;
                     // Takes the first free puddle slot; when all MAX_KOTZFUETZEN are in use
                     // nothing happens and the visitor keeps walking.
-                    for (tmp = 0; tmp < MAX_KOTZFUETZEN && !puked; tmp++)
+                    for (kotzfuetze = 0; kotzfuetze < MAX_KOTZFUETZEN && !puked; kotzfuetze++)
                     {
-                      if (!kotzfuetzen_status[tmp])
+                      if (!kotzfuetzen_status[kotzfuetze])
                       {
-                        kotzfuetzen_status[tmp] = true;
-                        besucher_kotzfuetze[a] = tmp;
+                        kotzfuetzen_status[kotzfuetze] = true;
+                        besucher_kotzfuetze[a] = kotzfuetze;
                         // The puddle is placed on the waypoint the visitor is currently heading
                         // for in its indoor path tree.
-                        kotzfuetzen_waypoint[tmp] = CharacterCreatePathIndoor.character_pathtrees[512*a+besucher_path_index[a]];
-                        kotzfuetzen_size[tmp] = 0.0f;
-                        kotzfuetzen_zustaendige_putzfrau[tmp] = -1;
+                        kotzfuetzen_waypoint[kotzfuetze] = CharacterCreatePathIndoor.character_pathtrees[512*a+besucher_path_index[a]];
+                        kotzfuetzen_size[kotzfuetze] = 0.0f;
+                        kotzfuetzen_zustaendige_putzfrau[kotzfuetze] = -1;
                         puked = true;
                         anzahl_kotzfuetzen ++;
                         besucher_uebelkeit[a] -= 150.0f;
@@ -416,7 +416,7 @@ public partial class CharacterSystem : MonoBehaviour
                     }
                     if (puked) {
                       besucher_start_animation(a, 6);
-                      besucher_mode[a] = 13;
+                      besucher_mode[a] = (int)BESUCHER_MODE.INDOOR_KOTZEN;
                     }
                   }
                 }
@@ -426,7 +426,7 @@ public partial class CharacterSystem : MonoBehaviour
                   besucher_path_index[a] >= 4)
               {
                 // Mode 14: vandalism, counted in anzahl_vandalen until it ends.
-                besucher_mode[a] = 14;
+                besucher_mode[a] = (int)BESUCHER_MODE.INDOOR_RANDALIEREN;
                 anzahl_vandalen ++;
                 besucher_start_animation(a, 5);
                 besucher_counter1[a] = 0;
@@ -434,7 +434,7 @@ public partial class CharacterSystem : MonoBehaviour
                 {
                   icon_destroy (besucher_icon_id[a]);
                 }
-                besucher_icon_id[a] = icon_create(4, besucher_xpos[a], 3.0f, besucher_zpos[a]);
+                besucher_icon_id[a] = icon_create((int)ICON_TYPE.GEWITTER, besucher_xpos[a], 3.0f, besucher_zpos[a]);
               }
             }
           } else {
@@ -443,12 +443,12 @@ public partial class CharacterSystem : MonoBehaviour
             if (besucher_anim[a] == -1)
               besucher_start_animation (a, 0);
           }
-        } else if (besucher_mode[a] == 10) {
+        } else if (besucher_mode[a] == (int)BESUCHER_MODE.INDOOR_SITZEN_INIT) {
           // Mode 10: sits down and waits before ordering. Better dirndl levels divide the delay,
           // e.g. a factor of 2.0 halves it.
           besucher_start_animation (a, 7);
           besucher_sitzt[a] = true;
-          besucher_mode[a] = 11;
+          besucher_mode[a] = (int)BESUCHER_MODE.INDOOR_SITZEN_IDLE;
           besucher_bekommt[a] = 0;
           besucher_bestellt[a] = 0;
           float bedienung_zeit_faktor = 1.0f;
@@ -457,18 +457,18 @@ public partial class CharacterSystem : MonoBehaviour
           else if (game.vars.bedienungDirndl == Game.DirndlTyp.Mittel) {
             bedienung_zeit_faktor = 1.5f; }
           besucher_counter1[a] = Random.Range(MIN_ZEIT_BESTELLUNG_AUFGEBEN/bedienung_zeit_faktor, MAX_ZEIT_BESTELLUNG_AUFGEBEN/bedienung_zeit_faktor);
-        } else if (besucher_mode[a] == 11) {
+        } else if (besucher_mode[a] == (int)BESUCHER_MODE.INDOOR_SITZEN_IDLE) {
           // guest has to wait to be serviced, he's in sitting mode now
-          int itmp = (besucher_zielort[a] - CharacterCreatePathIndoor.waypoint_first_seat)/4;
-          if ((int)game.vars.zeltTyp == 0) {
-            dreckfleck_zustand_tisch[itmp] += Time.deltaTime*SPEED_TISCH_VERDRECKEN*0.6f; }
+          int tisch = (besucher_zielort[a] - CharacterCreatePathIndoor.waypoint_first_seat)/4;
+          if (game.vars.zeltTyp == Game.ZeltTyp.Imbiss) {
+            dreckfleck_zustand_tisch[tisch] += Time.deltaTime*SPEED_TISCH_VERDRECKEN*0.6f; }
           else if (game.vars.zeltTyp == Game.ZeltTyp.Klein) {
-            dreckfleck_zustand_tisch[itmp] += Time.deltaTime*SPEED_TISCH_VERDRECKEN*0.5f; }
+            dreckfleck_zustand_tisch[tisch] += Time.deltaTime*SPEED_TISCH_VERDRECKEN*0.5f; }
           else if (game.vars.zeltTyp == Game.ZeltTyp.Mittel) {
-            dreckfleck_zustand_tisch[itmp] += Time.deltaTime*SPEED_TISCH_VERDRECKEN*0.4f; }
+            dreckfleck_zustand_tisch[tisch] += Time.deltaTime*SPEED_TISCH_VERDRECKEN*0.4f; }
           else {
-            dreckfleck_zustand_tisch[itmp] += Time.deltaTime*SPEED_TISCH_VERDRECKEN*0.3f; }
-          dreckfleck_zustand_tisch[itmp] = Mathf.Clamp(dreckfleck_zustand_tisch[itmp], 0.0f, 0.5f);
+            dreckfleck_zustand_tisch[tisch] += Time.deltaTime*SPEED_TISCH_VERDRECKEN*0.3f; }
+          dreckfleck_zustand_tisch[tisch] = Mathf.Clamp(dreckfleck_zustand_tisch[tisch], 0.0f, 0.5f);
           if (besucher_animtimer[a] < 0.0f)
           {
             // About 30 in 20000 idle animations are animation 7 instead of 12.
@@ -488,49 +488,49 @@ public partial class CharacterSystem : MonoBehaviour
             else if (game.vars.zeltTyp == Game.ZeltTyp.Gross) { besucher_counter1[a] *= 2.0f; }
             else if (game.vars.zeltTyp == Game.ZeltTyp.Riesig) { besucher_counter1[a] *= 2.5f; }
             // he waited long enough, now he can order a beverage or a snack
-            besucher_mode[a] = 12;
+            besucher_mode[a] = (int)BESUCHER_MODE.INDOOR_SITZEN_WARTEN;
             //controll of order
-            float summ = (Mathf.Clamp01((float)(game.vars.zeltTemperatur-game.config.zeltTemperaturMin) / (float)(game.config.zeltTemperaturMax-game.config.zeltTemperaturMin)));
-            // summ places the tent temperature between the configured min and max, clamped to
-            // 0..1. It weights thirst against hunger, so a hot tent favours drinks; on a tie a
-            // snack is ordered.
-            float temp1 = besucher_durst[a] * summ;//temperature
-            float temp2 = besucher_hunger[a] * (1-summ);
-            if (temp1 > temp2)
+            float zelttemperatur = Mathf.Clamp01((float)(game.vars.zeltTemperatur-game.config.zeltTemperaturMin) / (float)(game.config.zeltTemperaturMax-game.config.zeltTemperaturMin));
+            // zelttemperatur places the tent temperature between the configured min and max,
+            // clamped to 0..1. It weights thirst against hunger, so a hot tent favours drinks; on a
+            // tie a snack is ordered.
+            float durst_gewicht = besucher_durst[a] * zelttemperatur;//temperature
+            float hunger_gewicht = besucher_hunger[a] * (1-zelttemperatur);
+            if (durst_gewicht > hunger_gewicht)
             {
               besucher_bestellt[a] = 1;//beverage
-              besucher_icon_id[a] = icon_create(0, besucher_xpos[a], 3.0f, besucher_zpos[a]);
+              besucher_icon_id[a] = icon_create((int)ICON_TYPE.BIER, besucher_xpos[a], 3.0f, besucher_zpos[a]);
             } else {
               besucher_bestellt[a] = 2;//snack
-              besucher_icon_id[a] = icon_create(1, besucher_xpos[a], 3.0f, besucher_zpos[a]);
+              besucher_icon_id[a] = icon_create((int)ICON_TYPE.HUHN, besucher_xpos[a], 3.0f, besucher_zpos[a]);
             }
           }
-        } else if (besucher_mode[a] == 12) {
+        } else if (besucher_mode[a] == (int)BESUCHER_MODE.INDOOR_SITZEN_WARTEN) {
           // wait for service
           Game.ZeltTyp zeltTyp = game.vars.zeltTyp;
-          int itmp = (besucher_zielort[a] - CharacterCreatePathIndoor.waypoint_first_seat)/4;
-          if ((int)zeltTyp == 0)
+          int tisch = (besucher_zielort[a] - CharacterCreatePathIndoor.waypoint_first_seat)/4;
+          if (zeltTyp == Game.ZeltTyp.Imbiss)
           {
-            dreckfleck_zustand_tisch[itmp] += Time.deltaTime*SPEED_TISCH_VERDRECKEN*0.6f;
+            dreckfleck_zustand_tisch[tisch] += Time.deltaTime*SPEED_TISCH_VERDRECKEN*0.6f;
           } else if (zeltTyp == Game.ZeltTyp.Klein)
           {
-            dreckfleck_zustand_tisch[itmp] += Time.deltaTime*SPEED_TISCH_VERDRECKEN*0.5f;
+            dreckfleck_zustand_tisch[tisch] += Time.deltaTime*SPEED_TISCH_VERDRECKEN*0.5f;
           } else if (zeltTyp == Game.ZeltTyp.Mittel)
           {
-            dreckfleck_zustand_tisch[itmp] += Time.deltaTime*SPEED_TISCH_VERDRECKEN*0.4f;
+            dreckfleck_zustand_tisch[tisch] += Time.deltaTime*SPEED_TISCH_VERDRECKEN*0.4f;
           }
           else
           {
-            dreckfleck_zustand_tisch[itmp] += Time.deltaTime*SPEED_TISCH_VERDRECKEN*0.3f;
+            dreckfleck_zustand_tisch[tisch] += Time.deltaTime*SPEED_TISCH_VERDRECKEN*0.3f;
           }
-          dreckfleck_zustand_tisch[itmp] = Mathf.Clamp(dreckfleck_zustand_tisch[itmp], 0.0f, 0.5f);
+          dreckfleck_zustand_tisch[tisch] = Mathf.Clamp(dreckfleck_zustand_tisch[tisch], 0.0f, 0.5f);
           // A table at the 0.5 cap makes the visitor give up the seat and leave.
-          if (dreckfleck_zustand_tisch[itmp] >= 0.5f)
+          if (dreckfleck_zustand_tisch[tisch] >= 0.5f)
           {
             besucher_xpos[a] = besucher_xdestpos[a];
             besucher_zpos[a] = besucher_zdestpos[a];
             besucher_counter1[a] = 0.0f;
-            besucher_mode[a] = 8;
+            besucher_mode[a] = (int)BESUCHER_MODE.INDOOR_AUSGANG_SUCHEN;
             indoor_sitzplatz_status[besucher_zielort[a]-CharacterCreatePathIndoor.waypoint_first_seat] = false;
             besucher_sitzt[a] = false;
           } else {
@@ -557,29 +557,29 @@ public partial class CharacterSystem : MonoBehaviour
               besucher_xpos[a] = besucher_xdestpos[a];
               besucher_zpos[a] = besucher_zdestpos[a];
               besucher_counter1[a] = 0.0f;
-              besucher_mode[a] = 8;
+              besucher_mode[a] = (int)BESUCHER_MODE.INDOOR_AUSGANG_SUCHEN;
               indoor_sitzplatz_status[besucher_zielort[a]-CharacterCreatePathIndoor.waypoint_first_seat] = false;
               besucher_sitzt[a] = false;
             }
           }
-        } else if (besucher_mode[a] == 13) {
+        } else if (besucher_mode[a] == (int)BESUCHER_MODE.INDOOR_KOTZEN) {
           // waiting to puke complete
           if (besucher_anim[a] == -1) {
             // Mode 13: after the vomiting animation, walking out goes on and a puddle icon is put
             // on the puddle's waypoint.
-            besucher_mode[a] = 9;
+            besucher_mode[a] = (int)BESUCHER_MODE.INDOOR_ZELT_VERLASSEN;
             switch (spielerzelttyp) {
             case 0:
-              kotzfuetzen_icon[besucher_kotzfuetze[a]] = icon_create(8, CharacterCreatePathIndoor.ZeltImbissWaypointTable[kotzfuetzen_waypoint[besucher_kotzfuetze[a]]*2], 3.0f, CharacterCreatePathIndoor.ZeltImbissWaypointTable[kotzfuetzen_waypoint[besucher_kotzfuetze[a]]*2+1]);
+              kotzfuetzen_icon[besucher_kotzfuetze[a]] = icon_create((int)ICON_TYPE.DRECKIG, CharacterCreatePathIndoor.ZeltImbissWaypointTable[kotzfuetzen_waypoint[besucher_kotzfuetze[a]]*2], 3.0f, CharacterCreatePathIndoor.ZeltImbissWaypointTable[kotzfuetzen_waypoint[besucher_kotzfuetze[a]]*2+1]);
               break;
             case 1:
-              kotzfuetzen_icon[besucher_kotzfuetze[a]] = icon_create(8, CharacterCreatePathIndoor.ZeltKleinWaypointTable[kotzfuetzen_waypoint[besucher_kotzfuetze[a]]*2], 3.0f, CharacterCreatePathIndoor.ZeltKleinWaypointTable[kotzfuetzen_waypoint[besucher_kotzfuetze[a]]*2+1]);
+              kotzfuetzen_icon[besucher_kotzfuetze[a]] = icon_create((int)ICON_TYPE.DRECKIG, CharacterCreatePathIndoor.ZeltKleinWaypointTable[kotzfuetzen_waypoint[besucher_kotzfuetze[a]]*2], 3.0f, CharacterCreatePathIndoor.ZeltKleinWaypointTable[kotzfuetzen_waypoint[besucher_kotzfuetze[a]]*2+1]);
               break;
             case 2:
-              kotzfuetzen_icon[besucher_kotzfuetze[a]] = icon_create(8, CharacterCreatePathIndoor.ZeltMittelWaypointTable[kotzfuetzen_waypoint[besucher_kotzfuetze[a]]*2], 3.0f, CharacterCreatePathIndoor.ZeltMittelWaypointTable[kotzfuetzen_waypoint[besucher_kotzfuetze[a]]*2+1]);
+              kotzfuetzen_icon[besucher_kotzfuetze[a]] = icon_create((int)ICON_TYPE.DRECKIG, CharacterCreatePathIndoor.ZeltMittelWaypointTable[kotzfuetzen_waypoint[besucher_kotzfuetze[a]]*2], 3.0f, CharacterCreatePathIndoor.ZeltMittelWaypointTable[kotzfuetzen_waypoint[besucher_kotzfuetze[a]]*2+1]);
               break;
             default:
-              kotzfuetzen_icon[besucher_kotzfuetze[a]] = icon_create(8, CharacterCreatePathIndoor.ZeltGrossWaypointTable[kotzfuetzen_waypoint[besucher_kotzfuetze[a]]*2], 3.0f, CharacterCreatePathIndoor.ZeltGrossWaypointTable[kotzfuetzen_waypoint[besucher_kotzfuetze[a]]*2+1]);
+              kotzfuetzen_icon[besucher_kotzfuetze[a]] = icon_create((int)ICON_TYPE.DRECKIG, CharacterCreatePathIndoor.ZeltGrossWaypointTable[kotzfuetzen_waypoint[besucher_kotzfuetze[a]]*2], 3.0f, CharacterCreatePathIndoor.ZeltGrossWaypointTable[kotzfuetzen_waypoint[besucher_kotzfuetze[a]]*2+1]);
               break;
             }
           }
@@ -587,7 +587,7 @@ public partial class CharacterSystem : MonoBehaviour
           // and 2.4.
           if (besucher_animtimer[a] <= 2.4f && besucher_animtimer[a] >= 0.8f)
             kotzfuetzen_size[besucher_kotzfuetze[a]] += Time.deltaTime*1.5f;
-        } else if (besucher_mode[a] == 14) {
+        } else if (besucher_mode[a] == (int)BESUCHER_MODE.INDOOR_RANDALIEREN) {
           // crappy characters destroing tents
           if (besucher_anim[a] == -1) {
             besucher_start_animation (a, 5);
@@ -596,7 +596,7 @@ public partial class CharacterSystem : MonoBehaviour
             besucher_counter1[a]++;
             if (besucher_counter1[a] >= 8.0f)
             {
-              besucher_mode[a] = 9;
+              besucher_mode[a] = (int)BESUCHER_MODE.INDOOR_ZELT_VERLASSEN;
               besucher_stop_animation(a);
               if (besucher_icon_id[a] != -1)
               {
@@ -606,9 +606,9 @@ public partial class CharacterSystem : MonoBehaviour
               anzahl_vandalen --;
             }
           }
-        } else if (besucher_mode[a] == 15) {
+        } else if (besucher_mode[a] == (int)BESUCHER_MODE.BEKOMMT_BESTELLUNG) {
           // buy stuff: Generic stuff
-        } else if (besucher_mode[a] == 16) {
+        } else if (besucher_mode[a] == (int)BESUCHER_MODE.TRINKT_BIER) {
           // buy beer: has to wait for own order
           if (besucher_icon_id[a] != -1)
           {
@@ -636,10 +636,10 @@ public partial class CharacterSystem : MonoBehaviour
             // After drinking there is a one-in-three chance, further lowered by a higher
             // bier_sorte, that the visitor goes to the WC and gives up the seat.
             if((Random.Range(0, 3) == 0) && (Random.value > (0.25f+0.25f*bier_sorte))) {
-              besucher_mode[a] = 19; // WC
+              besucher_mode[a] = (int)BESUCHER_MODE.BESUCHER_GEHT_ZUR_WC_TUERE; // WC
               indoor_sitzplatz_status[besucher_zielort[a]-CharacterCreatePathIndoor.waypoint_first_seat] = false;
               besucher_sitzt[a] = false;
-              besucher_zielort[a] = 2; // WC waypoint
+              besucher_zielort[a] = CharacterCreatePathIndoor.waypoint_wc; // WC waypoint
               besucher_xpos[a] = besucher_xdestpos[a];
               besucher_zpos[a] = besucher_zdestpos[a];
               besucher_counter1[a] = 0.0f;
@@ -656,7 +656,7 @@ public partial class CharacterSystem : MonoBehaviour
             } else if (besucher_stimmung[a] >= 0.4f) {
               besucher_start_animation (a, 7);
               besucher_sitzt[a] = true;
-              besucher_mode[a] = 11;
+              besucher_mode[a] = (int)BESUCHER_MODE.INDOOR_SITZEN_IDLE;
               besucher_bekommt[a] = 0;
               besucher_bestellt[a] = 0;
               float bedienung_zeit_faktor = 1.0f;
@@ -672,12 +672,12 @@ public partial class CharacterSystem : MonoBehaviour
               besucher_xpos[a] = besucher_xdestpos[a];
               besucher_zpos[a] = besucher_zdestpos[a];
               besucher_counter1[a] = 0.0f;
-              besucher_mode[a] = 8;
+              besucher_mode[a] = (int)BESUCHER_MODE.INDOOR_AUSGANG_SUCHEN;
               indoor_sitzplatz_status[besucher_zielort[a]-CharacterCreatePathIndoor.waypoint_first_seat] = false;
               besucher_sitzt[a] = false;
             }
           }
-        } else if (besucher_mode[a] == 17) {
+        } else if (besucher_mode[a] == (int)BESUCHER_MODE.ISST_HUHN) {
           // buy hendl: has to wait for own order
           if (besucher_icon_id[a] != -1)
           {
@@ -685,10 +685,10 @@ public partial class CharacterSystem : MonoBehaviour
             besucher_icon_id[a] = -1;
             besucher_bestellt[a] = 0;
             // Chicken mood gain: 60% quality and 40% cheapness, shifted by the tent's mood.
-            float temp = (hendl_sorte * 0.6f + (1 - hendl_preis) * 0.4f);
-            temp = temp - 0.3f + (gesamtstimmung_im_zelt - 0.15f);
-            temp = temp * STIMMUNG_HEBEN_HUHN_ESSEN;
-            besucher_stimmung[a] += temp;
+            float huhn_stimmung = (hendl_sorte * 0.6f + (1 - hendl_preis) * 0.4f);
+            huhn_stimmung = huhn_stimmung - 0.3f + (gesamtstimmung_im_zelt - 0.15f);
+            huhn_stimmung = huhn_stimmung * STIMMUNG_HEBEN_HUHN_ESSEN;
+            besucher_stimmung[a] += huhn_stimmung;
             besucher_stimmung[a] += Mathf.Max(0.0f, 2.0f*(hendl_sorte-0.5f)*HUHN_HEBT_STIMMUNG);
             if (bier_fuellstand*(1-bier_preis) < 0.5f+0.5f*gesamtstimmung_im_zelt)
             {
@@ -702,7 +702,7 @@ public partial class CharacterSystem : MonoBehaviour
             if (besucher_stimmung[a] > 0.4f) {
               besucher_start_animation (a, 7);
               besucher_sitzt[a] = true;
-              besucher_mode[a] = 11;
+              besucher_mode[a] = (int)BESUCHER_MODE.INDOOR_SITZEN_IDLE;
               besucher_bekommt[a] = 0;
               besucher_bestellt[a] = 0;
               float bedienung_zeit_faktor = 1.0f;
@@ -716,12 +716,12 @@ public partial class CharacterSystem : MonoBehaviour
               besucher_xpos[a] = besucher_xdestpos[a];
               besucher_zpos[a] = besucher_zdestpos[a];
               besucher_counter1[a] = 0.0f;
-              besucher_mode[a] = 8;
+              besucher_mode[a] = (int)BESUCHER_MODE.INDOOR_AUSGANG_SUCHEN;
               indoor_sitzplatz_status[besucher_zielort[a]-CharacterCreatePathIndoor.waypoint_first_seat] = false;
               besucher_sitzt[a] = false;
             }
           }
-        } else if (besucher_mode[a] == 18) {
+        } else if (besucher_mode[a] == (int)BESUCHER_MODE.BESUCHER_ZIEHT_AB) {
           // guest angry: Wrong order
           if (besucher_icon_id[a] != -1)
           {
@@ -732,20 +732,20 @@ public partial class CharacterSystem : MonoBehaviour
           besucher_stimmung[a] -= STIMMUNG_SENKEN_FALSCHE_BESTELLUNG;
           if (besucher_stimmung[a] >= 0.5f)
           {
-            besucher_mode[a] = 10; // stimmung war gut genug gegen die falsche bestellung
+            besucher_mode[a] = (int)BESUCHER_MODE.INDOOR_SITZEN_INIT; // stimmung war gut genug gegen die falsche bestellung
           } else {
             // mood too low: leaves
             besucher_xpos[a] = besucher_xdestpos[a];
             besucher_zpos[a] = besucher_zdestpos[a];
             besucher_counter1[a] = 0.0f;
-            besucher_mode[a] = 8;
+            besucher_mode[a] = (int)BESUCHER_MODE.INDOOR_AUSGANG_SUCHEN;
             indoor_sitzplatz_status[besucher_zielort[a]-CharacterCreatePathIndoor.waypoint_first_seat] = false;
             besucher_sitzt[a] = false;
           }
-        } else if (besucher_mode[a] == 19) {
-          float hiffsX = Mathf.Abs(besucher_xpos[a]-besucher_xdestpos[a]);
-          float hiffsZ = Mathf.Abs(besucher_zpos[a]-besucher_zdestpos[a]);
-          if (hiffsX <= 1.0f && hiffsZ <= 1.0f)
+        } else if (besucher_mode[a] == (int)BESUCHER_MODE.BESUCHER_GEHT_ZUR_WC_TUERE) {
+          float xdist = Mathf.Abs(besucher_xpos[a]-besucher_xdestpos[a]);
+          float zdist = Mathf.Abs(besucher_zpos[a]-besucher_zdestpos[a]);
+          if (xdist <= 1.0f && zdist <= 1.0f)
           {
             if (besucher_indoor_create_way_to_next_waypoint(a) == -1)
             {
@@ -753,11 +753,11 @@ public partial class CharacterSystem : MonoBehaviour
               if ((event_wc == true) | (wc_in_use >= wc_max)) {
                 besucher_stimmung[a] -= STIMMUNG_SENKEN_KANN_NICHT_AUFS_WC;
                 if (besucher_stimmung[a] < TOLERANZGRENZE_STIMMUNG_AGRESSION)
-                  besucher_mode[a] = 8;
+                  besucher_mode[a] = (int)BESUCHER_MODE.INDOOR_AUSGANG_SUCHEN;
                 else
-                  besucher_mode[a] = 6;
+                  besucher_mode[a] = (int)BESUCHER_MODE.INDOOR_SITZPLATZ_SUCHEN;
               } else {
-                besucher_mode[a] = 20;
+                besucher_mode[a] = (int)BESUCHER_MODE.BESUCHER_GEHT_RAUS_ZUM_WC;
                 besucher_yrot[a] = 180.0f;
                 wc_in_use ++;
               }
@@ -768,7 +768,7 @@ public partial class CharacterSystem : MonoBehaviour
             if (besucher_anim[a] == -1)
               besucher_start_animation (a, 0);
           }
-        } else if (besucher_mode[a] == 20) {
+        } else if (besucher_mode[a] == (int)BESUCHER_MODE.BESUCHER_GEHT_RAUS_ZUM_WC) {
           if (besucher_anim[a] == -1)
             besucher_start_animation (a, 0);
           // Modes 20 to 22 walk the WC leg along x: to -33, wait 15 seconds, then back to -19.
@@ -777,32 +777,32 @@ public partial class CharacterSystem : MonoBehaviour
           {
             besucher_stop_animation(a);
             besucher_counter1[a] = 0;
-            besucher_mode[a] = 21;
+            besucher_mode[a] = (int)BESUCHER_MODE.BESUCHER_IST_AUF_WC;
             besucher_stimmung[a] += STIMMUNG_HEBEN_WC_BESUCH;
             besucher_uebelkeit[a] -= 30.0f;
             if (besucher_uebelkeit[a] < 0.0f) besucher_uebelkeit[a] = 0.0f;
             besucher_durst[a] += 20.0f;
             besucher_hunger[a] += 20.0f;
           }
-        } else if (besucher_mode[a] == 21) {
+        } else if (besucher_mode[a] == (int)BESUCHER_MODE.BESUCHER_IST_AUF_WC) {
           besucher_counter1[a] += Time.deltaTime;
           if (besucher_counter1[a] >= 15.0f)
           {
             besucher_start_animation (a, 0); // will be stopped when arrived at the waypoint
             besucher_yrot[a] = 0.0f;
-            besucher_mode[a] = 22;
+            besucher_mode[a] = (int)BESUCHER_MODE.BESUCHER_KOMMT_VOM_WC;
             // wc_in_use is freed only after the wait, matching the increment on entry.
             wc_in_use --;
             menge_wc_besuche ++;
           }
-        } else if (besucher_mode[a] == 22) {
+        } else if (besucher_mode[a] == (int)BESUCHER_MODE.BESUCHER_KOMMT_VOM_WC) {
           if (besucher_anim[a] == -1)
             besucher_start_animation (a, 0);
           besucher_xpos[a] += 4.0f*Time.deltaTime;
           if (besucher_xpos[a] >= -19.0f)
           {
             besucher_stop_animation(a);
-            besucher_mode[a] = 6; // will wait for a new seat, that should be his old one
+            besucher_mode[a] = (int)BESUCHER_MODE.INDOOR_SITZPLATZ_SUCHEN; // will wait for a new seat, that should be his old one
           }
         }
         if (besucher_object[a] != null) {

@@ -458,18 +458,17 @@ public partial class CharacterSystem : MonoBehaviour
             if (personal_pausenzeit[chr] <= 0)
             {
 
-                // Despite the names, these flags are true when at least one beer or plate is ready
-                // on the counter.
-                bool kein_bier_da = false;
-                bool kein_huhn_da = false;
+                // These flags are true when at least one beer or plate is ready on the counter.
+                bool bier_auf_theke = false;
+                bool huhn_auf_theke = false;
 
                 for (int i = 0; i < 5; i++)
                 {
                     if (theke_bier_status[i] == true)
-                        kein_bier_da = true;
+                        bier_auf_theke = true;
 
                     if (theke_teller_status[i] == true)
-                        kein_huhn_da = true;
+                        huhn_auf_theke = true;
                 }
 
                 bool freie_biertheke_vorhanden = false;
@@ -477,10 +476,10 @@ public partial class CharacterSystem : MonoBehaviour
 
                 // A counter is only worth visiting if it has an item and at least one guest wants
                 // that item.
-                if (kein_bier_da == true && besucher_wollen_bier > 0)
+                if (bier_auf_theke == true && besucher_wollen_bier > 0)
                     freie_biertheke_vorhanden = true;
 
-                if (kein_huhn_da == true && besucher_wollen_huhn > 0)
+                if (huhn_auf_theke == true && besucher_wollen_huhn > 0)
                     freie_hendltheke_vorhanden = true;
 
                 if (freie_biertheke_vorhanden == true)
@@ -565,22 +564,22 @@ public partial class CharacterSystem : MonoBehaviour
 
                // Target 0 is treated as the chicken counter and target 1 as the beer counter. The
                // pickup clears the first occupied spot.
-               if (personal_zielort[chr] == 0)//theke is leer
+               if (personal_zielort[chr] == CharacterCreatePathIndoor.waypoint_huhntheke)//theke is leer
                {
-                   bool noch_freie_stelle = false;
+                   bool teller_genommen = false;
 
-                   for (int i = 0; i < 5 && noch_freie_stelle == false; i++)
+                   for (int i = 0; i < 5 && teller_genommen == false; i++)
                    {
                        if (theke_teller_status[i] == true)
                        {
                            theke_teller_status[i] = false;
-                           noch_freie_stelle = true;
+                           teller_genommen = true;
                        }
                    }
 
 
                    // If another waiter took the last item first, return to idle empty-handed.
-                   if (noch_freie_stelle == false)
+                   if (teller_genommen == false)
                    {
                        personal_mode[chr] = 1;
                    }
@@ -592,21 +591,21 @@ public partial class CharacterSystem : MonoBehaviour
                         personal_start_animation(chr, 10);
                    }
                }
-               if (personal_zielort[chr] == 1)//theke is leer
+               if (personal_zielort[chr] == CharacterCreatePathIndoor.waypoint_biertheke)//theke is leer
                {
-                   bool noch_freie_stelle = false;
+                   bool bier_genommen = false;
 
-                   for (int i = 0; i < 5 && noch_freie_stelle == false; i++)
+                   for (int i = 0; i < 5 && bier_genommen == false; i++)
                    {
                        if (theke_bier_status[i] == true)
                        {
                            theke_bier_status[i] = false;
-                           noch_freie_stelle = true;
+                           bier_genommen = true;
                        }
                    }
 
 
-                   if (noch_freie_stelle == false)
+                   if (bier_genommen == false)
                    {
                        personal_mode[chr] = 1;
                    }
@@ -644,7 +643,7 @@ public partial class CharacterSystem : MonoBehaviour
                    for (int i = 0; i < number_besucher && wird_bedient == false; i++)
                    {
                        if (besucher_sitzt[i] == true && besucher_bestellt[i] == 1 &&
-                                   besucher_mode[i] == 12 && besucher_counter1[i] < ZEIT_BIS_UNGEDULDIG_WERDEN)
+                                   besucher_mode[i] == (int)BESUCHER_MODE.INDOOR_SITZEN_WARTEN && besucher_counter1[i] < ZEIT_BIS_UNGEDULDIG_WERDEN)
                        {
                            // erstmal gucken, ob der gast nicht vielleicht schon von einem anderen bedient wird
                            bool bedient = false;
@@ -670,11 +669,7 @@ public partial class CharacterSystem : MonoBehaviour
                                // sitz_to_table_pos maps it to a table position, and +8 turns that
                                // into a waypoint. For example, seat 43 leads to
                                // sitz_to_table_pos[3] + 8.
-                               int x1 = besucher_zielort[i] - 40;
-                               int x2 = sitz_to_table_pos[x1];
-                               int x3 = x2 + 8;
-
-                               personal_zielort[chr] = x3;
+                               personal_zielort[chr] = sitz_to_table_pos[besucher_zielort[i] - CharacterCreatePathIndoor.waypoint_first_seat] + 8;
 
                                personal_create_path(chr);
                                personal_mode[chr] = 8;
@@ -717,11 +712,7 @@ public partial class CharacterSystem : MonoBehaviour
                                if (bedient == false)
                                {
 
-                                   int x1 = besucher_zielort[i] - 40;
-                                   int x2 = sitz_to_table_pos[x1];
-                                   int x3 = x2 + 8;
-
-                                   personal_zielort[chr] = x3;
+                                   personal_zielort[chr] = sitz_to_table_pos[besucher_zielort[i] - CharacterCreatePathIndoor.waypoint_first_seat] + 8;
 
                                    personal_create_path(chr);
                                    personal_mode[chr] = 8;
@@ -894,7 +885,7 @@ public partial class CharacterSystem : MonoBehaviour
                        // The same serving priority as mode 4, but for chicken orders (order 2),
                        // ending in walk mode 9.
                        if (besucher_sitzt[i] == true && besucher_bestellt[i] == 2 &&
-                               besucher_mode[i] == 12 && besucher_counter1[i] < ZEIT_BIS_UNGEDULDIG_WERDEN)
+                               besucher_mode[i] == (int)BESUCHER_MODE.INDOOR_SITZEN_WARTEN && besucher_counter1[i] < ZEIT_BIS_UNGEDULDIG_WERDEN)
                        {
                            // erstmal gucken, ob der gast nicht vielleicht schon von einem anderen bedient wird
                            bool bedient = false;
@@ -913,11 +904,7 @@ public partial class CharacterSystem : MonoBehaviour
                            if (bedient == false)
                            {
 
-                               int x1 = besucher_zielort[i] - 40;
-                               int x2 = sitz_to_table_pos[x1];
-                               int x3 = x2 + 8;
-
-                               personal_zielort[chr] = x3;
+                               personal_zielort[chr] = sitz_to_table_pos[besucher_zielort[i] - CharacterCreatePathIndoor.waypoint_first_seat] + 8;
 
                                personal_create_path(chr);
                                personal_mode[chr] = 9;
@@ -959,11 +946,7 @@ public partial class CharacterSystem : MonoBehaviour
                                if (bedient == false)
                                {
 
-                                   int x1 = besucher_zielort[i] - 40;
-                                   int x2 = sitz_to_table_pos[x1];
-                                   int x3 = x2 + 8;
-
-                                   personal_zielort[chr] = x3;
+                                   personal_zielort[chr] = sitz_to_table_pos[besucher_zielort[i] - CharacterCreatePathIndoor.waypoint_first_seat] + 8;
 
                                    personal_create_path(chr);
                                    personal_mode[chr] = 9;
@@ -1071,7 +1054,7 @@ public partial class CharacterSystem : MonoBehaviour
                                        }
                                    }
 
-                                   personal_zielort[chr] = CharacterCreatePathIndoor.waypoint_biertheke; ;
+                                   personal_zielort[chr] = CharacterCreatePathIndoor.waypoint_biertheke;
                                    personal_create_path(chr);
                                    personal_mode[chr] = 0;
                                    personal_size[chr] = 1.0f;
@@ -1140,7 +1123,7 @@ public partial class CharacterSystem : MonoBehaviour
                    personal_mode[chr] = 10;
                    // Guest mode 15 keeps the guest waiting for the handover until mode 10
                    // finishes.
-                   besucher_mode[personal_ziel_gast[chr]] = 15;
+                   besucher_mode[personal_ziel_gast[chr]] = (int)BESUCHER_MODE.BEKOMMT_BESTELLUNG;
                }
                else
                {
@@ -1174,7 +1157,7 @@ public partial class CharacterSystem : MonoBehaviour
                    game.PlaySfx(game.sfxCharacterServieren);
                    personal_start_animation(chr, 8);
                    personal_mode[chr] = 11;
-                   besucher_mode[personal_ziel_gast[chr]] = 15; //huhn holen
+                   besucher_mode[personal_ziel_gast[chr]] = (int)BESUCHER_MODE.BEKOMMT_BESTELLUNG; //huhn holen
                }
                else
                {
@@ -1198,12 +1181,12 @@ public partial class CharacterSystem : MonoBehaviour
                    {
                        game.PlaySfx(game.sfxCharacterKassieren);
                        game.GibBierAnBesucher();
-                       besucher_mode[personal_ziel_gast[chr]] = 16;
+                       besucher_mode[personal_ziel_gast[chr]] = (int)BESUCHER_MODE.TRINKT_BIER;
                        besucher_start_animation(personal_ziel_gast[chr], 10);
                    }
                    else
                    {
-                       besucher_mode[personal_ziel_gast[chr]] = 18;
+                       besucher_mode[personal_ziel_gast[chr]] = (int)BESUCHER_MODE.BESUCHER_ZIEHT_AB;
                    }
                }
            }
@@ -1225,12 +1208,12 @@ public partial class CharacterSystem : MonoBehaviour
                    {
                        game.PlaySfx(game.sfxCharacterKassieren);
                        game.GibHendlAnBesucher();
-                       besucher_mode[personal_ziel_gast[chr]] = 17;
+                       besucher_mode[personal_ziel_gast[chr]] = (int)BESUCHER_MODE.ISST_HUHN;
                        besucher_start_animation(personal_ziel_gast[chr], 11);
                    }
                    else
                    {
-                       besucher_mode[personal_ziel_gast[chr]] = 18;
+                       besucher_mode[personal_ziel_gast[chr]] = (int)BESUCHER_MODE.BESUCHER_ZIEHT_AB;
                    }
                }
            }
@@ -1305,7 +1288,7 @@ public partial class CharacterSystem : MonoBehaviour
 
                for (int i = 0; i < number_besucher && vandale_gefunden == false; i++)
                {
-                   if (besucher_mode[i] == 14)
+                   if (besucher_mode[i] == (int)BESUCHER_MODE.INDOOR_RANDALIEREN)
                    {
                        //erstmal gucken, ob der vandale nicht vielleicht schon von einem anderen anbgegriffen wird
                        bool hat_schon_ein_anderer = false;
@@ -1332,7 +1315,7 @@ public partial class CharacterSystem : MonoBehaviour
 
                            // The path trees hold 512 entries per guest. The guard heads for the
                            // waypoint one past the guest's current path index.
-                           personal_zielort[chr] = CharacterCreatePathIndoor.character_pathtrees[(i) * (512) + besucher_path_index[i]+1];
+                           personal_zielort[chr] = CharacterCreatePathIndoor.character_pathtrees[i * 512 + besucher_path_index[i]+1];
 
                            personal_create_path(chr);
                            personal_mode[chr] = 4;
@@ -1390,7 +1373,7 @@ public partial class CharacterSystem : MonoBehaviour
            int besucher_angriff_ziel = personal_int_buffer[chr];
 
            //gucken ob besucher immer nöch da ist
-           if (besucher_mode[besucher_angriff_ziel] != 14)
+           if (besucher_mode[besucher_angriff_ziel] != (int)BESUCHER_MODE.INDOOR_RANDALIEREN)
            {
                personal_mode[chr] = 1;
                personal_stop_animation(chr);
@@ -1419,7 +1402,7 @@ public partial class CharacterSystem : MonoBehaviour
                    if (personal_counter1[chr] >= number_personal_schläge)
                    {
                        personal_mode[chr] = 1;
-                       besucher_mode[besucher_angriff_ziel] = 9; // das ist nur für wenn der angreifende besucher irgendwo hin geht und dann wieder der normale besucher wird
+                       besucher_mode[besucher_angriff_ziel] = (int)BESUCHER_MODE.INDOOR_ZELT_VERLASSEN; // das ist nur für wenn der angreifende besucher irgendwo hin geht und dann wieder der normale besucher wird
 
                        // The guest's mood goes up by 5 when they are stopped.
                        besucher_stimmung[besucher_angriff_ziel] += 5;
