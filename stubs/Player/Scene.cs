@@ -743,7 +743,7 @@ public static class Scene
 	}
 
 	// A character model: Animation and CharacterScript on the root, body and head with renderers
-	// (the waiters' body named as CharacterSystem.3.cs:452-457 finds it), the collider on a child.
+	// (the waiters' body named as CharacterSystem.create_personal_indoor finds it), the collider on a child.
 	static CharacterScript Figur(Transform vorlagen, string name, CharacterScript.CharacterType typ, int layer)
 	{
 		GameObject go = Child(vorlagen, name);
@@ -1010,7 +1010,7 @@ public static class Scene
 		w.menuSaveGame = speichern;
 	}
 
-	// Table k of a tent stands where its dirt spot goes (CharacterSystem.9.cs dreckfleck_*_pos):
+	// Table k of a tent stands where its dirt spot goes (CharacterSystem.Data.cs dreckfleck_*_pos):
 	// rows of four at z -18, -11, -4 and 3.
 	static Vector3 TischPosition(int k)
 	{
@@ -1098,7 +1098,7 @@ public static class Scene
 		z.pfeilZapfanlage = i.Find("pfeil_zapfanlage").gameObject;
 		z.pfeilHaehnchengrill = i.Find("pfeil_haehnchengrill").gameObject;
 
-		// puddles are moved onto their waypoint when they appear (CharacterSystem.8.cs:173)
+		// puddles are moved onto their waypoint when they appear (CharacterSystem.draw_kotzfuetzen)
 		for (int k = 0; k < 8; k++)
 		{
 			Objekt(i, "kotzfuetze_" + (k + 1).ToString("00"), CharacterSystemObjectDefine.ObjectType.KOTZFUETZE_01 + k, LAYER_TISCHE_PFUETZEN, UNTEN);
