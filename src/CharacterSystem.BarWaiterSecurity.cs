@@ -769,7 +769,7 @@ public partial class CharacterSystem : MonoBehaviour
 
                             for (int i = 0; i < MAX_GESAMTPERSONAL; i++)
                             {
-                                if ((personal_type[i] == 1) && (personal_status[i] == true))
+                                if ((personal_type[i] == (int)PERSONAL_TYPE.THEKE) && (personal_status[i] == true))
                                 {
 
                                         if (personal_mode[i] == 7 || personal_mode[i] == 9)
@@ -1005,7 +1005,7 @@ public partial class CharacterSystem : MonoBehaviour
 
                            for (int i = 0; i < MAX_GESAMTPERSONAL; i++)
                            {
-                               if ((personal_type[i] == 1) && (personal_status[i] == true))
+                               if ((personal_type[i] == (int)PERSONAL_TYPE.THEKE) && (personal_status[i] == true))
                                {
 
                                    if (personal_mode[i] == 8 || personal_mode[i] == 6)

@@ -12,7 +12,7 @@ public partial class CharacterSystem : MonoBehaviour {
         // A type not listed here keeps its previous personal_pausenzeit value, apart from the
         // eternal-break roll below.
         switch (personal_type[chr]) {
-			case 1://THEKE
+			case (int)PERSONAL_TYPE.THEKE:
 			    // Gross and Riesig share one set of ranges. Every other tent type uses the KLEIN
 			    // ranges.
 			    if(game.vars.zeltTyp == Game.ZeltTyp.Gross | game.vars.zeltTyp == Game.ZeltTyp.Riesig)
@@ -38,7 +38,7 @@ public partial class CharacterSystem : MonoBehaviour {
 					}
 				}
                 break;
-			case 0://BEDIENUNG
+			case (int)PERSONAL_TYPE.BEDIENUNG:
 			    if(game.vars.zeltTyp == Game.ZeltTyp.Gross | game.vars.zeltTyp == Game.ZeltTyp.Riesig)
 				{
 					if(game.vars.bedienungTyp == Game.PersonalTyp.Gut)
@@ -62,7 +62,7 @@ public partial class CharacterSystem : MonoBehaviour {
 					}
 				}
                 break;
-			case 4://PUTZFRAU
+			case (int)PERSONAL_TYPE.PUTZFRAU:
 			    if(game.vars.zeltTyp == Game.ZeltTyp.Gross | game.vars.zeltTyp == Game.ZeltTyp.Riesig)
 				{
 					if(game.vars.reinigungTyp == Game.PersonalTyp.Gut)
@@ -86,7 +86,7 @@ public partial class CharacterSystem : MonoBehaviour {
 					}
 				}
                 break;
-			case 2://SECURITY
+			case (int)PERSONAL_TYPE.SECURITY:
 			    if(game.vars.zeltTyp == Game.ZeltTyp.Gross | game.vars.zeltTyp == Game.ZeltTyp.Riesig)
 				{
 					if(game.vars.securityTyp == Game.PersonalTyp.Gut)
@@ -110,7 +110,7 @@ public partial class CharacterSystem : MonoBehaviour {
 					}
 				}
                 break;
-			case 3://TECHNIKER
+			case (int)PERSONAL_TYPE.TECHNIK:
 			    if(game.vars.zeltTyp == Game.ZeltTyp.Gross | game.vars.zeltTyp == Game.ZeltTyp.Riesig)
 				{
 					if(game.vars.technikerTyp == Game.PersonalTyp.Gut)
@@ -159,9 +159,9 @@ public partial class CharacterSystem : MonoBehaviour {
                 if (personal_status[a] == false) {
                     personal_icon_id[a] = -1;
                     switch (type) {
-                        case 0:
+                        case (int)PERSONAL_TYPE.BEDIENUNG:
                             personal_status[a] = true;
-                            personal_type[a] = 0;
+                            personal_type[a] = (int)PERSONAL_TYPE.BEDIENUNG;
                             personal_anim[a] = -1;
 				if(game.vars.bedienungTyp == Game.PersonalTyp.Billig)
 				{
@@ -187,9 +187,9 @@ public partial class CharacterSystem : MonoBehaviour {
                             }
                             finished = true;
                             break;
-                        case 1:
+                        case (int)PERSONAL_TYPE.THEKE:
                             personal_status[a] = true;
-                            personal_type[a] = 1;
+                            personal_type[a] = (int)PERSONAL_TYPE.THEKE;
                             personal_anim[a] = -1;
 				if(game.vars.bedienungTyp == Game.PersonalTyp.Billig)
 				{
@@ -211,9 +211,9 @@ public partial class CharacterSystem : MonoBehaviour {
                             }
                             finished = true;
                             break;
-                        case 2:
+                        case (int)PERSONAL_TYPE.SECURITY:
                             personal_status[a] = true;
-                            personal_type[a] = 2;
+                            personal_type[a] = (int)PERSONAL_TYPE.SECURITY;
                             personal_anim[a] = -1;
                             personal_indoor_object[a] = obj_security;
                             personal_mode[a] = 1;
@@ -237,9 +237,9 @@ public partial class CharacterSystem : MonoBehaviour {
                             }
                             finished = true;
                             break;
-                        case 3:
+                        case (int)PERSONAL_TYPE.TECHNIK:
                             personal_status[a] = true;
-                            personal_type[a] = 3;
+                            personal_type[a] = (int)PERSONAL_TYPE.TECHNIK;
                             personal_anim[a] = -1;
                             personal_indoor_object[a] = obj_techniker;
                             personal_mode[a] = 1;
@@ -253,9 +253,9 @@ public partial class CharacterSystem : MonoBehaviour {
                             }
                             finished = true;
                             break;
-                        case 4:
+                        case (int)PERSONAL_TYPE.PUTZFRAU:
                             personal_status[a] = true;
-                            personal_type[a] = 4;
+                            personal_type[a] = (int)PERSONAL_TYPE.PUTZFRAU;
                             personal_anim[a] = -1;
                             personal_indoor_object[a] = obj_putzfrau;
                             personal_mode[a] = 1;
@@ -273,7 +273,7 @@ public partial class CharacterSystem : MonoBehaviour {
                         // 0 instead of 1 and also raises kuenstler_active.
                         default: //Kuenstler
                             personal_status[a] = true;
-                            personal_type[a] = 5;
+                            personal_type[a] = (int)PERSONAL_TYPE.KUENSTLER;
                             personal_anim[a] = -1;
                             if (start_kuenstlerauftritt_male == true) {
                                 personal_indoor_object[a] = obj_kuenstler_male;
@@ -406,35 +406,35 @@ public partial class CharacterSystem : MonoBehaviour {
         CharacterScript scrpt = personal_object[chr].GetComponent<CharacterScript>();
         scrpt.character_id = chr + 2000;
         switch (personal_type[chr]) {
-		    case 0://BEDIENUNG
+		    case (int)PERSONAL_TYPE.BEDIENUNG:
 		        scrpt.character_type = CharacterScript.CharacterType.BEDIENUNG;
 		        break;
-            case 5://KUENSTLER
+            case (int)PERSONAL_TYPE.KUENSTLER:
                 scrpt.character_type = CharacterScript.CharacterType.KUENSTLER;
                 break;
-            case 4://PUTZFRAU
+            case (int)PERSONAL_TYPE.PUTZFRAU:
                 scrpt.character_type = CharacterScript.CharacterType.PUTZFRAU;
                 break;
-            case 2://SECURITY
+            case (int)PERSONAL_TYPE.SECURITY:
                 scrpt.character_type = CharacterScript.CharacterType.SECURITY;
                 break;
-            case 3://TECHNIKER
+            case (int)PERSONAL_TYPE.TECHNIK:
                 scrpt.character_type = CharacterScript.CharacterType.TECHNIKER;
                 break;
-            case 1://THEKE
+            case (int)PERSONAL_TYPE.THEKE:
                 scrpt.character_type = CharacterScript.CharacterType.THEKE;
                 break;
         }
         // Walk clips are doubled in speed, but only the ones each model has. Asking for a clip a
         // model lacks returns null, so a new walk clip must be added to the right branch.
-        if (personal_type[chr] == 3) {  //Techniker
+        if (personal_type[chr] == (int)PERSONAL_TYPE.TECHNIK) {
             personal_animation[chr]["laufen_puempel"].speed = 2;
             personal_animation[chr]["laufen_schraubenschluessel"].speed = 2;
-        }else if (personal_type[chr] == 0) { //BEDIENUNG
+        }else if (personal_type[chr] == (int)PERSONAL_TYPE.BEDIENUNG) {
             personal_animation[chr]["laufen"].speed = 2;
             personal_animation[chr]["laufen_bier"].speed = 2;
             personal_animation[chr]["laufen_huhn"].speed = 2;
-        }else if (personal_type[chr] == 4) { //PUTZFRAU
+        }else if (personal_type[chr] == (int)PERSONAL_TYPE.PUTZFRAU) {
             personal_animation[chr]["laufen"].speed = 2;
             personal_animation[chr]["laufen_wischmopp"].speed = 2;
         }else { //Theke und andere
@@ -442,7 +442,7 @@ public partial class CharacterSystem : MonoBehaviour {
         }
 		// Waiters and bar staff share the same models. The body child is looked up by its exact
 		// name, so renaming it in a model makes Find return null.
-		if(personal_type[chr] == 0 | personal_type[chr] == 1)
+		if(personal_type[chr] == (int)PERSONAL_TYPE.BEDIENUNG | personal_type[chr] == (int)PERSONAL_TYPE.THEKE)
 		{//BEDIENUNG + THEKE
 		            GameObject b;
 					if(game.vars.bedienungTyp == Game.PersonalTyp.Billig)
@@ -469,23 +469,23 @@ public partial class CharacterSystem : MonoBehaviour {
         // personal_anim indexes the per-type name and time tables.
         if (personal_anim[chr] != -1) {
             switch (personal_type[chr]) {
-            case 0://BEDIENUNG
+            case (int)PERSONAL_TYPE.BEDIENUNG:
                 personal_animation[chr][personal_bedienung_anim_name[personal_anim[chr]]].time = personal_bedienung_anim_times[personal_anim[chr]] - personal_animtimer[chr];
                 personal_animation[chr].Play(personal_bedienung_anim_name[personal_anim[chr]]);
                 break;
-            case 1://THEKE
+            case (int)PERSONAL_TYPE.THEKE:
                 personal_animation[chr][personal_theke_anim_name[personal_anim[chr]]].time = personal_theke_anim_times[personal_anim[chr]] - personal_animtimer[chr];
                 personal_animation[chr].Play(personal_theke_anim_name[personal_anim[chr]]);
                 break;
-            case 4://PUTZFRAU
+            case (int)PERSONAL_TYPE.PUTZFRAU:
                 personal_animation[chr][personal_putzfrau_anim_name[personal_anim[chr]]].time = personal_putzfrau_anim_times[personal_anim[chr]] - personal_animtimer[chr];
                 personal_animation[chr].Play(personal_putzfrau_anim_name[personal_anim[chr]]);
                 break;
-            case 2://SECURITY
+            case (int)PERSONAL_TYPE.SECURITY:
                 personal_animation[chr][personal_security_anim_name[personal_anim[chr]]].time = personal_security_anim_times[personal_anim[chr]] - personal_animtimer[chr];
                 personal_animation[chr].Play(personal_security_anim_name[personal_anim[chr]]);
                 break;
-            case 3://TECHNIKER
+            case (int)PERSONAL_TYPE.TECHNIK:
                 personal_animation[chr][personal_techniker_anim_name[personal_anim[chr]]].time = personal_techniker_anim_times[personal_anim[chr]] - personal_animtimer[chr];
                 personal_animation[chr].Play(personal_techniker_anim_name[personal_anim[chr]]);
                 break;

@@ -738,23 +738,23 @@ public partial class CharacterSystem : MonoBehaviour
 		// kind, not across all staff.
 		for(int i = 0; i < number_thekenpersonal; i++)
 		{
-			create_new_character(1, i);
+			create_new_character((int)PERSONAL_TYPE.THEKE, i);
 		}
 		for(int i = 0; i < number_bedienungen; i++)
 		{
-			create_new_character(0, i);
+			create_new_character((int)PERSONAL_TYPE.BEDIENUNG, i);
 		}
 		for(int i = 0; i < number_techniker; i++)
 		{
-			create_new_character(3, i);
+			create_new_character((int)PERSONAL_TYPE.TECHNIK, i);
 		}
 		for(int i = 0; i < number_putzfrauen; i++)
 		{
-			create_new_character(4, i);
+			create_new_character((int)PERSONAL_TYPE.PUTZFRAU, i);
 		}
 		for(int i = 0; i < number_security; i++)
 		{
-			create_new_character(2, i);
+			create_new_character((int)PERSONAL_TYPE.SECURITY, i);
 		}
 	}
 }

@@ -92,7 +92,7 @@ public partial class CharacterSystem : MonoBehaviour {
     {
         int type = 0;
 
-        if (personal_type[chr] == 0)
+        if (personal_type[chr] == (int)PERSONAL_TYPE.BEDIENUNG)
         {
             if (game.vars.bedienungTyp == Game.PersonalTyp.Gut)
             {
@@ -103,7 +103,7 @@ public partial class CharacterSystem : MonoBehaviour {
                 type = 1;
             }
         }
-        else if (personal_type[chr] == 1)
+        else if (personal_type[chr] == (int)PERSONAL_TYPE.THEKE)
         {
             if (game.vars.kuecheTyp == Game.PersonalTyp.Gut)
             {
@@ -114,7 +114,7 @@ public partial class CharacterSystem : MonoBehaviour {
                 type = 1;
             }
         }
-        else if (personal_type[chr] == 3)
+        else if (personal_type[chr] == (int)PERSONAL_TYPE.TECHNIK)
         {
             if (game.vars.technikerTyp == Game.PersonalTyp.Gut)
             {
@@ -125,7 +125,7 @@ public partial class CharacterSystem : MonoBehaviour {
                 type = 1;
             }
         }
-        else if (personal_type[chr] == 4)
+        else if (personal_type[chr] == (int)PERSONAL_TYPE.PUTZFRAU)
         {
             if (game.vars.reinigungTyp == Game.PersonalTyp.Gut)
             {
@@ -136,7 +136,7 @@ public partial class CharacterSystem : MonoBehaviour {
                 type = 1;
             }
         }
-        else if (personal_type[chr] == 2)
+        else if (personal_type[chr] == (int)PERSONAL_TYPE.SECURITY)
         {
             if (game.vars.securityTyp == Game.PersonalTyp.Gut)
             {
@@ -252,7 +252,7 @@ public partial class CharacterSystem : MonoBehaviour {
         // animations.
         switch (personal_type[chr])
         {
-            case 0:
+            case (int)PERSONAL_TYPE.BEDIENUNG:
                 personal_animtimer[chr] = personal_bedienung_anim_times[personal_anim[chr]];
                 if (personal_object[chr] != null)
                 {
@@ -260,7 +260,7 @@ public partial class CharacterSystem : MonoBehaviour {
                     personal_animation[chr].Play(personal_bedienung_anim_name[personal_anim[chr]]);
                 }
                 return;
-            case 1:
+            case (int)PERSONAL_TYPE.THEKE:
                 personal_animtimer[chr] = personal_theke_anim_times[personal_anim[chr]];
                 if (personal_object[chr] != null)
                 {
@@ -268,7 +268,7 @@ public partial class CharacterSystem : MonoBehaviour {
                     personal_animation[chr].Play(personal_theke_anim_name[personal_anim[chr]]);
                 }
                 return;
-            case 5:
+            case (int)PERSONAL_TYPE.KUENSTLER:
                 personal_animtimer[chr] = personal_kuenstler_anim_times[personal_anim[chr]];
                 if (personal_object[chr] != null)
                 {
@@ -276,7 +276,7 @@ public partial class CharacterSystem : MonoBehaviour {
                     personal_animation[chr].Play(personal_kuenstler_anim_name[personal_anim[chr]]);
                 }
                 return;
-            case 4:
+            case (int)PERSONAL_TYPE.PUTZFRAU:
                 personal_animtimer[chr] = personal_putzfrau_anim_times[personal_anim[chr]];
                 if (personal_object[chr] != null)
                 {
@@ -284,7 +284,7 @@ public partial class CharacterSystem : MonoBehaviour {
                     personal_animation[chr].Play(personal_putzfrau_anim_name[personal_anim[chr]]);
                 }
                 return;
-            case 2:
+            case (int)PERSONAL_TYPE.SECURITY:
                 personal_animtimer[chr] = personal_security_anim_times[personal_anim[chr]];
                 if (personal_object[chr] != null)
                 {
@@ -337,19 +337,19 @@ public partial class CharacterSystem : MonoBehaviour {
                 }
                 switch (personal_type[chr])
                 {
-                    case 1:
+                    case (int)PERSONAL_TYPE.THEKE:
                         motion_controller_personal_theke_main(chr);
                         break;
-                    case 0:
+                    case (int)PERSONAL_TYPE.BEDIENUNG:
                         motion_controller_personal_bedienung_main(chr);
                         break;
-                    case 2:
+                    case (int)PERSONAL_TYPE.SECURITY:
                         motion_controller_personal_security_main(chr);
                         break;
-                    case 3:
+                    case (int)PERSONAL_TYPE.TECHNIK:
                         motion_controller_personal_techniker_main(chr);
                         break;
-                    case 4:
+                    case (int)PERSONAL_TYPE.PUTZFRAU:
                         motion_controller_personal_putzfrau_main(chr);
                         break;
                     default:
@@ -368,16 +368,16 @@ public partial class CharacterSystem : MonoBehaviour {
                     // 5, and any others, keep their current mode.
                     switch (personal_type[chr])
                     {
-                        case 0:
+                        case (int)PERSONAL_TYPE.BEDIENUNG:
                             personal_mode[chr] = 12;
                             break;
-                        case 2:
+                        case (int)PERSONAL_TYPE.SECURITY:
                             personal_mode[chr] = 7;
                             break;
-                        case 3:
+                        case (int)PERSONAL_TYPE.TECHNIK:
                             personal_mode[chr] = 15;
                             break;
-                        case 4:
+                        case (int)PERSONAL_TYPE.PUTZFRAU:
                             personal_mode[chr] = 9;
                             break;
                     }

@@ -670,7 +670,7 @@ public partial class CharacterSystem : MonoBehaviour {
 									{
 										if(j != chr)
 										{
-											if(personal_status[j] == true && personal_type[j] == 4 && personal_ziel_ort[j] == i)
+											if(personal_status[j] == true && personal_type[j] == (int)PERSONAL_TYPE.PUTZFRAU && personal_ziel_ort[j] == i)
 											{
 												hat_schon_ein_anderer = true;
 											}
@@ -723,7 +723,7 @@ public partial class CharacterSystem : MonoBehaviour {
 									{
 										if(j != chr)
 										{
-											if(personal_status[j] == true && personal_type[j] == 4 && personal_ziel_ort[j] == i)
+											if(personal_status[j] == true && personal_type[j] == (int)PERSONAL_TYPE.PUTZFRAU && personal_ziel_ort[j] == i)
 											{
 												hat_schon_ein_anderer = true;
 											}
@@ -779,7 +779,7 @@ public partial class CharacterSystem : MonoBehaviour {
 									{
 										if(j != chr)
 										{
-											if(personal_status[j] == true && personal_type[j] == 4 && personal_ziel_ort[j] == i)
+											if(personal_status[j] == true && personal_type[j] == (int)PERSONAL_TYPE.PUTZFRAU && personal_ziel_ort[j] == i)
 											{
 												hat_schon_ein_anderer = true;
 											}
@@ -1176,7 +1176,7 @@ public partial class CharacterSystem : MonoBehaviour {
 
 			switch(personal_type[i])
 			{
-				case 0:
+				case (int)PERSONAL_TYPE.BEDIENUNG:
 					
 					// Type 0 can also be taken over while carrying (mode 4 → 6, mode 5 → 7) to be
 					// sent to a seated guest.
@@ -1212,7 +1212,7 @@ public partial class CharacterSystem : MonoBehaviour {
 					
 					break;
 					
-				case 1:
+				case (int)PERSONAL_TYPE.THEKE:
 					
 					if(personal_mode[i] == 2 | personal_mode[i] == 1)
 					{
@@ -1229,7 +1229,7 @@ public partial class CharacterSystem : MonoBehaviour {
 					
 					
 					
-				case 4:
+				case (int)PERSONAL_TYPE.PUTZFRAU:
 					
 					if(personal_mode[i] == 2 | personal_mode[i] == 1)
 					{
@@ -1247,7 +1247,7 @@ public partial class CharacterSystem : MonoBehaviour {
 					
 					
 					
-				case 2:
+				case (int)PERSONAL_TYPE.SECURITY:
 									
 					if(personal_mode[i] == 2 | personal_mode[i] == 1)
 					{
@@ -1263,7 +1263,7 @@ public partial class CharacterSystem : MonoBehaviour {
 					
 					break;
 					
-				case 3:
+				case (int)PERSONAL_TYPE.TECHNIK:
 					if(personal_mode[i] == 2 | personal_mode[i] == 1)
 					{
 						
@@ -1319,7 +1319,7 @@ public partial class CharacterSystem : MonoBehaviour {
 		
 		switch(personal_type[character_selected_by_player])
 		{
-			case 0:
+			case (int)PERSONAL_TYPE.BEDIENUNG:
 			
 				if(destination_id == (int)ObjectType.BIER_01 | destination_id == (int)ObjectType.BIER_02 | destination_id == (int)ObjectType.BIER_03 | destination_id == (int)ObjectType.BIER_04 | destination_id == (int)ObjectType.BIER_05)
 				{
@@ -1400,7 +1400,7 @@ public partial class CharacterSystem : MonoBehaviour {
 			
 			break;
 			
-			case 1:
+			case (int)PERSONAL_TYPE.THEKE:
 			
 				// Type 1 is sent without a path, just through modes 4/5 for destinations 17/16.
 				if(destination_id == (int)ObjectType.HAEHNCHENGRILL)
@@ -1420,7 +1420,7 @@ public partial class CharacterSystem : MonoBehaviour {
 			
 			break;
 			
-			case 4:
+			case (int)PERSONAL_TYPE.PUTZFRAU:
 			
 				// Table ids 0..15 map to the same two-waypoint scheme as the cleaner's own search.
 				if(destination_id >= (int)ObjectType.TISCH_00 && destination_id <= (int)ObjectType.TISCH_15)
@@ -1471,7 +1471,7 @@ public partial class CharacterSystem : MonoBehaviour {
 				
 			break;
 			
-			case 2:
+			case (int)PERSONAL_TYPE.SECURITY:
 			
 				// Only guests in mode 14 can be chased. The target is the next node on the guest's
 				// path, with 512 nodes per guest in the path table.
