@@ -12,7 +12,7 @@ public partial class CharacterSystem : MonoBehaviour
    {
        // Mode 1 runs for a single frame. It starts one of idle animations 3 to 6 and moves
        // straight on to mode 2, so the next idle pick happens only when that animation ends.
-       if (personal_mode[chr] == 1)
+       if (personal_mode[chr] == (int)THEKE_MODE.IDLE_INIT)
        {
            // stehenbleiben
 		   int rand = UnityEngine.Random.Range(0,4);
@@ -20,7 +20,7 @@ public partial class CharacterSystem : MonoBehaviour
             // animation index is 3 to 6.
             personal_start_animation(chr, (rand+3));
            personal_counter1[chr] = 0;
-           personal_mode[chr] = 2;
+           personal_mode[chr] = (int)THEKE_MODE.IDLE;
 
             // A break is only drawn when the previous one has run out, so a break left over from
             // an interrupted job carries on instead of restarting.
@@ -28,12 +28,12 @@ public partial class CharacterSystem : MonoBehaviour
                 setPausenzeit(chr);
        }
 
-       else if (personal_mode[chr] == 2)
+       else if (personal_mode[chr] == (int)THEKE_MODE.IDLE)
        {
            // When the idle animation finishes, the next frame falls back to mode 1 and picks a new
            // idle animation while the break keeps counting down.
            if (personal_anim[chr] == -1)
-               personal_mode[chr] = 1;
+               personal_mode[chr] = (int)THEKE_MODE.IDLE_INIT;
 
            // The break only counts down once automatic bar work has been switched on. That happens
            // the first time any bar worker enters mode 4 or 5.
@@ -102,7 +102,7 @@ public partial class CharacterSystem : MonoBehaviour
 
                     // The walk to the tap happens in mode 5 and the walk to the grill in mode 4,
                     // even though the later placing modes are 7/9 for beer and 6/8 for chicken.
-                    personal_mode[chr] = 5;
+                    personal_mode[chr] = (int)THEKE_MODE.GOTO_FASS;
                     personal_stop_animation(chr);
                     personal_start_animation(chr, 0);
                 }
@@ -110,14 +110,14 @@ public partial class CharacterSystem : MonoBehaviour
                 {
                     es_wird_huhn_gemacht = true;
 
-                    personal_mode[chr] = 4;
+                    personal_mode[chr] = (int)THEKE_MODE.GOTO_GRILL;
                     personal_stop_animation(chr);
                     personal_start_animation(chr, 0);
                 }
             }
        }
 
-       else if (personal_mode[chr] == 3)
+       else if (personal_mode[chr] == (int)THEKE_MODE.CHARACTER_SELECTED)
        {
            //nach menschen gucken
            personal_size[chr] = 1 +  Mathf.Abs(Mathf.Sin(2*Mathf.PI * (personal_counter1[chr]+1) * (personal_counter1[chr]+ 1)) * (1 - personal_counter1[chr]));
@@ -133,7 +133,7 @@ public partial class CharacterSystem : MonoBehaviour
                
            }
        }
-       else if (personal_mode[chr] == 4)
+       else if (personal_mode[chr] == (int)THEKE_MODE.GOTO_GRILL)
        {
            //bewegung zu huhn
            thekeAutomaticEnabled = true;
@@ -160,7 +160,7 @@ public partial class CharacterSystem : MonoBehaviour
                {
                    personal_stop_animation(chr);
                    personal_yrot[chr] = 180;
-                   personal_mode[chr] = 6;
+                   personal_mode[chr] = (int)THEKE_MODE.HUHN_FERTIG_MACHEN;
 
                    personal_start_animation(chr, 3);
 
@@ -172,7 +172,7 @@ public partial class CharacterSystem : MonoBehaviour
                {
                    // Give up the chicken claim so another worker can take it, and go back to idle.
                    es_wird_huhn_gemacht = false;
-                   personal_mode[chr] = 1;
+                   personal_mode[chr] = (int)THEKE_MODE.IDLE_INIT;
                    personal_counter1[chr] = 0;
                    personal_yrot[chr] = 0;
                }
@@ -192,7 +192,7 @@ public partial class CharacterSystem : MonoBehaviour
            }
        }
 
-       else if (personal_mode[chr] == 5) // bewegung zu bier
+       else if (personal_mode[chr] == (int)THEKE_MODE.GOTO_FASS) // bewegung zu bier
        {
            thekeAutomaticEnabled = true;
 
@@ -213,7 +213,7 @@ public partial class CharacterSystem : MonoBehaviour
                {
                    personal_stop_animation(chr);
                    personal_yrot[chr] = 0;
-                   personal_mode[chr] = 7;
+                   personal_mode[chr] = (int)THEKE_MODE.BIER_ZAPFEN;
 
                    personal_start_animation(chr, 3);
 
@@ -225,7 +225,7 @@ public partial class CharacterSystem : MonoBehaviour
                else
                {
                    es_wird_bier_gemacht = false;
-                   personal_mode[chr] = 1;
+                   personal_mode[chr] = (int)THEKE_MODE.IDLE_INIT;
                    personal_counter1[chr] = 0;
                    personal_yrot[chr] = 0;
                }
@@ -241,7 +241,7 @@ public partial class CharacterSystem : MonoBehaviour
                personal_yrot[chr] = 270;
            }
        }
-       else if (personal_mode[chr] == 7)
+       else if (personal_mode[chr] == (int)THEKE_MODE.BIER_ZAPFEN)
        {
            //biehahn aufstell
            if (personal_anim[chr] == -1)
@@ -260,7 +260,7 @@ public partial class CharacterSystem : MonoBehaviour
                if (noch_freie_stelle == false || event_stromausfall == true || event_zapfanlage == true || noch_bier_da == false)
                {
                    es_wird_bier_gemacht = false;
-                   personal_mode[chr] = 1;
+                   personal_mode[chr] = (int)THEKE_MODE.IDLE_INIT;
                    personal_counter1[chr] = 0;
                    personal_yrot[chr] = 0;
                }
@@ -273,14 +273,14 @@ public partial class CharacterSystem : MonoBehaviour
 
 
 
-                   personal_mode[chr] = 9;
+                   personal_mode[chr] = (int)THEKE_MODE.BIER_ABSTELLEN;
                    personal_yrot[chr] = 0;
                    personal_start_animation(chr, 7);
                    personal_counter1[chr] = 0;
                }
            }
        }
-       else if (personal_mode[chr] == 9)
+       else if (personal_mode[chr] == (int)THEKE_MODE.BIER_ABSTELLEN)
        {
            // The spot is filled once, at the frame where the animation timer drops to 0.833 or
            // below. counter1 acts as a once-only latch that was reset to 0 when mode 9 was
@@ -305,7 +305,7 @@ public partial class CharacterSystem : MonoBehaviour
 
            if (personal_anim[chr] == -1)
            {
-               personal_mode[chr] = 7;
+               personal_mode[chr] = (int)THEKE_MODE.BIER_ZAPFEN;
                 personal_yrot[chr] = 0;
                personal_start_animation(chr, 3);
 
@@ -316,14 +316,14 @@ public partial class CharacterSystem : MonoBehaviour
                if (personal_int_buffer[chr] >= MAX_BIER_ZAPFEN)
                {
                    es_wird_bier_gemacht = false;
-                   personal_mode[chr] = 1;
+                   personal_mode[chr] = (int)THEKE_MODE.IDLE_INIT;
                    personal_counter1[chr] = 0;
                    personal_yrot[chr] = 0;
                }
            }
        }
 
-       else if (personal_mode[chr] == 6)
+       else if (personal_mode[chr] == (int)THEKE_MODE.HUHN_FERTIG_MACHEN)
            {
                 //huhn an theke court
               if (personal_anim[chr] == -1)
@@ -344,7 +344,7 @@ public partial class CharacterSystem : MonoBehaviour
                    if (noch_freie_stelle == false || event_stromausfall == true || event_grill == true || noch_huhn_da == false)
                    {
                        es_wird_huhn_gemacht = false;
-                       personal_mode[chr] = 1;
+                       personal_mode[chr] = (int)THEKE_MODE.IDLE_INIT;
                        personal_counter1[chr] = 0;
                        personal_yrot[chr] = 0;
                    }
@@ -357,7 +357,7 @@ public partial class CharacterSystem : MonoBehaviour
 
 
 
-                       personal_mode[chr] = 8;
+                       personal_mode[chr] = (int)THEKE_MODE.HUHN_ABSTELLEN;
                        personal_yrot[chr] = 0;
                        personal_start_animation(chr, 8);
                        personal_counter1[chr] = 0;
@@ -365,7 +365,7 @@ public partial class CharacterSystem : MonoBehaviour
               }
             }
 
-            else if (personal_mode[chr] == 8)
+            else if (personal_mode[chr] == (int)THEKE_MODE.HUHN_ABSTELLEN)
             {
                 // The plate is placed once, when the timer reaches 0.833 or below, with counter1
                 // as the latch, just as in mode 9.
@@ -389,7 +389,7 @@ public partial class CharacterSystem : MonoBehaviour
                 {
                     // Turn back toward the grill (180 degrees) and loop into mode 6 for the next
                     // plate, unless the shift limit has been reached.
-                    personal_mode[chr] = 6;
+                    personal_mode[chr] = (int)THEKE_MODE.HUHN_FERTIG_MACHEN;
                     personal_yrot[chr] = 180;
                     personal_start_animation(chr, 3);
 
@@ -398,7 +398,7 @@ public partial class CharacterSystem : MonoBehaviour
                     if (personal_int_buffer[chr] >= MAX_HUHN_MACHEN)
                     {
                         es_wird_huhn_gemacht = false;
-                        personal_mode[chr] = 1;
+                        personal_mode[chr] = (int)THEKE_MODE.IDLE_INIT;
                         personal_counter1[chr] = 0;
                         personal_yrot[chr] = 0;
                     }
@@ -772,7 +772,7 @@ public partial class CharacterSystem : MonoBehaviour
                                 if ((personal_type[i] == (int)PERSONAL_TYPE.THEKE) && (personal_status[i] == true))
                                 {
 
-                                        if (personal_mode[i] == 7 || personal_mode[i] == 9)
+                                        if (personal_mode[i] == (int)THEKE_MODE.BIER_ZAPFEN || personal_mode[i] == (int)THEKE_MODE.BIER_ABSTELLEN)
                                         {
                                             arbeit_ausgeführt = true;
                                         }
@@ -1008,7 +1008,7 @@ public partial class CharacterSystem : MonoBehaviour
                                if ((personal_type[i] == (int)PERSONAL_TYPE.THEKE) && (personal_status[i] == true))
                                {
 
-                                   if (personal_mode[i] == 8 || personal_mode[i] == 6)
+                                   if (personal_mode[i] == (int)THEKE_MODE.HUHN_ABSTELLEN || personal_mode[i] == (int)THEKE_MODE.HUHN_FERTIG_MACHEN)
                                    {
                                        arbeit_ausgeführt = true;
                                    }

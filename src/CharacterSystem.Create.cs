@@ -200,7 +200,7 @@ public partial class CharacterSystem : MonoBehaviour {
 				}else{
 		                personal_indoor_object[a] = obj_bedienung_gestanden;
 				}
-                            personal_mode[a] = 1;
+                            personal_mode[a] = (int)THEKE_MODE.IDLE_INIT;
                             personal_xpos[a] = ausgangspositionen_thekenpersonal[initposition*4+0];
                             personal_ypos[a] = ausgangspositionen_thekenpersonal[initposition*4+1];
                             personal_zpos[a] = ausgangspositionen_thekenpersonal[initposition*4+2];

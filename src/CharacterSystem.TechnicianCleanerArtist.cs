@@ -1214,10 +1214,10 @@ public partial class CharacterSystem : MonoBehaviour {
 					
 				case (int)PERSONAL_TYPE.THEKE:
 					
-					if(personal_mode[i] == 2 | personal_mode[i] == 1)
+					if(personal_mode[i] == (int)THEKE_MODE.IDLE | personal_mode[i] == (int)THEKE_MODE.IDLE_INIT)
 					{
 						
-						personal_mode[i] = 3;
+						personal_mode[i] = (int)THEKE_MODE.CHARACTER_SELECTED;
 						personal_stop_animation(i);
 						character_selected_by_player = i;
 						game.PlaySfx(game.sfxCharacterSelektiert);
@@ -1405,14 +1405,14 @@ public partial class CharacterSystem : MonoBehaviour {
 				// Type 1 is sent without a path, just through modes 4/5 for destinations 17/16.
 				if(destination_id == (int)ObjectType.HAEHNCHENGRILL)
 				{
-					personal_mode[character_selected_by_player] = 4;
+					personal_mode[character_selected_by_player] = (int)THEKE_MODE.GOTO_GRILL;
 					personal_size[character_selected_by_player] = 1f;
 					
 					aktion = true;
 				}
 				else if(destination_id == (int)ObjectType.ZAPFANLAGE)
 				{
-					personal_mode[character_selected_by_player] = 5;
+					personal_mode[character_selected_by_player] = (int)THEKE_MODE.GOTO_FASS;
 					personal_size[character_selected_by_player] = 1f;
 					
 					aktion = true;
