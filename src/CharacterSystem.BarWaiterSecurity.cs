@@ -413,13 +413,13 @@ public partial class CharacterSystem : MonoBehaviour
    /// </summary>
    private void motion_controller_personal_bedienung_main(int chr)
    {
-       if (personal_mode[chr] == 1)
+       if (personal_mode[chr] == (int)BEDIENUNG_MODE.IDLE_INIT)
        {
            // stehenbleiben
 		   int rand = UnityEngine.Random.Range(0,4);
             personal_start_animation(chr, (rand+3));
            personal_counter1[chr] = 0;
-           personal_mode[chr] = 2;
+           personal_mode[chr] = (int)BEDIENUNG_MODE.IDLE;
            // Mode 1 always releases the reserved guest, so a waiter that goes back to idle no
            // longer blocks other waiters from that guest.
            personal_ziel_gast[chr] = -1;
@@ -448,10 +448,10 @@ public partial class CharacterSystem : MonoBehaviour
             }
        }
 
-       else if (personal_mode[chr] == 2)
+       else if (personal_mode[chr] == (int)BEDIENUNG_MODE.IDLE)
        {
            if (personal_anim[chr] == -1)
-               personal_mode[chr] = 1;
+               personal_mode[chr] = (int)BEDIENUNG_MODE.IDLE_INIT;
 
            personal_pausenzeit[chr] -= Time.deltaTime * 1;
 
@@ -512,7 +512,7 @@ public partial class CharacterSystem : MonoBehaviour
                     // blocks runs.
                     personal_zielort[chr] = CharacterCreatePathIndoor.waypoint_biertheke;
                     personal_create_path(chr);
-                    personal_mode[chr] = 0;
+                    personal_mode[chr] = (int)BEDIENUNG_MODE.LAUFEN;
                     personal_size[chr] = 1.0f;
                     personal_stop_animation(chr);
                     personal_start_animation(chr, 0);
@@ -526,7 +526,7 @@ public partial class CharacterSystem : MonoBehaviour
                 {
                     personal_zielort[chr] = CharacterCreatePathIndoor.waypoint_huhntheke;
                     personal_create_path(chr);
-                    personal_mode[chr] = 0;
+                    personal_mode[chr] = (int)BEDIENUNG_MODE.LAUFEN;
                     personal_size[chr] = 1.0f;
                     personal_stop_animation(chr);
                     personal_start_animation(chr, 0);
@@ -538,7 +538,7 @@ public partial class CharacterSystem : MonoBehaviour
 
             }
        }
-       else if (personal_mode[chr] == 3)
+       else if (personal_mode[chr] == (int)BEDIENUNG_MODE.CHARACTER_SELECTED)
        {
            //nach menschen gucken
            personal_size[chr] = 1 + Mathf.Abs(Mathf.Sin(2 * Mathf.PI * (personal_counter1[chr] + 1) * (personal_counter1[chr] + 1)) * (1 - personal_counter1[chr]));
@@ -551,7 +551,7 @@ public partial class CharacterSystem : MonoBehaviour
 
            }
        }
-       else if (personal_mode[chr] == 0)
+       else if (personal_mode[chr] == (int)BEDIENUNG_MODE.LAUFEN)
        {
 
            if (personal_anim[chr] == -1)
@@ -581,12 +581,12 @@ public partial class CharacterSystem : MonoBehaviour
                    // If another waiter took the last item first, return to idle empty-handed.
                    if (teller_genommen == false)
                    {
-                       personal_mode[chr] = 1;
+                       personal_mode[chr] = (int)BEDIENUNG_MODE.IDLE_INIT;
                    }
                    else
                    {
                        // Holding chicken continues in mode 5. Holding beer continues in mode 4.
-                       personal_mode[chr] = 5;
+                       personal_mode[chr] = (int)BEDIENUNG_MODE.HUHN_WARTEND;
                        personal_yrot[chr] = 0;
                         personal_start_animation(chr, 10);
                    }
@@ -607,11 +607,11 @@ public partial class CharacterSystem : MonoBehaviour
 
                    if (bier_genommen == false)
                    {
-                       personal_mode[chr] = 1;
+                       personal_mode[chr] = (int)BEDIENUNG_MODE.IDLE_INIT;
                    }
                    else
                    {
-                       personal_mode[chr] = 4;
+                       personal_mode[chr] = (int)BEDIENUNG_MODE.BIER_WARTEND;
                        personal_yrot[chr] = 0;
                        personal_start_animation(chr, 9);
                    }
@@ -620,7 +620,7 @@ public partial class CharacterSystem : MonoBehaviour
            }
 
        }
-       else if (personal_mode[chr] == 4)
+       else if (personal_mode[chr] == (int)BEDIENUNG_MODE.BIER_WARTEND)
        {
            if (personal_anim[chr] == -1)
                personal_start_animation(chr, 9);
@@ -672,7 +672,7 @@ public partial class CharacterSystem : MonoBehaviour
                                personal_zielort[chr] = sitz_to_table_pos[besucher_zielort[i] - CharacterCreatePathIndoor.waypoint_first_seat] + 8;
 
                                personal_create_path(chr);
-                               personal_mode[chr] = 8;
+                               personal_mode[chr] = (int)BEDIENUNG_MODE.LAUFEN_BIER;
                                personal_size[chr] = 1.0f;
                                // Reserve the guest so other waiters skip them in their own scans.
                                personal_ziel_gast[chr] = i;
@@ -715,7 +715,7 @@ public partial class CharacterSystem : MonoBehaviour
                                    personal_zielort[chr] = sitz_to_table_pos[besucher_zielort[i] - CharacterCreatePathIndoor.waypoint_first_seat] + 8;
 
                                    personal_create_path(chr);
-                                   personal_mode[chr] = 8;
+                                   personal_mode[chr] = (int)BEDIENUNG_MODE.LAUFEN_BIER;
                                    personal_size[chr] = 1.0f;
                                    personal_ziel_gast[chr] = i;
 
@@ -820,7 +820,7 @@ public partial class CharacterSystem : MonoBehaviour
 
                                     personal_zielort[chr] = CharacterCreatePathIndoor.waypoint_huhntheke;
                                     personal_create_path(chr);
-                                    personal_mode[chr] = 0;
+                                    personal_mode[chr] = (int)BEDIENUNG_MODE.LAUFEN;
                                     personal_size[chr] = 1.0f;
                                     personal_stop_animation(chr);
                                     personal_start_animation(chr, 0);
@@ -833,7 +833,7 @@ public partial class CharacterSystem : MonoBehaviour
                                         // still goes to fetch chicken if a guest wants it.
                                         personal_zielort[chr] = CharacterCreatePathIndoor.waypoint_huhntheke;
                                         personal_create_path(chr);
-                                        personal_mode[chr] = 0;
+                                        personal_mode[chr] = (int)BEDIENUNG_MODE.LAUFEN;
                                         personal_size[chr] = 1.0f;
                                         personal_stop_animation(chr);
                                         personal_start_animation(chr, 0);
@@ -844,7 +844,7 @@ public partial class CharacterSystem : MonoBehaviour
            }
        }
 
-       else if (personal_mode[chr] == 6)
+       else if (personal_mode[chr] == (int)BEDIENUNG_MODE.CHARACTER_SELECTED_BIER)
        {
 
            if (personal_anim[chr] == -1)
@@ -863,7 +863,7 @@ public partial class CharacterSystem : MonoBehaviour
            }
        }
 
-       else if (personal_mode[chr] == 5)
+       else if (personal_mode[chr] == (int)BEDIENUNG_MODE.HUHN_WARTEND)
        {
            //animation
            if (personal_anim[chr] == -1)
@@ -907,7 +907,7 @@ public partial class CharacterSystem : MonoBehaviour
                                personal_zielort[chr] = sitz_to_table_pos[besucher_zielort[i] - CharacterCreatePathIndoor.waypoint_first_seat] + 8;
 
                                personal_create_path(chr);
-                               personal_mode[chr] = 9;
+                               personal_mode[chr] = (int)BEDIENUNG_MODE.LAUFEN_HUHN;
                                personal_size[chr] = 1.0f;
                                personal_ziel_gast[chr] = i;
 
@@ -949,7 +949,7 @@ public partial class CharacterSystem : MonoBehaviour
                                    personal_zielort[chr] = sitz_to_table_pos[besucher_zielort[i] - CharacterCreatePathIndoor.waypoint_first_seat] + 8;
 
                                    personal_create_path(chr);
-                                   personal_mode[chr] = 9;
+                                   personal_mode[chr] = (int)BEDIENUNG_MODE.LAUFEN_HUHN;
                                    personal_size[chr] = 1.0f;
                                    personal_ziel_gast[chr] = i;
 
@@ -1056,7 +1056,7 @@ public partial class CharacterSystem : MonoBehaviour
 
                                    personal_zielort[chr] = CharacterCreatePathIndoor.waypoint_biertheke;
                                    personal_create_path(chr);
-                                   personal_mode[chr] = 0;
+                                   personal_mode[chr] = (int)BEDIENUNG_MODE.LAUFEN;
                                    personal_size[chr] = 1.0f;
                                    personal_stop_animation(chr);
                                    personal_start_animation(chr, 0);
@@ -1067,7 +1067,7 @@ public partial class CharacterSystem : MonoBehaviour
 
                                personal_zielort[chr] = CharacterCreatePathIndoor.waypoint_biertheke;
                                personal_create_path(chr);
-                               personal_mode[chr] = 0;
+                               personal_mode[chr] = (int)BEDIENUNG_MODE.LAUFEN;
                                personal_size[chr] = 1.0f;
                                personal_stop_animation(chr);
                                personal_start_animation(chr, 0);
@@ -1078,7 +1078,7 @@ public partial class CharacterSystem : MonoBehaviour
            }
        }
 
-       else if (personal_mode[chr] == 7)
+       else if (personal_mode[chr] == (int)BEDIENUNG_MODE.CHARACTER_SELECTED_HUHN)
        {
            if (personal_anim[chr] == -1)
                personal_start_animation(chr, 10);
@@ -1093,7 +1093,7 @@ public partial class CharacterSystem : MonoBehaviour
 
            }
        }
-       else if (personal_mode[chr] == 8)
+       else if (personal_mode[chr] == (int)BEDIENUNG_MODE.LAUFEN_BIER)
        {
            if (personal_anim[chr] == -1)
                personal_start_animation(chr, 1);
@@ -1120,19 +1120,19 @@ public partial class CharacterSystem : MonoBehaviour
                {
                    game.PlaySfx(game.sfxCharacterServieren);
                    personal_start_animation(chr, 7);
-                   personal_mode[chr] = 10;
+                   personal_mode[chr] = (int)BEDIENUNG_MODE.BIER_SERVIEREN;
                    // Guest mode 15 keeps the guest waiting for the handover until mode 10
                    // finishes.
                    besucher_mode[personal_ziel_gast[chr]] = (int)BESUCHER_MODE.BEKOMMT_BESTELLUNG;
                }
                else
                {
-                   personal_mode[chr] = 4;
+                   personal_mode[chr] = (int)BEDIENUNG_MODE.BIER_WARTEND;
                }
            }
        }
 
-       else if (personal_mode[chr] == 9)
+       else if (personal_mode[chr] == (int)BEDIENUNG_MODE.LAUFEN_HUHN)
        {
 
            if (personal_anim[chr] == -1)
@@ -1156,17 +1156,17 @@ public partial class CharacterSystem : MonoBehaviour
                {
                    game.PlaySfx(game.sfxCharacterServieren);
                    personal_start_animation(chr, 8);
-                   personal_mode[chr] = 11;
+                   personal_mode[chr] = (int)BEDIENUNG_MODE.HUHN_SERVIEREN;
                    besucher_mode[personal_ziel_gast[chr]] = (int)BESUCHER_MODE.BEKOMMT_BESTELLUNG; //huhn holen
                }
                else
                {
-                   personal_mode[chr] = 5;
+                   personal_mode[chr] = (int)BEDIENUNG_MODE.HUHN_WARTEND;
                }
            }
        }
 
-       else if (personal_mode[chr] == 10)
+       else if (personal_mode[chr] == (int)BEDIENUNG_MODE.BIER_SERVIEREN)
        {
            // The handover finishes when the serve animation ends. The sale only counts if the
            // guest is still seated and ordered beer. Any other order puts the guest in mode 18.
@@ -1175,7 +1175,7 @@ public partial class CharacterSystem : MonoBehaviour
                if (personal_anim[chr] == -1)
                {
 
-                   personal_mode[chr] = 1;
+                   personal_mode[chr] = (int)BEDIENUNG_MODE.IDLE_INIT;
 
                    if (besucher_bestellt[personal_ziel_gast[chr]] == 1)
                    {
@@ -1192,17 +1192,17 @@ public partial class CharacterSystem : MonoBehaviour
            }
            else
            {
-               personal_mode[chr] = 4;
+               personal_mode[chr] = (int)BEDIENUNG_MODE.BIER_WARTEND;
            }
        }
-       else if (personal_mode[chr] == 11)
+       else if (personal_mode[chr] == (int)BEDIENUNG_MODE.HUHN_SERVIEREN)
        {
            // This is the chicken handover. It requires order 2 and moves the guest to mode 17.
            if (besucher_sitzt[personal_ziel_gast[chr]] == true)
            {
                if (personal_anim[chr] == -1)
                {
-                   personal_mode[chr] = 1;
+                   personal_mode[chr] = (int)BEDIENUNG_MODE.IDLE_INIT;
 
                    if (besucher_bestellt[personal_ziel_gast[chr]] == 2)
                    {
@@ -1219,11 +1219,11 @@ public partial class CharacterSystem : MonoBehaviour
            }
            else
            {
-               personal_mode[chr] = 5;
+               personal_mode[chr] = (int)BEDIENUNG_MODE.HUHN_WARTEND;
            }
        }
 
-       else if (personal_mode[chr] == 12)
+       else if (personal_mode[chr] == (int)BEDIENUNG_MODE.KOMMT_VOM_KLO)
        {
            if (personal_anim[chr] == -1)
                personal_start_animation(chr, 0);
@@ -1234,7 +1234,7 @@ public partial class CharacterSystem : MonoBehaviour
            if (personal_xpos[chr] >= -19)
            {
                personal_stop_animation(chr);
-               personal_mode[chr] = 1;
+               personal_mode[chr] = (int)BEDIENUNG_MODE.IDLE_INIT;
            }
        }
 

@@ -172,7 +172,7 @@ public partial class CharacterSystem : MonoBehaviour {
 				}else{
 		                personal_indoor_object[a] = obj_bedienung_gestanden;
 				}
-                            personal_mode[a] = 1;
+                            personal_mode[a] = (int)BEDIENUNG_MODE.IDLE_INIT;
                             personal_xpos[a] = ausgangspositionen_bedienungen[initposition*4+0];
                             personal_ypos[a] = ausgangspositionen_bedienungen[initposition*4+1];
                             personal_zpos[a] = ausgangspositionen_bedienungen[initposition*4+2];

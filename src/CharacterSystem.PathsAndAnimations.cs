@@ -369,7 +369,7 @@ public partial class CharacterSystem : MonoBehaviour {
                     switch (personal_type[chr])
                     {
                         case (int)PERSONAL_TYPE.BEDIENUNG:
-                            personal_mode[chr] = 12;
+                            personal_mode[chr] = (int)BEDIENUNG_MODE.KOMMT_VOM_KLO;
                             break;
                         case (int)PERSONAL_TYPE.SECURITY:
                             personal_mode[chr] = 7;

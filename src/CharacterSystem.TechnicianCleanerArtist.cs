@@ -1180,9 +1180,9 @@ public partial class CharacterSystem : MonoBehaviour {
 					
 					// Type 0 can also be taken over while carrying (mode 4 → 6, mode 5 → 7) to be
 					// sent to a seated guest.
-					if(personal_mode[i] == 2 | personal_mode[i] == 1)
+					if(personal_mode[i] == (int)BEDIENUNG_MODE.IDLE | personal_mode[i] == (int)BEDIENUNG_MODE.IDLE_INIT)
 					{
-						personal_mode[i] = 3;
+						personal_mode[i] = (int)BEDIENUNG_MODE.CHARACTER_SELECTED;
 						personal_stop_animation(i);
 						
 						
@@ -1191,19 +1191,19 @@ public partial class CharacterSystem : MonoBehaviour {
 						
 						aktion = true;
 					}
-					else if(personal_mode[i] == 4)
+					else if(personal_mode[i] == (int)BEDIENUNG_MODE.BIER_WARTEND)
 					{
 						
-						personal_mode[i] = 6;
+						personal_mode[i] = (int)BEDIENUNG_MODE.CHARACTER_SELECTED_BIER;
 						character_selected_by_player = i;
 						game.PlaySfx(game.sfxCharacterSelektiert);
 						
 						aktion = true;
 					}
-					else if(personal_mode[i] == 5)
+					else if(personal_mode[i] == (int)BEDIENUNG_MODE.HUHN_WARTEND)
 					{
 						
-						personal_mode[i] = 7;
+						personal_mode[i] = (int)BEDIENUNG_MODE.CHARACTER_SELECTED_HUHN;
 						character_selected_by_player = i;
 						game.PlaySfx(game.sfxCharacterSelektiert);
 						
@@ -1323,11 +1323,11 @@ public partial class CharacterSystem : MonoBehaviour {
 			
 				if(destination_id == (int)ObjectType.BIER_01 | destination_id == (int)ObjectType.BIER_02 | destination_id == (int)ObjectType.BIER_03 | destination_id == (int)ObjectType.BIER_04 | destination_id == (int)ObjectType.BIER_05)
 				{
-					if(personal_mode[character_selected_by_player]==3)
+					if(personal_mode[character_selected_by_player]==(int)BEDIENUNG_MODE.CHARACTER_SELECTED)
 					{
 						personal_zielort[character_selected_by_player] = CharacterCreatePathIndoor.waypoint_biertheke;
 						personal_create_path(character_selected_by_player);
-						personal_mode[character_selected_by_player] = 0;
+						personal_mode[character_selected_by_player] = (int)BEDIENUNG_MODE.LAUFEN;
 						personal_size[character_selected_by_player] = 1f;
 						
 						aktion = true;
@@ -1339,11 +1339,11 @@ public partial class CharacterSystem : MonoBehaviour {
 				}
 				else if(destination_id == (int)ObjectType.TELLER_01 | destination_id == (int)ObjectType.TELLER_02 | destination_id == (int)ObjectType.TELLER_03 | destination_id == (int)ObjectType.TELLER_04 | destination_id == (int)ObjectType.TELLER_05)
 				{
-					if(personal_mode[character_selected_by_player]==3)
+					if(personal_mode[character_selected_by_player]==(int)BEDIENUNG_MODE.CHARACTER_SELECTED)
 					{
 						personal_zielort[character_selected_by_player] = CharacterCreatePathIndoor.waypoint_huhntheke;
 						personal_create_path(character_selected_by_player);
-						personal_mode[character_selected_by_player] = 0;
+						personal_mode[character_selected_by_player] = (int)BEDIENUNG_MODE.LAUFEN;
 						personal_size[character_selected_by_player] = 1f;
 						
 						aktion = true;
@@ -1365,21 +1365,21 @@ public partial class CharacterSystem : MonoBehaviour {
 						int tisch_waypoint = sitz_to_table_pos[besucher_zielort[k] - CharacterCreatePathIndoor.waypoint_first_seat]+8;
 						
 					
-						if(personal_mode[character_selected_by_player] == 6)
+						if(personal_mode[character_selected_by_player] == (int)BEDIENUNG_MODE.CHARACTER_SELECTED_BIER)
 						{
 							personal_zielort[character_selected_by_player] = tisch_waypoint;
 							personal_create_path(character_selected_by_player);
-							personal_mode[character_selected_by_player] = 8;
+							personal_mode[character_selected_by_player] = (int)BEDIENUNG_MODE.LAUFEN_BIER;
 							personal_size[character_selected_by_player] = 1f;
 							personal_ziel_gast[character_selected_by_player] = destination_id-1000;
 							
 							aktion = true;
 						}
-						else if(personal_mode[character_selected_by_player] == 7)
+						else if(personal_mode[character_selected_by_player] == (int)BEDIENUNG_MODE.CHARACTER_SELECTED_HUHN)
 						{
 							personal_zielort[character_selected_by_player] = tisch_waypoint;
 							personal_create_path(character_selected_by_player);
-							personal_mode[character_selected_by_player] = 9;
+							personal_mode[character_selected_by_player] = (int)BEDIENUNG_MODE.LAUFEN_HUHN;
 							personal_size[character_selected_by_player] = 1f;
 							personal_ziel_gast[character_selected_by_player] = destination_id-1000;
 							
