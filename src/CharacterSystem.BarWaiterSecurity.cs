@@ -1251,7 +1251,7 @@ public partial class CharacterSystem : MonoBehaviour
    /// </summary>
    private void motion_controller_personal_security_main(int chr)
    {
-       if (personal_mode[chr] == 1)
+       if (personal_mode[chr] == (int)SECURITY_MODE.IDLE_INIT)
        {
            // stehenbleiben
 		   int rand = UnityEngine.Random.Range(0,3);
@@ -1266,18 +1266,18 @@ public partial class CharacterSystem : MonoBehaviour
 				personal_start_animation(chr, 4);
 			}
            personal_counter1[chr] = 0;
-           personal_mode[chr] = 2;
+           personal_mode[chr] = (int)SECURITY_MODE.IDLE;
            personal_ziel_gast[chr] = -1;
 
             if (personal_pausenzeit[chr] <= 0)
                 setPausenzeit(chr);
        }
 
-       else if (personal_mode[chr] == 2)
+       else if (personal_mode[chr] == (int)SECURITY_MODE.IDLE)
        {
 		   //Guard
            if (personal_anim[chr] == -1)
-               personal_mode[chr] = 1;
+               personal_mode[chr] = (int)SECURITY_MODE.IDLE_INIT;
 
            personal_pausenzeit[chr] -= Time.deltaTime * 1;
 
@@ -1318,7 +1318,7 @@ public partial class CharacterSystem : MonoBehaviour
                            personal_zielort[chr] = CharacterCreatePathIndoor.character_pathtrees[i * 512 + besucher_path_index[i]+1];
 
                            personal_create_path(chr);
-                           personal_mode[chr] = 4;
+                           personal_mode[chr] = (int)SECURITY_MODE.GOTO_RANDALIERER;
                            personal_size[chr] = 1.0f;
                            // anim
                            personal_stop_animation(chr);
@@ -1335,7 +1335,7 @@ public partial class CharacterSystem : MonoBehaviour
 
            }
        }
-       else if (personal_mode[chr] == 3)
+       else if (personal_mode[chr] == (int)SECURITY_MODE.CHARACTER_SELECTED)
        {
            //nach menschen gucken
            personal_size[chr] = 1 + Mathf.Abs(Mathf.Sin(2 * Mathf.PI * (personal_counter1[chr] + 1) * (personal_counter1[chr] + 1)) * (1 - personal_counter1[chr]));
@@ -1348,7 +1348,7 @@ public partial class CharacterSystem : MonoBehaviour
 
            }
        }
-       else if (personal_mode[chr] == 4)
+       else if (personal_mode[chr] == (int)SECURITY_MODE.GOTO_RANDALIERER)
        {
 
            if (personal_anim[chr] == -1)
@@ -1361,21 +1361,21 @@ public partial class CharacterSystem : MonoBehaviour
            {
                personal_start_animation(chr, 5);
                personal_counter1[chr] = 0;
-               personal_mode[chr] = 5;
+               personal_mode[chr] = (int)SECURITY_MODE.RANDALIERER_VERPRUEGELN;
 			   game.PlaySfx(game.sfxCharacterSchlagen);
            }
 
 
        }
 
-       else if (personal_mode[chr] == 5)
+       else if (personal_mode[chr] == (int)SECURITY_MODE.RANDALIERER_VERPRUEGELN)
        {
            int besucher_angriff_ziel = personal_int_buffer[chr];
 
            //gucken ob besucher immer nöch da ist
            if (besucher_mode[besucher_angriff_ziel] != (int)BESUCHER_MODE.INDOOR_RANDALIEREN)
            {
-               personal_mode[chr] = 1;
+               personal_mode[chr] = (int)SECURITY_MODE.IDLE_INIT;
                personal_stop_animation(chr);
            }
            else
@@ -1401,7 +1401,7 @@ public partial class CharacterSystem : MonoBehaviour
 
                    if (personal_counter1[chr] >= number_personal_schläge)
                    {
-                       personal_mode[chr] = 1;
+                       personal_mode[chr] = (int)SECURITY_MODE.IDLE_INIT;
                        besucher_mode[besucher_angriff_ziel] = (int)BESUCHER_MODE.INDOOR_ZELT_VERLASSEN; // das ist nur für wenn der angreifende besucher irgendwo hin geht und dann wieder der normale besucher wird
 
                        // The guest's mood goes up by 5 when they are stopped.
@@ -1432,14 +1432,14 @@ public partial class CharacterSystem : MonoBehaviour
 
        }
 
-       else if (personal_mode[chr] == 6)
+       else if (personal_mode[chr] == (int)SECURITY_MODE.GOTO_BASE_POS)
        {
            if (personal_anim[chr] == -1)
                personal_start_animation(chr, 0);
 
            if (personal_move_to_destination(chr) == true)
            {
-               personal_mode[chr] = 1;
+               personal_mode[chr] = (int)SECURITY_MODE.IDLE_INIT;
                personal_counter1[chr] = 0;
                 // Face 90 degrees when back in position before idling.
                 personal_yrot[chr] = 90;
@@ -1447,7 +1447,7 @@ public partial class CharacterSystem : MonoBehaviour
 
        }
 
-       else if (personal_mode[chr] == 7)
+       else if (personal_mode[chr] == (int)SECURITY_MODE.KOMMT_VOM_KLO)
        {
            if (personal_anim[chr] == -1)
                personal_start_animation(chr, 0);
@@ -1457,7 +1457,7 @@ public partial class CharacterSystem : MonoBehaviour
            if (personal_xpos[chr] >= -19)
            {
                personal_stop_animation(chr);
-               personal_mode[chr] = 1;
+               personal_mode[chr] = (int)SECURITY_MODE.IDLE_INIT;
            }
 
        }

@@ -216,7 +216,7 @@ public partial class CharacterSystem : MonoBehaviour {
                             personal_type[a] = (int)PERSONAL_TYPE.SECURITY;
                             personal_anim[a] = -1;
                             personal_indoor_object[a] = obj_security;
-                            personal_mode[a] = 1;
+                            personal_mode[a] = (int)SECURITY_MODE.IDLE_INIT;
 				// spielerzelttyp 0 uses its own start spot table. All other tent types share the
 				// tent table.
 				if(spielerzelttyp == 0)

@@ -372,7 +372,7 @@ public partial class CharacterSystem : MonoBehaviour {
                             personal_mode[chr] = (int)BEDIENUNG_MODE.KOMMT_VOM_KLO;
                             break;
                         case (int)PERSONAL_TYPE.SECURITY:
-                            personal_mode[chr] = 7;
+                            personal_mode[chr] = (int)SECURITY_MODE.KOMMT_VOM_KLO;
                             break;
                         case (int)PERSONAL_TYPE.TECHNIK:
                             personal_mode[chr] = 15;

@@ -1249,10 +1249,10 @@ public partial class CharacterSystem : MonoBehaviour {
 					
 				case (int)PERSONAL_TYPE.SECURITY:
 									
-					if(personal_mode[i] == 2 | personal_mode[i] == 1)
+					if(personal_mode[i] == (int)SECURITY_MODE.IDLE | personal_mode[i] == (int)SECURITY_MODE.IDLE_INIT)
 					{
 						
-						personal_mode[i] = 3;
+						personal_mode[i] = (int)SECURITY_MODE.CHARACTER_SELECTED;
 						personal_stop_animation(i);
 						character_selected_by_player = i;
 						
@@ -1488,7 +1488,7 @@ public partial class CharacterSystem : MonoBehaviour {
 						
 						//los gehts
 						personal_create_path(character_selected_by_player);
-						personal_mode[character_selected_by_player] = 4;
+						personal_mode[character_selected_by_player] = (int)SECURITY_MODE.GOTO_RANDALIERER;
 						personal_size[character_selected_by_player] = 1f;					
 						
 						aktion = true;
