@@ -242,7 +242,7 @@ public partial class CharacterSystem : MonoBehaviour {
                             personal_type[a] = (int)PERSONAL_TYPE.TECHNIK;
                             personal_anim[a] = -1;
                             personal_indoor_object[a] = obj_techniker;
-                            personal_mode[a] = 1;
+                            personal_mode[a] = (int)TECHNIKER_MODE.IDLE_INIT;
                             personal_xpos[a] = ausgangspositionen_techniker[initposition*4+0];
                             personal_ypos[a] = ausgangspositionen_techniker[initposition*4+1];
                             personal_zpos[a] = ausgangspositionen_techniker[initposition*4+2];

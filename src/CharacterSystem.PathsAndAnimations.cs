@@ -375,7 +375,7 @@ public partial class CharacterSystem : MonoBehaviour {
                             personal_mode[chr] = (int)SECURITY_MODE.KOMMT_VOM_KLO;
                             break;
                         case (int)PERSONAL_TYPE.TECHNIK:
-                            personal_mode[chr] = 15;
+                            personal_mode[chr] = (int)TECHNIKER_MODE.REPARIEREN_WC_REINLAUFEN;
                             break;
                         case (int)PERSONAL_TYPE.PUTZFRAU:
                             personal_mode[chr] = 9;

@@ -10,7 +10,7 @@ public partial class CharacterSystem : MonoBehaviour {
 	{
 		// Mode 1 starts a random idle animation (2..5) and arms the pause timer, which is reset
 		// only if it has run out, so a pause that is still running carries over.
-		if(personal_mode[chr] == 1)
+		if(personal_mode[chr] == (int)TECHNIKER_MODE.IDLE_INIT)
 		{
 			
 			int rand = UnityEngine.Random.Range(0,4);
@@ -19,7 +19,7 @@ public partial class CharacterSystem : MonoBehaviour {
 			personal_start_animation(chr, rand+2);
 			
 			personal_counter1[chr]=0;
-			personal_mode[chr]=2;
+			personal_mode[chr]=(int)TECHNIKER_MODE.IDLE;
 			
 			if(personal_pausenzeit[chr]<=0)
 			{
@@ -27,12 +27,12 @@ public partial class CharacterSystem : MonoBehaviour {
 			}
 			
 		}
-		else if(personal_mode[chr] == 2)
+		else if(personal_mode[chr] == (int)TECHNIKER_MODE.IDLE)
 		{
 			
 			if(personal_anim[chr] == -1)
 			{
-				personal_mode[chr] = 1;
+				personal_mode[chr] = (int)TECHNIKER_MODE.IDLE_INIT;
 			}
 			
 			//pausenzeit runter zählen
@@ -51,7 +51,7 @@ public partial class CharacterSystem : MonoBehaviour {
 					//mach grill an
 					personal_zielort[chr] = 5;
 					personal_create_path(chr);
-					personal_mode[chr]=5;
+					personal_mode[chr]=(int)TECHNIKER_MODE.GOTO_HAEHNCHENGRILL;
 					personal_size[chr]=1f;
 					personal_stop_animation(chr);
 					
@@ -62,7 +62,7 @@ public partial class CharacterSystem : MonoBehaviour {
 					//geh aufs wc
 					personal_zielort[chr] = CharacterCreatePathIndoor.waypoint_wc;
 					personal_create_path(chr);
-					personal_mode[chr]=8;
+					personal_mode[chr]=(int)TECHNIKER_MODE.GOTO_WC_TUERE;
 					personal_size[chr]=1f;
 					personal_stop_animation(chr);
 					
@@ -73,7 +73,7 @@ public partial class CharacterSystem : MonoBehaviour {
 					//geh zum stromausfall
 					personal_zielort[chr] = 7;
 					personal_create_path(chr);
-					personal_mode[chr]=7;
+					personal_mode[chr]=(int)TECHNIKER_MODE.GOTO_STROMKASTEN;
 					personal_size[chr]=1f;
 					personal_stop_animation(chr);
 					
@@ -84,7 +84,7 @@ public partial class CharacterSystem : MonoBehaviour {
 					//geh zum soundsystem
 					personal_zielort[chr] = 7;
 					personal_create_path(chr);
-					personal_mode[chr]=6;
+					personal_mode[chr]=(int)TECHNIKER_MODE.GOTO_MUSIKANLAGE;
 					personal_size[chr]=1f;
 					personal_stop_animation(chr);
 					
@@ -95,7 +95,7 @@ public partial class CharacterSystem : MonoBehaviour {
 					//geh zur zapfanlage
 					personal_zielort[chr] = 6;
 					personal_create_path(chr);
-					personal_mode[chr]=4;
+					personal_mode[chr]=(int)TECHNIKER_MODE.GOTO_ZAPFANLAGE;
 					personal_size[chr]=1f;
 					personal_stop_animation(chr);
 					
@@ -110,7 +110,7 @@ public partial class CharacterSystem : MonoBehaviour {
 			}
 			
 		}
-		else if(personal_mode[chr] == 3)
+		else if(personal_mode[chr] == (int)TECHNIKER_MODE.CHARACTER_SELECTED)
 		{
 			// Selection bounce: (c+1)^2 makes the sine speed up while (1-c) shrinks the amplitude
 			// to 0, e.g. c=0 gives 1, and c=1 gives exactly 1. counter1 is clamped to 1, so the
@@ -123,7 +123,7 @@ public partial class CharacterSystem : MonoBehaviour {
 				personal_counter1[chr]=1;
 			}
 		}
-		else if(personal_mode[chr] == 9)
+		else if(personal_mode[chr] == (int)TECHNIKER_MODE.REPARIEREN_ZAPFANLAGE)
 		{
 			if(personal_anim[chr] == -1)
 			{
@@ -150,7 +150,7 @@ public partial class CharacterSystem : MonoBehaviour {
 					
 					//gehe aufs wc
 					
-					personal_mode[chr]=16;
+					personal_mode[chr]=(int)TECHNIKER_MODE.GOTO_BASE_POS;
 					personal_zielort[chr]=CharacterCreatePathIndoor.waypoint_wc;
 					personal_create_path(chr);
 				}
@@ -160,7 +160,7 @@ public partial class CharacterSystem : MonoBehaviour {
 				}
 			}
 		}
-		else if(personal_mode[chr] == 10)
+		else if(personal_mode[chr] == (int)TECHNIKER_MODE.REPARIEREN_HAEHNCHENGRILL)
 		{
 			if(personal_anim[chr] == -1)
 			{
@@ -187,7 +187,7 @@ public partial class CharacterSystem : MonoBehaviour {
 					
 					//gehe aufs wc
 					
-					personal_mode[chr]=16;
+					personal_mode[chr]=(int)TECHNIKER_MODE.GOTO_BASE_POS;
 					personal_zielort[chr]=CharacterCreatePathIndoor.waypoint_wc;
 					personal_create_path(chr);
 				}
@@ -197,7 +197,7 @@ public partial class CharacterSystem : MonoBehaviour {
 				}
 			}
 		}
-		else if(personal_mode[chr] == 11)
+		else if(personal_mode[chr] == (int)TECHNIKER_MODE.REPARIEREN_MUSIKANLAGE)
 		{
 			if(personal_anim[chr] == -1)
 			{
@@ -223,7 +223,7 @@ public partial class CharacterSystem : MonoBehaviour {
 					else
 					{personal_yrot[chr]=330;}//in den alten Zelten wertlos
 					
-					personal_mode[chr]=1;
+					personal_mode[chr]=(int)TECHNIKER_MODE.IDLE_INIT;
 					event_fix_active_soundsystem=false;
 					event_soundsystem=false;
 				}
@@ -233,7 +233,7 @@ public partial class CharacterSystem : MonoBehaviour {
 				}
 			}
 		}
-		else if(personal_mode[chr] == 12)
+		else if(personal_mode[chr] == (int)TECHNIKER_MODE.REPARIEREN_STROMKASTEN)
 		{
 			if(personal_anim[chr] == -1)
 			{
@@ -259,7 +259,7 @@ public partial class CharacterSystem : MonoBehaviour {
 					else
 					{personal_yrot[chr]=330;}//in den alten Zelten wertlos
 					
-					personal_mode[chr]=1;
+					personal_mode[chr]=(int)TECHNIKER_MODE.IDLE_INIT;
 					event_fix_active_stromausfall=false;
 					event_stromausfall=false;
 				}
@@ -269,7 +269,7 @@ public partial class CharacterSystem : MonoBehaviour {
 				}
 			}
 		}
-		else if(personal_mode[chr] == 13)
+		else if(personal_mode[chr] == (int)TECHNIKER_MODE.REPARIEREN_WC_RAUSLAUFEN)
 		{
 			if(personal_anim[chr] == -1)
 			{
@@ -284,10 +284,10 @@ public partial class CharacterSystem : MonoBehaviour {
 			{
 				personal_stop_animation(chr);
 				personal_counter1[chr]=0;
-				personal_mode[chr]=14;
+				personal_mode[chr]=(int)TECHNIKER_MODE.REPARIEREN_WC_WARTEN;
 			}
 		}
-		else if(personal_mode[chr] == 14)
+		else if(personal_mode[chr] == (int)TECHNIKER_MODE.REPARIEREN_WC_WARTEN)
 		{
 			personal_counter1[chr]+=Time.deltaTime;
 			
@@ -305,14 +305,14 @@ public partial class CharacterSystem : MonoBehaviour {
 			{
 				personal_start_animation(chr, 0);
 				personal_yrot[chr] = 0;
-				personal_mode[chr]=15;
+				personal_mode[chr]=(int)TECHNIKER_MODE.REPARIEREN_WC_REINLAUFEN;
 				event_fix_active_wc=false;
 				event_wc=false;
 			}
 			
 			
 		}
-		else if(personal_mode[chr] == 15)
+		else if(personal_mode[chr] == (int)TECHNIKER_MODE.REPARIEREN_WC_REINLAUFEN)
 		{
 			if(personal_anim[chr] == -1)
 			{
@@ -324,10 +324,10 @@ public partial class CharacterSystem : MonoBehaviour {
 			if(personal_xpos[chr]>=-19)
 			{
 				personal_stop_animation(chr);
-				personal_mode[chr]=1;
+				personal_mode[chr]=(int)TECHNIKER_MODE.IDLE_INIT;
 			}
 		}
-		else if(personal_mode[chr] == 4)
+		else if(personal_mode[chr] == (int)TECHNIKER_MODE.GOTO_ZAPFANLAGE)
 		{
 			// Reasserted every frame while walking. If the event is cleared elsewhere, the walk is
 			// abandoned and the claim released.
@@ -337,7 +337,7 @@ public partial class CharacterSystem : MonoBehaviour {
 			if(event_zapfanlage==false)
 			{
 				personal_stop_animation(chr);
-				personal_mode[chr]=1;
+				personal_mode[chr]=(int)TECHNIKER_MODE.IDLE_INIT;
 				event_fix_active_zapfanlage=false;
 				
 				return;
@@ -357,17 +357,17 @@ public partial class CharacterSystem : MonoBehaviour {
 
 				personal_counter1[chr] = 0;
 				
-				personal_mode[chr]=9;
+				personal_mode[chr]=(int)TECHNIKER_MODE.REPARIEREN_ZAPFANLAGE;
 			}
 		}
-		else if(personal_mode[chr] == 5) 
+		else if(personal_mode[chr] == (int)TECHNIKER_MODE.GOTO_HAEHNCHENGRILL) 
 		{
 			event_fix_active_grill=true;
 			
 			if(event_grill==false)
 			{
 				personal_stop_animation(chr);
-				personal_mode[chr]=1;
+				personal_mode[chr]=(int)TECHNIKER_MODE.IDLE_INIT;
 				event_fix_active_grill=false;
 				
 				return;
@@ -385,17 +385,17 @@ public partial class CharacterSystem : MonoBehaviour {
 
 				personal_counter1[chr] = 0;
 
-				personal_mode[chr]=10;
+				personal_mode[chr]=(int)TECHNIKER_MODE.REPARIEREN_HAEHNCHENGRILL;
 			}
 		}
-		else if(personal_mode[chr] == 6) 
+		else if(personal_mode[chr] == (int)TECHNIKER_MODE.GOTO_MUSIKANLAGE) 
 		{
 			event_fix_active_soundsystem=true;
 			
 			if(event_soundsystem==false)
 			{
 				personal_stop_animation(chr);
-				personal_mode[chr]=1;
+				personal_mode[chr]=(int)TECHNIKER_MODE.IDLE_INIT;
 				event_fix_active_soundsystem=false;
 				
 				return;
@@ -420,17 +420,17 @@ public partial class CharacterSystem : MonoBehaviour {
 
 				personal_counter1[chr] = 0;
 
-				personal_mode[chr]=11;
+				personal_mode[chr]=(int)TECHNIKER_MODE.REPARIEREN_MUSIKANLAGE;
 			}
 		}
-		else if(personal_mode[chr] == 7) 
+		else if(personal_mode[chr] == (int)TECHNIKER_MODE.GOTO_STROMKASTEN) 
 		{
 			event_fix_active_stromausfall=true;
 			
 			if(event_stromausfall==false)
 			{
 				personal_stop_animation(chr);
-				personal_mode[chr]=1;
+				personal_mode[chr]=(int)TECHNIKER_MODE.IDLE_INIT;
 				event_fix_active_stromausfall=false;
 				
 				return;
@@ -455,17 +455,17 @@ public partial class CharacterSystem : MonoBehaviour {
 
 				personal_counter1[chr] = 0;
 
-				personal_mode[chr]=12;
+				personal_mode[chr]=(int)TECHNIKER_MODE.REPARIEREN_STROMKASTEN;
 			}
 		}
-		else if(personal_mode[chr] == 8) 
+		else if(personal_mode[chr] == (int)TECHNIKER_MODE.GOTO_WC_TUERE) 
 		{
 			event_fix_active_wc=true;
 			
 			if(event_wc==false)
 			{
 				personal_stop_animation(chr);
-				personal_mode[chr]=1;
+				personal_mode[chr]=(int)TECHNIKER_MODE.IDLE_INIT;
 				event_fix_active_wc=false;
 				
 				return;
@@ -485,10 +485,10 @@ public partial class CharacterSystem : MonoBehaviour {
 
 				personal_counter1[chr] = 0;
 
-				personal_mode[chr]=13;
+				personal_mode[chr]=(int)TECHNIKER_MODE.REPARIEREN_WC_RAUSLAUFEN;
 			}
 		}
-		else if(personal_mode[chr] == 16) 
+		else if(personal_mode[chr] == (int)TECHNIKER_MODE.GOTO_BASE_POS) 
 		{
 			if(personal_anim[chr] == -1)
 			{
@@ -497,7 +497,7 @@ public partial class CharacterSystem : MonoBehaviour {
 			
 			if(personal_move_to_destination(chr) == true)
 			{
-				personal_mode[chr]=1;
+				personal_mode[chr]=(int)TECHNIKER_MODE.IDLE_INIT;
 				personal_counter1[chr] = 0;
 				personal_yrot[chr] = 0;
 			}
@@ -1264,10 +1264,10 @@ public partial class CharacterSystem : MonoBehaviour {
 					break;
 					
 				case (int)PERSONAL_TYPE.TECHNIK:
-					if(personal_mode[i] == 2 | personal_mode[i] == 1)
+					if(personal_mode[i] == (int)TECHNIKER_MODE.IDLE | personal_mode[i] == (int)TECHNIKER_MODE.IDLE_INIT)
 					{
 						
-						personal_mode[i] = 3;
+						personal_mode[i] = (int)TECHNIKER_MODE.CHARACTER_SELECTED;
 						personal_stop_animation(i);
 						character_selected_by_player = i;
 						
@@ -1508,7 +1508,7 @@ public partial class CharacterSystem : MonoBehaviour {
 				{
 					personal_zielort[character_selected_by_player] = 6;
 					personal_create_path(character_selected_by_player);
-					personal_mode[character_selected_by_player] = 4;
+					personal_mode[character_selected_by_player] = (int)TECHNIKER_MODE.GOTO_ZAPFANLAGE;
 					personal_size[character_selected_by_player] = 1f;
 					
 					aktion = true;
@@ -1517,7 +1517,7 @@ public partial class CharacterSystem : MonoBehaviour {
 				{
 					personal_zielort[character_selected_by_player] = 5;
 					personal_create_path(character_selected_by_player);
-					personal_mode[character_selected_by_player] = 5;
+					personal_mode[character_selected_by_player] = (int)TECHNIKER_MODE.GOTO_HAEHNCHENGRILL;
 					personal_size[character_selected_by_player] = 1f;
 					
 					aktion = true;
@@ -1526,7 +1526,7 @@ public partial class CharacterSystem : MonoBehaviour {
 				{
 					personal_zielort[character_selected_by_player] = CharacterCreatePathIndoor.waypoint_wc;
 					personal_create_path(character_selected_by_player);
-					personal_mode[character_selected_by_player] = 8;
+					personal_mode[character_selected_by_player] = (int)TECHNIKER_MODE.GOTO_WC_TUERE;
 					personal_size[character_selected_by_player] = 1f;
 					
 					aktion = true;
@@ -1535,7 +1535,7 @@ public partial class CharacterSystem : MonoBehaviour {
 				{
 					personal_zielort[character_selected_by_player] = 7;
 					personal_create_path(character_selected_by_player);
-					personal_mode[character_selected_by_player] = 6;
+					personal_mode[character_selected_by_player] = (int)TECHNIKER_MODE.GOTO_MUSIKANLAGE;
 					personal_size[character_selected_by_player] = 1f;
 					
 					aktion = true;
@@ -1544,7 +1544,7 @@ public partial class CharacterSystem : MonoBehaviour {
 				{
 					personal_zielort[character_selected_by_player] = 7;
 					personal_create_path(character_selected_by_player);
-					personal_mode[character_selected_by_player] = 7;
+					personal_mode[character_selected_by_player] = (int)TECHNIKER_MODE.GOTO_STROMKASTEN;
 					personal_size[character_selected_by_player] = 1f;
 					
 					aktion = true;
