@@ -258,7 +258,7 @@ public partial class CharacterSystem : MonoBehaviour {
                             personal_type[a] = (int)PERSONAL_TYPE.PUTZFRAU;
                             personal_anim[a] = -1;
                             personal_indoor_object[a] = obj_putzfrau;
-                            personal_mode[a] = 1;
+                            personal_mode[a] = (int)PUTZFRAU_MODE.IDLE_INIT;
                             personal_xpos[a] = ausgangspositionen_putzfrauen[initposition*4+0];
                             personal_ypos[a] = ausgangspositionen_putzfrauen[initposition*4+1];
                             personal_zpos[a] = ausgangspositionen_putzfrauen[initposition*4+2];

@@ -378,7 +378,7 @@ public partial class CharacterSystem : MonoBehaviour {
                             personal_mode[chr] = (int)TECHNIKER_MODE.REPARIEREN_WC_REINLAUFEN;
                             break;
                         case (int)PERSONAL_TYPE.PUTZFRAU:
-                            personal_mode[chr] = 9;
+                            personal_mode[chr] = (int)PUTZFRAU_MODE.KOMMT_VOM_KLO;
                             break;
                     }
                 }

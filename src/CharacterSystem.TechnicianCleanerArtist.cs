@@ -512,7 +512,7 @@ public partial class CharacterSystem : MonoBehaviour {
 	
 	private void motion_controller_personal_putzfrau_main(int chr)
 	{
-		if(personal_mode[chr] == 1)
+		if(personal_mode[chr] == (int)PUTZFRAU_MODE.IDLE_INIT)
 		{
 			
 			int rand = UnityEngine.Random.Range(0,4);
@@ -521,7 +521,7 @@ public partial class CharacterSystem : MonoBehaviour {
 			personal_start_animation(chr, rand+2);
 			
 			personal_counter1[chr]=0;
-			personal_mode[chr]=2;
+			personal_mode[chr]=(int)PUTZFRAU_MODE.IDLE;
 			personal_ziel_ort[chr]=-1;
 			
 			if(personal_pausenzeit[chr]<=0)
@@ -530,12 +530,12 @@ public partial class CharacterSystem : MonoBehaviour {
 			}
 			
 		}
-		else if(personal_mode[chr] == 2)
+		else if(personal_mode[chr] == (int)PUTZFRAU_MODE.IDLE)
 		{
 			
 			if(personal_anim[chr] == -1)
 			{
-				personal_mode[chr] = 1;
+				personal_mode[chr] = (int)PUTZFRAU_MODE.IDLE_INIT;
 			}
 			
 			
@@ -610,7 +610,7 @@ public partial class CharacterSystem : MonoBehaviour {
 							personal_create_path(chr);
 							
 							
-							personal_mode[chr]=5;
+							personal_mode[chr]=(int)PUTZFRAU_MODE.GOTO_KOTZE;
 							personal_size[chr]=1f;
 							personal_stop_animation(chr);
 							
@@ -687,7 +687,7 @@ public partial class CharacterSystem : MonoBehaviour {
 										personal_create_path(chr);
 										
 										
-										personal_mode[chr]=4;
+										personal_mode[chr]=(int)PUTZFRAU_MODE.GOTO_TISCH;
 										personal_size[chr]=1f;
 										personal_stop_animation(chr);
 										
@@ -740,7 +740,7 @@ public partial class CharacterSystem : MonoBehaviour {
 										personal_create_path(chr);
 										
 										
-										personal_mode[chr]=4;
+										personal_mode[chr]=(int)PUTZFRAU_MODE.GOTO_TISCH;
 										personal_size[chr]=1f;
 										personal_stop_animation(chr);
 										
@@ -796,7 +796,7 @@ public partial class CharacterSystem : MonoBehaviour {
 										personal_create_path(chr);
 										
 										
-										personal_mode[chr]=4;
+										personal_mode[chr]=(int)PUTZFRAU_MODE.GOTO_TISCH;
 										personal_size[chr]=1f;
 										personal_stop_animation(chr);
 										
@@ -823,7 +823,7 @@ public partial class CharacterSystem : MonoBehaviour {
 			}
 			
 		}
-		else if(personal_mode[chr] == 3)
+		else if(personal_mode[chr] == (int)PUTZFRAU_MODE.CHARACTER_SELECTED)
 		{
 			personal_size[chr]=1f + Mathf.Abs(Mathf.Sin(2f*Mathf.PI*(personal_counter1[chr]+1)*(personal_counter1[chr]+1))*(1-personal_counter1[chr]));//counter1 geht bis 1
 			personal_counter1[chr]+=Time.deltaTime*2f;
@@ -833,7 +833,7 @@ public partial class CharacterSystem : MonoBehaviour {
 				personal_counter1[chr]=1;
 			}
 		}
-		else if(personal_mode[chr] == 4) 
+		else if(personal_mode[chr] == (int)PUTZFRAU_MODE.GOTO_TISCH) 
 		{
 			if(personal_anim[chr] == -1)
 			{
@@ -856,10 +856,10 @@ public partial class CharacterSystem : MonoBehaviour {
 
 				personal_counter1[chr] = 0;
 
-				personal_mode[chr]=6;
+				personal_mode[chr]=(int)PUTZFRAU_MODE.PUTZEN_TISCH;
 			}
 		}
-		else if(personal_mode[chr] == 6) 
+		else if(personal_mode[chr] == (int)PUTZFRAU_MODE.PUTZEN_TISCH) 
 		{
 			
 			int tisch = personal_int_buffer[chr];
@@ -891,7 +891,7 @@ public partial class CharacterSystem : MonoBehaviour {
 				
 				if(personal_counter1[chr]>=fertig_ab)
 				{
-					personal_mode[chr]=1;
+					personal_mode[chr]=(int)PUTZFRAU_MODE.IDLE_INIT;
 					
 					// The dirty-table count and the icon are cleared once per table, only when an
 					// icon exists, so a repeat visit cannot decrement twice.
@@ -919,7 +919,7 @@ public partial class CharacterSystem : MonoBehaviour {
 			
 			
 		}
-		else if(personal_mode[chr] == 5) 
+		else if(personal_mode[chr] == (int)PUTZFRAU_MODE.GOTO_KOTZE) 
 		{
 						
 			if(personal_anim[chr] == -1)
@@ -931,7 +931,7 @@ public partial class CharacterSystem : MonoBehaviour {
 			// only one cleaner ever finishes it.
 			if(kotzfuetzen_zustaendige_putzfrau[personal_int_buffer[chr]]!=chr)
 			{
-				personal_mode[chr]=1;
+				personal_mode[chr]=(int)PUTZFRAU_MODE.IDLE_INIT;
 				personal_stop_animation(chr);
 				personal_counter1[chr]=0;
 				
@@ -945,10 +945,10 @@ public partial class CharacterSystem : MonoBehaviour {
 
 				personal_counter1[chr] = 0;
 
-				personal_mode[chr]=7;
+				personal_mode[chr]=(int)PUTZFRAU_MODE.PUTZEN_KOTZE;
 			}
 		}
-		else if(personal_mode[chr] == 7) 
+		else if(personal_mode[chr] == (int)PUTZFRAU_MODE.PUTZEN_KOTZE) 
 		{
 			int kotzfuetze = personal_int_buffer[chr];
 			
@@ -981,7 +981,7 @@ public partial class CharacterSystem : MonoBehaviour {
 					
 					personal_ziel_ort[chr]=-1;
 					
-					personal_mode[chr]=1;
+					personal_mode[chr]=(int)PUTZFRAU_MODE.IDLE_INIT;
 					
 					// Status is cleared last; the zustaendige_putzfrau entry is left as it is.
 					kotzfuetzen_status[kotzfuetze]=false;
@@ -992,7 +992,7 @@ public partial class CharacterSystem : MonoBehaviour {
 				}
 			}
 		}
-		else if(personal_mode[chr] == 9) 
+		else if(personal_mode[chr] == (int)PUTZFRAU_MODE.KOMMT_VOM_KLO) 
 		{
 			if(personal_anim[chr] == -1)
 			{
@@ -1004,7 +1004,7 @@ public partial class CharacterSystem : MonoBehaviour {
 			if(personal_xpos[chr]>=-19)
 			{
 				personal_stop_animation(chr);
-				personal_mode[chr]=1;
+				personal_mode[chr]=(int)PUTZFRAU_MODE.IDLE_INIT;
 			}
 		}
 		
@@ -1231,10 +1231,10 @@ public partial class CharacterSystem : MonoBehaviour {
 					
 				case (int)PERSONAL_TYPE.PUTZFRAU:
 					
-					if(personal_mode[i] == 2 | personal_mode[i] == 1)
+					if(personal_mode[i] == (int)PUTZFRAU_MODE.IDLE | personal_mode[i] == (int)PUTZFRAU_MODE.IDLE_INIT)
 					{
 						
-						personal_mode[i] = 3;
+						personal_mode[i] = (int)PUTZFRAU_MODE.CHARACTER_SELECTED;
 						personal_stop_animation(i);
 						character_selected_by_player = i;
 						
@@ -1442,7 +1442,7 @@ public partial class CharacterSystem : MonoBehaviour {
 					
 					//los gehts
 					personal_create_path(character_selected_by_player);
-					personal_mode[character_selected_by_player] = 4;
+					personal_mode[character_selected_by_player] = (int)PUTZFRAU_MODE.GOTO_TISCH;
 					personal_size[character_selected_by_player] = 1f;
 					
 					aktion = true;
@@ -1462,7 +1462,7 @@ public partial class CharacterSystem : MonoBehaviour {
 						personal_int_buffer[character_selected_by_player]=i;
 						
 						personal_create_path(character_selected_by_player);
-						personal_mode[character_selected_by_player] = 5;
+						personal_mode[character_selected_by_player] = (int)PUTZFRAU_MODE.GOTO_KOTZE;
 						personal_size[character_selected_by_player] = 1f;
 						
 						aktion = true;
