@@ -281,7 +281,7 @@ public partial class CharacterSystem : MonoBehaviour {
                             else {
                                 personal_indoor_object[a] = obj_kuenstler_female;
                             }
-                            personal_mode[a] = 0;
+                            personal_mode[a] = (int)KUENSTLER_MODE.AUFTRITT_START;
 				if(spielerzelttyp == 0)
 				{
 	                            personal_xpos[a] = ausgangspositionen_kuenstler_imbiss[initposition*4+0];

@@ -1015,16 +1015,16 @@ public partial class CharacterSystem : MonoBehaviour {
 	
 	private void motion_controller_personal_kuenstler_main(int chr)
 	{
-		if(personal_mode[chr] == 0) 
+		if(personal_mode[chr] == (int)KUENSTLER_MODE.AUFTRITT_START) 
 		{
 			
 			personal_counter1[chr]=0;
 			
 			personal_start_animation(chr, 0);
 			
-			personal_mode[chr]=1;
+			personal_mode[chr]=(int)KUENSTLER_MODE.GEH_ZUR_BUEHNE;
 		}
-		else if(personal_mode[chr] == 1) 
+		else if(personal_mode[chr] == (int)KUENSTLER_MODE.GEH_ZUR_BUEHNE) 
 		{
 			if(personal_anim[chr] == -1)
 			{
@@ -1039,7 +1039,7 @@ public partial class CharacterSystem : MonoBehaviour {
 				{
 					personal_yrot[chr]=270;
 					
-					personal_mode[chr]=2;
+					personal_mode[chr]=(int)KUENSTLER_MODE.IDLE_INIT;
 				}
 				
 			}
@@ -1050,12 +1050,12 @@ public partial class CharacterSystem : MonoBehaviour {
 				if(personal_zpos[chr]>=-28)
 				{
 					
-					personal_mode[chr]=2;
+					personal_mode[chr]=(int)KUENSTLER_MODE.IDLE_INIT;
 				}
 				
 			}
 		}
-		else if(personal_mode[chr] == 2) 
+		else if(personal_mode[chr] == (int)KUENSTLER_MODE.IDLE_INIT) 
 		{
 			
 			// Picks one of dance animations 1..5; mode 3 loops back here each time one ends.
@@ -1063,14 +1063,14 @@ public partial class CharacterSystem : MonoBehaviour {
 			
 			personal_start_animation(chr, rand+1);
 			
-			personal_mode[chr]=3;
+			personal_mode[chr]=(int)KUENSTLER_MODE.IDLE_PLAY;
 			
 		}
-		else if(personal_mode[chr] == 3) 
+		else if(personal_mode[chr] == (int)KUENSTLER_MODE.IDLE_PLAY) 
 		{
 			if(personal_anim[chr] == -1)
 			{
-				personal_mode[chr]=2;
+				personal_mode[chr]=(int)KUENSTLER_MODE.IDLE_INIT;
 				
 				
 				// Exits are checked only between dances, so a show always finishes its current
@@ -1079,7 +1079,7 @@ public partial class CharacterSystem : MonoBehaviour {
 				if(stop_kuenstlerauftritt == true | event_stromausfall==true | event_soundsystem==true)
 				{
 				
-					personal_mode[chr]=4;
+					personal_mode[chr]=(int)KUENSTLER_MODE.ZELT_VERLASSEN;
 					
 					if(spielerzelttyp==0)
 					{
@@ -1092,7 +1092,7 @@ public partial class CharacterSystem : MonoBehaviour {
 				}
 			}
 		}
-		else if(personal_mode[chr] == 4) 
+		else if(personal_mode[chr] == (int)KUENSTLER_MODE.ZELT_VERLASSEN) 
 		{
 			if(personal_anim[chr] == -1)
 			{
