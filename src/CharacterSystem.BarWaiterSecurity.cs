@@ -12,7 +12,7 @@ public partial class CharacterSystem : MonoBehaviour
    {
        // Mode 1 runs for a single frame. It starts one of idle animations 3 to 6 and moves
        // straight on to mode 2, so the next idle pick happens only when that animation ends.
-       if (personal_mode[chr] == 1)
+       if (personal_mode[chr] == (int)THEKE_MODE.IDLE_INIT)
        {
            // stehenbleiben
 		   int rand = UnityEngine.Random.Range(0,4);
@@ -20,7 +20,7 @@ public partial class CharacterSystem : MonoBehaviour
             // animation index is 3 to 6.
             personal_start_animation(chr, (rand+3));
            personal_counter1[chr] = 0;
-           personal_mode[chr] = 2;
+           personal_mode[chr] = (int)THEKE_MODE.IDLE;
 
             // A break is only drawn when the previous one has run out, so a break left over from
             // an interrupted job carries on instead of restarting.
@@ -28,12 +28,12 @@ public partial class CharacterSystem : MonoBehaviour
                 setPausenzeit(chr);
        }
 
-       else if (personal_mode[chr] == 2)
+       else if (personal_mode[chr] == (int)THEKE_MODE.IDLE)
        {
            // When the idle animation finishes, the next frame falls back to mode 1 and picks a new
            // idle animation while the break keeps counting down.
            if (personal_anim[chr] == -1)
-               personal_mode[chr] = 1;
+               personal_mode[chr] = (int)THEKE_MODE.IDLE_INIT;
 
            // The break only counts down once automatic bar work has been switched on. That happens
            // the first time any bar worker enters mode 4 or 5.
@@ -102,7 +102,7 @@ public partial class CharacterSystem : MonoBehaviour
 
                     // The walk to the tap happens in mode 5 and the walk to the grill in mode 4,
                     // even though the later placing modes are 7/9 for beer and 6/8 for chicken.
-                    personal_mode[chr] = 5;
+                    personal_mode[chr] = (int)THEKE_MODE.GOTO_FASS;
                     personal_stop_animation(chr);
                     personal_start_animation(chr, 0);
                 }
@@ -110,14 +110,14 @@ public partial class CharacterSystem : MonoBehaviour
                 {
                     es_wird_huhn_gemacht = true;
 
-                    personal_mode[chr] = 4;
+                    personal_mode[chr] = (int)THEKE_MODE.GOTO_GRILL;
                     personal_stop_animation(chr);
                     personal_start_animation(chr, 0);
                 }
             }
        }
 
-       else if (personal_mode[chr] == 3)
+       else if (personal_mode[chr] == (int)THEKE_MODE.CHARACTER_SELECTED)
        {
            //nach menschen gucken
            personal_size[chr] = 1 +  Mathf.Abs(Mathf.Sin(2*Mathf.PI * (personal_counter1[chr]+1) * (personal_counter1[chr]+ 1)) * (1 - personal_counter1[chr]));
@@ -133,7 +133,7 @@ public partial class CharacterSystem : MonoBehaviour
                
            }
        }
-       else if (personal_mode[chr] == 4)
+       else if (personal_mode[chr] == (int)THEKE_MODE.GOTO_GRILL)
        {
            //bewegung zu huhn
            thekeAutomaticEnabled = true;
@@ -160,7 +160,7 @@ public partial class CharacterSystem : MonoBehaviour
                {
                    personal_stop_animation(chr);
                    personal_yrot[chr] = 180;
-                   personal_mode[chr] = 6;
+                   personal_mode[chr] = (int)THEKE_MODE.HUHN_FERTIG_MACHEN;
 
                    personal_start_animation(chr, 3);
 
@@ -172,7 +172,7 @@ public partial class CharacterSystem : MonoBehaviour
                {
                    // Give up the chicken claim so another worker can take it, and go back to idle.
                    es_wird_huhn_gemacht = false;
-                   personal_mode[chr] = 1;
+                   personal_mode[chr] = (int)THEKE_MODE.IDLE_INIT;
                    personal_counter1[chr] = 0;
                    personal_yrot[chr] = 0;
                }
@@ -192,7 +192,7 @@ public partial class CharacterSystem : MonoBehaviour
            }
        }
 
-       else if (personal_mode[chr] == 5) // bewegung zu bier
+       else if (personal_mode[chr] == (int)THEKE_MODE.GOTO_FASS) // bewegung zu bier
        {
            thekeAutomaticEnabled = true;
 
@@ -213,7 +213,7 @@ public partial class CharacterSystem : MonoBehaviour
                {
                    personal_stop_animation(chr);
                    personal_yrot[chr] = 0;
-                   personal_mode[chr] = 7;
+                   personal_mode[chr] = (int)THEKE_MODE.BIER_ZAPFEN;
 
                    personal_start_animation(chr, 3);
 
@@ -225,7 +225,7 @@ public partial class CharacterSystem : MonoBehaviour
                else
                {
                    es_wird_bier_gemacht = false;
-                   personal_mode[chr] = 1;
+                   personal_mode[chr] = (int)THEKE_MODE.IDLE_INIT;
                    personal_counter1[chr] = 0;
                    personal_yrot[chr] = 0;
                }
@@ -241,7 +241,7 @@ public partial class CharacterSystem : MonoBehaviour
                personal_yrot[chr] = 270;
            }
        }
-       else if (personal_mode[chr] == 7)
+       else if (personal_mode[chr] == (int)THEKE_MODE.BIER_ZAPFEN)
        {
            //biehahn aufstell
            if (personal_anim[chr] == -1)
@@ -260,7 +260,7 @@ public partial class CharacterSystem : MonoBehaviour
                if (noch_freie_stelle == false || event_stromausfall == true || event_zapfanlage == true || noch_bier_da == false)
                {
                    es_wird_bier_gemacht = false;
-                   personal_mode[chr] = 1;
+                   personal_mode[chr] = (int)THEKE_MODE.IDLE_INIT;
                    personal_counter1[chr] = 0;
                    personal_yrot[chr] = 0;
                }
@@ -273,14 +273,14 @@ public partial class CharacterSystem : MonoBehaviour
 
 
 
-                   personal_mode[chr] = 9;
+                   personal_mode[chr] = (int)THEKE_MODE.BIER_ABSTELLEN;
                    personal_yrot[chr] = 0;
                    personal_start_animation(chr, 7);
                    personal_counter1[chr] = 0;
                }
            }
        }
-       else if (personal_mode[chr] == 9)
+       else if (personal_mode[chr] == (int)THEKE_MODE.BIER_ABSTELLEN)
        {
            // The spot is filled once, at the frame where the animation timer drops to 0.833 or
            // below. counter1 acts as a once-only latch that was reset to 0 when mode 9 was
@@ -305,7 +305,7 @@ public partial class CharacterSystem : MonoBehaviour
 
            if (personal_anim[chr] == -1)
            {
-               personal_mode[chr] = 7;
+               personal_mode[chr] = (int)THEKE_MODE.BIER_ZAPFEN;
                 personal_yrot[chr] = 0;
                personal_start_animation(chr, 3);
 
@@ -316,14 +316,14 @@ public partial class CharacterSystem : MonoBehaviour
                if (personal_int_buffer[chr] >= MAX_BIER_ZAPFEN)
                {
                    es_wird_bier_gemacht = false;
-                   personal_mode[chr] = 1;
+                   personal_mode[chr] = (int)THEKE_MODE.IDLE_INIT;
                    personal_counter1[chr] = 0;
                    personal_yrot[chr] = 0;
                }
            }
        }
 
-       else if (personal_mode[chr] == 6)
+       else if (personal_mode[chr] == (int)THEKE_MODE.HUHN_FERTIG_MACHEN)
            {
                 //huhn an theke court
               if (personal_anim[chr] == -1)
@@ -344,7 +344,7 @@ public partial class CharacterSystem : MonoBehaviour
                    if (noch_freie_stelle == false || event_stromausfall == true || event_grill == true || noch_huhn_da == false)
                    {
                        es_wird_huhn_gemacht = false;
-                       personal_mode[chr] = 1;
+                       personal_mode[chr] = (int)THEKE_MODE.IDLE_INIT;
                        personal_counter1[chr] = 0;
                        personal_yrot[chr] = 0;
                    }
@@ -357,7 +357,7 @@ public partial class CharacterSystem : MonoBehaviour
 
 
 
-                       personal_mode[chr] = 8;
+                       personal_mode[chr] = (int)THEKE_MODE.HUHN_ABSTELLEN;
                        personal_yrot[chr] = 0;
                        personal_start_animation(chr, 8);
                        personal_counter1[chr] = 0;
@@ -365,7 +365,7 @@ public partial class CharacterSystem : MonoBehaviour
               }
             }
 
-            else if (personal_mode[chr] == 8)
+            else if (personal_mode[chr] == (int)THEKE_MODE.HUHN_ABSTELLEN)
             {
                 // The plate is placed once, when the timer reaches 0.833 or below, with counter1
                 // as the latch, just as in mode 9.
@@ -389,7 +389,7 @@ public partial class CharacterSystem : MonoBehaviour
                 {
                     // Turn back toward the grill (180 degrees) and loop into mode 6 for the next
                     // plate, unless the shift limit has been reached.
-                    personal_mode[chr] = 6;
+                    personal_mode[chr] = (int)THEKE_MODE.HUHN_FERTIG_MACHEN;
                     personal_yrot[chr] = 180;
                     personal_start_animation(chr, 3);
 
@@ -398,7 +398,7 @@ public partial class CharacterSystem : MonoBehaviour
                     if (personal_int_buffer[chr] >= MAX_HUHN_MACHEN)
                     {
                         es_wird_huhn_gemacht = false;
-                        personal_mode[chr] = 1;
+                        personal_mode[chr] = (int)THEKE_MODE.IDLE_INIT;
                         personal_counter1[chr] = 0;
                         personal_yrot[chr] = 0;
                     }
@@ -413,13 +413,13 @@ public partial class CharacterSystem : MonoBehaviour
    /// </summary>
    private void motion_controller_personal_bedienung_main(int chr)
    {
-       if (personal_mode[chr] == 1)
+       if (personal_mode[chr] == (int)BEDIENUNG_MODE.IDLE_INIT)
        {
            // stehenbleiben
 		   int rand = UnityEngine.Random.Range(0,4);
             personal_start_animation(chr, (rand+3));
            personal_counter1[chr] = 0;
-           personal_mode[chr] = 2;
+           personal_mode[chr] = (int)BEDIENUNG_MODE.IDLE;
            // Mode 1 always releases the reserved guest, so a waiter that goes back to idle no
            // longer blocks other waiters from that guest.
            personal_ziel_gast[chr] = -1;
@@ -448,10 +448,10 @@ public partial class CharacterSystem : MonoBehaviour
             }
        }
 
-       else if (personal_mode[chr] == 2)
+       else if (personal_mode[chr] == (int)BEDIENUNG_MODE.IDLE)
        {
            if (personal_anim[chr] == -1)
-               personal_mode[chr] = 1;
+               personal_mode[chr] = (int)BEDIENUNG_MODE.IDLE_INIT;
 
            personal_pausenzeit[chr] -= Time.deltaTime * 1;
 
@@ -512,7 +512,7 @@ public partial class CharacterSystem : MonoBehaviour
                     // blocks runs.
                     personal_zielort[chr] = CharacterCreatePathIndoor.waypoint_biertheke;
                     personal_create_path(chr);
-                    personal_mode[chr] = 0;
+                    personal_mode[chr] = (int)BEDIENUNG_MODE.LAUFEN;
                     personal_size[chr] = 1.0f;
                     personal_stop_animation(chr);
                     personal_start_animation(chr, 0);
@@ -526,7 +526,7 @@ public partial class CharacterSystem : MonoBehaviour
                 {
                     personal_zielort[chr] = CharacterCreatePathIndoor.waypoint_huhntheke;
                     personal_create_path(chr);
-                    personal_mode[chr] = 0;
+                    personal_mode[chr] = (int)BEDIENUNG_MODE.LAUFEN;
                     personal_size[chr] = 1.0f;
                     personal_stop_animation(chr);
                     personal_start_animation(chr, 0);
@@ -538,7 +538,7 @@ public partial class CharacterSystem : MonoBehaviour
 
             }
        }
-       else if (personal_mode[chr] == 3)
+       else if (personal_mode[chr] == (int)BEDIENUNG_MODE.CHARACTER_SELECTED)
        {
            //nach menschen gucken
            personal_size[chr] = 1 + Mathf.Abs(Mathf.Sin(2 * Mathf.PI * (personal_counter1[chr] + 1) * (personal_counter1[chr] + 1)) * (1 - personal_counter1[chr]));
@@ -551,7 +551,7 @@ public partial class CharacterSystem : MonoBehaviour
 
            }
        }
-       else if (personal_mode[chr] == 0)
+       else if (personal_mode[chr] == (int)BEDIENUNG_MODE.LAUFEN)
        {
 
            if (personal_anim[chr] == -1)
@@ -581,12 +581,12 @@ public partial class CharacterSystem : MonoBehaviour
                    // If another waiter took the last item first, return to idle empty-handed.
                    if (teller_genommen == false)
                    {
-                       personal_mode[chr] = 1;
+                       personal_mode[chr] = (int)BEDIENUNG_MODE.IDLE_INIT;
                    }
                    else
                    {
                        // Holding chicken continues in mode 5. Holding beer continues in mode 4.
-                       personal_mode[chr] = 5;
+                       personal_mode[chr] = (int)BEDIENUNG_MODE.HUHN_WARTEND;
                        personal_yrot[chr] = 0;
                         personal_start_animation(chr, 10);
                    }
@@ -607,11 +607,11 @@ public partial class CharacterSystem : MonoBehaviour
 
                    if (bier_genommen == false)
                    {
-                       personal_mode[chr] = 1;
+                       personal_mode[chr] = (int)BEDIENUNG_MODE.IDLE_INIT;
                    }
                    else
                    {
-                       personal_mode[chr] = 4;
+                       personal_mode[chr] = (int)BEDIENUNG_MODE.BIER_WARTEND;
                        personal_yrot[chr] = 0;
                        personal_start_animation(chr, 9);
                    }
@@ -620,7 +620,7 @@ public partial class CharacterSystem : MonoBehaviour
            }
 
        }
-       else if (personal_mode[chr] == 4)
+       else if (personal_mode[chr] == (int)BEDIENUNG_MODE.BIER_WARTEND)
        {
            if (personal_anim[chr] == -1)
                personal_start_animation(chr, 9);
@@ -672,7 +672,7 @@ public partial class CharacterSystem : MonoBehaviour
                                personal_zielort[chr] = sitz_to_table_pos[besucher_zielort[i] - CharacterCreatePathIndoor.waypoint_first_seat] + 8;
 
                                personal_create_path(chr);
-                               personal_mode[chr] = 8;
+                               personal_mode[chr] = (int)BEDIENUNG_MODE.LAUFEN_BIER;
                                personal_size[chr] = 1.0f;
                                // Reserve the guest so other waiters skip them in their own scans.
                                personal_ziel_gast[chr] = i;
@@ -715,7 +715,7 @@ public partial class CharacterSystem : MonoBehaviour
                                    personal_zielort[chr] = sitz_to_table_pos[besucher_zielort[i] - CharacterCreatePathIndoor.waypoint_first_seat] + 8;
 
                                    personal_create_path(chr);
-                                   personal_mode[chr] = 8;
+                                   personal_mode[chr] = (int)BEDIENUNG_MODE.LAUFEN_BIER;
                                    personal_size[chr] = 1.0f;
                                    personal_ziel_gast[chr] = i;
 
@@ -769,10 +769,10 @@ public partial class CharacterSystem : MonoBehaviour
 
                             for (int i = 0; i < MAX_GESAMTPERSONAL; i++)
                             {
-                                if ((personal_type[i] == 1) && (personal_status[i] == true))
+                                if ((personal_type[i] == (int)PERSONAL_TYPE.THEKE) && (personal_status[i] == true))
                                 {
 
-                                        if (personal_mode[i] == 7 || personal_mode[i] == 9)
+                                        if (personal_mode[i] == (int)THEKE_MODE.BIER_ZAPFEN || personal_mode[i] == (int)THEKE_MODE.BIER_ABSTELLEN)
                                         {
                                             arbeit_ausgeführt = true;
                                         }
@@ -820,7 +820,7 @@ public partial class CharacterSystem : MonoBehaviour
 
                                     personal_zielort[chr] = CharacterCreatePathIndoor.waypoint_huhntheke;
                                     personal_create_path(chr);
-                                    personal_mode[chr] = 0;
+                                    personal_mode[chr] = (int)BEDIENUNG_MODE.LAUFEN;
                                     personal_size[chr] = 1.0f;
                                     personal_stop_animation(chr);
                                     personal_start_animation(chr, 0);
@@ -833,7 +833,7 @@ public partial class CharacterSystem : MonoBehaviour
                                         // still goes to fetch chicken if a guest wants it.
                                         personal_zielort[chr] = CharacterCreatePathIndoor.waypoint_huhntheke;
                                         personal_create_path(chr);
-                                        personal_mode[chr] = 0;
+                                        personal_mode[chr] = (int)BEDIENUNG_MODE.LAUFEN;
                                         personal_size[chr] = 1.0f;
                                         personal_stop_animation(chr);
                                         personal_start_animation(chr, 0);
@@ -844,7 +844,7 @@ public partial class CharacterSystem : MonoBehaviour
            }
        }
 
-       else if (personal_mode[chr] == 6)
+       else if (personal_mode[chr] == (int)BEDIENUNG_MODE.CHARACTER_SELECTED_BIER)
        {
 
            if (personal_anim[chr] == -1)
@@ -863,7 +863,7 @@ public partial class CharacterSystem : MonoBehaviour
            }
        }
 
-       else if (personal_mode[chr] == 5)
+       else if (personal_mode[chr] == (int)BEDIENUNG_MODE.HUHN_WARTEND)
        {
            //animation
            if (personal_anim[chr] == -1)
@@ -907,7 +907,7 @@ public partial class CharacterSystem : MonoBehaviour
                                personal_zielort[chr] = sitz_to_table_pos[besucher_zielort[i] - CharacterCreatePathIndoor.waypoint_first_seat] + 8;
 
                                personal_create_path(chr);
-                               personal_mode[chr] = 9;
+                               personal_mode[chr] = (int)BEDIENUNG_MODE.LAUFEN_HUHN;
                                personal_size[chr] = 1.0f;
                                personal_ziel_gast[chr] = i;
 
@@ -949,7 +949,7 @@ public partial class CharacterSystem : MonoBehaviour
                                    personal_zielort[chr] = sitz_to_table_pos[besucher_zielort[i] - CharacterCreatePathIndoor.waypoint_first_seat] + 8;
 
                                    personal_create_path(chr);
-                                   personal_mode[chr] = 9;
+                                   personal_mode[chr] = (int)BEDIENUNG_MODE.LAUFEN_HUHN;
                                    personal_size[chr] = 1.0f;
                                    personal_ziel_gast[chr] = i;
 
@@ -1005,10 +1005,10 @@ public partial class CharacterSystem : MonoBehaviour
 
                            for (int i = 0; i < MAX_GESAMTPERSONAL; i++)
                            {
-                               if ((personal_type[i] == 1) && (personal_status[i] == true))
+                               if ((personal_type[i] == (int)PERSONAL_TYPE.THEKE) && (personal_status[i] == true))
                                {
 
-                                   if (personal_mode[i] == 8 || personal_mode[i] == 6)
+                                   if (personal_mode[i] == (int)THEKE_MODE.HUHN_ABSTELLEN || personal_mode[i] == (int)THEKE_MODE.HUHN_FERTIG_MACHEN)
                                    {
                                        arbeit_ausgeführt = true;
                                    }
@@ -1056,7 +1056,7 @@ public partial class CharacterSystem : MonoBehaviour
 
                                    personal_zielort[chr] = CharacterCreatePathIndoor.waypoint_biertheke;
                                    personal_create_path(chr);
-                                   personal_mode[chr] = 0;
+                                   personal_mode[chr] = (int)BEDIENUNG_MODE.LAUFEN;
                                    personal_size[chr] = 1.0f;
                                    personal_stop_animation(chr);
                                    personal_start_animation(chr, 0);
@@ -1067,7 +1067,7 @@ public partial class CharacterSystem : MonoBehaviour
 
                                personal_zielort[chr] = CharacterCreatePathIndoor.waypoint_biertheke;
                                personal_create_path(chr);
-                               personal_mode[chr] = 0;
+                               personal_mode[chr] = (int)BEDIENUNG_MODE.LAUFEN;
                                personal_size[chr] = 1.0f;
                                personal_stop_animation(chr);
                                personal_start_animation(chr, 0);
@@ -1078,7 +1078,7 @@ public partial class CharacterSystem : MonoBehaviour
            }
        }
 
-       else if (personal_mode[chr] == 7)
+       else if (personal_mode[chr] == (int)BEDIENUNG_MODE.CHARACTER_SELECTED_HUHN)
        {
            if (personal_anim[chr] == -1)
                personal_start_animation(chr, 10);
@@ -1093,7 +1093,7 @@ public partial class CharacterSystem : MonoBehaviour
 
            }
        }
-       else if (personal_mode[chr] == 8)
+       else if (personal_mode[chr] == (int)BEDIENUNG_MODE.LAUFEN_BIER)
        {
            if (personal_anim[chr] == -1)
                personal_start_animation(chr, 1);
@@ -1120,19 +1120,19 @@ public partial class CharacterSystem : MonoBehaviour
                {
                    game.PlaySfx(game.sfxCharacterServieren);
                    personal_start_animation(chr, 7);
-                   personal_mode[chr] = 10;
+                   personal_mode[chr] = (int)BEDIENUNG_MODE.BIER_SERVIEREN;
                    // Guest mode 15 keeps the guest waiting for the handover until mode 10
                    // finishes.
                    besucher_mode[personal_ziel_gast[chr]] = (int)BESUCHER_MODE.BEKOMMT_BESTELLUNG;
                }
                else
                {
-                   personal_mode[chr] = 4;
+                   personal_mode[chr] = (int)BEDIENUNG_MODE.BIER_WARTEND;
                }
            }
        }
 
-       else if (personal_mode[chr] == 9)
+       else if (personal_mode[chr] == (int)BEDIENUNG_MODE.LAUFEN_HUHN)
        {
 
            if (personal_anim[chr] == -1)
@@ -1156,17 +1156,17 @@ public partial class CharacterSystem : MonoBehaviour
                {
                    game.PlaySfx(game.sfxCharacterServieren);
                    personal_start_animation(chr, 8);
-                   personal_mode[chr] = 11;
+                   personal_mode[chr] = (int)BEDIENUNG_MODE.HUHN_SERVIEREN;
                    besucher_mode[personal_ziel_gast[chr]] = (int)BESUCHER_MODE.BEKOMMT_BESTELLUNG; //huhn holen
                }
                else
                {
-                   personal_mode[chr] = 5;
+                   personal_mode[chr] = (int)BEDIENUNG_MODE.HUHN_WARTEND;
                }
            }
        }
 
-       else if (personal_mode[chr] == 10)
+       else if (personal_mode[chr] == (int)BEDIENUNG_MODE.BIER_SERVIEREN)
        {
            // The handover finishes when the serve animation ends. The sale only counts if the
            // guest is still seated and ordered beer. Any other order puts the guest in mode 18.
@@ -1175,7 +1175,7 @@ public partial class CharacterSystem : MonoBehaviour
                if (personal_anim[chr] == -1)
                {
 
-                   personal_mode[chr] = 1;
+                   personal_mode[chr] = (int)BEDIENUNG_MODE.IDLE_INIT;
 
                    if (besucher_bestellt[personal_ziel_gast[chr]] == 1)
                    {
@@ -1192,17 +1192,17 @@ public partial class CharacterSystem : MonoBehaviour
            }
            else
            {
-               personal_mode[chr] = 4;
+               personal_mode[chr] = (int)BEDIENUNG_MODE.BIER_WARTEND;
            }
        }
-       else if (personal_mode[chr] == 11)
+       else if (personal_mode[chr] == (int)BEDIENUNG_MODE.HUHN_SERVIEREN)
        {
            // This is the chicken handover. It requires order 2 and moves the guest to mode 17.
            if (besucher_sitzt[personal_ziel_gast[chr]] == true)
            {
                if (personal_anim[chr] == -1)
                {
-                   personal_mode[chr] = 1;
+                   personal_mode[chr] = (int)BEDIENUNG_MODE.IDLE_INIT;
 
                    if (besucher_bestellt[personal_ziel_gast[chr]] == 2)
                    {
@@ -1219,11 +1219,11 @@ public partial class CharacterSystem : MonoBehaviour
            }
            else
            {
-               personal_mode[chr] = 5;
+               personal_mode[chr] = (int)BEDIENUNG_MODE.HUHN_WARTEND;
            }
        }
 
-       else if (personal_mode[chr] == 12)
+       else if (personal_mode[chr] == (int)BEDIENUNG_MODE.KOMMT_VOM_KLO)
        {
            if (personal_anim[chr] == -1)
                personal_start_animation(chr, 0);
@@ -1234,7 +1234,7 @@ public partial class CharacterSystem : MonoBehaviour
            if (personal_xpos[chr] >= -19)
            {
                personal_stop_animation(chr);
-               personal_mode[chr] = 1;
+               personal_mode[chr] = (int)BEDIENUNG_MODE.IDLE_INIT;
            }
        }
 
@@ -1251,7 +1251,7 @@ public partial class CharacterSystem : MonoBehaviour
    /// </summary>
    private void motion_controller_personal_security_main(int chr)
    {
-       if (personal_mode[chr] == 1)
+       if (personal_mode[chr] == (int)SECURITY_MODE.IDLE_INIT)
        {
            // stehenbleiben
 		   int rand = UnityEngine.Random.Range(0,3);
@@ -1266,18 +1266,18 @@ public partial class CharacterSystem : MonoBehaviour
 				personal_start_animation(chr, 4);
 			}
            personal_counter1[chr] = 0;
-           personal_mode[chr] = 2;
+           personal_mode[chr] = (int)SECURITY_MODE.IDLE;
            personal_ziel_gast[chr] = -1;
 
             if (personal_pausenzeit[chr] <= 0)
                 setPausenzeit(chr);
        }
 
-       else if (personal_mode[chr] == 2)
+       else if (personal_mode[chr] == (int)SECURITY_MODE.IDLE)
        {
 		   //Guard
            if (personal_anim[chr] == -1)
-               personal_mode[chr] = 1;
+               personal_mode[chr] = (int)SECURITY_MODE.IDLE_INIT;
 
            personal_pausenzeit[chr] -= Time.deltaTime * 1;
 
@@ -1318,7 +1318,7 @@ public partial class CharacterSystem : MonoBehaviour
                            personal_zielort[chr] = CharacterCreatePathIndoor.character_pathtrees[i * 512 + besucher_path_index[i]+1];
 
                            personal_create_path(chr);
-                           personal_mode[chr] = 4;
+                           personal_mode[chr] = (int)SECURITY_MODE.GOTO_RANDALIERER;
                            personal_size[chr] = 1.0f;
                            // anim
                            personal_stop_animation(chr);
@@ -1335,7 +1335,7 @@ public partial class CharacterSystem : MonoBehaviour
 
            }
        }
-       else if (personal_mode[chr] == 3)
+       else if (personal_mode[chr] == (int)SECURITY_MODE.CHARACTER_SELECTED)
        {
            //nach menschen gucken
            personal_size[chr] = 1 + Mathf.Abs(Mathf.Sin(2 * Mathf.PI * (personal_counter1[chr] + 1) * (personal_counter1[chr] + 1)) * (1 - personal_counter1[chr]));
@@ -1348,7 +1348,7 @@ public partial class CharacterSystem : MonoBehaviour
 
            }
        }
-       else if (personal_mode[chr] == 4)
+       else if (personal_mode[chr] == (int)SECURITY_MODE.GOTO_RANDALIERER)
        {
 
            if (personal_anim[chr] == -1)
@@ -1361,21 +1361,21 @@ public partial class CharacterSystem : MonoBehaviour
            {
                personal_start_animation(chr, 5);
                personal_counter1[chr] = 0;
-               personal_mode[chr] = 5;
+               personal_mode[chr] = (int)SECURITY_MODE.RANDALIERER_VERPRUEGELN;
 			   game.PlaySfx(game.sfxCharacterSchlagen);
            }
 
 
        }
 
-       else if (personal_mode[chr] == 5)
+       else if (personal_mode[chr] == (int)SECURITY_MODE.RANDALIERER_VERPRUEGELN)
        {
            int besucher_angriff_ziel = personal_int_buffer[chr];
 
            //gucken ob besucher immer nöch da ist
            if (besucher_mode[besucher_angriff_ziel] != (int)BESUCHER_MODE.INDOOR_RANDALIEREN)
            {
-               personal_mode[chr] = 1;
+               personal_mode[chr] = (int)SECURITY_MODE.IDLE_INIT;
                personal_stop_animation(chr);
            }
            else
@@ -1401,7 +1401,7 @@ public partial class CharacterSystem : MonoBehaviour
 
                    if (personal_counter1[chr] >= number_personal_schläge)
                    {
-                       personal_mode[chr] = 1;
+                       personal_mode[chr] = (int)SECURITY_MODE.IDLE_INIT;
                        besucher_mode[besucher_angriff_ziel] = (int)BESUCHER_MODE.INDOOR_ZELT_VERLASSEN; // das ist nur für wenn der angreifende besucher irgendwo hin geht und dann wieder der normale besucher wird
 
                        // The guest's mood goes up by 5 when they are stopped.
@@ -1432,14 +1432,14 @@ public partial class CharacterSystem : MonoBehaviour
 
        }
 
-       else if (personal_mode[chr] == 6)
+       else if (personal_mode[chr] == (int)SECURITY_MODE.GOTO_BASE_POS)
        {
            if (personal_anim[chr] == -1)
                personal_start_animation(chr, 0);
 
            if (personal_move_to_destination(chr) == true)
            {
-               personal_mode[chr] = 1;
+               personal_mode[chr] = (int)SECURITY_MODE.IDLE_INIT;
                personal_counter1[chr] = 0;
                 // Face 90 degrees when back in position before idling.
                 personal_yrot[chr] = 90;
@@ -1447,7 +1447,7 @@ public partial class CharacterSystem : MonoBehaviour
 
        }
 
-       else if (personal_mode[chr] == 7)
+       else if (personal_mode[chr] == (int)SECURITY_MODE.KOMMT_VOM_KLO)
        {
            if (personal_anim[chr] == -1)
                personal_start_animation(chr, 0);
@@ -1457,7 +1457,7 @@ public partial class CharacterSystem : MonoBehaviour
            if (personal_xpos[chr] >= -19)
            {
                personal_stop_animation(chr);
-               personal_mode[chr] = 1;
+               personal_mode[chr] = (int)SECURITY_MODE.IDLE_INIT;
            }
 
        }

@@ -10,7 +10,7 @@ public partial class CharacterSystem : MonoBehaviour {
 	{
 		// Mode 1 starts a random idle animation (2..5) and arms the pause timer, which is reset
 		// only if it has run out, so a pause that is still running carries over.
-		if(personal_mode[chr] == 1)
+		if(personal_mode[chr] == (int)TECHNIKER_MODE.IDLE_INIT)
 		{
 			
 			int rand = UnityEngine.Random.Range(0,4);
@@ -19,7 +19,7 @@ public partial class CharacterSystem : MonoBehaviour {
 			personal_start_animation(chr, rand+2);
 			
 			personal_counter1[chr]=0;
-			personal_mode[chr]=2;
+			personal_mode[chr]=(int)TECHNIKER_MODE.IDLE;
 			
 			if(personal_pausenzeit[chr]<=0)
 			{
@@ -27,12 +27,12 @@ public partial class CharacterSystem : MonoBehaviour {
 			}
 			
 		}
-		else if(personal_mode[chr] == 2)
+		else if(personal_mode[chr] == (int)TECHNIKER_MODE.IDLE)
 		{
 			
 			if(personal_anim[chr] == -1)
 			{
-				personal_mode[chr] = 1;
+				personal_mode[chr] = (int)TECHNIKER_MODE.IDLE_INIT;
 			}
 			
 			//pausenzeit runter zählen
@@ -51,7 +51,7 @@ public partial class CharacterSystem : MonoBehaviour {
 					//mach grill an
 					personal_zielort[chr] = 5;
 					personal_create_path(chr);
-					personal_mode[chr]=5;
+					personal_mode[chr]=(int)TECHNIKER_MODE.GOTO_HAEHNCHENGRILL;
 					personal_size[chr]=1f;
 					personal_stop_animation(chr);
 					
@@ -62,7 +62,7 @@ public partial class CharacterSystem : MonoBehaviour {
 					//geh aufs wc
 					personal_zielort[chr] = CharacterCreatePathIndoor.waypoint_wc;
 					personal_create_path(chr);
-					personal_mode[chr]=8;
+					personal_mode[chr]=(int)TECHNIKER_MODE.GOTO_WC_TUERE;
 					personal_size[chr]=1f;
 					personal_stop_animation(chr);
 					
@@ -73,7 +73,7 @@ public partial class CharacterSystem : MonoBehaviour {
 					//geh zum stromausfall
 					personal_zielort[chr] = 7;
 					personal_create_path(chr);
-					personal_mode[chr]=7;
+					personal_mode[chr]=(int)TECHNIKER_MODE.GOTO_STROMKASTEN;
 					personal_size[chr]=1f;
 					personal_stop_animation(chr);
 					
@@ -84,7 +84,7 @@ public partial class CharacterSystem : MonoBehaviour {
 					//geh zum soundsystem
 					personal_zielort[chr] = 7;
 					personal_create_path(chr);
-					personal_mode[chr]=6;
+					personal_mode[chr]=(int)TECHNIKER_MODE.GOTO_MUSIKANLAGE;
 					personal_size[chr]=1f;
 					personal_stop_animation(chr);
 					
@@ -95,7 +95,7 @@ public partial class CharacterSystem : MonoBehaviour {
 					//geh zur zapfanlage
 					personal_zielort[chr] = 6;
 					personal_create_path(chr);
-					personal_mode[chr]=4;
+					personal_mode[chr]=(int)TECHNIKER_MODE.GOTO_ZAPFANLAGE;
 					personal_size[chr]=1f;
 					personal_stop_animation(chr);
 					
@@ -110,7 +110,7 @@ public partial class CharacterSystem : MonoBehaviour {
 			}
 			
 		}
-		else if(personal_mode[chr] == 3)
+		else if(personal_mode[chr] == (int)TECHNIKER_MODE.CHARACTER_SELECTED)
 		{
 			// Selection bounce: (c+1)^2 makes the sine speed up while (1-c) shrinks the amplitude
 			// to 0, e.g. c=0 gives 1, and c=1 gives exactly 1. counter1 is clamped to 1, so the
@@ -123,7 +123,7 @@ public partial class CharacterSystem : MonoBehaviour {
 				personal_counter1[chr]=1;
 			}
 		}
-		else if(personal_mode[chr] == 9)
+		else if(personal_mode[chr] == (int)TECHNIKER_MODE.REPARIEREN_ZAPFANLAGE)
 		{
 			if(personal_anim[chr] == -1)
 			{
@@ -150,7 +150,7 @@ public partial class CharacterSystem : MonoBehaviour {
 					
 					//gehe aufs wc
 					
-					personal_mode[chr]=16;
+					personal_mode[chr]=(int)TECHNIKER_MODE.GOTO_BASE_POS;
 					personal_zielort[chr]=CharacterCreatePathIndoor.waypoint_wc;
 					personal_create_path(chr);
 				}
@@ -160,7 +160,7 @@ public partial class CharacterSystem : MonoBehaviour {
 				}
 			}
 		}
-		else if(personal_mode[chr] == 10)
+		else if(personal_mode[chr] == (int)TECHNIKER_MODE.REPARIEREN_HAEHNCHENGRILL)
 		{
 			if(personal_anim[chr] == -1)
 			{
@@ -187,7 +187,7 @@ public partial class CharacterSystem : MonoBehaviour {
 					
 					//gehe aufs wc
 					
-					personal_mode[chr]=16;
+					personal_mode[chr]=(int)TECHNIKER_MODE.GOTO_BASE_POS;
 					personal_zielort[chr]=CharacterCreatePathIndoor.waypoint_wc;
 					personal_create_path(chr);
 				}
@@ -197,7 +197,7 @@ public partial class CharacterSystem : MonoBehaviour {
 				}
 			}
 		}
-		else if(personal_mode[chr] == 11)
+		else if(personal_mode[chr] == (int)TECHNIKER_MODE.REPARIEREN_MUSIKANLAGE)
 		{
 			if(personal_anim[chr] == -1)
 			{
@@ -223,7 +223,7 @@ public partial class CharacterSystem : MonoBehaviour {
 					else
 					{personal_yrot[chr]=330;}//in den alten Zelten wertlos
 					
-					personal_mode[chr]=1;
+					personal_mode[chr]=(int)TECHNIKER_MODE.IDLE_INIT;
 					event_fix_active_soundsystem=false;
 					event_soundsystem=false;
 				}
@@ -233,7 +233,7 @@ public partial class CharacterSystem : MonoBehaviour {
 				}
 			}
 		}
-		else if(personal_mode[chr] == 12)
+		else if(personal_mode[chr] == (int)TECHNIKER_MODE.REPARIEREN_STROMKASTEN)
 		{
 			if(personal_anim[chr] == -1)
 			{
@@ -259,7 +259,7 @@ public partial class CharacterSystem : MonoBehaviour {
 					else
 					{personal_yrot[chr]=330;}//in den alten Zelten wertlos
 					
-					personal_mode[chr]=1;
+					personal_mode[chr]=(int)TECHNIKER_MODE.IDLE_INIT;
 					event_fix_active_stromausfall=false;
 					event_stromausfall=false;
 				}
@@ -269,7 +269,7 @@ public partial class CharacterSystem : MonoBehaviour {
 				}
 			}
 		}
-		else if(personal_mode[chr] == 13)
+		else if(personal_mode[chr] == (int)TECHNIKER_MODE.REPARIEREN_WC_RAUSLAUFEN)
 		{
 			if(personal_anim[chr] == -1)
 			{
@@ -284,10 +284,10 @@ public partial class CharacterSystem : MonoBehaviour {
 			{
 				personal_stop_animation(chr);
 				personal_counter1[chr]=0;
-				personal_mode[chr]=14;
+				personal_mode[chr]=(int)TECHNIKER_MODE.REPARIEREN_WC_WARTEN;
 			}
 		}
-		else if(personal_mode[chr] == 14)
+		else if(personal_mode[chr] == (int)TECHNIKER_MODE.REPARIEREN_WC_WARTEN)
 		{
 			personal_counter1[chr]+=Time.deltaTime;
 			
@@ -305,14 +305,14 @@ public partial class CharacterSystem : MonoBehaviour {
 			{
 				personal_start_animation(chr, 0);
 				personal_yrot[chr] = 0;
-				personal_mode[chr]=15;
+				personal_mode[chr]=(int)TECHNIKER_MODE.REPARIEREN_WC_REINLAUFEN;
 				event_fix_active_wc=false;
 				event_wc=false;
 			}
 			
 			
 		}
-		else if(personal_mode[chr] == 15)
+		else if(personal_mode[chr] == (int)TECHNIKER_MODE.REPARIEREN_WC_REINLAUFEN)
 		{
 			if(personal_anim[chr] == -1)
 			{
@@ -324,10 +324,10 @@ public partial class CharacterSystem : MonoBehaviour {
 			if(personal_xpos[chr]>=-19)
 			{
 				personal_stop_animation(chr);
-				personal_mode[chr]=1;
+				personal_mode[chr]=(int)TECHNIKER_MODE.IDLE_INIT;
 			}
 		}
-		else if(personal_mode[chr] == 4)
+		else if(personal_mode[chr] == (int)TECHNIKER_MODE.GOTO_ZAPFANLAGE)
 		{
 			// Reasserted every frame while walking. If the event is cleared elsewhere, the walk is
 			// abandoned and the claim released.
@@ -337,7 +337,7 @@ public partial class CharacterSystem : MonoBehaviour {
 			if(event_zapfanlage==false)
 			{
 				personal_stop_animation(chr);
-				personal_mode[chr]=1;
+				personal_mode[chr]=(int)TECHNIKER_MODE.IDLE_INIT;
 				event_fix_active_zapfanlage=false;
 				
 				return;
@@ -357,17 +357,17 @@ public partial class CharacterSystem : MonoBehaviour {
 
 				personal_counter1[chr] = 0;
 				
-				personal_mode[chr]=9;
+				personal_mode[chr]=(int)TECHNIKER_MODE.REPARIEREN_ZAPFANLAGE;
 			}
 		}
-		else if(personal_mode[chr] == 5) 
+		else if(personal_mode[chr] == (int)TECHNIKER_MODE.GOTO_HAEHNCHENGRILL) 
 		{
 			event_fix_active_grill=true;
 			
 			if(event_grill==false)
 			{
 				personal_stop_animation(chr);
-				personal_mode[chr]=1;
+				personal_mode[chr]=(int)TECHNIKER_MODE.IDLE_INIT;
 				event_fix_active_grill=false;
 				
 				return;
@@ -385,17 +385,17 @@ public partial class CharacterSystem : MonoBehaviour {
 
 				personal_counter1[chr] = 0;
 
-				personal_mode[chr]=10;
+				personal_mode[chr]=(int)TECHNIKER_MODE.REPARIEREN_HAEHNCHENGRILL;
 			}
 		}
-		else if(personal_mode[chr] == 6) 
+		else if(personal_mode[chr] == (int)TECHNIKER_MODE.GOTO_MUSIKANLAGE) 
 		{
 			event_fix_active_soundsystem=true;
 			
 			if(event_soundsystem==false)
 			{
 				personal_stop_animation(chr);
-				personal_mode[chr]=1;
+				personal_mode[chr]=(int)TECHNIKER_MODE.IDLE_INIT;
 				event_fix_active_soundsystem=false;
 				
 				return;
@@ -420,17 +420,17 @@ public partial class CharacterSystem : MonoBehaviour {
 
 				personal_counter1[chr] = 0;
 
-				personal_mode[chr]=11;
+				personal_mode[chr]=(int)TECHNIKER_MODE.REPARIEREN_MUSIKANLAGE;
 			}
 		}
-		else if(personal_mode[chr] == 7) 
+		else if(personal_mode[chr] == (int)TECHNIKER_MODE.GOTO_STROMKASTEN) 
 		{
 			event_fix_active_stromausfall=true;
 			
 			if(event_stromausfall==false)
 			{
 				personal_stop_animation(chr);
-				personal_mode[chr]=1;
+				personal_mode[chr]=(int)TECHNIKER_MODE.IDLE_INIT;
 				event_fix_active_stromausfall=false;
 				
 				return;
@@ -455,17 +455,17 @@ public partial class CharacterSystem : MonoBehaviour {
 
 				personal_counter1[chr] = 0;
 
-				personal_mode[chr]=12;
+				personal_mode[chr]=(int)TECHNIKER_MODE.REPARIEREN_STROMKASTEN;
 			}
 		}
-		else if(personal_mode[chr] == 8) 
+		else if(personal_mode[chr] == (int)TECHNIKER_MODE.GOTO_WC_TUERE) 
 		{
 			event_fix_active_wc=true;
 			
 			if(event_wc==false)
 			{
 				personal_stop_animation(chr);
-				personal_mode[chr]=1;
+				personal_mode[chr]=(int)TECHNIKER_MODE.IDLE_INIT;
 				event_fix_active_wc=false;
 				
 				return;
@@ -485,10 +485,10 @@ public partial class CharacterSystem : MonoBehaviour {
 
 				personal_counter1[chr] = 0;
 
-				personal_mode[chr]=13;
+				personal_mode[chr]=(int)TECHNIKER_MODE.REPARIEREN_WC_RAUSLAUFEN;
 			}
 		}
-		else if(personal_mode[chr] == 16) 
+		else if(personal_mode[chr] == (int)TECHNIKER_MODE.GOTO_BASE_POS) 
 		{
 			if(personal_anim[chr] == -1)
 			{
@@ -497,7 +497,7 @@ public partial class CharacterSystem : MonoBehaviour {
 			
 			if(personal_move_to_destination(chr) == true)
 			{
-				personal_mode[chr]=1;
+				personal_mode[chr]=(int)TECHNIKER_MODE.IDLE_INIT;
 				personal_counter1[chr] = 0;
 				personal_yrot[chr] = 0;
 			}
@@ -512,7 +512,7 @@ public partial class CharacterSystem : MonoBehaviour {
 	
 	private void motion_controller_personal_putzfrau_main(int chr)
 	{
-		if(personal_mode[chr] == 1)
+		if(personal_mode[chr] == (int)PUTZFRAU_MODE.IDLE_INIT)
 		{
 			
 			int rand = UnityEngine.Random.Range(0,4);
@@ -521,7 +521,7 @@ public partial class CharacterSystem : MonoBehaviour {
 			personal_start_animation(chr, rand+2);
 			
 			personal_counter1[chr]=0;
-			personal_mode[chr]=2;
+			personal_mode[chr]=(int)PUTZFRAU_MODE.IDLE;
 			personal_ziel_ort[chr]=-1;
 			
 			if(personal_pausenzeit[chr]<=0)
@@ -530,12 +530,12 @@ public partial class CharacterSystem : MonoBehaviour {
 			}
 			
 		}
-		else if(personal_mode[chr] == 2)
+		else if(personal_mode[chr] == (int)PUTZFRAU_MODE.IDLE)
 		{
 			
 			if(personal_anim[chr] == -1)
 			{
-				personal_mode[chr] = 1;
+				personal_mode[chr] = (int)PUTZFRAU_MODE.IDLE_INIT;
 			}
 			
 			
@@ -610,7 +610,7 @@ public partial class CharacterSystem : MonoBehaviour {
 							personal_create_path(chr);
 							
 							
-							personal_mode[chr]=5;
+							personal_mode[chr]=(int)PUTZFRAU_MODE.GOTO_KOTZE;
 							personal_size[chr]=1f;
 							personal_stop_animation(chr);
 							
@@ -670,7 +670,7 @@ public partial class CharacterSystem : MonoBehaviour {
 									{
 										if(j != chr)
 										{
-											if(personal_status[j] == true && personal_type[j] == 4 && personal_ziel_ort[j] == i)
+											if(personal_status[j] == true && personal_type[j] == (int)PERSONAL_TYPE.PUTZFRAU && personal_ziel_ort[j] == i)
 											{
 												hat_schon_ein_anderer = true;
 											}
@@ -687,7 +687,7 @@ public partial class CharacterSystem : MonoBehaviour {
 										personal_create_path(chr);
 										
 										
-										personal_mode[chr]=4;
+										personal_mode[chr]=(int)PUTZFRAU_MODE.GOTO_TISCH;
 										personal_size[chr]=1f;
 										personal_stop_animation(chr);
 										
@@ -723,7 +723,7 @@ public partial class CharacterSystem : MonoBehaviour {
 									{
 										if(j != chr)
 										{
-											if(personal_status[j] == true && personal_type[j] == 4 && personal_ziel_ort[j] == i)
+											if(personal_status[j] == true && personal_type[j] == (int)PERSONAL_TYPE.PUTZFRAU && personal_ziel_ort[j] == i)
 											{
 												hat_schon_ein_anderer = true;
 											}
@@ -740,7 +740,7 @@ public partial class CharacterSystem : MonoBehaviour {
 										personal_create_path(chr);
 										
 										
-										personal_mode[chr]=4;
+										personal_mode[chr]=(int)PUTZFRAU_MODE.GOTO_TISCH;
 										personal_size[chr]=1f;
 										personal_stop_animation(chr);
 										
@@ -779,7 +779,7 @@ public partial class CharacterSystem : MonoBehaviour {
 									{
 										if(j != chr)
 										{
-											if(personal_status[j] == true && personal_type[j] == 4 && personal_ziel_ort[j] == i)
+											if(personal_status[j] == true && personal_type[j] == (int)PERSONAL_TYPE.PUTZFRAU && personal_ziel_ort[j] == i)
 											{
 												hat_schon_ein_anderer = true;
 											}
@@ -796,7 +796,7 @@ public partial class CharacterSystem : MonoBehaviour {
 										personal_create_path(chr);
 										
 										
-										personal_mode[chr]=4;
+										personal_mode[chr]=(int)PUTZFRAU_MODE.GOTO_TISCH;
 										personal_size[chr]=1f;
 										personal_stop_animation(chr);
 										
@@ -823,7 +823,7 @@ public partial class CharacterSystem : MonoBehaviour {
 			}
 			
 		}
-		else if(personal_mode[chr] == 3)
+		else if(personal_mode[chr] == (int)PUTZFRAU_MODE.CHARACTER_SELECTED)
 		{
 			personal_size[chr]=1f + Mathf.Abs(Mathf.Sin(2f*Mathf.PI*(personal_counter1[chr]+1)*(personal_counter1[chr]+1))*(1-personal_counter1[chr]));//counter1 geht bis 1
 			personal_counter1[chr]+=Time.deltaTime*2f;
@@ -833,7 +833,7 @@ public partial class CharacterSystem : MonoBehaviour {
 				personal_counter1[chr]=1;
 			}
 		}
-		else if(personal_mode[chr] == 4) 
+		else if(personal_mode[chr] == (int)PUTZFRAU_MODE.GOTO_TISCH) 
 		{
 			if(personal_anim[chr] == -1)
 			{
@@ -856,10 +856,10 @@ public partial class CharacterSystem : MonoBehaviour {
 
 				personal_counter1[chr] = 0;
 
-				personal_mode[chr]=6;
+				personal_mode[chr]=(int)PUTZFRAU_MODE.PUTZEN_TISCH;
 			}
 		}
-		else if(personal_mode[chr] == 6) 
+		else if(personal_mode[chr] == (int)PUTZFRAU_MODE.PUTZEN_TISCH) 
 		{
 			
 			int tisch = personal_int_buffer[chr];
@@ -891,7 +891,7 @@ public partial class CharacterSystem : MonoBehaviour {
 				
 				if(personal_counter1[chr]>=fertig_ab)
 				{
-					personal_mode[chr]=1;
+					personal_mode[chr]=(int)PUTZFRAU_MODE.IDLE_INIT;
 					
 					// The dirty-table count and the icon are cleared once per table, only when an
 					// icon exists, so a repeat visit cannot decrement twice.
@@ -919,7 +919,7 @@ public partial class CharacterSystem : MonoBehaviour {
 			
 			
 		}
-		else if(personal_mode[chr] == 5) 
+		else if(personal_mode[chr] == (int)PUTZFRAU_MODE.GOTO_KOTZE) 
 		{
 						
 			if(personal_anim[chr] == -1)
@@ -931,7 +931,7 @@ public partial class CharacterSystem : MonoBehaviour {
 			// only one cleaner ever finishes it.
 			if(kotzfuetzen_zustaendige_putzfrau[personal_int_buffer[chr]]!=chr)
 			{
-				personal_mode[chr]=1;
+				personal_mode[chr]=(int)PUTZFRAU_MODE.IDLE_INIT;
 				personal_stop_animation(chr);
 				personal_counter1[chr]=0;
 				
@@ -945,10 +945,10 @@ public partial class CharacterSystem : MonoBehaviour {
 
 				personal_counter1[chr] = 0;
 
-				personal_mode[chr]=7;
+				personal_mode[chr]=(int)PUTZFRAU_MODE.PUTZEN_KOTZE;
 			}
 		}
-		else if(personal_mode[chr] == 7) 
+		else if(personal_mode[chr] == (int)PUTZFRAU_MODE.PUTZEN_KOTZE) 
 		{
 			int kotzfuetze = personal_int_buffer[chr];
 			
@@ -981,7 +981,7 @@ public partial class CharacterSystem : MonoBehaviour {
 					
 					personal_ziel_ort[chr]=-1;
 					
-					personal_mode[chr]=1;
+					personal_mode[chr]=(int)PUTZFRAU_MODE.IDLE_INIT;
 					
 					// Status is cleared last; the zustaendige_putzfrau entry is left as it is.
 					kotzfuetzen_status[kotzfuetze]=false;
@@ -992,7 +992,7 @@ public partial class CharacterSystem : MonoBehaviour {
 				}
 			}
 		}
-		else if(personal_mode[chr] == 9) 
+		else if(personal_mode[chr] == (int)PUTZFRAU_MODE.KOMMT_VOM_KLO) 
 		{
 			if(personal_anim[chr] == -1)
 			{
@@ -1004,7 +1004,7 @@ public partial class CharacterSystem : MonoBehaviour {
 			if(personal_xpos[chr]>=-19)
 			{
 				personal_stop_animation(chr);
-				personal_mode[chr]=1;
+				personal_mode[chr]=(int)PUTZFRAU_MODE.IDLE_INIT;
 			}
 		}
 		
@@ -1015,16 +1015,16 @@ public partial class CharacterSystem : MonoBehaviour {
 	
 	private void motion_controller_personal_kuenstler_main(int chr)
 	{
-		if(personal_mode[chr] == 0) 
+		if(personal_mode[chr] == (int)KUENSTLER_MODE.AUFTRITT_START) 
 		{
 			
 			personal_counter1[chr]=0;
 			
 			personal_start_animation(chr, 0);
 			
-			personal_mode[chr]=1;
+			personal_mode[chr]=(int)KUENSTLER_MODE.GEH_ZUR_BUEHNE;
 		}
-		else if(personal_mode[chr] == 1) 
+		else if(personal_mode[chr] == (int)KUENSTLER_MODE.GEH_ZUR_BUEHNE) 
 		{
 			if(personal_anim[chr] == -1)
 			{
@@ -1039,7 +1039,7 @@ public partial class CharacterSystem : MonoBehaviour {
 				{
 					personal_yrot[chr]=270;
 					
-					personal_mode[chr]=2;
+					personal_mode[chr]=(int)KUENSTLER_MODE.IDLE_INIT;
 				}
 				
 			}
@@ -1050,12 +1050,12 @@ public partial class CharacterSystem : MonoBehaviour {
 				if(personal_zpos[chr]>=-28)
 				{
 					
-					personal_mode[chr]=2;
+					personal_mode[chr]=(int)KUENSTLER_MODE.IDLE_INIT;
 				}
 				
 			}
 		}
-		else if(personal_mode[chr] == 2) 
+		else if(personal_mode[chr] == (int)KUENSTLER_MODE.IDLE_INIT) 
 		{
 			
 			// Picks one of dance animations 1..5; mode 3 loops back here each time one ends.
@@ -1063,14 +1063,14 @@ public partial class CharacterSystem : MonoBehaviour {
 			
 			personal_start_animation(chr, rand+1);
 			
-			personal_mode[chr]=3;
+			personal_mode[chr]=(int)KUENSTLER_MODE.IDLE_PLAY;
 			
 		}
-		else if(personal_mode[chr] == 3) 
+		else if(personal_mode[chr] == (int)KUENSTLER_MODE.IDLE_PLAY) 
 		{
 			if(personal_anim[chr] == -1)
 			{
-				personal_mode[chr]=2;
+				personal_mode[chr]=(int)KUENSTLER_MODE.IDLE_INIT;
 				
 				
 				// Exits are checked only between dances, so a show always finishes its current
@@ -1079,7 +1079,7 @@ public partial class CharacterSystem : MonoBehaviour {
 				if(stop_kuenstlerauftritt == true | event_stromausfall==true | event_soundsystem==true)
 				{
 				
-					personal_mode[chr]=4;
+					personal_mode[chr]=(int)KUENSTLER_MODE.ZELT_VERLASSEN;
 					
 					if(spielerzelttyp==0)
 					{
@@ -1092,7 +1092,7 @@ public partial class CharacterSystem : MonoBehaviour {
 				}
 			}
 		}
-		else if(personal_mode[chr] == 4) 
+		else if(personal_mode[chr] == (int)KUENSTLER_MODE.ZELT_VERLASSEN) 
 		{
 			if(personal_anim[chr] == -1)
 			{
@@ -1176,13 +1176,13 @@ public partial class CharacterSystem : MonoBehaviour {
 
 			switch(personal_type[i])
 			{
-				case 0:
+				case (int)PERSONAL_TYPE.BEDIENUNG:
 					
 					// Type 0 can also be taken over while carrying (mode 4 → 6, mode 5 → 7) to be
 					// sent to a seated guest.
-					if(personal_mode[i] == 2 | personal_mode[i] == 1)
+					if(personal_mode[i] == (int)BEDIENUNG_MODE.IDLE | personal_mode[i] == (int)BEDIENUNG_MODE.IDLE_INIT)
 					{
-						personal_mode[i] = 3;
+						personal_mode[i] = (int)BEDIENUNG_MODE.CHARACTER_SELECTED;
 						personal_stop_animation(i);
 						
 						
@@ -1191,19 +1191,19 @@ public partial class CharacterSystem : MonoBehaviour {
 						
 						aktion = true;
 					}
-					else if(personal_mode[i] == 4)
+					else if(personal_mode[i] == (int)BEDIENUNG_MODE.BIER_WARTEND)
 					{
 						
-						personal_mode[i] = 6;
+						personal_mode[i] = (int)BEDIENUNG_MODE.CHARACTER_SELECTED_BIER;
 						character_selected_by_player = i;
 						game.PlaySfx(game.sfxCharacterSelektiert);
 						
 						aktion = true;
 					}
-					else if(personal_mode[i] == 5)
+					else if(personal_mode[i] == (int)BEDIENUNG_MODE.HUHN_WARTEND)
 					{
 						
-						personal_mode[i] = 7;
+						personal_mode[i] = (int)BEDIENUNG_MODE.CHARACTER_SELECTED_HUHN;
 						character_selected_by_player = i;
 						game.PlaySfx(game.sfxCharacterSelektiert);
 						
@@ -1212,32 +1212,14 @@ public partial class CharacterSystem : MonoBehaviour {
 					
 					break;
 					
-				case 1:
+				case (int)PERSONAL_TYPE.THEKE:
 					
-					if(personal_mode[i] == 2 | personal_mode[i] == 1)
+					if(personal_mode[i] == (int)THEKE_MODE.IDLE | personal_mode[i] == (int)THEKE_MODE.IDLE_INIT)
 					{
 						
-						personal_mode[i] = 3;
+						personal_mode[i] = (int)THEKE_MODE.CHARACTER_SELECTED;
 						personal_stop_animation(i);
 						character_selected_by_player = i;
-						game.PlaySfx(game.sfxCharacterSelektiert);
-						
-						aktion = true;
-					}
-					
-					break;
-					
-					
-					
-				case 4:
-					
-					if(personal_mode[i] == 2 | personal_mode[i] == 1)
-					{
-						
-						personal_mode[i] = 3;
-						personal_stop_animation(i);
-						character_selected_by_player = i;
-						
 						game.PlaySfx(game.sfxCharacterSelektiert);
 						
 						aktion = true;
@@ -1247,12 +1229,30 @@ public partial class CharacterSystem : MonoBehaviour {
 					
 					
 					
-				case 2:
+				case (int)PERSONAL_TYPE.PUTZFRAU:
+					
+					if(personal_mode[i] == (int)PUTZFRAU_MODE.IDLE | personal_mode[i] == (int)PUTZFRAU_MODE.IDLE_INIT)
+					{
+						
+						personal_mode[i] = (int)PUTZFRAU_MODE.CHARACTER_SELECTED;
+						personal_stop_animation(i);
+						character_selected_by_player = i;
+						
+						game.PlaySfx(game.sfxCharacterSelektiert);
+						
+						aktion = true;
+					}
+					
+					break;
+					
+					
+					
+				case (int)PERSONAL_TYPE.SECURITY:
 									
-					if(personal_mode[i] == 2 | personal_mode[i] == 1)
+					if(personal_mode[i] == (int)SECURITY_MODE.IDLE | personal_mode[i] == (int)SECURITY_MODE.IDLE_INIT)
 					{
 						
-						personal_mode[i] = 3;
+						personal_mode[i] = (int)SECURITY_MODE.CHARACTER_SELECTED;
 						personal_stop_animation(i);
 						character_selected_by_player = i;
 						
@@ -1263,11 +1263,11 @@ public partial class CharacterSystem : MonoBehaviour {
 					
 					break;
 					
-				case 3:
-					if(personal_mode[i] == 2 | personal_mode[i] == 1)
+				case (int)PERSONAL_TYPE.TECHNIK:
+					if(personal_mode[i] == (int)TECHNIKER_MODE.IDLE | personal_mode[i] == (int)TECHNIKER_MODE.IDLE_INIT)
 					{
 						
-						personal_mode[i] = 3;
+						personal_mode[i] = (int)TECHNIKER_MODE.CHARACTER_SELECTED;
 						personal_stop_animation(i);
 						character_selected_by_player = i;
 						
@@ -1319,15 +1319,15 @@ public partial class CharacterSystem : MonoBehaviour {
 		
 		switch(personal_type[character_selected_by_player])
 		{
-			case 0:
+			case (int)PERSONAL_TYPE.BEDIENUNG:
 			
 				if(destination_id == (int)ObjectType.BIER_01 | destination_id == (int)ObjectType.BIER_02 | destination_id == (int)ObjectType.BIER_03 | destination_id == (int)ObjectType.BIER_04 | destination_id == (int)ObjectType.BIER_05)
 				{
-					if(personal_mode[character_selected_by_player]==3)
+					if(personal_mode[character_selected_by_player]==(int)BEDIENUNG_MODE.CHARACTER_SELECTED)
 					{
 						personal_zielort[character_selected_by_player] = CharacterCreatePathIndoor.waypoint_biertheke;
 						personal_create_path(character_selected_by_player);
-						personal_mode[character_selected_by_player] = 0;
+						personal_mode[character_selected_by_player] = (int)BEDIENUNG_MODE.LAUFEN;
 						personal_size[character_selected_by_player] = 1f;
 						
 						aktion = true;
@@ -1339,11 +1339,11 @@ public partial class CharacterSystem : MonoBehaviour {
 				}
 				else if(destination_id == (int)ObjectType.TELLER_01 | destination_id == (int)ObjectType.TELLER_02 | destination_id == (int)ObjectType.TELLER_03 | destination_id == (int)ObjectType.TELLER_04 | destination_id == (int)ObjectType.TELLER_05)
 				{
-					if(personal_mode[character_selected_by_player]==3)
+					if(personal_mode[character_selected_by_player]==(int)BEDIENUNG_MODE.CHARACTER_SELECTED)
 					{
 						personal_zielort[character_selected_by_player] = CharacterCreatePathIndoor.waypoint_huhntheke;
 						personal_create_path(character_selected_by_player);
-						personal_mode[character_selected_by_player] = 0;
+						personal_mode[character_selected_by_player] = (int)BEDIENUNG_MODE.LAUFEN;
 						personal_size[character_selected_by_player] = 1f;
 						
 						aktion = true;
@@ -1365,21 +1365,21 @@ public partial class CharacterSystem : MonoBehaviour {
 						int tisch_waypoint = sitz_to_table_pos[besucher_zielort[k] - CharacterCreatePathIndoor.waypoint_first_seat]+8;
 						
 					
-						if(personal_mode[character_selected_by_player] == 6)
+						if(personal_mode[character_selected_by_player] == (int)BEDIENUNG_MODE.CHARACTER_SELECTED_BIER)
 						{
 							personal_zielort[character_selected_by_player] = tisch_waypoint;
 							personal_create_path(character_selected_by_player);
-							personal_mode[character_selected_by_player] = 8;
+							personal_mode[character_selected_by_player] = (int)BEDIENUNG_MODE.LAUFEN_BIER;
 							personal_size[character_selected_by_player] = 1f;
 							personal_ziel_gast[character_selected_by_player] = destination_id-1000;
 							
 							aktion = true;
 						}
-						else if(personal_mode[character_selected_by_player] == 7)
+						else if(personal_mode[character_selected_by_player] == (int)BEDIENUNG_MODE.CHARACTER_SELECTED_HUHN)
 						{
 							personal_zielort[character_selected_by_player] = tisch_waypoint;
 							personal_create_path(character_selected_by_player);
-							personal_mode[character_selected_by_player] = 9;
+							personal_mode[character_selected_by_player] = (int)BEDIENUNG_MODE.LAUFEN_HUHN;
 							personal_size[character_selected_by_player] = 1f;
 							personal_ziel_gast[character_selected_by_player] = destination_id-1000;
 							
@@ -1400,19 +1400,19 @@ public partial class CharacterSystem : MonoBehaviour {
 			
 			break;
 			
-			case 1:
+			case (int)PERSONAL_TYPE.THEKE:
 			
 				// Type 1 is sent without a path, just through modes 4/5 for destinations 17/16.
 				if(destination_id == (int)ObjectType.HAEHNCHENGRILL)
 				{
-					personal_mode[character_selected_by_player] = 4;
+					personal_mode[character_selected_by_player] = (int)THEKE_MODE.GOTO_GRILL;
 					personal_size[character_selected_by_player] = 1f;
 					
 					aktion = true;
 				}
 				else if(destination_id == (int)ObjectType.ZAPFANLAGE)
 				{
-					personal_mode[character_selected_by_player] = 5;
+					personal_mode[character_selected_by_player] = (int)THEKE_MODE.GOTO_FASS;
 					personal_size[character_selected_by_player] = 1f;
 					
 					aktion = true;
@@ -1420,7 +1420,7 @@ public partial class CharacterSystem : MonoBehaviour {
 			
 			break;
 			
-			case 4:
+			case (int)PERSONAL_TYPE.PUTZFRAU:
 			
 				// Table ids 0..15 map to the same two-waypoint scheme as the cleaner's own search.
 				if(destination_id >= (int)ObjectType.TISCH_00 && destination_id <= (int)ObjectType.TISCH_15)
@@ -1442,7 +1442,7 @@ public partial class CharacterSystem : MonoBehaviour {
 					
 					//los gehts
 					personal_create_path(character_selected_by_player);
-					personal_mode[character_selected_by_player] = 4;
+					personal_mode[character_selected_by_player] = (int)PUTZFRAU_MODE.GOTO_TISCH;
 					personal_size[character_selected_by_player] = 1f;
 					
 					aktion = true;
@@ -1462,7 +1462,7 @@ public partial class CharacterSystem : MonoBehaviour {
 						personal_int_buffer[character_selected_by_player]=i;
 						
 						personal_create_path(character_selected_by_player);
-						personal_mode[character_selected_by_player] = 5;
+						personal_mode[character_selected_by_player] = (int)PUTZFRAU_MODE.GOTO_KOTZE;
 						personal_size[character_selected_by_player] = 1f;
 						
 						aktion = true;
@@ -1471,7 +1471,7 @@ public partial class CharacterSystem : MonoBehaviour {
 				
 			break;
 			
-			case 2:
+			case (int)PERSONAL_TYPE.SECURITY:
 			
 				// Only guests in mode 14 can be chased. The target is the next node on the guest's
 				// path, with 512 nodes per guest in the path table.
@@ -1488,7 +1488,7 @@ public partial class CharacterSystem : MonoBehaviour {
 						
 						//los gehts
 						personal_create_path(character_selected_by_player);
-						personal_mode[character_selected_by_player] = 4;
+						personal_mode[character_selected_by_player] = (int)SECURITY_MODE.GOTO_RANDALIERER;
 						personal_size[character_selected_by_player] = 1f;					
 						
 						aktion = true;
@@ -1508,7 +1508,7 @@ public partial class CharacterSystem : MonoBehaviour {
 				{
 					personal_zielort[character_selected_by_player] = 6;
 					personal_create_path(character_selected_by_player);
-					personal_mode[character_selected_by_player] = 4;
+					personal_mode[character_selected_by_player] = (int)TECHNIKER_MODE.GOTO_ZAPFANLAGE;
 					personal_size[character_selected_by_player] = 1f;
 					
 					aktion = true;
@@ -1517,7 +1517,7 @@ public partial class CharacterSystem : MonoBehaviour {
 				{
 					personal_zielort[character_selected_by_player] = 5;
 					personal_create_path(character_selected_by_player);
-					personal_mode[character_selected_by_player] = 5;
+					personal_mode[character_selected_by_player] = (int)TECHNIKER_MODE.GOTO_HAEHNCHENGRILL;
 					personal_size[character_selected_by_player] = 1f;
 					
 					aktion = true;
@@ -1526,7 +1526,7 @@ public partial class CharacterSystem : MonoBehaviour {
 				{
 					personal_zielort[character_selected_by_player] = CharacterCreatePathIndoor.waypoint_wc;
 					personal_create_path(character_selected_by_player);
-					personal_mode[character_selected_by_player] = 8;
+					personal_mode[character_selected_by_player] = (int)TECHNIKER_MODE.GOTO_WC_TUERE;
 					personal_size[character_selected_by_player] = 1f;
 					
 					aktion = true;
@@ -1535,7 +1535,7 @@ public partial class CharacterSystem : MonoBehaviour {
 				{
 					personal_zielort[character_selected_by_player] = 7;
 					personal_create_path(character_selected_by_player);
-					personal_mode[character_selected_by_player] = 6;
+					personal_mode[character_selected_by_player] = (int)TECHNIKER_MODE.GOTO_MUSIKANLAGE;
 					personal_size[character_selected_by_player] = 1f;
 					
 					aktion = true;
@@ -1544,7 +1544,7 @@ public partial class CharacterSystem : MonoBehaviour {
 				{
 					personal_zielort[character_selected_by_player] = 7;
 					personal_create_path(character_selected_by_player);
-					personal_mode[character_selected_by_player] = 7;
+					personal_mode[character_selected_by_player] = (int)TECHNIKER_MODE.GOTO_STROMKASTEN;
 					personal_size[character_selected_by_player] = 1f;
 					
 					aktion = true;
