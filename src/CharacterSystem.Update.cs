@@ -791,8 +791,8 @@ public partial class CharacterSystem : MonoBehaviour
 			else 
 			{
 				// Non-waiter staff are reset via THEKE_MODE values; this relies on
-				// CHARACTER_SELECTED and IDLE_INIT having the same numbers in every staff mode
-				// enum.
+				// CHARACTER_SELECTED and IDLE_INIT having the same numbers in the mode enums of
+				// all staff that can be selected (the performer cannot).
 				if (personal_mode[character_selected_by_player] == (int)THEKE_MODE.CHARACTER_SELECTED)
 				{
 					personal_mode[character_selected_by_player] = (int)THEKE_MODE.IDLE_INIT;
